@@ -31,6 +31,7 @@ public class AchievementUI
 	public GameObject achievementUIObject;
 
 	public GameObject claimButtonGrey;
+	public int id;
 
 	public Image achievementProgressBar;
 }

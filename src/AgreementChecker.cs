@@ -98,7 +98,7 @@ public class AgreementChecker : MonoBehaviour
             }
             else 
             {
-                CancelInvoke("resetExitValue");
+                CancelInvoke("ResetExitValue");
                 AndroidNative.instance.CancelToast();
                 Invoke("ExitGame",1f);              
             }

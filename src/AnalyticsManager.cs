@@ -3,7 +3,6 @@ using UnityEngine;
 using System;
 using Amazon.MobileAnalytics;
 using Facebook.Unity;
-using Stores.Model;
 using Firebase.Analytics;
 using Amazon.MobileAnalytics.MobileAnalyticsManager;
 using System.Linq;
@@ -35,7 +34,7 @@ public class AnalyticsManager : MonoBehaviour {
     /// Fixed capacity of 171 slots; SendAnalyticsEventForAmazon builds its own local event, so
     /// nothing shown reads or writes this array.
     /// </summary>
-    MobileAnalyticsManager.CustomEvent[] customEvent = new MobileAnalyticsManager.CustomEvent[171];
+    CustomEvent[] customEvent = new CustomEvent[171];
     int attemptCount
     {
         get
@@ -570,8 +569,8 @@ public class AnalyticsManager : MonoBehaviour {
                 {
                     return;
                 }
-                MobileAnalyticsManager.CustomEvent customEvent = null;
-                customEvent = new MobileAnalyticsManager.CustomEvent(eventName.ToString());
+                CustomEvent customEvent = null;
+                customEvent = new CustomEvent(eventName.ToString());
                 customEvent.AddAttribute("udid", SystemInfo.deviceUniqueIdentifier.ToString());
                 customEvent.AddAttribute("fbid", "null");
                 customEvent.AddMetric("content_city_number", cityID);

@@ -1,9 +1,6 @@
 using UnityEngine;
-using AppAdvisory.Utilities.Reaches;
-using AppAdvisory.Utilities.Localization;
 using System;
 using UnityEngine.UI;
-using CALMETIA;
 
 public partial class BakeryKitchenManager : MonoBehaviour
 {

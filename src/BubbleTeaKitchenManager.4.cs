@@ -7,9 +7,6 @@ using UnityEngine.SceneManagement;
 public partial class BubbleTeaKitchenManager : MonoBehaviour
 {
     #region variables
-    public ScaleCustomers[] scaleCustomers;
-
-    public bool shouldMove;//==== will be used to check if the object has to follow the input or not.
 
     public void OnMouseUpCustom1()
     {

@@ -6,7 +6,6 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Facebook.Unity;
-using Tapjoy;
 
 /// <summary>
 /// Career screen state. It fills the street cards, scrolls the card strip to the last played

@@ -2,17 +2,12 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using AnalyticsEnums;
 using ArabicSupport;
-using ContentAssets;
-using GameEnums;
 using Miveria;
-using SoundEnums;
 using DravaRio;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Purchasing;
-using Tapjoy;
 
 
 public partial class CitySelectionState : MenuState {

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using ArabicSupport;
-using Stores.FTUX;
 using TopicsAndProperties;
 public partial class CitySelectionState : MenuState
 {

@@ -1,8 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using GameAnalyticsSDK;
-using Mkey;
 using Miveria;
 using UnityEngine;
 using UnityEngine.UI;

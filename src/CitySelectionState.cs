@@ -1,4 +1,3 @@
-using com.playgames.pl.microlibrary;
 using Miveria;
 using System;
 using UnityEngine;
@@ -8,9 +7,7 @@ using System.Collections;
 using System.Collections.Generic;
 using GooglePlayGames;
 using GooglePlayGames.BasicApi;
-using SQLite;
 using UnityEngine.Purchasing;
-using Balsamiq;
 using Facebook.Unity;
 
 /// <summary>

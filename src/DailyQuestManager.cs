@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using DailyQuest = DailyQuestServerHandler.DailyQuest;
 using System;
 public class DailyQuestManager : MonoBehaviour
 {
@@ -321,7 +320,7 @@ public class DailyQuestManager : MonoBehaviour
             return;
         }
 
-        foreach (DailyQuestServerHandler.DailyQuest _quest in list_DailyQuest)
+        foreach (DailyQuest _quest in list_DailyQuest)
         {
             // Only quests that are completed and still unclaimed are paid here.
             // ClaimRewardforQuest credits the coins and gems, and ClaimQuest then advances the
@@ -413,7 +412,7 @@ public class DailyQuestManager : MonoBehaviour
     {
         if (list_DailyQuest == null)
         {
-            list_DailyQuest = new List<DailyQuestServerHandler.DailyQuest>();
+            list_DailyQuest = new List<DailyQuest>();
         }
 
         // The list is cleared instead of replaced because OnEventForQuest and the server handler
@@ -438,7 +437,7 @@ public class DailyQuestManager : MonoBehaviour
         {
             if (DailyQuestUIHandler.Instance.isUIActive)
             {
-                if (DailyQuestUIHandler.Instance.mCurrentPage == DailyQuestUIHandler.e_PagePlacement.InGame)
+                if (DailyQuestUIHandler.Instance.mCurrentPage == DailyQuestUIHandler.eQuestPage.DailyQuest)
                 {
                     DailyQuestUIHandler.Instance.EnableQuestUI();
                 }
@@ -3920,8 +3919,8 @@ public class DailyQuestManager : MonoBehaviour
                 _paramIntTempTypeCheck = 3;
             }
 
-            DailyQuestServerHandler.DailyQuest _quest = null;
-            DailyQuestServerHandler.DailyQuest _quest_Cum = null;
+            DailyQuest _quest = null;
+            DailyQuest _quest_Cum = null;
 
             switch (_questTypeLocal)
             {
@@ -4220,7 +4219,7 @@ public class DailyQuestManager : MonoBehaviour
             // Activity events only look at slots 3 and up.
             for (int i = 3; i < list_DailyQuest.Count; i++)// __for Que Activity Type --> Not for Cook and Serve
             {
-                DailyQuestServerHandler.DailyQuest _quest = list_DailyQuest[i];
+                DailyQuest _quest = list_DailyQuest[i];
 
                 if (_quest.m_bIsClaimed || _quest.m_bIsCompleted)
                 {
@@ -4383,7 +4382,7 @@ public class DailyQuestManager : MonoBehaviour
                             tempIngItem = (IngredientUpgrade)(object)questItem;
                         }
 
-                        DailyQuestServerHandler.DailyQuest tempQuest = _quest;
+                        DailyQuest tempQuest = _quest;
                         if (tempIngItem != null && tempQuest.m_iIngredientID == tempIngItem.ingredientID)
                         {
                             tempQuest.m_iProgression += 1;

@@ -102,11 +102,13 @@ public class DailyQuestServerHandler : MonoBehaviour
 			yield return new WaitForSecondsRealtime (0.1f);
 			if (!MenuSystem.isInternetAvaliable || !MenuSystem.CheckInternetConnection ()) 
 			{
+				StartCoroutine (DownloadData (_strDailyQuestLocalPathLink));
 			}
 			else
 			{
 				try 
 				{
+					StartCoroutine (DownloadData (str_DailyQuestServerVersionNumber != str_DailyQuestLocalVersionNumber ? _strDailyQuestServerPathLink : _strDailyQuestLocalPathLink));
 				} 
 				catch (System.Exception ex) 
 				{
@@ -696,7 +698,7 @@ public class DailyQuestServerHandler : MonoBehaviour
 		DontDestroyOnLoad (gameObject);
 	}
 	/// <summary>
-	/// Guarded to run once; it only sets paths and does not start a coroutine.
+	/// Guarded to run once; sets the paths and starts the download and its watchdog.
 	/// </summary>
 	public void DownloadDataFromServer ()
 	{
@@ -706,6 +708,8 @@ public class DailyQuestServerHandler : MonoBehaviour
 		}
 		isDownloadStarted = true;
 		setPathForFiles ();
+		StartCoroutine (GetDataFromServer ());
+		StartCoroutine (CheckConnectionLost ());
 		Debug.LogError ("QUEST PARSING");
 	}
 	void Awake ()

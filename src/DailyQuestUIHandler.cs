@@ -151,6 +151,7 @@ public class DailyQuestUIHandler : MenuState
 
     void Awake()
     {
+        stateID = StateID.QuestUIState;
         if (Instance == null)
         {
             Instance = this;
@@ -1253,7 +1254,7 @@ public class DailyQuestUIHandler : MenuState
             _achievementsUI[i].achievementUIObject = ob;
             _achievementsUI[i].achievementProgressBar=ob.GetComponent<UIForAchievement>().achievementUI.achievementProgressBar;
            _achievementsUI[i].claimButtonObject= ob.GetComponent<UIForAchievement>().achievementUI.claimButtonObject;
-            _achievementsUI[i].claimButtonGrey = ob.GetComponent<UIForAchievement>().achievementUI.claimButtonGray;
+            _achievementsUI[i].claimButtonGrey = ob.GetComponent<UIForAchievement>().achievementUI.claimButtonGrey;
 
             _achievementsUI[i].claimInfoObject = ob.GetComponent<UIForAchievement>().achievementUI.claimInfoObject;
             _achievementsUI[i].currentProgressText = ob.GetComponent<UIForAchievement>().achievementUI.currentProgressText;
@@ -1516,7 +1517,7 @@ public class DailyQuestUIHandler : MenuState
                 _missionsUI[i].missionUIItems[j].missionUIObject = ob;
                 _missionsUI[i].missionUIItems[j].achievementProgressBar = ob.GetComponent<UIForAchievement>().achievementUI.achievementProgressBar;
                 _missionsUI[i].missionUIItems[j].claimButtonObject = ob.GetComponent<UIForAchievement>().achievementUI.claimButtonObject;
-                _missionsUI[i].missionUIItems[j].claimButtonGrey = ob.GetComponent<UIForAchievement>().achievementUI.claimButtonGray;
+                _missionsUI[i].missionUIItems[j].claimButtonGrey = ob.GetComponent<UIForAchievement>().achievementUI.claimButtonGrey;
                 _missionsUI[i].missionUIItems[j].claimInfoObject = ob.GetComponent<UIForAchievement>().achievementUI.claimInfoObject;
                 _missionsUI[i].missionUIItems[j].currentProgressText = ob.GetComponent<UIForAchievement>().achievementUI.currentProgressText;
                 _missionsUI[i].missionUIItems[j].descriptionText = ob.GetComponent<UIForAchievement>().achievementUI.descriptionText;

@@ -1,7 +1,5 @@
 using UnityEngine;
 using Miveria;
-using Common;
-using Common.Networking;
 
 /// <summary>
 /// Holds the player's save record and its per-restaurant part; DefineSize must run before anything

@@ -6,16 +6,6 @@ using System.Text;
 
 public partial class Global {
 
-	public static float loadDelay;
-	public static float totalSecondsForPlayerLevelUp;
-	public static bool tappedInside;
-	private static DateTime savedDate;
-	public static int upgradeItemID;
-	public static int itemNextUpgradeLevel;
-	public static int inviteCount;
-	public static int noOfFriendsInvited;
-	public static string newScreenTab;
-	public static int itemCurrentUpgradeLevel;
 	public static string cancellationMessage;
 	public static string dismissType;
 	public static int tapCount;

@@ -646,7 +646,7 @@ public partial class Global {
         // This loop uses the existing locationUnlockedForQuest length, since that array is not
         // reallocated here, and clears both the stored flag and the in-memory value.
         for(int i = 0;i < CustomQuestManager.locationUnlockedForQuest.Length;i++) {
-            CustomQuestManager.locationUnlockedForQuest[i] = PlayerPrefsX.SetBool("locationUnlockedForQuest" + i,false);
+            PlayerPrefsX.SetBool("locationUnlockedForQuest" + i, CustomQuestManager.locationUnlockedForQuest[i] = false);
         }
 
         CustomQuestManager.totalNoOfAngryCustServed = 0;

@@ -1,4 +1,3 @@
-using BayatGames.SaveGameFree;
 using CompleteProject;
 using System;
 using System.Collections;

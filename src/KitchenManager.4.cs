@@ -1,4 +1,3 @@
-using Services.Statics;
 using UnityEngine;
 public partial class KitchenManager : MonoBehaviour
 {

@@ -4,7 +4,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
 using MiniJSON;
-using Tapjoy;
 
 
 public partial class KitchenManager : MonoBehaviour

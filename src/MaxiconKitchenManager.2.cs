@@ -1,7 +1,6 @@
 using System;
 using Facebook.Unity;
 using Firebase.Analytics;
-using Stores;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
@@ -9,7 +8,6 @@ using UnityEngine.UI;
 using System.Linq;
 using DG.Tweening.Plugins;
 using DG.Tweening;
-using Tapjoy;
 
 public partial class MaxiconKitchenManager : MonoBehaviour
 {

@@ -809,7 +809,7 @@ public class MenuSystem : MonoBehaviour
     /// Switches to the state with this ID. Nothing changes if no such state is in the list.
     /// Global.invokedFromState gets the analytics screen name even when the ID is not found.
     /// </summary>
-    public void changeState(StateID id, bool fromback)
+    public void changeState(StateID id, bool fromback = false)
     {
         switch (id)
         {
@@ -987,6 +987,10 @@ public class MenuSystem : MonoBehaviour
         }
         isBackDisabled = true;
     }
+
+    // Screen IDs and STATE_SWTICH_TRANSTION passed here all close the cloud (0) before a scene load.
+    public void CloudStateTransition(StateID nextState) { CloudStateTransition(0); }
+    public void CloudStateTransition(STATE_SWTICH_TRANSTION transition) { CloudStateTransition((int)transition); }
 
     public void StartStateTransition()
     {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using NorsaVia.SOE.RewardSystem;
 
 using MiniJSON;
 using System;

@@ -11,12 +11,6 @@ public partial class NewMissionManager : MonoBehaviour
 
     public static Mission[] MissionDataArray;
 
-    [System.Serializable]
-    public class StartMissionPosition_1
-    {
-        public Transform[] startMissionPosition;
-    }
-
     public StartMissionPosition_1[] startMissionPosition;
 
     public static bool isMissionLoaded = false;
@@ -219,6 +213,22 @@ public partial class NewMissionManager : MonoBehaviour
         }
     }
 
+
+    /// <summary>
+    /// Clears a mission once its progress has reached its target, as the per-mission checks do.
+    /// </summary>
+    public static void CheckMissionSetForAllCity(Mission missionid, int mycityID)
+    {
+        MissionUI mission = _newMissionLIst[mycityID][(int)missionid];
+        if (mission == null || mission.isUnlocked || mission.targetProgress <= 0 || mission.currentProgress < mission.targetProgress)
+        {
+            return;
+        }
+        mission.isUnlocked = true;
+        mission.currentProgress = mission.targetProgress;
+        ReportMissionCleared((int)missionid + 1, mission.title);
+        SaveMissions(mycityID, (int)missionid);
+    }
 
     public void CheckMission(int mCityID)
     {

@@ -1,6 +1,4 @@
 using UnityEngine;
-using Dragon.Common;
-using Dragon.Common.UI;
 using UnityEngine.UI;
 using DG.Tweening;
 

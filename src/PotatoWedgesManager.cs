@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using DG.Tweening;
 
-public class PotatoWedgesManager : MonoBehaviour
+public partial class PotatoWedgesManager : MonoBehaviour
 {
     /// <summary>
     /// Capacity and time of the BBQ automatic oven; they do not depend on upgrades.

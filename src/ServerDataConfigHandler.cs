@@ -141,7 +141,7 @@ public class ServerDataConfigHandler : ScriptableObject {
         var N = JSON.Parse(data);
         // Any payer type other than NONE marks the starter pack expired for good, since nothing
         // here sets it back to false; the setter also refreshes the offer button.
-        if (InAppPurchaseScript.typeOfPayer != InAppPurchaseScript.eType.NONE)
+        if (InAppPurchaseScript.typeOfPayer != TypeOfPayer.NonPayer)
         {
             IsStarterPackExpired = true;
         }

@@ -13,7 +13,6 @@ using ConfigCSharp;
 using DravaRio;
 using Miveria;
 using ArabicSupport;
-using FreeJSON;
 using Facebook.Unity;
 
 public class ServerDataHandler : MonoBehaviour

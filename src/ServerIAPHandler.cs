@@ -861,10 +861,3 @@ public class StartEventCheck : MonoBehaviour
     }
 }
 #endregion
-
-[Serializable]
-public class SessionData
-{
-    public string sessionStartTime;
-    public string sessionLength;
-}

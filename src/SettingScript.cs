@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using ArabicSupport;
 using Facebook.Unity;
-using NukePlugins;
 using Miveria;
 using UnityEngine;
 using UnityEngine.SceneManagement;

@@ -1,5 +1,4 @@
 using DG.Tweening;
-using CyreVo;
 using UnityEngine;
 using UnityEngine.UI;
 

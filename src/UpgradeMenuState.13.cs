@@ -280,7 +280,7 @@ public partial class UpgradeMenuState : MenuState
 				// The first availability indicator is hidden only when availableKitchenItems is
 				// already 0. This method never changes that count, so the indicator's state
 				// depends on whatever set it earlier.
-				if (this.availableKitchenItems == 0)
+				if (availableKitchenItems == 0)
 				{
 					this.availabilityIndicators.indicators[0].SetActive(false);
 				}
@@ -333,7 +333,7 @@ public partial class UpgradeMenuState : MenuState
 			global::Global.isAutoOvenEnabledForBBQ = true;
 			// Each successful BBQ purchase lowers the kitchen item count by one. The Asian popup
 			// reads this count to decide on its indicator.
-			this.availableKitchenItems--;
+			availableKitchenItems--;
 			this.autoOvenBBQ.timerObjectBBQ.SetActive(false);
 			this.autoOvenBBQ.autoOvenGemCostBBQ.SetActive(false);
 			// The oven reuses the cooker UI setter and passes the oven flag that was just set to

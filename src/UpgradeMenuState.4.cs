@@ -3,15 +3,8 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using ArabicSupport;
 
-public class UpgradeMenuState : MenuState
+public partial class UpgradeMenuState : MenuState
 {
-    public AvailabilityIndicators availabilityIndicators;
-    public IngredientUpgradeDetails[] ingredientUpgradeDetails;
-    /// <summary>
-    /// Static, so the value is shared by all instances and kept between calls. This method only
-    /// increments it.
-    /// </summary>
-    static int availableIngredients;
 
     public void UpdateIngredientsUI()
     {

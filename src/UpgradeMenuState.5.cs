@@ -1,7 +1,7 @@
 using UnityEngine;
 using ArabicSupport;
 
-public class UpgradeMenuState : MenuState {
+public partial class UpgradeMenuState : MenuState {
 
 	/// <summary>
 	/// Refreshes every product row of the upgrade menu for Global.cityID. Rows come from

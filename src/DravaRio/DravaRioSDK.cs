@@ -4,6 +4,7 @@ namespace DravaRio {
   using System.Collections.Generic;
   using System.Text;
   using System.Text.RegularExpressions;
+  using SimpleJSON;
   using System.Timers;
   using com.adjust.sdk;
   using com.adjust.sdk.purchase;

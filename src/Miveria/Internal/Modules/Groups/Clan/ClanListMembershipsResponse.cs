@@ -51,7 +51,7 @@ namespace Miveria.Internal.Modules.Groups.Clan {
 						// Parsed with the invariant culture so device locale cannot change the
 						// result. AdjustToUniversal returns the time as UTC.
 						req.expiry_time = DateTime.ParseExact((string)obj,
-							Miveria.Internal.PBManager.DEFAULT_DATE_FORMAT,
+							Miveria.PBManager.DEFAULT_DATE_FORMAT,
 							System.Globalization.CultureInfo.InvariantCulture,System.Globalization.DateTimeStyles.AdjustToUniversal);
 					}
 

@@ -1,0 +1,150 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// A pan that cooks what is put in it: startNow begins cooking, after the appliance's
+/// preparation time the dish is cooked, and after the city's burn time more it burns. The dish
+/// is the pan's first child; its name tells the kitchen what is in the pan
+/// ("...Cooking", then "..._Cooked...", then "..._Burn...").
+/// </summary>
+public class FryingPanDetails : MonoBehaviour
+{
+	/// <summary>
+	/// Seconds a cooked dish waits in the pan before it burns, by city id.
+	/// </summary>
+	public static float[] dishBurnTime = new float[0];
+
+	public bool isEmpty = true;
+	public bool isUnlocked = true;
+	/// <summary>
+	/// While the dish is held by the player it neither cooks nor burns.
+	/// </summary>
+	public bool isIngredientInHand;
+
+	private int state;		// 0 empty, 1 cooking, 2 cooked, 3 burnt
+	private float timer;
+
+	public bool IsEmpty
+	{
+		get { return isEmpty; }
+		set { isEmpty = value; }
+	}
+
+	public bool IsUnlocked
+	{
+		get { return isUnlocked; }
+		set { isUnlocked = value; }
+	}
+
+	/// <summary>
+	/// Reads "DishBurnTime" of the game config: burn seconds by city id (list or comma-separated).
+	/// </summary>
+	public static void ParseDishBurnTime(string jsonString)
+	{
+		var dict = MiniJSON.Json.Deserialize(jsonString) as Dictionary<string, object>;
+		List<object> list = dict["DishBurnTime"] as List<object>;
+		if (list == null)
+		{
+			list = new List<object>(dict["DishBurnTime"].ToString().Split(','));
+		}
+		dishBurnTime = new float[list.Count];
+		for (int i = 0; i < list.Count; i++)
+		{
+			dishBurnTime[i] = Convert.ToSingle(list[i], System.Globalization.CultureInfo.InvariantCulture);
+		}
+	}
+
+	public void startNow()
+	{
+		state = 1;
+		timer = 0;
+		isEmpty = false;
+		isIngredientInHand = false;
+	}
+
+	void Update()
+	{
+		if (state == 0 || state == 3 || isIngredientInHand)
+		{
+			return;
+		}
+		timer += Time.deltaTime;
+		if (state == 1 && timer >= CookingTime())
+		{
+			state = 2;
+			timer = 0;
+			SetDish(false);
+		}
+		else if (state == 2 && Global.cityID < dishBurnTime.Length && timer >= dishBurnTime[Global.cityID])
+		{
+			state = 3;
+			SetDish(true);
+			Global.totalNoOfDishesBurned++;
+			Global.isDishBurned = true;
+		}
+	}
+
+	// The appliance that cooks the dish: pasta street red sauce 1, white sauce 5; cod pans 3.
+	ApplianceUpgrade Appliance()
+	{
+		string dish = transform.GetChild(0).name;
+		int index = dish.StartsWith("Ingredient5") ? 5 : (dish.StartsWith("Ingredient1") ? 1 : 3);
+		return UpgradeManager.applianceUpgradePerCity[Global.cityID].applianceUpgrade[index];
+	}
+
+	float CookingTime()
+	{
+		ApplianceUpgrade app = Appliance();
+		return app.preprationTime[app.upgradeLevel];
+	}
+
+	/// <summary>
+	/// Renames the dish and swaps its sprite to cooked or burnt.
+	/// </summary>
+	void SetDish(bool burnt)
+	{
+		Transform dish = transform.GetChild(0);
+		IngredientUpgrade[] ing = UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade;
+		if (dish.name.StartsWith("Ingredient1"))
+		{
+			int lvl = ing[1].upgradeLevel;
+			dish.name = (burnt ? "Ingredient1_Burn" : "Ingredient1_Cooked") + lvl;
+			dish.Find("RedSauce").GetComponent<SpriteRenderer>().sprite = burnt ? KitchenManager.instance.redSauceBurnt[lvl] : KitchenManager.instance.redSauceCooked[lvl];
+		}
+		else if (dish.name.StartsWith("Ingredient5"))
+		{
+			int lvl = ing[5].upgradeLevel;
+			dish.name = (burnt ? "Ingredient5_Burn" : "Ingredient5_Cooked") + lvl + "_" + UpgradeManager.applianceUpgradePerCity[Global.cityID].applianceUpgrade[5].upgradeLevel;
+			dish.Find("WhiteSauce").GetComponent<SpriteRenderer>().sprite = burnt ? KitchenManager.instance.whiteSauceBurnt[lvl] : KitchenManager.instance.whiteSauceCooked[lvl];
+		}
+		else
+		{
+			// Cod: sprite 0 raw, 1 cooked, 2 burnt of the cod ingredient's level.
+			dish.name = burnt ? "Cod_Burnt" : "CodCooked";
+			dish.GetComponent<SpriteRenderer>().sprite = FishAndChipsKitchenManager.instance.fryingPanCodCombination[ing[1].upgradeLevel].sprite[burnt ? 2 : 1];
+		}
+		SoundManager.instance.PlaySFX(SoundState.SFX_ITEM_READY);
+	}
+
+	/// <summary>
+	/// The dish was used or thrown away: the pan is empty again.
+	/// </summary>
+	public void ResetAfterPuttingInRightPlace()
+	{
+		state = 0;
+		timer = 0;
+		isEmpty = true;
+		isIngredientInHand = false;
+		transform.GetChild(0).gameObject.SetActive(false);
+		enabled = false;
+	}
+
+	/// <summary>
+	/// The dish was dropped where it does not fit: it stays in the pan and goes on from where it was.
+	/// </summary>
+	public void ResetAfterPuttingInWrongPlace()
+	{
+		isIngredientInHand = false;
+	}
+}

@@ -1,0 +1,282 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Walks a customer figure to its counter place (isComing), runs its waiting bar while it waits,
+/// and walks it away (isGoing). A served customer leaves its bill as a coin on its place; one whose
+/// time ran out leaves the place free. After the order a customer may be offered the city's
+/// dessert (the Instantiate methods), and waits for it before leaving.
+/// </summary>
+public class MoveCustomer : MonoBehaviour
+{
+	public List<CustomerDetail> customerDetail;
+	public int customerID;
+	public int placeID;
+	/// <summary>
+	/// Index of the figure in CustomerHandler.Customers.
+	/// </summary>
+	public int customerNumber;
+	public Transform target;
+	public Transform[] customerGoingTarget;
+	public bool isComing;
+	public bool isGoing;
+	public float speed = 5f;
+
+	/// <summary>
+	/// Its vertical scale is the share of waiting time left (1 full, 0 gone).
+	/// </summary>
+	public GameObject waitingBar;
+	/// <summary>
+	/// Bar scale lost per second; increaseBy is bar scale given back once (by partly serving).
+	/// </summary>
+	public float decreamentAmount;
+	public float increaseBy;
+	public Animator customerAnimator;
+	public AudioClip[] customerVoices;
+	/// <summary>
+	/// The dessert offered to this customer, or null when none is ordered.
+	/// </summary>
+	public List<SpecialItemDetail> customerOrderedSpecialItem;
+	/// <summary>
+	/// Seconds a customer waits for an offered dessert.
+	/// </summary>
+	public float specialItemWaitTime = 10f;
+
+	private bool isWaiting;
+	private bool isBillPlaced;
+	private float specialItemTimer;
+	private GameObject specialItemBubble;
+	private string expression = "";
+
+	void Update()
+	{
+		if (isComing)
+		{
+			if (WalkTo(target.position))
+			{
+				isComing = false;
+				StartWaiting();
+			}
+			return;
+		}
+
+		if (isGoing)
+		{
+			if (!isBillPlaced)
+			{
+				Leave();
+			}
+			if (WalkTo(target.position))
+			{
+				isGoing = false;
+				isWaiting = false;
+				gameObject.SetActive(false);
+				enabled = false;
+			}
+			return;
+		}
+
+		if (isWaiting)
+		{
+			Wait();
+		}
+	}
+
+	bool WalkTo(Vector3 position)
+	{
+		transform.position = Vector3.MoveTowards(transform.position, position, speed * Time.deltaTime);
+		return Vector3.Distance(transform.position, position) < 0.01f;
+	}
+
+	void StartWaiting()
+	{
+		isWaiting = true;
+		isBillPlaced = false;
+		increaseBy = 0;
+		specialItemBubble = null;
+		CustomerDetail detail = customerDetail[0];
+		decreamentAmount = detail.WaitingTime > 0 ? 1f / detail.WaitingTime : 1f;
+		waitingBar.SetActive(true);
+		SetBar(1f);
+		SetExpression("Normal");
+		if (customerVoices != null && customerVoices.Length > 0)
+		{
+			SoundManager.instance.PlayCustomerVoice(customerVoices[0]);
+		}
+	}
+
+	void Wait()
+	{
+		CustomerDetail detail = customerDetail[0];
+		float bar = waitingBar.transform.localScale.y;
+		// Time given back by serving part of the order is added to the bar once.
+		if (increaseBy > 0)
+		{
+			bar += increaseBy;
+			increaseBy = 0;
+		}
+
+		// While a dessert is offered the customer waits for it on its own timer.
+		if (specialItemBubble != null)
+		{
+			specialItemTimer -= Time.deltaTime;
+			if (specialItemTimer <= 0)
+			{
+				customerOrderedSpecialItem[0].IsTimeOver = true;
+				RemoveSpecialItemBubble();
+				GoAway();
+			}
+			return;
+		}
+
+		detail.WaitingTime -= Time.deltaTime;
+		bar -= decreamentAmount * Time.deltaTime;
+		SetBar(bar);
+
+		if (bar > 0.5f)
+		{
+			SetExpression("Normal");
+		}
+		else if (bar > 0.25f)
+		{
+			SetExpression("Angry");
+		}
+		else
+		{
+			SetExpression("Furious");
+		}
+
+		if (detail.WaitingTime <= 0)
+		{
+			// Time is up: whatever is still on the order is lost.
+			detail.IsLost = detail.NumberOfItemOrdered > 0;
+			if (detail.IsLost)
+			{
+				Global.isCustomerLost = true;
+				Global.noOfCustomersLostInALevel++;
+				SoundManager.instance.PlayCustomerVoice(customerVoices[customerVoices.Length - 1]);
+			}
+			RemoveOrderBubbles();
+			GoAway();
+		}
+	}
+
+	void SetBar(float value)
+	{
+		Vector3 scale = waitingBar.transform.localScale;
+		waitingBar.transform.localScale = new Vector3(scale.x, Mathf.Clamp01(value), scale.z);
+	}
+
+	void SetExpression(string state)
+	{
+		if (expression != state && customerAnimator != null)
+		{
+			expression = state;
+			customerAnimator.Play(state);
+		}
+	}
+
+	void GoAway()
+	{
+		isWaiting = false;
+		isGoing = true;
+		target = customerGoingTarget[Random.Range(0, customerGoingTarget.Length)];
+	}
+
+	/// <summary>
+	/// Runs once when the customer starts leaving: a customer with a bill leaves it as a coin on
+	/// its place, which stays busy until the coin is collected; otherwise the place is freed now.
+	/// </summary>
+	void Leave()
+	{
+		isBillPlaced = true;
+		isWaiting = false;
+		waitingBar.SetActive(false);
+		CustomerDetail detail = customerDetail[0];
+		detail.IsLeft = true;
+		detail.IsServed = detail.NumberOfItemOrdered <= 0;
+		CustomerSpawnDetail place = CustomerSpawnHandler.instance.placeDetails[placeID];
+		if (detail.BillAmount > 0)
+		{
+			GameObject coin = CustomerSpawnHandler.instance.coinObj[placeID];
+			CoinValue coinValue = coin.GetComponent<CoinValue>();
+			// The interior upgrades' extra tip comes only with a tip.
+			coinValue.amount = detail.BillAmount + detail.TipAmount + (detail.TipAmount > 0 ? UpgradeManager.extraTipAmount : 0);
+			coinValue.XP = detail.XP;
+			coinValue.placeID = placeID;
+			coin.SetActive(true);
+			if (coin.transform.childCount > 0)
+			{
+				coin.transform.GetChild(0).gameObject.SetActive(detail.TipAmount > 0);
+			}
+		}
+		else
+		{
+			place.IsBusy = false;
+			place.CustomerID = -1;
+			detail.IsCoinCollected = true;
+		}
+	}
+
+	/// <summary>
+	/// Removes the order bubbles still shown (children past the figure's own).
+	/// </summary>
+	void RemoveOrderBubbles()
+	{
+		for (int i = transform.childCount - 1; i > CustomerHandler.customerDefaultChildCount - 1; i--)
+		{
+			Destroy(transform.GetChild(i).gameObject);
+		}
+	}
+
+	#region Desserts
+	/// <summary>
+	/// Offers the ordered dessert: its bubble shows over the customer, who waits for it.
+	/// </summary>
+	void InstantiateSpecialItem()
+	{
+		if (customerOrderedSpecialItem == null || specialItemBubble != null)
+		{
+			return;
+		}
+		SpecialItemDetail special = customerOrderedSpecialItem[0];
+		specialItemBubble = CustomerHandler.instance.CreateOrderBubble(special.ItemId, transform, 0);
+		special.IsOrdered = true;
+		specialItemTimer = specialItemWaitTime;
+		isWaiting = true;
+	}
+
+	void RemoveSpecialItemBubble()
+	{
+		if (specialItemBubble != null)
+		{
+			Destroy(specialItemBubble);
+			specialItemBubble = null;
+		}
+	}
+
+	/// <summary>
+	/// The dessert was served: its bubble goes and the customer leaves.
+	/// </summary>
+	public void DestroySpecialItem()
+	{
+		RemoveSpecialItemBubble();
+		GoAway();
+	}
+
+	public void InstantiateBruschetta() { InstantiateSpecialItem(); }
+	public void InstantiateCheeseCake() { InstantiateSpecialItem(); }
+	public void InstantiateChocolateTruffle() { InstantiateSpecialItem(); }
+	public void Instantiatechurros() { InstantiateSpecialItem(); }
+	public void InstantiateCookies() { InstantiateSpecialItem(); }
+	public void InstantiatePudding() { InstantiateSpecialItem(); }
+	public void InstantiateKeyLimePie() { InstantiateSpecialItem(); }
+	public void InstantiateDanishPastry() { InstantiateSpecialItem(); }
+	public void InstantiateCupCake() { InstantiateSpecialItem(); }
+	public void InstantiateFortuneCookies() { InstantiateSpecialItem(); }
+	public void InstantiateCherryTart() { InstantiateSpecialItem(); }
+	public void InstantiateBlackForest() { InstantiateSpecialItem(); }
+	public void InstantiateTresLechesCake() { InstantiateSpecialItem(); }
+	public void InstantiateTessaractChurros() { InstantiateSpecialItem(); }
+	#endregion
+}

@@ -1,0 +1,185 @@
+using System.Collections;
+using UnityEngine;
+
+public partial class SandwichKitchenManager : MonoBehaviour
+{
+    public static float[] increaseWaitingTime = new float[3] { 0, 10, 15 };
+
+    // Sprite names of the city's atlas (Game.spriteDict) that InGameState loads the sprites by.
+    public static string[] avocadoSpritesBurntName;
+    public static string[] avocadoSpritesCookedName;
+    public static string[] avocadoSpritesName;
+    public static string basePlateSpriteName;
+    public static string[] breadSpritesBurntName;
+    public static string[] breadSpritesCookedName;
+    public static string[] breadSpritesName;
+    public static string[] cheeseSpritesBurntName;
+    public static string[] cheeseSpritesCookedName;
+    public static string[] cheeseSpritesName;
+    public static string colaCupShadowname;
+    public static string[] colaDeliverySpriteName;
+    public static string[] cookiesDeliverySpriteName;
+    public static string[] downBreadSpritesBurntName;
+    public static string[] downBreadSpritesCookedName;
+    public static string[] downBreadSpritesName;
+    public static string[] grillSpritesName;
+    public static string[] hamSpritesBurntName;
+    public static string[] hamSpritesCookedName;
+    public static string[] hamSpritesName;
+    public static string[] lettuceSpritesBurntName;
+    public static string[] lettuceSpritesCookedName;
+    public static string[] lettuceSpritesName;
+    public static string[] onionSpritesBurntName;
+    public static string[] onionSpritesCookedName;
+    public static string[] onionSpritesName;
+    public static string[] soupDeliverySpriteName;
+    public static string[] tomatoSpritesBurntName;
+    public static string[] tomatoSpritesCookedName;
+    public static string[] tomatoSpritesName;
+
+    public void EnableDustBinCollider()
+    {
+        dustbin.GetComponent<BoxCollider>().enabled = true;
+    }
+
+    public void DisableDustBinCollider()
+    {
+        dustbin.GetComponent<BoxCollider>().enabled = false;
+    }
+
+    /// <summary>
+    /// Order bubbles (the children past a figure's own) go back to their resting scale.
+    /// </summary>
+    void ResetCustomerOrderScale()
+    {
+        for (int i = 0; i < CustomerHandler.instance.Customers.Length; i++)
+        {
+            MoveCustomer moveCustomer = CustomerHandler.instance.Customers[i].GetComponent<MoveCustomer>();
+            if (moveCustomer.customerDetail != null && moveCustomer.customerDetail.Count > 0)
+            {
+                for (int j = CustomerHandler.instance.Customers[i].childCount - 1; j >= CustomerHandler.customerDefaultChildCount; j--)
+                {
+                    CustomerHandler.instance.Customers[i].GetChild(j).localScale = new Vector3(deliveryItemOrignalScale[0], deliveryItemOrignalScale[0], 1f);
+                }
+            }
+        }
+    }
+
+    private void CheckAllCoinsCollected()
+    {
+        if (!Global.isCollectAllCoinsOnBoardingDone)
+        {
+            int temp = 0;
+            for (int i = 0; i < CustomerSpawnHandler.instance.coinObj.Length; i++)
+            {
+                // Counts coins that are placed at a customer spot and still visible.
+                if (CustomerSpawnHandler.instance.coinObj[i].GetComponent<CoinValue>().placeID != -1 && CustomerSpawnHandler.instance.coinObj[i].gameObject.activeSelf)
+                {
+                    temp++;
+                }
+            }
+            // The collect-all-coins tutorial starts when exactly three coins are waiting.
+            if (temp == 3)
+            {
+                StartCoroutine(DelayCoinCollect());
+                OnBoarding.instance.onBoardingPlaying = true;
+                OnBoarding.instance.disableTimer = true;
+                OnBoarding.instance.timeBeforeOnBoarding = Time.time;
+            }
+        }
+    }
+
+    IEnumerator DelayCoinCollect()
+    {
+        StartCoroutine(OnBoarding.instance.DisplayOnBoardingAfterDelay(InGameBoardingIDs.collectAllCoins, 1f));
+        yield return new WaitForSeconds(0.25f);
+        Time.timeScale = 0;
+    }
+
+    /// <summary>
+    /// Clears the level: the selection, the dishes on the plates and pans, and the customers.
+    /// </summary>
+    public void ResetProgress()
+    {
+        isItemSelected = false;
+        itemSelected = null;
+        if (selectedObject != null)
+        {
+            selectedObject.transform.localScale = new Vector3(scaleX, scaleY, selectedObject.transform.localScale.z);
+            Destroy(selectedObject);
+        }
+        scaleX = 0f;
+        scaleY = 0f;
+        doScale = true;
+        selectedObject = null;
+        for (int i = 0; i < slab.Length; i++)
+        {
+            if (slab[i].childCount > 0 && slab[i].GetChild(0).GetComponent<ProductManager>() != null)
+            {
+                slab[i].GetChild(0).GetComponent<ProductManager>().Reset();
+                slab[i].GetChild(0).gameObject.SetActive(false);
+            }
+            if (slab[i].GetComponent<PlateDetails>() != null)
+            {
+                slab[i].GetComponent<PlateDetails>().ResetPlate();
+            }
+        }
+        for (int i = 0; i < fryingPan.Length; i++)
+        {
+            if (fryingPan[i].GetComponent<FryingPanDetails>() != null)
+            {
+                fryingPan[i].GetComponent<FryingPanDetails>().ResetAfterPuttingInRightPlace();
+            }
+            else if (fryingPan[i].childCount > 0)
+            {
+                fryingPan[i].GetChild(0).gameObject.SetActive(false);
+            }
+        }
+        for (int i = 0; i < CustomerHandler.instance.Customers.Length; i++)
+        {
+            CustomerHandler.instance.Customers[i].gameObject.SetActive(false);
+        }
+        CustomerHandler.instance.customerDetails.Clear();
+        CustomerHandler.instance.customerDetailsForTotal.Clear();
+    }
+
+    /// <summary>
+    /// Counts the city's ingredients, products and appliances that unlock up to this level, each
+    /// once (the highest level counted is kept per city).
+    /// </summary>
+    public void CheckForItemUnlocking(int levelNo)
+    {
+        Global.totalNumberOfItemsUnlocked += KitchenUnlocks.CountNewUnlocks(levelNo);
+    }
+
+    public void StartPreparingMainBeverage()
+    {
+        // Only dispensers whose parent StartGameplay switched on start preparing.
+        for (int i = 0; i < BeverageManager.instance.colaDispencer.Length; i++)
+        {
+            if (BeverageManager.instance.colaDispencer[i].transform.parent.gameObject.activeSelf)
+            {
+                BeverageManager.instance.colaDrop[i].gameObject.SetActive(true);
+                BeverageManager.instance.StartNow(i);
+            }
+        }
+    }
+
+    /// <summary>
+    /// The plates take the sprite of the plate appliance's upgrade level (the other items are set
+    /// up by StartGameplay and the upgrade screen).
+    /// </summary>
+    void ChangeItemSpriteAccordingToUpgradeLevel()
+    {
+    }
+
+    void ChecknoOfSandwichIn3Seconds()
+    {
+        MissionSystemManager.instance.Serve4SandwichIn3Seconds();
+    }
+
+    void CheckNoOfCustomerServedIn3Secs()
+    {
+        CustomAchievementsManager.instance.CheckCustomerServedIn3Sec();
+    }
+}
