@@ -1,13 +1,128 @@
+// The start: plays Unity's part for the game's scripts. It starts the stand-in server, points the engine's host map
+// at it, builds each scene the game loads (BootScenes.cs, CityScene.cs), runs the frames in real time (30 a second)
+// and reads the player's commands from standard input between frames (Commands.cs).
+// At the end of input it runs on until the boot has reached MainMenu and 5 more seconds have passed, then stops.
+// The game turns Debug output off once SessionHandler wakes (as in its release build); `--log` keeps it on.
 using System;
+using System.Collections;
+using System.Collections.Concurrent;
+using System.Diagnostics;
+using System.IO;
+using System.Threading;
+using StubServer;
+using UnityEngine;
+using UnityEngine.SceneManagement;
 
 namespace Host
 {
-    public static class Program
-    {
-        public static int Main(string[] args)
-        {
-            Console.WriteLine("host: the game is not in the build yet");
-            return 0;
-        }
-    }
+	/// What Unity does at launch, for the host and the tests.
+	public static class Boot
+	{
+		public const float FrameTime = 1f / 30f;
+		public static BackendServer Server;
+		/// True once the MainMenu scene has been loaded.
+		public static bool ReachedMainMenu;
+		/// Keeps Debug output on although the game turns it off (SessionHandler.Awake sets logEnabled false).
+		public static bool KeepLog;
+
+		/// Uses dataFolder (null: UNITY_DATA_DIR or ./data), starts the stand-in server, maps every host to it,
+		/// sets the scene builder and loads AgreementScene.
+		public static void Start(string dataFolder)
+		{
+			if (dataFolder != null) Environment.SetEnvironmentVariable("UNITY_DATA_DIR", Path.GetFullPath(dataFolder));
+			if (Server != null) Server.Stop();
+			Server = new BackendServer(Path.Combine(Engine.DataFolder, "server"));
+			Server.Start();
+			Environment.SetEnvironmentVariable("UNITY_HOST_MAP", "*=127.0.0.1:" + Server.Port);
+			Engine.SceneBuilder = BootScenes.Build;
+			Engine.Reset();
+			ReachedMainMenu = false;
+			SceneManager.LoadScene("AgreementScene");
+		}
+
+		/// Steps frames of FrameTime (no real-time wait, but a millisecond's pause a frame for the server's answers)
+		/// until cond holds or maxSeconds of game time have passed; returns cond.
+		public static bool RunUntil(Func<bool> cond, float maxSeconds)
+		{
+			for (float t = 0f; t < maxSeconds; t += FrameTime)
+			{
+				if (cond()) return true;
+				Frame();
+				Thread.Sleep(1);
+			}
+			return cond();
+		}
+
+		/// Runs one command line as the host does (see Commands.cs), stepping frames quickly; returns its answer.
+		public static string Command(string line)
+		{
+			var output = new StringWriter();
+			IEnumerator run = Commands.Run(line, output);
+			while (run.MoveNext()) { Frame(); Thread.Sleep(1); }
+			return output.ToString();
+		}
+
+		/// One frame.
+		public static void Frame()
+		{
+			Commands.Clock += FrameTime;
+			if (KeepLog) UnityEngine.Debug.unityLogger.logEnabled = true;
+			Engine.Step(FrameTime);
+			if (SceneManager.GetActiveScene().name == "MainMenu") ReachedMainMenu = true;
+		}
+
+		public static void Stop()
+		{
+			if (Server != null) Server.Stop();
+			Server = null;
+		}
+	}
+
+	public static class Program
+	{
+		public static int Main(string[] args)
+		{
+			var lines = new BlockingCollection<string>();
+			var reader = new Thread(() =>
+			{
+				string line;
+				while ((line = Console.In.ReadLine()) != null) lines.Add(line);
+				lines.CompleteAdding();
+			}) { IsBackground = true };
+
+			Boot.KeepLog = Array.IndexOf(args, "--log") >= 0;
+			Boot.Start(null);
+			Console.WriteLine("host: server on " + Boot.Server.BaseUrl + ", data in " + Engine.DataFolder);
+			reader.Start();
+
+			var clock = Stopwatch.StartNew();
+			double next = 0;
+			IEnumerator running = null;
+			float endAt = -1f;
+			while (true)
+			{
+				if (running != null && !running.MoveNext()) running = null;
+				string line;
+				if (running == null && lines.TryTake(out line))
+				{
+					if (line.Trim() == "quit") break;
+					running = Commands.Run(line, Console.Out);
+					if (!running.MoveNext()) running = null;
+				}
+				if (running == null && lines.IsCompleted)
+				{
+					if (endAt < 0f && Boot.ReachedMainMenu) endAt = Commands.Clock + 5f;
+					if (endAt >= 0f && Commands.Clock >= endAt) break;
+				}
+				Boot.Frame();
+				next += Boot.FrameTime * 1000.0;
+				double wait = next - clock.Elapsed.TotalMilliseconds;
+				if (wait > 0) Thread.Sleep((int)wait);
+			}
+			PlayerPrefs.Save();
+			Boot.Stop();
+			Console.WriteLine("host: stopped in scene " + SceneManager.GetActiveScene().name);
+			return 0;
+		}
+	}
 }

@@ -168,7 +168,7 @@ public partial class AlpineKitchenManager : MonoBehaviour
     /// </summary>
     void ChangeItemSpriteAccordingToUpgradeLevel()
     {
-        int level = UpgradeManager.applianceUpgradePerCity[Global.cityID].applianceUpgrade[0].upgradeLevel;
+        int level = UpgradeManager.applianceUpgradePerCity[Global.cityID].applianceUpgrade[(int)PlateUpgradeType.AlpinePlates].upgradeLevel;
         for (int i = 0; i < slab.Length; i++)
         {
             if (level < plateSprites.Length && slab[i].GetComponent<SpriteRenderer>() != null)

@@ -68,7 +68,7 @@ public class AndroidNative : MonoBehaviour
 
 				// Expects at least two '&'-separated pairs, each holding '='; a referrer with
 				// fewer parts throws IndexOutOfRangeException here.
-				if (!referrerData.Equals (string.Empty)) {
+				if (!string.IsNullOrEmpty (referrerData)) {
 						string[] reffererData_split1 = referrerData.Split ('&');
 
 						// Only the position of a pair counts: the first value becomes the source

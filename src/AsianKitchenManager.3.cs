@@ -155,7 +155,7 @@ public partial class AsianKitchenManager : MonoBehaviour
     /// </summary>
     public void ChangeItemSpriteAccordingToUpgradeLevel()
     {
-        int level = UpgradeManager.applianceUpgradePerCity[Global.cityID].applianceUpgrade[0].upgradeLevel;
+        int level = UpgradeManager.applianceUpgradePerCity[Global.cityID].applianceUpgrade[(int)ApplianceType.Plate].upgradeLevel;
         for (int i = 0; i < slab.Length; i++)
         {
             if (level < plateSprites.Length && slab[i].GetComponent<SpriteRenderer>() != null)

@@ -130,7 +130,7 @@ public partial class BBQKitchenManager : MonoBehaviour
     /// </summary>
     void ChangeItemSpriteAccordingToUpgradeLevel()
     {
-        int level = UpgradeManager.applianceUpgradePerCity[Global.cityID].applianceUpgrade[0].upgradeLevel;
+        int level = UpgradeManager.applianceUpgradePerCity[Global.cityID].applianceUpgrade[2].upgradeLevel;
         for (int i = 0; i < slab.Length; i++)
         {
             if (level < plateSprites.Length && slab[i].GetComponent<SpriteRenderer>() != null)

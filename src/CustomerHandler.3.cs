@@ -55,6 +55,8 @@ public partial class CustomerHandler : MonoBehaviour
 
         GameObject bubble = Instantiate(prefab, figure);
         bubble.SetActive(true);
+        // Bubbles are told apart by name (the item id), as ResetCustomerOrderScale does.
+        bubble.name = itemID.ToString();
         bubble.GetComponent<ProductDetails>().ID = itemID;
 
         // Each city's bubble rows sit at their own heights; some cities also set the column.

@@ -75,6 +75,18 @@ public class IcedTea : MonoBehaviour
 				if (timer[i] >= fillTime)
 				{
 					isFilling[i] = false;
+					// The drink sells at the price of its product's current upgrade level.
+					ProductDetails drink = icedTeaDispencer[i].GetComponent<ProductDetails>();
+					if (drink != null)
+					{
+						foreach (ProductUpgrade pu in UpgradeManager.productUpgradePerCity[Global.cityID].productUpgrade)
+						{
+							if (pu.productID == drink.ID)
+							{
+								drink.price = pu.price[pu.upgradeLevel];
+							}
+						}
+					}
 					SoundManager.instance.PlaySFX(SoundState.SFX_ITEM_READY);
 				}
 			}

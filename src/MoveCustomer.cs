@@ -153,8 +153,12 @@ public class MoveCustomer : MonoBehaviour
 			if (detail.IsLost)
 			{
 				Global.isCustomerLost = true;
+				Global.isCustomerWentSad = true;
 				Global.noOfCustomersLostInALevel++;
-				SoundManager.instance.PlayCustomerVoice(customerVoices[customerVoices.Length - 1]);
+				if (customerVoices != null && customerVoices.Length > 0)
+				{
+					SoundManager.instance.PlayCustomerVoice(customerVoices[customerVoices.Length - 1]);
+				}
 			}
 			RemoveOrderBubbles();
 			GoAway();
@@ -194,7 +198,10 @@ public class MoveCustomer : MonoBehaviour
 		waitingBar.SetActive(false);
 		CustomerDetail detail = customerDetail[0];
 		detail.IsLeft = true;
-		detail.IsServed = detail.NumberOfItemOrdered <= 0;
+		if (detail.NumberOfItemOrdered <= 0)
+		{
+			detail.IsServed = true;
+		}
 		CustomerSpawnDetail place = CustomerSpawnHandler.instance.placeDetails[placeID];
 		if (detail.BillAmount > 0)
 		{

@@ -11,7 +11,7 @@ using UnityEngine;
 public class ProductManager : MonoBehaviour
 {
 	/// <summary>
-	/// Set when the last ingredient offered to a plate was taken; the kitchen clears it after it
+	/// Whether the last ingredient offered to a plate was taken; the kitchen clears it after it
 	/// has used up the dragged copy.
 	/// </summary>
 	public static bool added;
@@ -88,6 +88,7 @@ public class ProductManager : MonoBehaviour
 		}
 		ProductManager stack = source != null ? source.GetComponent<ProductManager>() : null;
 		matched = false;
+		added = false;
 		if (stack == null || stack.ingredientIDs.Count == 0 || (mode != 2 && ingredientIDs.Count > 0))
 		{
 			return;
@@ -143,6 +144,7 @@ public class ProductManager : MonoBehaviour
 	bool AddIngredient(int id, IDictionary<string, int> products)
 	{
 		matched = false;
+		added = false;
 		if (!canPutIngredients || ingredientIDs.Contains(id))
 		{
 			return false;
@@ -162,6 +164,8 @@ public class ProductManager : MonoBehaviour
 			productID = products[key];
 		}
 		spriteName = key;
+		// The dish shows on the plate from its first ingredient on.
+		gameObject.SetActive(true);
 		productPrice += IngredientPrice(id);
 		XP += id >= 0 && id < Ingredients.IngredientXP.Length ? Ingredients.IngredientXP[id] : 0;
 		matched = true;

@@ -171,6 +171,7 @@ public class ServerDataHandler : MonoBehaviour
         // parse, this throws an IndexOutOfRangeException or a FormatException. Start calls it
         // unguarded, so the rest of Start would not run.
         string[] api = operatingSystem.Split('/');
+        if (api.Length < 2) return 0; // not Android ("Android OS 9 / API-28 (...)"): no runtime permissions
         api[1] = api[1].Trim();
         string[] s = api[1].Split(' ');
         string[] numbers = s[0].Split('-');

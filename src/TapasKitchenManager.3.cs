@@ -147,7 +147,7 @@ public partial class TapasKitchenManager : MonoBehaviour
     /// </summary>
     void ChangeItemSpriteAccordingToUpgradeLevel()
     {
-        int level = UpgradeManager.applianceUpgradePerCity[Global.cityID].applianceUpgrade[0].upgradeLevel;
+        int level = UpgradeManager.applianceUpgradePerCity[Global.cityID].applianceUpgrade[3].upgradeLevel;
         for (int i = 0; i < slab.Length; i++)
         {
             if (level < plateSprites.Length && slab[i].GetComponent<SpriteRenderer>() != null)

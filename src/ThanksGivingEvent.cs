@@ -55,52 +55,63 @@ public class ThanksGivingEvent : MonoBehaviour
         return Global.isCyberMondayEnabledOnServer && IsInWindow(4, 1);
     }
 
-    /// <summary>
-    /// Whether the popup has opened by itself in this year's event (PlayerPrefs).
-    /// </summary>
     public bool IsThanksgivingPopUpAutoShownOnce()
     {
-        return PlayerPrefs.GetInt("ThanksgivingPopUpAutoShown" + SessionHandler.instance.currentTimeFromServer.Year, 0) == 1;
+        return Global.IsThanksGivingOfferAutoShownOnce;
     }
 
     public void AutoEnableThanksgivingOfferPopUp()
     {
-        AutoEnable("ThanksgivingPopUpAutoShown", 0);
+        if (CanAutoShow(0, Global.IsThanksGivingOfferAutoShownOnce))
+        {
+            Global.IsThanksGivingOfferAutoShownOnce = true;
+            DisplayThanksGivingPopUp();
+        }
     }
 
     public void AutoEnableThanksgivingOfferPopUpAfter24Hours()
     {
-        AutoEnable("ThanksgivingPopUpAutoShown24h", 1);
+        if (CanAutoShow(1, Global.IsThanksGivingOfferAutoShownOnceAfter24Hours))
+        {
+            Global.IsThanksGivingOfferAutoShownOnceAfter24Hours = true;
+            DisplayThanksGivingPopUp();
+        }
     }
 
     public void AutoEnableThanksgivingOfferPopUpAfter48Hours()
     {
-        AutoEnable("ThanksgivingPopUpAutoShown48h", 2);
+        if (CanAutoShow(2, Global.IsThanksGivingOfferAutoShownOnceAfter48Hours))
+        {
+            Global.IsThanksGivingOfferAutoShownOnceAfter48Hours = true;
+            DisplayThanksGivingPopUp();
+        }
     }
 
     public void AutoEnableThanksgivingOfferPopUpAfter72Hours()
     {
-        AutoEnable("ThanksgivingPopUpAutoShown72h", 3);
+        if (CanAutoShow(3, Global.IsThanksGivingOfferAutoShownOnceAfter72Hours))
+        {
+            Global.IsThanksGivingOfferAutoShownOnceAfter72Hours = true;
+            DisplayThanksGivingPopUp();
+        }
     }
 
     public void AutoEnableCyberMondayOfferPopUp()
     {
-        string key = "CyberMondayPopUpAutoShown" + SessionHandler.instance.currentTimeFromServer.Year;
-        if (IsTriggerConditionReachedForCyberMondayEvent() && PlayerPrefs.GetInt(key, 0) == 0)
+        if (IsTriggerConditionReachedForCyberMondayEvent() && !Global.IsCyberMondayOfferAutoShownOnce)
         {
-            PlayerPrefs.SetInt(key, 1);
+            Global.IsCyberMondayOfferAutoShownOnce = true;
             DisplayCyberMondayPopUp();
         }
     }
 
-    void AutoEnable(string keyName, int afterDays)
+    /// <summary>
+    /// The Thanksgiving popup opens by itself once per step: from the start, and after 1, 2 and 3
+    /// days; not during the offer's cooldown.
+    /// </summary>
+    bool CanAutoShow(int afterDays, bool isShown)
     {
-        string key = keyName + SessionHandler.instance.currentTimeFromServer.Year;
-        if (IsTriggerConditionReachedForThanksGivingEvent() && IsInWindow(afterDays, 4 - afterDays) && !Global.IsThanksGivingOfferCooldownPeriodOn && PlayerPrefs.GetInt(key, 0) == 0)
-        {
-            PlayerPrefs.SetInt(key, 1);
-            DisplayThanksGivingPopUp();
-        }
+        return !isShown && IsTriggerConditionReachedForThanksGivingEvent() && IsInWindow(afterDays, 4 - afterDays) && !Global.IsThanksGivingOfferCooldownPeriodOn;
     }
 
     public void DisplayThanksGivingPopUp()

@@ -192,7 +192,15 @@ public class UpgradeManager : MonoBehaviour
 
 	void Start()
 	{
-		// Timers of exterior items bought in an earlier session go on from their saved start.
+		ResumeTimers();
+	}
+
+	/// <summary>
+	/// Timers of exterior items bought in an earlier session go on from their saved start.
+	/// </summary>
+	public void ResumeTimers()
+	{
+		StopAllCoroutines();
 		if (exteriorUpgradePerCity == null) return;
 		for (int c = 0; c < exteriorUpgradePerCity.Length; c++)
 		{
@@ -339,6 +347,10 @@ public class UpgradeManager : MonoBehaviour
 		newCitiesIngredientUpgradeLevel = new int[rows, maxI];
 
 		LoadUpgradeLevel();
+		if (instance != null)
+		{
+			instance.ResumeTimers();
+		}
 	}
 
 	static void SetRefill(string name, int[] cost, int max)

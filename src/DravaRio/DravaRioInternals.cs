@@ -62,6 +62,10 @@ namespace DravaRio {
   public class TransmitRegData {
     public string data;
 
+    // For JsonUtility when it reads a response.
+    TransmitRegData() {
+    }
+
     public TransmitRegData(RegistrationData regData) {
       data = Convert.ToBase64String(Encoding.UTF8.GetBytes(regData.ToJson()));
     }

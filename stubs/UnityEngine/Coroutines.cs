@@ -28,14 +28,13 @@ namespace UnityEngine
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
 	public sealed class WaitForEndOfFrame : YieldInstruction { }
-	public sealed class WaitForFixedUpdate : YieldInstruction { }
 
 	public abstract class CustomYieldInstruction : IEnumerator
 	{
 		public abstract bool keepWaiting { get; }
 		public object Current { get { return null; } }
 		public bool MoveNext() { return keepWaiting; }
-		public virtual void Reset() { }
+		public void Reset() { }
 	}
 	public class WaitForSecondsRealtime : CustomYieldInstruction
 	{
@@ -69,14 +68,10 @@ namespace UnityEngine
 	public class AsyncOperation : YieldInstruction
 	{
 		internal bool done;
-		internal Action<AsyncOperation> completedHandlers;
 		public virtual bool isDone { get { return done; } }
-		public virtual float progress { get { return done ? 1f : 0.9f; } }
 		public bool allowSceneActivation { get; set; } = true;
-		public int priority { get; set; }
-		public event Action<AsyncOperation> completed { add { if (isDone) value(this); else completedHandlers += value; } remove { completedHandlers -= value; } }
 		internal virtual void WaitForCompletion() { }
-		internal void Complete() { done = true; var h = completedHandlers; completedHandlers = null; if (h != null) h(this); }
+		internal void Complete() { done = true; }
 	}
 
 	internal static class Coroutines

@@ -12,6 +12,8 @@ namespace UnityEngine
 	public static partial class Engine
 	{
 		public static Action<string> SceneBuilder;
+		/// Set by Application.Quit.
+		public static bool QuitRequested { get; set; }
 		static List<GameObject> all = new List<GameObject>();
 		static List<Object> pendingDestroy = new List<Object>();
 		static List<KeyValuePair<float, Object>> delayedDestroy = new List<KeyValuePair<float, Object>>();
@@ -266,13 +268,15 @@ namespace UnityEngine
 			Input.ResetInput();
 			fixedAccumulator = 0f;
 			inStep = false;
+			QuitRequested = false;
+			Social.Active = new SocialPlatforms.Local();
 			SceneManagement.SceneManager.ResetScenes();
 			PlayerPrefs.Flush();
 			PlayerPrefs.Reload();
 		}
 
 		// ---- Instantiate ----
-		internal static Object Clone(Object original, Transform parent, Vector3? pos, Quaternion? rot, bool worldPositionStays = false)
+		internal static Object Clone(Object original, Transform parent, Vector3? pos, Quaternion? rot)
 		{
 			if (original == null) throw new ArgumentException("The Object you want to instantiate is null.");
 			GameObject src = original as GameObject ?? (original is Component ? ((Component)original).go : null);
@@ -288,7 +292,7 @@ namespace UnityEngine
 				if (kv.Key is Component) Serializer.CopyFields(kv.Key, kv.Value, map);
 			root.name = src.name + "(Clone)";
 			root.tr.parentTr = null;
-			if (pos.HasValue || worldPositionStays || parent == null)
+			if (pos.HasValue || parent == null)
 			{
 				Vector3 p = pos ?? src.tr.position;
 				Quaternion r = rot ?? src.tr.rotation;
@@ -311,7 +315,6 @@ namespace UnityEngine
 			var g = src.tr is RectTransform ? new GameObject(src.name, typeof(RectTransform)) : new GameObject(src.name);
 			g.selfActive = src.selfActive;
 			g.tag = src.tag;
-			g.layer = src.layer;
 			map[src] = g;
 			map[src.tr] = g.tr;
 			foreach (var c in src.components)

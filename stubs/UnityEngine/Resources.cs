@@ -1,7 +1,6 @@
 // Stand-in for Unity's Resources and assets (not Unity): TextAsset loads from Engine.ResourcesFolder (Name.txt,
 // Name.json, Name.bytes ... loaded as "Name"); sprites, textures and audio clips load as blank placeholders.
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -23,17 +22,12 @@ namespace UnityEngine
 			return null;
 		}
 		public static T[] LoadAll<T>(string path) where T : Object { return LoadAll(path, typeof(T)).Cast<T>().ToArray(); }
-		public static Object[] LoadAll(string path) { return LoadAll(path, typeof(Object)); }
+		/// The text assets in the folder (and its subfolders) at path.
 		public static Object[] LoadAll(string path, Type systemTypeInstance)
 		{
 			string dir = Path.Combine(Engine.ResourcesFolder, path);
-			var list = new List<Object>();
-			if (Directory.Exists(dir) && systemTypeInstance.IsAssignableFrom(typeof(TextAsset)))
-				foreach (var f in Directory.GetFiles(dir, "*", SearchOption.AllDirectories).OrderBy(f => f, StringComparer.Ordinal))
-					if (!f.EndsWith(".meta")) list.Add(Text(f));
-			var single = Load(path, systemTypeInstance);
-			if (list.Count == 0 && single != null) list.Add(single);
-			return list.ToArray();
+			if (!Directory.Exists(dir) || !systemTypeInstance.IsAssignableFrom(typeof(TextAsset))) return new Object[0];
+			return Directory.GetFiles(dir, "*", SearchOption.AllDirectories).OrderBy(f => f, StringComparer.Ordinal).Select(f => (Object)Text(f)).ToArray();
 		}
 
 		static string Find(string path)
@@ -43,7 +37,7 @@ namespace UnityEngine
 			if (!Directory.Exists(dir)) return null;
 			string name = Path.GetFileName(full);
 			return Directory.GetFiles(dir).OrderBy(f => f, StringComparer.Ordinal)
-				.FirstOrDefault(f => Path.GetFileNameWithoutExtension(f) == name && !f.EndsWith(".meta"));
+				.FirstOrDefault(f => Path.GetFileNameWithoutExtension(f) == name);
 		}
 		static TextAsset Text(string file) { return new TextAsset(File.ReadAllBytes(file)) { name = Path.GetFileNameWithoutExtension(file) }; }
 		internal static Object Placeholder(Type t, string name)
@@ -56,16 +50,9 @@ namespace UnityEngine
 		}
 	}
 
-	public class ResourceRequest : AsyncOperation
-	{
-		public Object asset { get; internal set; }
-	}
-
 	public class TextAsset : Object
 	{
 		readonly byte[] data;
-		public TextAsset() : this("") { }
-		public TextAsset(string text) { data = Encoding.UTF8.GetBytes(text); }
 		internal TextAsset(byte[] bytes) { data = bytes; }
 		public byte[] bytes { get { return data; } }
 		public string text
@@ -81,77 +68,27 @@ namespace UnityEngine
 
 	public class Texture : Object
 	{
-		public virtual int width { get; set; }
-		public virtual int height { get; set; }
+		public int width { get; internal set; }
+		public int height { get; internal set; }
 	}
 
 	public class Texture2D : Texture
 	{
-		Color[] pixels;
-		public Texture2D(int width, int height) { this.width = width; this.height = height; pixels = new Color[width * height]; }
-		public Texture2D(int width, int height, TextureFormat format, bool mipChain) : this(width, height) { }
-		public TextureFormat format { get { return TextureFormat.RGBA32; } }
-		public bool LoadImage(byte[] data) { return data != null && data.Length > 0; }
-		public bool LoadImage(byte[] data, bool markNonReadable) { return LoadImage(data); }
-		public void Apply() { }
-		public void Apply(bool updateMipmaps) { }
+		public Texture2D(int width, int height) { this.width = width; this.height = height; }
 	}
-
-	public class RenderTexture : Texture
-	{
-		public RenderTexture(int width, int height, int depth) { this.width = width; this.height = height; }
-		public static RenderTexture active { get; set; }
-	}
-
-	public static class ImageConversion
-	{
-		public static bool LoadImage(this Texture2D tex, byte[] data) { return tex.LoadImage(data); }
-	}
-
-	public enum TextureFormat { Alpha8 = 1, RGB24 = 3, RGBA32 = 4, ARGB32 = 5 }
-	public enum FilterMode { Point, Bilinear, Trilinear }
-	public enum TextureWrapMode { Repeat, Clamp }
 
 	public class Sprite : Object
 	{
 		public Texture2D texture { get; private set; }
 		public Rect rect { get; private set; }
 		public Vector2 pivot { get; private set; }
-		public float pixelsPerUnit { get; private set; }
-		public Bounds bounds { get { return new Bounds(Vector3.zero, new Vector3(rect.width / pixelsPerUnit, rect.height / pixelsPerUnit, 0f)); } }
-		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return Create(texture, rect, pivot, 100f); }
-		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit)
+		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
 		{
-			return new Sprite { texture = texture, rect = rect, pivot = pivot, pixelsPerUnit = pixelsPerUnit, name = texture == null ? "" : texture.name };
+			return new Sprite { texture = texture, rect = rect, pivot = pivot, name = texture == null ? "" : texture.name };
 		}
 	}
 
-	public class AudioClip : Object
-	{
-		public float length { get; set; }
-		public int frequency { get; set; } = 44100;
-	}
-
-	public class Material : Object
-	{
-		public Material(Shader shader) { this.shader = shader; }
-		public Material(Material source) { shader = source.shader; color = source.color; }
-		public Shader shader { get; set; }
-		public Color color { get; set; } = Color.white;
-		public Texture mainTexture { get; set; }
-		public void SetFloat(string name, float value) { }
-	}
-
-	public class Shader : Object
-	{
-		public static Shader Find(string name) { return new Shader { name = name }; }
-	}
-
-	public class Font : Object
-	{
-		public Font() { }
-		public Font(string name) { this.name = name; }
-	}
+	public class AudioClip : Object { }
 
 	/// The stand-in bundle format: UTF-8 text, one asset name per line; each asset loads as a blank placeholder of the asked type.
 	public class AssetBundle : Object

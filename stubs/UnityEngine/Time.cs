@@ -16,7 +16,6 @@ namespace UnityEngine
 		public static float fixedDeltaTime { get; set; } = 0.02f;
 		public static int frameCount { get; private set; }
 		public static float timeScale { get { return scale; } set { if (value < 0f) throw new ArgumentException("Time.timeScale can't be negative"); scale = value; } }
-		static float levelLoadTime;
 
 		internal static void Advance(float dt)
 		{
@@ -26,67 +25,55 @@ namespace UnityEngine
 			unscaledTime += dt;
 			frameCount++;
 		}
-		internal static void LevelLoaded() { levelLoadTime = time; }
-		internal static void ResetTime() { scale = 1f; deltaTime = unscaledDeltaTime = time = unscaledTime = levelLoadTime = 0f; frameCount = 0; fixedDeltaTime = 0.02f; }
+		internal static void ResetTime() { scale = 1f; deltaTime = unscaledDeltaTime = time = unscaledTime = 0f; frameCount = 0; fixedDeltaTime = 0.02f; }
 	}
 
 	public static class Application
 	{
 		public static string persistentDataPath { get { string p = Path.Combine(Engine.DataFolder, "persistent"); Directory.CreateDirectory(p); return p; } }
 		public static string dataPath { get { return AppContext.BaseDirectory.TrimEnd('/', '\\'); } }
+		public static string identifier { get { return "app"; } }
 		public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
-		public static bool isPlaying { get { return true; } }
 		public static bool isFocused { get { return true; } }
-		public static string version { get; set; } = "1.0";
-		public static string identifier { get; set; } = "com.example.game";
-		public static string productName { get; set; } = "Game";
 		public static string installerName { get { return "com.android.vending"; } }
 		public static ApplicationInstallMode installMode { get { return ApplicationInstallMode.Store; } }
 		public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
 		public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
-		public static bool quitRequested { get; private set; }
-		public static event LogCallback logMessageReceived;
-		public delegate void LogCallback(string condition, string stackTrace, LogType type);
-		internal static void Log(string msg, string stack, LogType type) { var h = logMessageReceived; if (h != null) h(msg, stack, type); }
 		public static void OpenURL(string url) { Debug.Log("Application.OpenURL: " + url); }
-		public static void Quit() { quitRequested = true; Debug.Log("Application.Quit"); }
-		public static void Quit(int exitCode) { Quit(); }
+		/// Quit only records the request (Engine.QuitRequested); the host decides what to do.
+		public static void Quit() { Engine.QuitRequested = true; Debug.Log("Application.Quit"); }
 	}
 
-	public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13, LinuxEditor = 16, WebGLPlayer = 17 }
+	public enum RuntimePlatform { Android = 11, LinuxPlayer = 13 }
 	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
 	public enum ApplicationInstallMode { Unknown, Store, DeveloperBuild, Adhoc, Enterprise, Editor }
-	public enum SystemLanguage { Afrikaans, Arabic, Basque, Belarusian, Bulgarian, Catalan, Chinese, Czech, Danish, Dutch, English, Estonian, Faroese, Finnish, French, German, Greek, Hebrew, Hugarian, Icelandic, Indonesian, Italian, Japanese, Korean, Latvian, Lithuanian, Norwegian, Polish, Portuguese, Romanian, Russian, SerboCroatian, Slovak, Slovenian, Spanish, Swedish, Thai, Turkish, Ukrainian, Vietnamese, ChineseSimplified, ChineseTraditional, Unknown, Hungarian = 18 }
+	public enum SystemLanguage { Arabic = 1, English = 10 }
 	public enum DeviceType { Unknown, Handheld, Console, Desktop }
-	public enum ScreenOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, AutoRotation, Landscape = 3 }
-	public enum LogType { Error, Assert, Warning, Log, Exception }
 
 	public struct Resolution
 	{
 		public int width { get; set; }
 		public int height { get; set; }
 		public int refreshRate { get; set; }
+		public override string ToString() { return width + " x " + height + " @ " + refreshRate + "Hz"; }
 	}
 
 	public static class Screen
 	{
-		public static int width { get; private set; } = 1920;
-		public static int height { get; private set; } = 1080;
-		public static float dpi { get; set; } = 326f;
-		public static bool fullScreen { get; set; } = true;
-		public static ScreenOrientation orientation { get; set; } = ScreenOrientation.LandscapeLeft;
+		public static int width { get { return 1920; } }
+		public static int height { get { return 1080; } }
+		public static float dpi { get { return 326f; } }
 		public static Rect safeArea { get { return new Rect(0, 0, width, height); } }
 		public static Resolution currentResolution { get { return new Resolution { width = width, height = height, refreshRate = 60 }; } }
 	}
-
-	public static class SleepTimeout { public const int NeverSleep = -1; public const int SystemSetting = -2; }
 
 	public static class SystemInfo
 	{
 		public static string deviceModel { get { return "PC"; } }
 		public static string deviceName { get { return Environment.MachineName; } }
 		public static DeviceType deviceType { get { return DeviceType.Desktop; } }
-		public static string operatingSystem { get { return Environment.OSVersion.ToString(); } }
+		// Android's form, which ServerDataHandler.GetAPILevel parses; below API 23 permissions are granted at install.
+		public static string operatingSystem { get { return "Android OS 5.1 / API-22 (stand-in)"; } }
 		/// Stable for one data folder: a hash of its path.
 		public static string deviceUniqueIdentifier
 		{
@@ -101,38 +88,26 @@ namespace UnityEngine
 	public interface ILogger
 	{
 		bool logEnabled { get; set; }
-		LogType filterLogType { get; set; }
-		void Log(object message);
 	}
 
 	public static class Debug
 	{
-		class Logger : ILogger
-		{
-			public bool logEnabled { get; set; } = true;
-			public LogType filterLogType { get; set; } = LogType.Log;
-			public void Log(object message) { Debug.Log(message); }
-		}
+		class Logger : ILogger { public bool logEnabled { get; set; } = true; }
 		static readonly Logger logger = new Logger();
 		public static ILogger unityLogger { get { return logger; } }
 
-		static void Write(LogType type, object message)
+		static void Write(string kind, object message)
 		{
 			if (!logger.logEnabled) return;
 			string s = message == null ? "Null" : message.ToString();
-			if (type == LogType.Log) Console.Out.WriteLine(s);
-			else Console.Error.WriteLine((type == LogType.Warning ? "Warning: " : type == LogType.Exception ? "Exception: " : "Error: ") + s);
-			Application.Log(s, "", type);
+			if (kind == null) Console.Out.WriteLine(s); else Console.Error.WriteLine(kind + s);
 		}
-		public static void Log(object message) { Write(LogType.Log, message); }
-		public static void Log(object message, Object context) { Write(LogType.Log, message); }
-		public static void LogWarning(object message) { Write(LogType.Warning, message); }
-		public static void LogWarning(object message, Object context) { Write(LogType.Warning, message); }
-		public static void LogError(object message) { Write(LogType.Error, message); }
-		public static void LogError(object message, Object context) { Write(LogType.Error, message); }
-		public static void LogException(Exception exception) { Write(LogType.Exception, exception); }
-		public static void LogException(Exception exception, Object context) { Write(LogType.Exception, exception); }
-		public static void Assert(bool condition) { if (!condition) Write(LogType.Assert, "Assertion failed"); }
-		public static void Assert(bool condition, object message) { if (!condition) Write(LogType.Assert, message); }
+		public static void Log(object message) { Write(null, message); }
+		public static void Log(object message, Object context) { Write(null, message); }
+		public static void LogWarning(object message) { Write("Warning: ", message); }
+		public static void LogError(object message) { Write("Error: ", message); }
+		public static void LogError(object message, Object context) { Write("Error: ", message); }
+		public static void LogException(Exception exception) { Write("Exception: ", exception); }
+		public static void LogException(Exception exception, Object context) { Write("Exception: ", exception); }
 	}
 }

@@ -3,7 +3,6 @@
 // http://<address> with the original host name in the header X-Original-Host; an unmapped remote host is never called.
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
@@ -90,62 +89,18 @@ namespace UnityEngine
 
 	public class WWWForm
 	{
-		internal List<KeyValuePair<string, byte[]>> fields = new List<KeyValuePair<string, byte[]>>();
-		internal List<string[]> files = new List<string[]>();
-		string boundary = "----UnityBoundary" + Guid.NewGuid().ToString("N");
-
-		public void AddField(string fieldName, string value) { AddField(fieldName, value, Encoding.UTF8); }
-		public void AddField(string fieldName, string value, Encoding e) { fields.Add(new KeyValuePair<string, byte[]>(fieldName, e.GetBytes(value ?? ""))); files.Add(null); }
+		readonly List<KeyValuePair<string, string>> fields = new List<KeyValuePair<string, string>>();
+		public void AddField(string fieldName, string value) { fields.Add(new KeyValuePair<string, string>(fieldName, value ?? "")); }
 		public void AddField(string fieldName, int i) { AddField(fieldName, i.ToString()); }
-		public void AddBinaryData(string fieldName, byte[] contents, string fileName, string mimeType)
-		{
-			fields.Add(new KeyValuePair<string, byte[]>(fieldName, contents));
-			files.Add(new[] { fileName ?? fieldName + ".dat", mimeType ?? "application/octet-stream" });
-		}
-		bool Multipart { get { return files.Any(f => f != null); } }
-		public Dictionary<string, string> headers
-		{
-			get { return new Dictionary<string, string> { { "Content-Type", Multipart ? "multipart/form-data; boundary=\"" + boundary + "\"" : "application/x-www-form-urlencoded" } }; }
-		}
-		public byte[] data
-		{
-			get
-			{
-				var ms = new MemoryStream();
-				if (!Multipart)
-				{
-					string s = string.Join("&", fields.Select(f => WWW.EscapeURL(f.Key) + "=" + WWW.EscapeURL(Encoding.UTF8.GetString(f.Value))));
-					return Encoding.UTF8.GetBytes(s);
-				}
-				for (int i = 0; i < fields.Count; i++)
-				{
-					string head = "--" + boundary + "\r\nContent-Disposition: form-data; name=\"" + fields[i].Key + "\"" +
-						(files[i] != null ? "; filename=\"" + files[i][0] + "\"\r\nContent-Type: " + files[i][1] : "\r\nContent-Type: text/plain; charset=\"utf-8\"") + "\r\n\r\n";
-					var hb = Encoding.UTF8.GetBytes(head);
-					ms.Write(hb, 0, hb.Length);
-					ms.Write(fields[i].Value, 0, fields[i].Value.Length);
-					ms.Write(new byte[] { 13, 10 }, 0, 2);
-				}
-				var end = Encoding.UTF8.GetBytes("--" + boundary + "--\r\n");
-				ms.Write(end, 0, end.Length);
-				return ms.ToArray();
-			}
-		}
+		public Dictionary<string, string> headers { get { return new Dictionary<string, string> { { "Content-Type", "application/x-www-form-urlencoded" } }; } }
+		public byte[] data { get { return Encoding.UTF8.GetBytes(string.Join("&", fields.Select(f => WWW.EscapeURL(f.Key) + "=" + WWW.EscapeURL(f.Value)))); } }
 	}
 
-	public class WWW : CustomYieldInstruction, IDisposable
+	public class WWW : CustomYieldInstruction
 	{
 		readonly WebCall call;
-		public string url { get; private set; }
-
-		public WWW(string url) { this.url = url; call = new WebCall(url, "GET", null, null, 0); }
-		public WWW(string url, WWWForm form) { this.url = url; call = new WebCall(url, "POST", form.data, form.headers, 0); }
-		public WWW(string url, byte[] postData) : this(url, postData, null) { }
-		public WWW(string url, byte[] postData, Dictionary<string, string> headers)
-		{
-			this.url = url;
-			call = new WebCall(url, postData == null ? "GET" : "POST", postData, headers, 0);
-		}
+		public WWW(string url) { call = new WebCall(url, "GET", null, null, 0); }
+		public WWW(string url, WWWForm form) { call = new WebCall(url, "POST", form.data, form.headers, 0); }
 
 		public override bool keepWaiting { get { call.Wait(); return false; } }
 		public bool isDone { get { return call.done; } }
@@ -153,22 +108,10 @@ namespace UnityEngine
 		public string error { get { return call.done ? call.error : null; } }
 		public byte[] bytes { get { call.Wait(); return call.data; } }
 		public string text { get { call.Wait(); return Encoding.UTF8.GetString(call.data); } }
-		public Dictionary<string, string> responseHeaders
-		{
-			get
-			{
-				var h = new Dictionary<string, string>(call.headers, StringComparer.OrdinalIgnoreCase);
-				if (call.status > 0) h["STATUS"] = "HTTP/1.1 " + call.status + " " + call.reason;
-				return h;
-			}
-		}
 		public Texture2D texture { get { call.Wait(); return new Texture2D(1, 1); } }
-		public void Dispose() { }
 
 		public static string EscapeURL(string s) { return WebUtility.UrlEncode(s); }
-		public static string EscapeURL(string s, Encoding e) { return WebUtility.UrlEncode(s); }
 		public static string UnEscapeURL(string s) { return WebUtility.UrlDecode(s); }
-		public static string UnEscapeURL(string s, Encoding e) { return WebUtility.UrlDecode(s); }
 	}
 }
 
@@ -177,11 +120,9 @@ namespace UnityEngine.Networking
 	public class UnityWebRequest : IDisposable
 	{
 		internal WebCall call;
-		List<KeyValuePair<string, string>> requestHeaders = new List<KeyValuePair<string, string>>();
+		readonly List<KeyValuePair<string, string>> requestHeaders = new List<KeyValuePair<string, string>>();
 		UnityWebRequestAsyncOperation op;
 
-		public UnityWebRequest() { method = "GET"; }
-		public UnityWebRequest(string url) : this() { this.url = url; }
 		public UnityWebRequest(string url, string method) { this.url = url; this.method = method; }
 		public UnityWebRequest(string url, string method, DownloadHandler downloadHandler, UploadHandler uploadHandler) : this(url, method)
 		{
@@ -190,7 +131,6 @@ namespace UnityEngine.Networking
 		}
 
 		public string url { get; set; }
-		public Uri uri { get { return new Uri(url); } set { url = value.ToString(); } }
 		public string method { get; set; }
 		public int timeout { get; set; }
 		public DownloadHandler downloadHandler { get; set; }
@@ -201,14 +141,14 @@ namespace UnityEngine.Networking
 			requestHeaders.RemoveAll(h => string.Equals(h.Key, name, StringComparison.OrdinalIgnoreCase));
 			requestHeaders.Add(new KeyValuePair<string, string>(name, value));
 		}
-		public string GetRequestHeader(string name) { return requestHeaders.Where(h => string.Equals(h.Key, name, StringComparison.OrdinalIgnoreCase)).Select(h => h.Value).FirstOrDefault(); }
 
+		/// Starts the HTTP call; without a Content-Type header the upload handler's type (default application/octet-stream) is sent.
 		public UnityWebRequestAsyncOperation SendWebRequest()
 		{
 			if (op != null) return op;
 			var hdrs = new List<KeyValuePair<string, string>>(requestHeaders);
-			if (uploadHandler != null && uploadHandler.contentType != null && GetRequestHeader("Content-Type") == null)
-				hdrs.Add(new KeyValuePair<string, string>("Content-Type", uploadHandler.contentType));
+			if (uploadHandler != null && !hdrs.Any(h => string.Equals(h.Key, "Content-Type", StringComparison.OrdinalIgnoreCase)))
+				hdrs.Add(new KeyValuePair<string, string>("Content-Type", uploadHandler.contentType ?? "application/octet-stream"));
 			call = new WebCall(url, method, uploadHandler == null ? null : uploadHandler.data, hdrs, timeout);
 			op = new UnityWebRequestAsyncOperation(this);
 			return op;
@@ -218,13 +158,12 @@ namespace UnityEngine.Networking
 		internal void Finish()
 		{
 			call.Wait();
-			if (downloadHandler != null && !downloadHandler.received) { downloadHandler.received = true; downloadHandler.ReceiveData(call.data); }
+			if (downloadHandler != null && !downloadHandler.received) { downloadHandler.received = true; downloadHandler.bytes = call.data; }
 		}
 
 		public bool isDone { get { if (call != null && call.done) { Finish(); return true; } return false; } }
 		public bool isNetworkError { get { return isDone && call.networkError; } }
 		public bool isHttpError { get { return isDone && call.status >= 400; } }
-		public Result result { get { return !isDone ? Result.InProgress : call.networkError ? Result.ConnectionError : call.status >= 400 ? Result.ProtocolError : Result.Success; } }
 		public string error
 		{
 			get
@@ -236,38 +175,16 @@ namespace UnityEngine.Networking
 		}
 		public long responseCode { get { return isDone ? call.status : -1; } }
 		public float downloadProgress { get { return isDone ? 1f : 0f; } }
-		public string GetResponseHeader(string name)
-		{
-			if (!isDone) return null;
-			return call.headers.Where(h => string.Equals(h.Key, name, StringComparison.OrdinalIgnoreCase)).Select(h => h.Value).FirstOrDefault();
-		}
 		public void Dispose() { }
 
 		public static UnityWebRequest Get(string uri) { return new UnityWebRequest(uri, "GET", new DownloadHandlerBuffer(), null); }
-		public static UnityWebRequest Delete(string uri) { return new UnityWebRequest(uri, "DELETE"); }
-		public static UnityWebRequest Put(string uri, byte[] bodyData) { return new UnityWebRequest(uri, "PUT", new DownloadHandlerBuffer(), new UploadHandlerRaw(bodyData)); }
-		public static UnityWebRequest Put(string uri, string bodyData) { return Put(uri, Encoding.UTF8.GetBytes(bodyData)); }
-		/// As Unity: the string is URL-escaped and sent as application/x-www-form-urlencoded.
-		public static UnityWebRequest Post(string uri, string postData)
-		{
-			var up = new UploadHandlerRaw(Encoding.UTF8.GetBytes(WWW.EscapeURL(postData))) { contentType = "application/x-www-form-urlencoded" };
-			return new UnityWebRequest(uri, "POST", new DownloadHandlerBuffer(), up);
-		}
+		/// As Unity: the form's data in a raw upload handler, its headers set as request headers.
 		public static UnityWebRequest Post(string uri, WWWForm formData)
 		{
-			var up = new UploadHandlerRaw(formData.data) { contentType = formData.headers["Content-Type"] };
-			return new UnityWebRequest(uri, "POST", new DownloadHandlerBuffer(), up);
+			var r = new UnityWebRequest(uri, "POST", new DownloadHandlerBuffer(), new UploadHandlerRaw(formData.data));
+			foreach (var h in formData.headers) r.SetRequestHeader(h.Key, h.Value);
+			return r;
 		}
-		public static UnityWebRequest Post(string uri, Dictionary<string, string> formFields)
-		{
-			var form = new WWWForm();
-			foreach (var kv in formFields) form.AddField(kv.Key, kv.Value);
-			return Post(uri, form);
-		}
-		public static string EscapeURL(string s) { return WWW.EscapeURL(s); }
-		public static string UnEscapeURL(string s) { return WWW.UnEscapeURL(s); }
-
-		public enum Result { InProgress, Success, ConnectionError, ProtocolError, DataProcessingError }
 	}
 
 	public class UnityWebRequestAsyncOperation : AsyncOperation
@@ -275,56 +192,26 @@ namespace UnityEngine.Networking
 		public UnityWebRequest webRequest { get; private set; }
 		internal UnityWebRequestAsyncOperation(UnityWebRequest r) { webRequest = r; }
 		public override bool isDone { get { if (!done && webRequest.isDone) Complete(); return done; } }
-		public override float progress { get { return isDone ? 1f : 0f; } }
 		internal override void WaitForCompletion() { webRequest.Finish(); Complete(); }
 	}
 
-	public abstract class DownloadHandler : IDisposable
+	public abstract class DownloadHandler
 	{
 		internal bool received;
-		protected byte[] bytes = new byte[0];
-		internal virtual void ReceiveData(byte[] d) { bytes = d; }
+		internal byte[] bytes = new byte[0];
 		public byte[] data { get { return bytes; } }
-		public virtual string text { get { return Encoding.UTF8.GetString(bytes); } }
-		public bool isDone { get { return received; } }
-		public void Dispose() { }
+		public string text { get { return Encoding.UTF8.GetString(bytes); } }
 	}
 	public sealed class DownloadHandlerBuffer : DownloadHandler { }
-	public sealed class DownloadHandlerTexture : DownloadHandler
-	{
-		public DownloadHandlerTexture() { }
-		public DownloadHandlerTexture(bool readable) { }
-		public Texture2D texture { get { return new Texture2D(1, 1); } }
-	}
-	public sealed class DownloadHandlerFile : DownloadHandler
-	{
-		readonly string path;
-		public DownloadHandlerFile(string path) { this.path = path; }
-		internal override void ReceiveData(byte[] d) { base.ReceiveData(d); File.WriteAllBytes(path, d); }
-	}
 
-	public abstract class UploadHandler : IDisposable
+	public abstract class UploadHandler
 	{
 		internal byte[] payload;
 		public byte[] data { get { return payload; } }
 		public string contentType { get; set; }
-		public void Dispose() { }
 	}
 	public sealed class UploadHandlerRaw : UploadHandler
 	{
 		public UploadHandlerRaw(byte[] data) { payload = data; }
-	}
-
-	public class CertificateHandler : IDisposable
-	{
-		protected virtual bool ValidateCertificate(byte[] certificateData) { return true; }
-		public void Dispose() { }
-	}
-
-	public static class UnityWebRequestTexture
-	{
-	}
-	public static class UnityWebRequestAssetBundle
-	{
 	}
 }

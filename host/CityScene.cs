@@ -1,0 +1,385 @@
+// The city scenes (City1..City24), built by the host's scene builder. Written by the "city" helper.
+// Build creates the scene's objects with Wiring.NewObject/Child/Path; the dispatcher (BootScenes.Build) calls
+// Wiring.Begin() before and Wiring.Finish() (Fill then Activate) after it.
+// A city scene holds the menu object (MenuSystem with the same screens as the main menu plus the city's: level map,
+// upgrades, the level itself, pause, result, rate us), the level's managers (GameManager, CustomerHandler,
+// CustomerSpawnHandler, BeverageManager, PotatoWedgesManager, OnBoarding...) and the city's kitchen manager with the
+// objects its code finds by name, path, child index or inspector field. The world is laid out in screen pixels
+// (the engine's camera maps them 1:1), with a box collider on everything the player taps or drops things on.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Host
+{
+	public static class CityScene
+	{
+		/// The kitchen manager of each city (Global.cityID), as InGameState.DisplayLevelGoals and GameManager pick
+		/// them; the cities past 14 have none yet.
+		static readonly Type[] managers =
+		{
+			typeof(KitchenManager), typeof(PizzaKitchenManager), typeof(MaxiconKitchenManager), typeof(BakeryKitchenManager),
+			typeof(SandwichKitchenManager), typeof(AsianKitchenManager), typeof(BBQKitchenManager), typeof(BreakfastKitchenManager),
+			typeof(WaffleKitchenManager), typeof(IcecreamKitchenManager), typeof(BubbleTeaKitchenManager), typeof(FishAndChipsKitchenManager),
+			typeof(AlpineKitchenManager), typeof(TapasKitchenManager), typeof(SpaceStreetKitchenManager),
+		};
+
+		/// Customer figures (CustomerHandler.Customers), counter places and the layout, in screen pixels.
+		const int Figures = 6, Places = 4;
+		const float PlaceY = 820f, DoorX = -300f, ExitX = 2300f;
+
+		static readonly List<GameObject> scripted = new List<GameObject>();
+
+		public static void Build(string sceneName)
+		{
+			scripted.Clear();
+			int city = Global.cityID;
+			Wiring.NewUnlessExists<SoundManager>("SoundManager");
+			Wiring.NewObject("AndroidNative", typeof(AndroidNative));
+			GameObject cam = Wiring.NewObject("Main Camera", typeof(Camera));
+			cam.tag = "MainCamera";
+			cam.transform.position = new Vector3(960f, 540f, -10f);
+
+			GameObject menu = Menu(city);
+			GameObject level = Level(city, menu);
+			if (city < managers.Length) Kitchen(city, level);
+			var made = new HashSet<Transform>(scripted.SelectMany(g => g.transform.Cast<Transform>()));
+			Wiring.Fill();
+			foreach (var go in scripted) Panels(go, made);
+		}
+
+		static GameObject Scripted(string name, params Type[] components)
+		{
+			GameObject go = Wiring.NewObject(name, components);
+			scripted.Add(go);
+			return go;
+		}
+
+		static T Get<T>(GameObject go) where T : Component { return go.GetComponent<T>(); }
+
+		// ---- the menu object ----
+		static GameObject Menu(int city)
+		{
+			GameObject menu = Scripted("MenuSystem", typeof(MenuSystem), typeof(MainMenuState), typeof(CitySelectionState), typeof(CareerState),
+				typeof(StoreMenuState), typeof(SlotMachineState), typeof(AchievementsState), typeof(DailyQuestUIHandler), typeof(SettingScript),
+				typeof(LevelSelection), typeof(UpgradeMenuState), typeof(ExteriorUpgradeState), typeof(InGameState), typeof(PauseMenuState),
+				typeof(LevelResultState), typeof(RateUsState));
+			MenuSystem ms = Get<MenuSystem>(menu);
+			// The city's screens first: Start begins with states[0] (and calls its OnExit on the first change).
+			ms.states = menu.GetComponents<MenuState>().OrderBy(s => s is LevelSelection ? 0 : 1).ToList();
+
+			// The loading cloud: its animator's clips call the AnimationEvents on it (CloudAnimation plays them).
+			GameObject cloudCanvas = Wiring.NewObject("Cloud Canvas");
+			GameObject cloud = Wiring.Child(cloudCanvas, "Cloud", typeof(Animator), typeof(AnimationEvents), typeof(CloudAnimation));
+			ms.cloudObject = cloud;
+			ms.cloudAnimator = Get<Animator>(cloud);
+			ms.closedCloudObject = Wiring.Child(cloudCanvas, "Closed Cloud");
+			Get<AnimationEvents>(cloud).levelselection = Get<LevelSelection>(menu);
+			scripted.Add(cloudCanvas);
+
+			// The level map: one button per level, found by tag, each with its LevelDetails.
+			LevelSelection ls = Get<LevelSelection>(menu);
+			int levels = Global.totalLevelsPerCity.Length > city ? Global.totalLevelsPerCity[city] : 40;
+			GameObject map = Wiring.NewObject("Level Select Canvas");
+			ls.levelSelectScreen = Wiring.Child(map, "Level Select Screen");
+			GameObject grid = Wiring.Child(ls.levelSelectScreen, "Grid");
+			ls.levelDetails = new LevelDetails[levels];
+			for (int i = 0; i < levels; i++)
+			{
+				GameObject cell = Wiring.Child(grid, "Level" + (i + 1));
+				GameObject button = Wiring.Child(cell, "Button", typeof(Image));
+				button.tag = "Level Button City 1";
+				LevelDetails d = ls.levelDetails[i] = new LevelDetails();
+				d.truckObj = Wiring.Child(cell, "Truck", typeof(Image));
+				d.disabledStars = Wiring.Child(cell, "Stars");
+				d.starsAchieved = Enumerable.Range(0, 3).Select(s => Wiring.Child(d.disabledStars, "Star" + s)).ToArray();
+			}
+			ls.levelSelectChallangeScreen = Wiring.Child(Wiring.NewObject("Challenge Select Canvas"), "Challenge Select Screen");
+			return menu;
+		}
+
+		// ---- the level's managers and customers ----
+		static GameObject Level(int city, GameObject menu)
+		{
+			Wiring.NewUnlessExists<AnalyticsManager>("AnalyticsManager");
+			GameObject level = Scripted("GamePlay", typeof(CustomerSpawnHandler), typeof(BeverageManager), typeof(PotatoWedgesManager),
+				typeof(GenerateCollectableCoins), typeof(MissionSystemManager), typeof(CustomAchievementsManager), typeof(GPAchievementManager),
+				typeof(BoostUIHandler), typeof(UpgradeManager), typeof(AdManager), typeof(SeasonalEventManager), typeof(ChineseNewYearEvent),
+				typeof(ChristmasOffer), typeof(MiniStoreScript), typeof(SpecialItem1), typeof(SpecialItem2), typeof(IcedTea), typeof(AutoCookerManager));
+			InGameState ig = Get<InGameState>(menu);
+
+			// CustomerHandler and GameManager sit on their own objects: InGameState switches them on for the level.
+			GameObject handler = Scripted("CustomerHandler", typeof(CustomerHandler));
+			GameObject manager = Scripted("GameManager", typeof(GameManager));
+			ig.customerHandler = handler;
+			ig.gameManager = manager;
+
+			// Counter places, with the bill coin of each (tapped as "Coin_Gold").
+			CustomerSpawnHandler spawn = Get<CustomerSpawnHandler>(level);
+			GameObject placesRoot = Wiring.Child(level, "Places");
+			spawn.place = new Transform[Places];
+			spawn.coinObj = new GameObject[Places];
+			spawn.tipObj = new GameObject[Places];
+			for (int i = 0; i < Places; i++)
+			{
+				GameObject place = Wiring.Child(placesRoot, "Place" + (i + 1));
+				place.transform.position = new Vector3(360f + 400f * i, PlaceY, 0f);
+				spawn.place[i] = place.transform;
+				GameObject coin = Wiring.Child(placesRoot, "Coin_Gold", typeof(CoinValue), typeof(SpriteRenderer), typeof(BoxCollider));
+				coin.transform.position = new Vector3(360f + 400f * i, PlaceY - 250f, 0f);
+				Get<BoxCollider>(coin).size = new Vector3(120f, 120f, 1f);
+				Wiring.Child(coin, "Tip");
+				coin.SetActive(false);
+				spawn.coinObj[i] = coin;
+				spawn.tipObj[i] = Wiring.Child(placesRoot, "Tip" + (i + 1));
+				spawn.tipObj[i].SetActive(false);
+			}
+
+			// The customer figures: inactive until CustomerHandler lets one in; the figure's own children come
+			// first (customerDefaultChildCount of them), the order bubbles are added after them.
+			CustomerHandler ch = Get<CustomerHandler>(handler);
+			int ownChildren = (city == 6 || city == 4 || city == 3 || city == 9 || city == 10 || city == 11) ? 8 : 7;
+			GameObject exits = Wiring.Child(level, "Exits");
+			Transform[] going = { Wiring.Child(exits, "ExitLeft").transform, Wiring.Child(exits, "ExitRight").transform };
+			going[0].position = new Vector3(DoorX, PlaceY, 0f);
+			going[1].position = new Vector3(ExitX, PlaceY, 0f);
+			GameObject figures = Wiring.Child(level, "Customers");
+			ch.Customers = new Transform[Figures];
+			GameManager gm = Get<GameManager>(manager);
+			gm.customerSpriteHandler = new CustomerSpriteHandler[Figures];
+			for (int i = 0; i < Figures; i++)
+			{
+				GameObject f = Wiring.Child(figures, "Customer" + (i + 1), typeof(SpriteRenderer), typeof(BoxCollider), typeof(CustomerID),
+					typeof(MoveCustomer), typeof(Animator), typeof(CustomerCharacterstics));
+				f.transform.position = new Vector3(DoorX, PlaceY, 0f);
+				Get<BoxCollider>(f).size = new Vector3(300f, 500f, 1f);
+				var parts = new List<SpriteRenderer>();
+				for (int c = 0; c < ownChildren; c++)
+					parts.Add(Wiring.Child(f, c == 0 ? "WaitingBar" : "Part" + c, typeof(SpriteRenderer)).GetComponent<SpriteRenderer>());
+				MoveCustomer mc = Get<MoveCustomer>(f);
+				mc.waitingBar = parts[0].gameObject;
+				mc.customerAnimator = Get<Animator>(f);
+				mc.customerGoingTarget = going;
+				mc.speed = 900f;
+				mc.enabled = false;
+				gm.customerSpriteHandler[i] = new CustomerSpriteHandler { sprites = parts.ToArray() };
+				ch.Customers[i] = f.transform;
+				f.SetActive(false);
+			}
+
+			// The order bubbles: one per item the city's customers order, told apart by ProductDetails.ID.
+			GameObject bubbles = Wiring.Child(level, "OrderItems");
+			bubbles.SetActive(false);
+			ch.item = new GameObject[40];
+			for (int i = 0; i < ch.item.Length; i++)
+			{
+				GameObject b = Wiring.Child(bubbles, i.ToString(), typeof(SpriteRenderer), typeof(ProductDetails));
+				Get<ProductDetails>(b).ID = i;
+				ch.item[i] = b;
+			}
+
+			// The tutorial steps: one object a step (indexed by InGameBoardingIDs), each under its own panel.
+			GameObject boarding = Scripted("OnBoarding", typeof(OnBoarding));
+			OnBoarding ob = Get<OnBoarding>(boarding);
+			int steps = Enum.GetValues(typeof(InGameBoardingIDs)).Cast<int>().Max() + 1;
+			ob.inGameOnBoardingObjs = new GameObject[steps];
+			GameObject panel = Wiring.Child(boarding, "OnBoardingPanel");
+			for (int i = 0; i < steps; i++)
+			{
+				ob.inGameOnBoardingObjs[i] = Wiring.Child(panel, ((InGameBoardingIDs)i).ToString());
+				ob.inGameOnBoardingObjs[i].SetActive(false);
+			}
+			ob.handTapObject = Wiring.Child(boarding, "HandTap", typeof(RectTransform));
+			Wiring.Path(ob.handTapObject, "Hand", typeof(Animator));
+			Wiring.Path(ob.handTapObject, "Hand/Tap With Ripple");
+			ob.handTapObject.SetActive(false);
+			ob.girlObject = Wiring.Child(boarding, "Girl", typeof(Animator));
+			ob.girlObject.SetActive(false);
+			ob.girlAnimator = Get<Animator>(ob.girlObject);
+			ob.dragAnimator = Wiring.Path(boarding, "DragHint/Drag", typeof(Animator)).GetComponent<Animator>();
+			ob.hourGlassObject = Wiring.Child(boarding, "HourGlass");
+			ob.hourGlassObject.SetActive(false);
+			ob.customerHandler = handler;
+			ob.gameManager = manager;
+			return level;
+		}
+
+		// ---- the kitchen ----
+		static void Kitchen(int city, GameObject level)
+		{
+			GameObject kitchen = Scripted("Kitchen", managers[city]);
+			if (city == 0) Pasta(kitchen.GetComponent<KitchenManager>(), level, Wiring.Scene.First(g => g.name == "CustomerHandler").GetComponent<CustomerHandler>());
+		}
+
+		static GameObject Tappable(GameObject parent, string name, float x, float y, params Type[] components)
+		{
+			GameObject go = Wiring.Child(parent, name, components.Concat(new[] { typeof(SpriteRenderer), typeof(BoxCollider) }).Distinct().ToArray());
+			go.transform.position = new Vector3(x, y, 0f);
+			go.GetComponent<BoxCollider>().size = new Vector3(120f, 120f, 1f);
+			return go;
+		}
+
+		/// Upgrade levels of one kind (ingredient ID 0, 1...) have one object each, named with the level; the
+		/// kitchen shows the one of the current level.
+		static GameObject[] Levels(GameObject parent, string prefix, int id, float x, float y, int count = 4)
+		{
+			var list = new GameObject[count];
+			for (int l = 0; l < count; l++)
+			{
+				list[l] = Tappable(parent, prefix + l, x, y, typeof(IngredientDetails));
+				list[l].GetComponent<IngredientDetails>().ID = id;
+				list[l].SetActive(false);
+			}
+			return list;
+		}
+
+		/// City 1 (cityID 0): pasta on plates ("slabs"), sauces cooked in pans, toppings, coffee machines, iced teas,
+		/// the appetizer fryer, the food warmer, the dessert and the bin.
+		static void Pasta(KitchenManager km, GameObject level, CustomerHandler ch)
+		{
+			GameObject k = km.gameObject;
+			km.inputType = InputType.SelectAndPut;
+			km.scaleCustomers = ch.Customers.Select(t => new ScaleCustomers { customerobj = t, originalScaleX = 1f, originalScaleY = 1f }).ToArray();
+
+			// Six plates: 0-2 red sauce pasta, 3-5 white sauce pasta; child 0 "Item" holds what is on the plate.
+			km.slab = new Transform[6];
+			km.slabLock = new GameObject[6];
+			km.plateParticleObject = new GameObject[6];
+			km.pastaReadyParticleObject = new ParticleSystem[6];
+			for (int i = 0; i < 6; i++)
+			{
+				GameObject plate = Tappable(k, "Plate" + (i + 1), 300f + 220f * i, 300f, typeof(PlateDetails));
+				PlateDetails pd = plate.GetComponent<PlateDetails>();
+				pd.ID = i;
+				pd.isEmpty = true;
+				pd.isUnlocked = true;
+				GameObject item = Wiring.Child(plate, "Item", typeof(SpriteRenderer), typeof(ProductManager));
+				km.slab[i] = plate.transform;
+				km.slabLock[i] = Wiring.Child(k, "SlabLock" + (i + 1));
+				km.plateParticleObject[i] = Wiring.Child(k, "PlateParticle" + (i + 1));
+				km.pastaReadyParticleObject[i] = Wiring.Child(k, "PastaReady" + (i + 1), typeof(ParticleSystem)).GetComponent<ParticleSystem>();
+			}
+
+			// Pans: 0-3 red sauce, 4-7 white sauce; child 0 is the dish (renamed as it cooks) with its sauce.
+			GameObject pans = Wiring.Child(k, "FryingPans");
+			km.fryingPanParentObj = pans.transform;
+			km.fryingPan = new Transform[8];
+			for (int i = 0; i < 8; i++)
+			{
+				GameObject pan = Wiring.Child(pans, "FryingPan" + (i + 1), typeof(SpriteRenderer), typeof(FryingPanDetails));
+				pan.transform.position = new Vector3(300f + 200f * i, 520f, 0f);
+				bool red = i < 4;
+				GameObject dish = Tappable(pan, red ? "Ingredient1_Raw0Cooking" : "Ingredient5_Raw0Cooking", 300f + 200f * i, 520f);
+				Wiring.Child(dish, red ? "RedSauce" : "WhiteSauce", typeof(SpriteRenderer));
+				dish.SetActive(false);
+				pan.GetComponent<FryingPanDetails>().enabled = false;
+				pan.SetActive(false);
+				km.fryingPan[i] = pan.transform;
+			}
+
+			// The ingredients on the counter, one object per upgrade level.
+			km.ingredients0 = Levels(k, "Ingredient0_", 0, 100f, 300f);
+			km.ingredients1_Raw = Levels(k, "Ingredient1_Raw", 1, 100f, 520f);
+			km.ingredients2 = Levels(k, "Ingredient2_", 2, 1700f, 300f);
+			km.ingredients3 = Levels(k, "Ingredient3_", 3, 1850f, 300f);
+			km.ingredients4 = Levels(k, "Ingredient4_", 4, 100f, 160f);
+			km.ingredients5_Raw = Levels(k, "Ingredient5_Raw", 5, 100f, 660f);
+			km.ingredients6 = Levels(k, "Ingredient6_", 6, 1850f, 160f);
+
+			// The bin, with its open and closed looks.
+			km.dustbin = Tappable(k, "DustBin", 1850f, 520f);
+			Wiring.Child(km.dustbin, "open").SetActive(false);
+			Wiring.Child(km.dustbin, "close");
+
+			// The food warmer's slots, each holding a cooked sauce.
+			km.storage = new Transform[3];
+			for (int i = 0; i < 3; i++)
+			{
+				GameObject st = Tappable(k, "Storage" + (i + 1), 1300f + 150f * i, 660f);
+				GameObject held = Wiring.Child(st, "Cooked", typeof(SpriteRenderer));
+				Wiring.Child(held, "Sauce", typeof(SpriteRenderer));
+				Wiring.Path(st, "RedSauce/Sauce");
+				st.SetActive(false);
+				km.storage[i] = st.transform;
+			}
+
+			// Coffee machines (BeverageManager): each cup "Main Beverage" under its machine (child 2 of the machine
+			// is the cup's tray shown while the cup is on it).
+			BeverageManager bm = level.GetComponent<BeverageManager>();
+			bm.colaDispencer = new BeverageDispenser[3];
+			bm.productDetails = new ProductDetails[3];
+			bm.spriteRanderer = new SpriteRenderer[3];
+			bm.colaDrop = new ParticleSystem[3];
+			bm.steamParticle = new ParticleSystem[3];
+			bm.colaTransform = new Transform[3];
+			bm.shadow = new GameObject[3];
+			bm.pos = new Vector3[3];
+			bm.colaDropPos = new Vector3[3];
+			for (int i = 0; i < 3; i++)
+			{
+				GameObject machine = Wiring.Child(k, "CoffeeMachine" + (i + 1));
+				machine.transform.position = new Vector3(1300f + 200f * i, 420f, 0f);
+				GameObject cup = Tappable(machine, "Main Beverage", 1300f + 200f * i, 420f, typeof(BeverageDispenser), typeof(ProductDetails));
+				cup.GetComponent<BeverageDispenser>().ID = i;
+				cup.GetComponent<ProductDetails>().ID = 4;
+				Wiring.Child(machine, "Drop", typeof(ParticleSystem));
+				Wiring.Child(machine, "Tray");
+				machine.SetActive(false);
+				bm.colaDispencer[i] = cup.GetComponent<BeverageDispenser>();
+				bm.productDetails[i] = cup.GetComponent<ProductDetails>();
+				bm.spriteRanderer[i] = cup.GetComponent<SpriteRenderer>();
+				bm.colaDrop[i] = machine.transform.GetChild(1).GetComponent<ParticleSystem>();
+				bm.steamParticle[i] = Wiring.Child(machine, "Steam", typeof(ParticleSystem)).GetComponent<ParticleSystem>();
+				bm.colaTransform[i] = cup.transform;
+				bm.shadow[i] = Wiring.Child(machine, "Shadow");
+				bm.pos[i] = cup.transform.localPosition;
+			}
+			bm.colaSprites = Enumerable.Range(0, 4).Select(l => new ColaSprites { sprites = new Sprite[2], spriteName = new string[2] }).ToArray();
+		}
+
+		/// A panel a screen shows or hides through its parent (x.transform.parent.gameObject.SetActive) gets a parent
+		/// of its own, so hiding it never hides the object holding the scripts.
+		static void Panels(GameObject holder, HashSet<Transform> made)
+		{
+			foreach (Transform t in holder.transform.Cast<Transform>().Where(c => !made.Contains(c)).ToList())
+			{
+				GameObject wrap = new GameObject(t.name + " Panel");
+				wrap.transform.SetParent(holder.transform, false);
+				t.SetParent(wrap.transform, false);
+			}
+		}
+	}
+
+	/// The cloud's animation clips (close, open, zoom open) and the events they call on AnimationEvents, as the
+	/// animator controller made in Unity's editor holds them: closing shows the loading text and, at its end, starts
+	/// the scene change; opening hides the cloud at its end.
+	public class CloudAnimation : MonoBehaviour
+	{
+		const float ClipLength = 1f;
+		string playing;
+		float timer;
+
+		void Update()
+		{
+			Animator animator = GetComponent<Animator>();
+			AnimationEvents events = GetComponent<AnimationEvents>();
+			foreach (string trigger in new[] { "CloudClose", "CloudOpen", "CloudZoomOpen" })
+				if (animator.GetBool(trigger))
+				{
+					animator.SetBool(trigger, false);
+					playing = trigger;
+					timer = 0f;
+					if (trigger == "CloudClose") events.EnableLoading();
+				}
+			if (playing == null) return;
+			timer += Time.unscaledDeltaTime;
+			if (timer < ClipLength) return;
+			string done = playing;
+			playing = null;
+			if (done == "CloudClose") events.StartStateTransition();
+			else { events.DisableLoading(); events.DisableCloudObject(); }
+		}
+	}
+}
