@@ -60,6 +60,11 @@ namespace Host
 			Wiring.NewObject("FacebookManager", typeof(FacebookManager));
 			Wiring.NewObject("SoundManagerForSplash", typeof(SoundManagerForSplash));
 			var data = Wiring.NewObject("ServerDataHandler", typeof(ServerDataHandler), typeof(AudioSource)).GetComponent<ServerDataHandler>();
+			// The cloud that closes over the splash for a fresh player; its clip ends by loading the demo level.
+			GameObject cloud = Wiring.Child(Wiring.NewObject("CloudCanvas", typeof(Canvas)), "Cloud", typeof(AnimationEvents));
+			cloud.SetActive(false);
+			Wiring.AddClip(cloud, null, (0f, "PlayCloudSound"), (1f, "LoadCityForDemoLevel"));
+			data.cloudObj = new[] { cloud };
 			// The loading tips (Localization keys tip1..tip10); GetRandomNo draws from their count.
 			data.loadingTextData.Tips = Enumerable.Range(1, 10).Select(i => "tip" + i).ToArray();
 		}

@@ -70,9 +70,12 @@ namespace Host
 			// The city's screens first: Start begins with states[0] (and calls its OnExit on the first change).
 			ms.states = menu.GetComponents<MenuState>().OrderBy(s => s is LevelSelection ? 0 : 1).ToList();
 
-			// The loading cloud: its animator's clips call the AnimationEvents on it (CloudAnimation plays them).
+			// The loading cloud: its animator's clips call the AnimationEvents on it.
 			GameObject cloudCanvas = Wiring.NewObject("Cloud Canvas");
-			GameObject cloud = Wiring.Child(cloudCanvas, "Cloud", typeof(Animator), typeof(AnimationEvents), typeof(CloudAnimation));
+			GameObject cloud = Wiring.Child(cloudCanvas, "Cloud", typeof(Animator), typeof(AnimationEvents));
+			Wiring.AddClip(cloud, "CloudClose", (0f, "EnableLoading"), (1f, "StartStateTransition"));
+			Wiring.AddClip(cloud, "CloudOpen", (1f, "DisableLoading"), (1f, "DisableCloudObject"));
+			Wiring.AddClip(cloud, "CloudZoomOpen", (1f, "DisableLoading"), (1f, "DisableCloudObject"));
 			ms.cloudObject = cloud;
 			ms.cloudAnimator = Get<Animator>(cloud);
 			ms.closedCloudObject = Wiring.Child(cloudCanvas, "Closed Cloud");
@@ -96,6 +99,10 @@ namespace Host
 				d.disabledStars = Wiring.Child(cell, "Stars");
 				d.starsAchieved = Enumerable.Range(0, 3).Select(s => Wiring.Child(d.disabledStars, "Star" + s)).ToArray();
 			}
+			// The items the city's levels unlock, shown on the map (up to 12 a city).
+			foreach (string field in new[] { "itemUnlockImage", "itemSprites" })
+				Wiring.SizeArray(ls.itemUnlockDetails, field, 12);
+			ls.itemUnlockDetails.itemUnlockParent = Enumerable.Range(0, 12).Select(i => Wiring.Child(map, "Unlock" + i, typeof(Image)).transform).ToArray();
 			ls.levelSelectChallangeScreen = Wiring.Child(Wiring.NewObject("Challenge Select Canvas"), "Challenge Select Screen");
 			return menu;
 		}
@@ -109,10 +116,17 @@ namespace Host
 				typeof(BoostUIHandler), typeof(UpgradeManager), typeof(AdManager), typeof(SeasonalEventManager), typeof(ChineseNewYearEvent),
 				typeof(ChristmasOffer), typeof(MiniStoreScript), typeof(SpecialItem1), typeof(SpecialItem2), typeof(IcedTea), typeof(AutoCookerManager));
 			InGameState ig = Get<InGameState>(menu);
+			GPAchievementManager gp = Get<GPAchievementManager>(level);
+			Wiring.SizeArray(gp, "gpAchievement", Enum.GetValues(typeof(GPAchievementID)).Length);
+			for (int i = 0; i < gp.gpAchievement.Length; i++) gp.gpAchievement[i].achievementType = (GPAchievementID)i;
 
 			// CustomerHandler and GameManager sit on their own objects: InGameState switches them on for the level.
-			GameObject handler = Scripted("CustomerHandler", typeof(CustomerHandler));
-			GameObject manager = Scripted("GameManager", typeof(GameManager));
+			GameObject handler = Wiring.Child(level, "CustomerHandler", typeof(CustomerHandler));
+			GameObject manager = Wiring.Child(level, "GameManager", typeof(GameManager));
+			handler.SetActive(false);
+			manager.SetActive(false);
+			scripted.Add(handler);
+			scripted.Add(manager);
 			ig.customerHandler = handler;
 			ig.gameManager = manager;
 
@@ -201,6 +215,9 @@ namespace Host
 			ob.dragAnimator = Wiring.Path(boarding, "DragHint/Drag", typeof(Animator)).GetComponent<Animator>();
 			ob.hourGlassObject = Wiring.Child(boarding, "HourGlass");
 			ob.hourGlassObject.SetActive(false);
+			// Each hint takes a tap after a second and moves on by itself after five.
+			ob.onBoardingWaitTime = 1f;
+			ob.maxWaitTime = 5f;
 			ob.customerHandler = handler;
 			ob.gameManager = manager;
 			return level;
@@ -210,7 +227,7 @@ namespace Host
 		static void Kitchen(int city, GameObject level)
 		{
 			GameObject kitchen = Scripted("Kitchen", managers[city]);
-			if (city == 0) Pasta(kitchen.GetComponent<KitchenManager>(), level, Wiring.Scene.First(g => g.name == "CustomerHandler").GetComponent<CustomerHandler>());
+			if (city == 0) Pasta(kitchen.GetComponent<KitchenManager>(), level, level.GetComponentsInChildren<CustomerHandler>(true)[0]);
 		}
 
 		static GameObject Tappable(GameObject parent, string name, float x, float y, params Type[] components)
@@ -349,37 +366,6 @@ namespace Host
 				wrap.transform.SetParent(holder.transform, false);
 				t.SetParent(wrap.transform, false);
 			}
-		}
-	}
-
-	/// The cloud's animation clips (close, open, zoom open) and the events they call on AnimationEvents, as the
-	/// animator controller made in Unity's editor holds them: closing shows the loading text and, at its end, starts
-	/// the scene change; opening hides the cloud at its end.
-	public class CloudAnimation : MonoBehaviour
-	{
-		const float ClipLength = 1f;
-		string playing;
-		float timer;
-
-		void Update()
-		{
-			Animator animator = GetComponent<Animator>();
-			AnimationEvents events = GetComponent<AnimationEvents>();
-			foreach (string trigger in new[] { "CloudClose", "CloudOpen", "CloudZoomOpen" })
-				if (animator.GetBool(trigger))
-				{
-					animator.SetBool(trigger, false);
-					playing = trigger;
-					timer = 0f;
-					if (trigger == "CloudClose") events.EnableLoading();
-				}
-			if (playing == null) return;
-			timer += Time.unscaledDeltaTime;
-			if (timer < ClipLength) return;
-			string done = playing;
-			playing = null;
-			if (done == "CloudClose") events.StartStateTransition();
-			else { events.DisableLoading(); events.DisableCloudObject(); }
 		}
 	}
 }

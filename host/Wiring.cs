@@ -191,5 +191,57 @@ namespace Host
 			o.name = name;
 			return o;
 		}
+
+		/// Adds a Clip to go (see Clip): trigger null plays when the object wakes, else when its Animator gets that trigger.
+		public static Clip AddClip(GameObject go, string trigger, params (float time, string method)[] events)
+		{
+			var clip = go.AddComponent<Clip>();
+			clip.trigger = trigger;
+			clip.events = events;
+			if (go.GetComponent<Animator>() == null) go.AddComponent<Animator>();
+			return clip;
+		}
+	}
+
+	/// Unity plays an object's animation clips and calls their animation events on the object's scripts; the engine
+	/// stand-in's Animator only keeps parameters. A Clip stands in for one clip with events: it starts when the object
+	/// is enabled (trigger null: the Animator's default state) or when the Animator on the object gets the trigger,
+	/// and at each event's time sends the method to the object's scripts.
+	public class Clip : MonoBehaviour
+	{
+		public string trigger;
+		public (float time, string method)[] events;
+
+		void OnEnable()
+		{
+			if (trigger == null) StartCoroutine(Play());
+		}
+
+		void Update()
+		{
+			if (trigger == null) return;
+			Animator animator = GetComponent<Animator>();
+			if (animator == null || !animator.GetBool(trigger)) return;
+			animator.SetBool(trigger, false);
+			StopAllCoroutines();
+			StartCoroutine(Play());
+		}
+
+		IEnumerator Play()
+		{
+			float at = 0f;
+			foreach (var e in events.OrderBy(x => x.time))
+			{
+				if (e.time > at) yield return new WaitForSeconds(e.time - at);
+				at = e.time;
+				foreach (var script in GetComponents<MonoBehaviour>())
+				{
+					MethodInfo m = script.GetType().GetMethod(e.method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
+					if (m == null) continue;
+					try { m.Invoke(script, null); }
+					catch (TargetInvocationException x) { Debug.LogException(x.InnerException); }
+				}
+			}
+		}
 	}
 }

@@ -38,6 +38,7 @@ namespace StubServer
 		readonly List<Tuple<string, Func<Request, bool>, Func<Request, string>>> routes =
 			new List<Tuple<string, Func<Request, bool>, Func<Request, string>>>();
 		HttpListener listener;
+		TcpListener proxy;
 		Thread thread;
 
 		public UserStore Users { get; private set; }
@@ -61,6 +62,8 @@ namespace StubServer
 		}
 
 		public string BaseUrl { get { return "http://127.0.0.1:" + Port; } }
+		/// <summary>The proxy for the game's plain .NET web calls, set at Start.</summary>
+		public string ProxyUrl { get; private set; }
 
 		public void Start()
 		{
@@ -76,6 +79,10 @@ namespace StubServer
 			listener.Start();
 			thread = new Thread(Listen) { IsBackground = true, Name = "StubServer" };
 			thread.Start();
+			proxy = new TcpListener(IPAddress.Loopback, 0);
+			proxy.Start();
+			ProxyUrl = "http://127.0.0.1:" + ((IPEndPoint)proxy.LocalEndpoint).Port;
+			new Thread(Proxy) { IsBackground = true, Name = "StubServerProxy" }.Start();
 		}
 
 		public void Stop()
@@ -83,6 +90,7 @@ namespace StubServer
 			if (listener == null) return;
 			listener.Close();
 			listener = null;
+			proxy.Stop();
 			thread.Join(2000);
 		}
 
@@ -115,25 +123,73 @@ namespace StubServer
 			AddFields(r, http.Url.Query.TrimStart('?'));
 			if ((http.ContentType ?? "").StartsWith("application/x-www-form-urlencoded")) AddFields(r, r.Body);
 
-			int status = 200;
 			string body;
-			try
-			{
-				Func<Request, string> handle = Find(r, true) ?? Find(r, false);
-				body = handle == null ? null : handle(r);
-				if (body == null) { status = 404; body = "not found"; }
-			}
-			catch (Exception e)
-			{
-				status = 500;
-				body = e.Message;
-			}
+			int status = Answer(r, out body);
 			byte[] bytes = Encoding.UTF8.GetBytes(body);
 			context.Response.StatusCode = status;
 			context.Response.ContentType = body.StartsWith("{") ? "application/json" : "text/plain";
 			context.Response.ContentLength64 = bytes.Length;
 			try { context.Response.OutputStream.Write(bytes, 0, bytes.Length); context.Response.Close(); }
 			catch (Exception) { }
+		}
+
+		int Answer(Request r, out string body)
+		{
+			try
+			{
+				Func<Request, string> handle = Find(r, true) ?? Find(r, false);
+				body = handle == null ? null : handle(r);
+				if (body == null) { body = "not found"; return 404; }
+				return 200;
+			}
+			catch (Exception e)
+			{
+				body = e.Message;
+				return 500;
+			}
+		}
+
+		/// <summary>
+		/// Plain .NET web calls of the game (WebClient) don't pass through the engine's host map; pointed at this
+		/// proxy (WebRequest.DefaultWebProxy), they reach the same routes: "GET http://host/path HTTP/1.1".
+		/// </summary>
+		void Proxy()
+		{
+			TcpListener l = proxy;
+			while (true)
+			{
+				TcpClient client;
+				try { client = l.AcceptTcpClient(); }
+				catch (Exception) { return; }
+				ThreadPool.QueueUserWorkItem(_ =>
+				{
+					using (client)
+					using (NetworkStream stream = client.GetStream())
+					{
+						StreamReader reader = new StreamReader(stream, Encoding.ASCII);
+						string[] line = (reader.ReadLine() ?? "").Split(' ');
+						int length = 0;
+						for (string h = reader.ReadLine(); !string.IsNullOrEmpty(h); h = reader.ReadLine())
+							if (h.StartsWith("Content-Length:", StringComparison.OrdinalIgnoreCase)) length = int.Parse(h.Substring(15).Trim());
+						char[] data = new char[length];
+						for (int n = 0; n < length; ) n += reader.Read(data, n, length - n);
+						Uri uri;
+						string body;
+						int status = 400;
+						if (line.Length == 3 && Uri.TryCreate(line[1], UriKind.Absolute, out uri))
+						{
+							Request r = new Request { Method = line[0], Host = uri.Host, Path = uri.AbsolutePath, Body = new string(data) };
+							AddFields(r, uri.Query.TrimStart('?'));
+							status = Answer(r, out body);
+						}
+						else body = "bad request";
+						byte[] bytes = Encoding.UTF8.GetBytes(body);
+						byte[] head = Encoding.ASCII.GetBytes("HTTP/1.1 " + status + " " + (status == 200 ? "OK" : "Error") + "\r\nContent-Length: " + bytes.Length + "\r\nConnection: close\r\n\r\n");
+						stream.Write(head, 0, head.Length);
+						stream.Write(bytes, 0, bytes.Length);
+					}
+				});
+			}
 		}
 
 		Func<Request, string> Find(Request r, bool byHost)
