@@ -4,6 +4,8 @@
 using System;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.UI;
+using Object = UnityEngine.Object;
 using Miveria;
 
 namespace Host
@@ -47,9 +49,9 @@ namespace Host
 			// The services that live on across scenes (DontDestroyOnLoad) start here.
 			Wiring.NewUnlessExists<PBManager>("PBManager");
 			Wiring.NewUnlessExists<SessionHandler>("SessionHandler");
-			Wiring.NewUnlessExists<GoogleCloudSave>("GoogleCloudSave");
+			// GoogleCloudSave reads the GameData on its own object.
+			Wiring.NewUnlessExists<GoogleCloudSave>("GoogleCloudSave", typeof(GameData));
 			Wiring.NewUnlessExists<GooglePlayServices>("GooglePlayServices");
-			Wiring.NewUnlessExists<GameData>("GameData");
 			Wiring.NewUnlessExists<DailyQuestServerHandler>("DailyQuestServerHandler");
 			Wiring.NewUnlessExists<AnalyticsManager>("AnalyticsManager");
 			Wiring.NewUnlessExists<AWSAnalytics>("AWSAnalytics");
@@ -78,12 +80,28 @@ namespace Host
 		{
 			Keepers();
 			Wiring.NewObject("AndroidNative", typeof(AndroidNative));
+			Wiring.NewObject("Game", typeof(Game));
+			Wiring.NewObject("BundleScript", typeof(BundleScript));
+			// The managers the menu's screens reach through X.instance.
+			foreach (Type t in new[] { typeof(DailyRewardSystem), typeof(DailyQuestManager), typeof(SeasonalEventManager), typeof(AdManager),
+				typeof(ChineseNewYearEvent), typeof(ChristmasOffer), typeof(MissionSystemManager), typeof(CustomAchievementsManager),
+				typeof(GPAchievementManager), typeof(InAppPurchaseScript), typeof(MiniStoreScript), typeof(CoinToGemConverter), typeof(PitchSystem),
+				typeof(UpgradeManager), typeof(BoostUIHandler), typeof(FacebookManager), typeof(InitPlugins) })
+				Wiring.NewObject(t.Name, t);
+			Wiring.SizeArray(Wiring.Get<GPAchievementManager>(), "gpAchievement", Enum.GetValues(typeof(GPAchievementID)).Length);
+			// The party bus on the city map shows its level's sprite on its first child.
+			var bus = Wiring.Get<CoinToGemConverter>();
+			bus.cityMapTruckObject = Wiring.NewObject("CityMapTruck");
+			Wiring.Child(bus.cityMapTruckObject, "Truck", typeof(Image));
+
+			// The menu object last: its scripts' Awake finds the managers above.
 			GameObject menu = Wiring.NewObject("MenuSystem", typeof(MenuSystem), typeof(MainMenuState), typeof(CitySelectionState), typeof(CareerState),
 				typeof(StoreMenuState), typeof(SlotMachineState), typeof(AchievementsState), typeof(DailyQuestUIHandler), typeof(SettingScript));
 			// The states list is filled in the inspector; Start begins with states[0].
 			menu.GetComponent<MenuSystem>().states = menu.GetComponents<MenuState>().ToList();
-			Wiring.NewObject("Game", typeof(Game));
-			Wiring.NewObject("BundleScript", typeof(BundleScript));
+			var quests = menu.GetComponent<DailyQuestUIHandler>();
+			quests.go_AchievementsPrefab = Wiring.Prefab("AchievementRow", typeof(UIForAchievement));
+			quests.go_AchievementsPrefab_Arabic = Wiring.Prefab("AchievementRowArabic", typeof(UIForAchievement));
 		}
 	}
 }

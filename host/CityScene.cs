@@ -30,11 +30,8 @@ namespace Host
 		const int Figures = 6, Places = 4;
 		const float PlaceY = 820f, DoorX = -300f, ExitX = 2300f;
 
-		static readonly List<GameObject> scripted = new List<GameObject>();
-
 		public static void Build(string sceneName)
 		{
-			scripted.Clear();
 			int city = Global.cityID;
 			Wiring.NewUnlessExists<SoundManager>("SoundManager");
 			Wiring.NewObject("AndroidNative", typeof(AndroidNative));
@@ -45,16 +42,11 @@ namespace Host
 			GameObject menu = Menu(city);
 			GameObject level = Level(city, menu);
 			if (city < managers.Length) Kitchen(city, level);
-			var made = new HashSet<Transform>(scripted.SelectMany(g => g.transform.Cast<Transform>()));
 			Wiring.Fill();
-			foreach (var go in scripted) Panels(go, made);
-		}
-
-		static GameObject Scripted(string name, params Type[] components)
-		{
-			GameObject go = Wiring.NewObject(name, components);
-			scripted.Add(go);
-			return go;
+			// A UI placeholder's holder is a UI object too (code moves the parent of a label by its RectTransform).
+			foreach (var root in Wiring.Scene.ToList())
+				foreach (var t in root.GetComponentsInChildren<RectTransform>(true))
+					if (t.parent != null && t.parent.name.EndsWith(" (holder)") && !(t.parent is RectTransform)) t.parent.gameObject.AddComponent<RectTransform>();
 		}
 
 		static T Get<T>(GameObject go) where T : Component { return go.GetComponent<T>(); }
@@ -62,7 +54,7 @@ namespace Host
 		// ---- the menu object ----
 		static GameObject Menu(int city)
 		{
-			GameObject menu = Scripted("MenuSystem", typeof(MenuSystem), typeof(MainMenuState), typeof(CitySelectionState), typeof(CareerState),
+			GameObject menu = Wiring.NewObject("MenuSystem", typeof(MenuSystem), typeof(MainMenuState), typeof(CitySelectionState), typeof(CareerState),
 				typeof(StoreMenuState), typeof(SlotMachineState), typeof(AchievementsState), typeof(DailyQuestUIHandler), typeof(SettingScript),
 				typeof(LevelSelection), typeof(UpgradeMenuState), typeof(ExteriorUpgradeState), typeof(InGameState), typeof(PauseMenuState),
 				typeof(LevelResultState), typeof(RateUsState));
@@ -80,7 +72,6 @@ namespace Host
 			ms.cloudAnimator = Get<Animator>(cloud);
 			ms.closedCloudObject = Wiring.Child(cloudCanvas, "Closed Cloud");
 			Get<AnimationEvents>(cloud).levelselection = Get<LevelSelection>(menu);
-			scripted.Add(cloudCanvas);
 
 			// The level map: one button per level, found by tag, each with its LevelDetails.
 			LevelSelection ls = Get<LevelSelection>(menu);
@@ -101,8 +92,32 @@ namespace Host
 			}
 			// The items the city's levels unlock, shown on the map (up to 12 a city).
 			foreach (string field in new[] { "itemUnlockImage", "itemSprites" })
-				Wiring.SizeArray(ls.itemUnlockDetails, field, 12);
+				Size(ls.itemUnlockDetails, field, 12);
 			ls.itemUnlockDetails.itemUnlockParent = Enumerable.Range(0, 12).Select(i => Wiring.Child(map, "Unlock" + i, typeof(Image)).transform).ToArray();
+			// The upgrade screen: one row per appliance, ingredient and product of the city's upgrade tables.
+			UpgradeMenuState up = Get<UpgradeMenuState>(menu);
+			int rows = 16;
+			if (UpgradeManager.applianceUpgradePerCity != null && city < UpgradeManager.applianceUpgradePerCity.Length)
+				rows = Math.Max(rows, new[] { UpgradeManager.applianceUpgradePerCity[city].applianceUpgrade.Length,
+					UpgradeManager.ingredientUpgardePerCity[city].ingredientUpgrade.Length, UpgradeManager.productUpgradePerCity[city].productUpgrade.Length }.Max());
+			Size(up, "kitchenUpgradeDetails", 1);
+			Size(up, "ingredientUpgradeDetails", 1);
+			Size(up, "productUpgradeDetails", 1);
+			Size(up.kitchenUpgradeDetails[0], "upgradeDetailsForKitchen", rows);
+			Size(up.ingredientUpgradeDetails[0], "upgradeDetailsForIngredients", rows);
+			Size(up.productUpgradeDetails[0], "upgradeDetailsForProduct", rows);
+			// Each row has a sprite, a name and a text per upgrade level.
+			foreach (var row in up.kitchenUpgradeDetails[0].upgradeDetailsForKitchen.Concat(up.ingredientUpgradeDetails[0].upgradeDetailsForIngredients)
+				.Concat(up.productUpgradeDetails[0].upgradeDetailsForProduct))
+			{
+				SizeAll(row, 8);
+				row.itemInfo = Wiring.Child(map, "ItemInfo");
+				row.itemTransform = Wiring.Child(map, "Item").transform;
+				for (int c = 0; c < 5; c++) Wiring.Child(row.itemInfo, "Info" + c, typeof(Text));
+				for (int c = 0; c < 5; c++) Wiring.Child(row.itemTransform.gameObject, "Part" + c, typeof(Image));
+			}
+			up.availabilityIndicators.indicators = Enumerable.Range(0, 4).Select(i => Wiring.Child(map, "Indicator" + i)).ToArray();
+			foreach (var ind in up.availabilityIndicators.indicators) Wiring.Child(ind, "Count", typeof(Text));
 			ls.levelSelectChallangeScreen = Wiring.Child(Wiring.NewObject("Challenge Select Canvas"), "Challenge Select Screen");
 			return menu;
 		}
@@ -111,13 +126,13 @@ namespace Host
 		static GameObject Level(int city, GameObject menu)
 		{
 			Wiring.NewUnlessExists<AnalyticsManager>("AnalyticsManager");
-			GameObject level = Scripted("GamePlay", typeof(CustomerSpawnHandler), typeof(BeverageManager), typeof(PotatoWedgesManager),
+			GameObject level = Wiring.NewObject("GamePlay", typeof(CustomerSpawnHandler), typeof(BeverageManager), typeof(PotatoWedgesManager),
 				typeof(GenerateCollectableCoins), typeof(MissionSystemManager), typeof(CustomAchievementsManager), typeof(GPAchievementManager),
 				typeof(BoostUIHandler), typeof(UpgradeManager), typeof(AdManager), typeof(SeasonalEventManager), typeof(ChineseNewYearEvent),
 				typeof(ChristmasOffer), typeof(MiniStoreScript), typeof(SpecialItem1), typeof(SpecialItem2), typeof(IcedTea), typeof(AutoCookerManager));
 			InGameState ig = Get<InGameState>(menu);
 			GPAchievementManager gp = Get<GPAchievementManager>(level);
-			Wiring.SizeArray(gp, "gpAchievement", Enum.GetValues(typeof(GPAchievementID)).Length);
+			Size(gp, "gpAchievement", Enum.GetValues(typeof(GPAchievementID)).Length);
 			for (int i = 0; i < gp.gpAchievement.Length; i++) gp.gpAchievement[i].achievementType = (GPAchievementID)i;
 
 			// CustomerHandler and GameManager sit on their own objects: InGameState switches them on for the level.
@@ -125,8 +140,11 @@ namespace Host
 			GameObject manager = Wiring.Child(level, "GameManager", typeof(GameManager));
 			handler.SetActive(false);
 			manager.SetActive(false);
-			scripted.Add(handler);
-			scripted.Add(manager);
+			// The HUD: three stars and the challenge ticket, each shown through its child.
+			ig.StarHUD = Wiring.Child(level, "StarHUD");
+			ig.TicketHUD = Wiring.Child(level, "TicketHUD");
+			for (int i = 0; i < 3; i++) Wiring.Child(ig.StarHUD, "Star" + (i + 1));
+			Wiring.Child(ig.TicketHUD, "Ticket").SetActive(false);
 			ig.customerHandler = handler;
 			ig.gameManager = manager;
 
@@ -195,7 +213,7 @@ namespace Host
 			}
 
 			// The tutorial steps: one object a step (indexed by InGameBoardingIDs), each under its own panel.
-			GameObject boarding = Scripted("OnBoarding", typeof(OnBoarding));
+			GameObject boarding = Wiring.NewObject("OnBoarding", typeof(OnBoarding));
 			OnBoarding ob = Get<OnBoarding>(boarding);
 			int steps = Enum.GetValues(typeof(InGameBoardingIDs)).Cast<int>().Max() + 1;
 			ob.inGameOnBoardingObjs = new GameObject[steps];
@@ -226,7 +244,11 @@ namespace Host
 		// ---- the kitchen ----
 		static void Kitchen(int city, GameObject level)
 		{
-			GameObject kitchen = Scripted("Kitchen", managers[city]);
+			GameObject kitchen = Wiring.NewObject("Kitchen", managers[city]);
+			// Sprite tables are indexed by upgrade level (up to 8 a kind).
+			foreach (var c in new Component[] { kitchen.GetComponent(managers[city]), level.GetComponent<BeverageManager>(), level.GetComponent<PotatoWedgesManager>(),
+				level.GetComponent<SpecialItem1>(), level.GetComponent<SpecialItem2>(), level.GetComponent<IcedTea>(), level.GetComponent<AutoCookerManager>() })
+				Tables(c, 8);
 			if (city == 0) Pasta(kitchen.GetComponent<KitchenManager>(), level, level.GetComponentsInChildren<CustomerHandler>(true)[0]);
 		}
 
@@ -356,16 +378,42 @@ namespace Host
 			bm.colaSprites = Enumerable.Range(0, 4).Select(l => new ColaSprites { sprites = new Sprite[2], spriteName = new string[2] }).ToArray();
 		}
 
-		/// A panel a screen shows or hides through its parent (x.transform.parent.gameObject.SetActive) gets a parent
-		/// of its own, so hiding it never hides the object holding the scripts.
-		static void Panels(GameObject holder, HashSet<Transform> made)
+		/// Gives every empty array field of a table row n entries (blank strings, placeholders).
+		static void SizeAll(object row, int n)
 		{
-			foreach (Transform t in holder.transform.Cast<Transform>().Where(c => !made.Contains(c)).ToList())
+			foreach (var fi in row.GetType().GetFields().Where(x => x.FieldType.IsArray))
 			{
-				GameObject wrap = new GameObject(t.name + " Panel");
-				wrap.transform.SetParent(holder.transform, false);
-				t.SetParent(wrap.transform, false);
+				var a = (Array)fi.GetValue(row);
+				if (a != null && a.Length > 0) continue;
+				if (fi.FieldType == typeof(string[])) fi.SetValue(row, Enumerable.Repeat("", n).ToArray());
+				else if (fi.FieldType.GetElementType().IsValueType) fi.SetValue(row, Array.CreateInstance(fi.FieldType.GetElementType(), n));
+				else Size(row, fi.Name, n);
 			}
 		}
+
+		/// Every empty table of sprites, names, numbers or rows (rows indexed by upgrade level) gets n entries.
+		static void Tables(object owner, int n)
+		{
+			foreach (var fi in owner.GetType().GetFields().Where(x => x.FieldType.IsArray && !x.IsStatic))
+			{
+				Type e = fi.FieldType.GetElementType();
+				var a = (Array)fi.GetValue(owner);
+				if (a != null && a.Length > 0) continue;
+				if (e == typeof(string)) fi.SetValue(owner, Enumerable.Repeat("", n).ToArray());
+				else if (e.IsValueType) fi.SetValue(owner, Array.CreateInstance(e, n));
+				else if (e == typeof(Sprite) || e == typeof(AudioClip)) Size(owner, fi.Name, n);
+				else if (!typeof(UnityEngine.Object).IsAssignableFrom(e) && e.IsClass)
+				{
+					Size(owner, fi.Name, n);
+					foreach (var row in (Array)fi.GetValue(owner))
+						foreach (var rf in e.GetFields().Where(x => x.FieldType.IsArray && x.GetValue(row) == null))
+							rf.SetValue(row, rf.FieldType.GetElementType() == typeof(Sprite) || rf.FieldType.GetElementType() == typeof(string)
+								? (rf.FieldType.GetElementType() == typeof(string) ? (Array)Enumerable.Repeat("", n).ToArray() : new Sprite[n])
+								: Array.CreateInstance(rf.FieldType.GetElementType(), 0));
+				}
+			}
+		}
+
+		static void Size(object owner, string field, int length) { Wiring.SizeArray(owner, field, length); }
 	}
 }

@@ -16,6 +16,7 @@ namespace Host
 		/// The objects made by NewObject since the last Begin (the scene being built).
 		public static readonly List<GameObject> Scene = new List<GameObject>();
 		static readonly HashSet<GameObject> placeholders = new HashSet<GameObject>();
+		static readonly HashSet<GameObject> prefabs = new HashSet<GameObject>();
 		static readonly Assembly engine = typeof(Object).Assembly;
 
 		/// Starts a new scene: forgets the objects of the previous build.
@@ -23,6 +24,7 @@ namespace Host
 		{
 			Scene.Clear();
 			placeholders.Clear();
+			prefabs.Clear();
 		}
 
 		/// An inactive root object with the given components (their Awake waits for Activate).
@@ -57,6 +59,17 @@ namespace Host
 			return go;
 		}
 
+		/// A prefab: an object that is not in the scene (under an inactive holder, so its scripts never wake), whose
+		/// copies made by Instantiate wake. Its fields get placeholders at Fill like the scene's.
+		public static GameObject Prefab(string name, params Type[] components)
+		{
+			var holder = new GameObject(name + " (prefab)");
+			holder.SetActive(false);
+			prefabs.Add(holder);
+			Scene.Add(holder);
+			return Child(holder, name, components);
+		}
+
 		/// Only if no live object (a DontDestroyOnLoad one from an earlier scene) has component T yet.
 		public static GameObject NewUnlessExists<T>(string name, params Type[] components) where T : Component
 		{
@@ -67,7 +80,7 @@ namespace Host
 		/// A component of the type on a scene object or on a live object kept across scenes (placeholders excluded).
 		public static Component Existing(Type type)
 		{
-			foreach (var go in Scene)
+			foreach (var go in Scene.Where(g => !prefabs.Contains(g)))
 				foreach (var c in go.GetComponentsInChildren(type, true))
 					if (!placeholders.Contains(c.gameObject)) return c;
 			foreach (Object o in Object.FindObjectsOfType(type))
@@ -77,6 +90,9 @@ namespace Host
 			}
 			return null;
 		}
+
+		/// The scene's (or a kept) component of type T, inactive ones included; null if none.
+		public static T Get<T>() where T : Component { return (T)Existing(typeof(T)); }
 
 		/// Fills the inspector fields of every component on the scene's objects (see the file comment).
 		public static void Fill() { Fill(Scene); }
@@ -109,7 +125,7 @@ namespace Host
 		public static void Activate() { Activate(Scene); }
 		public static void Activate(IEnumerable<GameObject> objects)
 		{
-			foreach (var go in objects.ToList()) if (go != null && go.transform.parent == null) go.SetActive(true);
+			foreach (var go in objects.ToList()) if (go != null && go.transform.parent == null && !prefabs.Contains(go)) go.SetActive(true);
 		}
 
 		/// Fill then Activate the current scene, and forget it.
@@ -139,7 +155,14 @@ namespace Host
 				{
 					if ((Object)v == null) f.SetValue(owner, Placeholder(t, f.Name, host, true));
 				}
-				else if (v != null && t.IsArray && !typeof(Object).IsAssignableFrom(t.GetElementType()) && IsData(t.GetElementType()))
+				else if (v != null && t.IsArray && typeof(Object).IsAssignableFrom(t.GetElementType()))
+				{
+					// An array the code sized (new Sprite[6]) is filled in the inspector.
+					var a = (Array)v;
+					for (int i = 0; i < a.Length; i++)
+						if ((Object)a.GetValue(i) == null) a.SetValue(Placeholder(t.GetElementType(), f.Name + i, host, true), i);
+				}
+				else if (v != null && t.IsArray && IsData(t.GetElementType()))
 				{
 					foreach (var e in (Array)v) FillObject(e, host, depth + 1);
 				}
@@ -175,10 +198,14 @@ namespace Host
 			if (t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t))
 			{
 				if (t.IsAbstract) return null;
+				// Under a holder of its own, so that code showing or hiding the placeholder's parent touches nothing else.
+				var holder = new GameObject(name + " (holder)");
 				var go = new GameObject(name);
+				go.transform.SetParent(holder.transform, false);
 				placeholders.Add(go);
-				if (host != null) go.transform.SetParent(host.transform, false);
-				else Scene.Add(go);
+				placeholders.Add(holder);
+				if (host != null) holder.transform.SetParent(host.transform, false);
+				else Scene.Add(holder);
 				// A scene's panels and popups start hidden; a blank script of the game's own never wakes.
 				bool gameScript = typeof(MonoBehaviour).IsAssignableFrom(t) && t.Assembly != engine;
 				if (t == typeof(GameObject) || gameScript) go.SetActive(false);

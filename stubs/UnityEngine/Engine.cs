@@ -164,32 +164,25 @@ namespace UnityEngine
 			if (methods.TryGetValue(key, out m)) return m;
 			for (var t = type; t != null && m == null && t != typeof(MonoBehaviour); t = t.BaseType)
 				m = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
-					.Where(x => x.Name == name && x.GetParameters().Length <= 1 && !x.IsGenericMethod).OrderBy(x => x.GetParameters().Length).FirstOrDefault();
+					.FirstOrDefault(x => x.Name == name && x.GetParameters().Length == 0 && !x.IsGenericMethod);
 			methods[key] = m;
 			return m;
 		}
 
-		/// Calls a message method (private too) on obj; logs exceptions; starts it as a coroutine if it returns IEnumerator.
-		internal static bool CallMessage(Object obj, string name, object arg = null)
+		/// Calls a parameterless message method (private too, the most derived) on obj; logs exceptions; starts it as a coroutine if it returns IEnumerator.
+		internal static bool CallMessage(Object obj, string name)
 		{
 			var m = FindMethod(obj.GetType(), name);
 			if (m == null) return false;
 			try
 			{
-				object r = m.Invoke(obj, m.GetParameters().Length == 0 ? null : new[] { arg });
+				object r = m.Invoke(obj, null);
 				var mb = obj as MonoBehaviour;
 				if (r is IEnumerator && mb != null) mb.StartCoroutine((IEnumerator)r);
 			}
 			catch (TargetInvocationException e) { Debug.LogException(e.InnerException, obj); }
 			catch (Exception e) { Debug.LogException(e, obj); }
 			return true;
-		}
-
-		internal static void Guard(Action a, Object context)
-		{
-			try { a(); }
-			catch (TargetInvocationException e) { Debug.LogException(e.InnerException, context); }
-			catch (Exception e) { Debug.LogException(e, context); }
 		}
 
 		// ---- the frame ----

@@ -85,17 +85,20 @@ namespace UnityEngine
 		}
 	}
 
-	// ---- audio: keeps values; plays nothing ----
+	// ---- audio: keeps values; plays nothing. A clip "plays" for its length (0 for the blank placeholders) ----
 	public sealed class AudioSource : Behaviour
 	{
+		bool playing;
+		float until;
 		public AudioClip clip { get; set; }
 		public float volume { get; set; } = 1f;
 		public bool mute { get; set; }
 		public bool loop { get; set; }
-		public bool isPlaying { get; private set; }
-		public void Play() { isPlaying = clip != null; }
-		public void PlayOneShot(AudioClip clip) { }
-		public void Stop() { isPlaying = false; }
+		public bool isPlaying { get { return playing && (loop || Time.unscaledTime < until); } }
+		public void Play() { Sound(clip); }
+		public void PlayOneShot(AudioClip clip) { if (!isPlaying) Sound(clip); }
+		void Sound(AudioClip c) { playing = c != null; until = Time.unscaledTime + (c == null ? 0f : c.length); }
+		public void Stop() { playing = false; }
 	}
 	public sealed class AudioListener : Behaviour
 	{

@@ -88,7 +88,10 @@ namespace UnityEngine
 		}
 	}
 
-	public class AudioClip : Object { }
+	public class AudioClip : Object
+	{
+		public float length { get; internal set; }
+	}
 
 	/// The stand-in bundle format: UTF-8 text, one asset name per line; each asset loads as a blank placeholder of the asked type.
 	public class AssetBundle : Object
