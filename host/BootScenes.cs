@@ -5,7 +5,6 @@ using System;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
-using Object = UnityEngine.Object;
 using Miveria;
 
 namespace Host
@@ -15,16 +14,24 @@ namespace Host
 		public static void Build(string scene)
 		{
 			Wiring.Begin();
-			switch (scene)
+			try
 			{
-				case "AgreementScene": Agreement(); break;
-				case "Splash": Splash(); break;
-				case "ParserScene": Parser(); break;
-				case "MainMenu": MainMenu(); break;
-				default:
-					if (scene.StartsWith("City")) CityScene.Build(scene);
-					else Debug.LogWarning("host: no such scene " + scene);
-					break;
+				switch (scene)
+				{
+					case "AgreementScene": Agreement(); break;
+					case "Splash": Splash(); break;
+					case "ParserScene": Parser(); break;
+					case "MainMenu": MainMenu(); break;
+					default:
+						if (scene.StartsWith("City")) CityScene.Build(scene);
+						else Debug.LogWarning("host: no such scene " + scene);
+						break;
+				}
+			}
+			catch (Exception e)
+			{
+				// As a broken scene file would: what was made still wakes.
+				Debug.LogException(e);
 			}
 			Wiring.Finish();
 		}
@@ -71,6 +78,7 @@ namespace Host
 			data.loadingTextData.Tips = Enumerable.Range(1, 10).Select(i => "tip" + i).ToArray();
 		}
 
+		/// Only the no-internet retry loads ParserScene (ServerDataHandler.DoInvoke); no code shows what it holds.
 		static void Parser()
 		{
 			Keepers();
@@ -82,26 +90,109 @@ namespace Host
 			Wiring.NewObject("AndroidNative", typeof(AndroidNative));
 			Wiring.NewObject("Game", typeof(Game));
 			Wiring.NewObject("BundleScript", typeof(BundleScript));
-			// The managers the menu's screens reach through X.instance.
+			MenuManagers();
+			MenuObject();
+		}
+
+		/// The managers the menu's screens reach through X.instance, each on an object of its own (made before the
+		/// menu object, whose scripts' Awake finds them). Public for the city scenes, which show the same screens.
+		public static void MenuManagers()
+		{
 			foreach (Type t in new[] { typeof(DailyRewardSystem), typeof(DailyQuestManager), typeof(SeasonalEventManager), typeof(AdManager),
 				typeof(ChineseNewYearEvent), typeof(ChristmasOffer), typeof(MissionSystemManager), typeof(CustomAchievementsManager),
 				typeof(GPAchievementManager), typeof(InAppPurchaseScript), typeof(MiniStoreScript), typeof(CoinToGemConverter), typeof(PitchSystem),
-				typeof(UpgradeManager), typeof(BoostUIHandler), typeof(FacebookManager), typeof(InitPlugins) })
+				typeof(UpgradeManager), typeof(BoostUIHandler), typeof(FacebookManager), typeof(InitPlugins), typeof(OnBoarding), typeof(NewMissionManager) })
 				Wiring.NewObject(t.Name, t);
 			Wiring.SizeArray(Wiring.Get<GPAchievementManager>(), "gpAchievement", Enum.GetValues(typeof(GPAchievementID)).Length);
+			// The tutorial steps: one object a step (indexed by InGameBoardingIDs) under a panel, the hand, girl and hourglass.
+			OnBoarding ob = Wiring.Get<OnBoarding>();
+			GameObject boarding = ob.gameObject;
+			int steps = Enum.GetValues(typeof(InGameBoardingIDs)).Cast<int>().Max() + 1;
+			ob.inGameOnBoardingObjs = new GameObject[steps];
+			GameObject panel = Wiring.Child(boarding, "OnBoardingPanel");
+			for (int i = 0; i < steps; i++)
+			{
+				ob.inGameOnBoardingObjs[i] = Wiring.Child(panel, ((InGameBoardingIDs)i).ToString());
+				ob.inGameOnBoardingObjs[i].SetActive(false);
+			}
+			ob.handTapObject = Wiring.Child(boarding, "HandTap", typeof(RectTransform));
+			Wiring.Path(ob.handTapObject, "Hand", typeof(Animator));
+			Wiring.Path(ob.handTapObject, "Hand/Tap With Ripple");
+			ob.handTapObject.SetActive(false);
+			ob.girlObject = Wiring.Child(boarding, "Girl", typeof(Animator));
+			ob.girlObject.SetActive(false);
+			ob.girlAnimator = ob.girlObject.GetComponent<Animator>();
+			ob.dragAnimator = Wiring.Path(boarding, "DragHint/Drag", typeof(Animator)).GetComponent<Animator>();
+			ob.hourGlassObject = Wiring.Child(boarding, "HourGlass");
+			ob.hourGlassObject.SetActive(false);
 			// The party bus on the city map shows its level's sprite on its first child.
 			var bus = Wiring.Get<CoinToGemConverter>();
 			bus.cityMapTruckObject = Wiring.NewObject("CityMapTruck");
 			Wiring.Child(bus.cityMapTruckObject, "Truck", typeof(Image));
+			// The slot machine's five bus levels: a background whose parent holds the animated "Party_Bus", a label, wheels.
+			Wiring.SizeArray(bus, "partyBusWheel", 6);
+			Wiring.SizeArray(bus, "busLevelTextRef", 5);
+			Wiring.SizeArray(bus, "busInfoBGImage", 5);
+			bus.doubDeckerNPCCharacter = Wiring.NewObject("DoubleDeckerNPC");
+			for (int i = 0; i < 2; i++) Wiring.Child(bus.doubDeckerNPCCharacter, "Character" + i);
+			foreach (Image background in bus.busInfoBGImage) Wiring.Child(background.transform.parent.gameObject, "Party_Bus", typeof(Animator));
+		}
 
-			// The menu object last: its scripts' Awake finds the managers above.
-			GameObject menu = Wiring.NewObject("MenuSystem", typeof(MenuSystem), typeof(MainMenuState), typeof(CitySelectionState), typeof(CareerState),
-				typeof(StoreMenuState), typeof(SlotMachineState), typeof(AchievementsState), typeof(DailyQuestUIHandler), typeof(SettingScript));
-			// The states list is filled in the inspector; Start begins with states[0].
-			menu.GetComponent<MenuSystem>().states = menu.GetComponents<MenuState>().ToList();
+		/// The menu object: MenuSystem with the main menu's screens (states) after the given ones (a city's screens
+		/// first: Start begins with states[0]), the arrays its screens index, the achievement row prefab and the
+		/// loading cloud, whose clips call the AnimationEvents on it (closing ends in the scene change).
+		public static GameObject MenuObject(params Type[] firstStates)
+		{
+			Type[] screens = { typeof(MainMenuState), typeof(CitySelectionState), typeof(CareerState), typeof(StoreMenuState),
+				typeof(SlotMachineState), typeof(AchievementsState), typeof(DailyQuestUIHandler), typeof(SettingScript) };
+			GameObject menu = Wiring.NewObject("MenuSystem", new[] { typeof(MenuSystem) }.Concat(firstStates).Concat(screens).ToArray());
+			MenuSystem ms = menu.GetComponent<MenuSystem>();
+			ms.states = menu.GetComponents<MenuState>().ToList();
+			SizeMenuScreens(menu);
 			var quests = menu.GetComponent<DailyQuestUIHandler>();
 			quests.go_AchievementsPrefab = Wiring.Prefab("AchievementRow", typeof(UIForAchievement));
 			quests.go_AchievementsPrefab_Arabic = Wiring.Prefab("AchievementRowArabic", typeof(UIForAchievement));
+			// In a city the achievements screen puts row i under child i of its grid.
+			var achievements = menu.GetComponent<AchievementsState>();
+			achievements.uiPrefab = quests.go_AchievementsPrefab;
+			achievements.uiPrefabForArabic = quests.go_AchievementsPrefab_Arabic;
+			achievements.achievementGrid = (RectTransform)Wiring.Child(menu, "AchievementGrid", typeof(RectTransform)).transform;
+			for (int i = 0; i < CustomAchievementsManager.noOfAchievements; i++)
+				Wiring.Child(achievements.achievementGrid.gameObject, "Row" + i, typeof(RectTransform));
+
+			GameObject cloudCanvas = Wiring.NewObject("Cloud Canvas");
+			ms.cloudObject = Wiring.Child(cloudCanvas, "Cloud", typeof(Animator), typeof(AnimationEvents));
+			ms.cloudAnimator = ms.cloudObject.GetComponent<Animator>();
+			ms.closedCloudObject = Wiring.Child(cloudCanvas, "Closed Cloud");
+			Wiring.AddClip(ms.cloudObject, "CloudClose", (0f, "EnableLoading"), (1f, "StartStateTransition"));
+			Wiring.AddClip(ms.cloudObject, "CloudOpen", (1f, "DisableLoading"), (1f, "DisableCloudObject"));
+			Wiring.AddClip(ms.cloudObject, "CloudZoomOpen", (1f, "DisableLoading"), (1f, "DisableCloudObject"));
+			return menu;
+		}
+
+		/// The arrays of the menu object's screens (the main menu's and a city's) that their code indexes; each
+		/// element gets blank placeholders at Fill.
+		public static void SizeMenuScreens(GameObject menu)
+		{
+			var map = menu.GetComponent<CitySelectionState>();
+			Wiring.SizeArray(map, "cities", Global.totalCitiesImplemented + 1);
+			Wiring.SizeArray(map, "cruiseRoyaltext", 2);
+			Wiring.SizeArray(map, "upgradeButtons", 2);
+			Wiring.SizeArray(map, "allLevelsCompletePopUpStars", 3);
+			Wiring.SizeArray(map, "bubbleTeaOnboardingCityMap", 1);
+			var ms = menu.GetComponent<MenuSystem>();
+			foreach (string f in new[] { "cloudPopUpGreyImages", "cloudPopUpBlueImages" }) Wiring.SizeArray(ms, f, 4);
+			foreach (string f in new[] { "resetSyncRadioButton", "resetSyncConfirmButton" }) Wiring.SizeArray(ms, f, 2);
+			var career = menu.GetComponent<CareerState>();
+			Wiring.SizeArray(career, "scrollBarDots", Global.totalCitiesImplemented + 2);
+			Wiring.SizeArray(career, "foodTrucks", Global.totalCitiesImplemented + 1);
+			Wiring.SizeArray(career, "careerCityUI", Global.totalCitiesImplemented + 1);
+			Wiring.SizeArray(career, "levelProgressBarPositions", Global.totalLevelsPerCity.Max() + 1);
+			// The achievements button's indicators; in a city those from 3 on show a count on their last child.
+			var achievements = menu.GetComponent<AchievementsState>();
+			Wiring.SizeArray(achievements, "enableButtons", 1);
+			Wiring.SizeArray(achievements, "claimIndicators", 10);
+			foreach (GameObject indicator in achievements.claimIndicators) Wiring.Child(indicator, "Count", typeof(Text));
 		}
 	}
 }

@@ -39,7 +39,12 @@ namespace Host
 			cam.tag = "MainCamera";
 			cam.transform.position = new Vector3(960f, 540f, -10f);
 
-			GameObject menu = Menu(city);
+			// The managers and the menu object of the main menu, with the city's screens first (Start begins with
+			// states[0]): the level map, upgrades, the level, pause, result, rate us.
+			BootScenes.MenuManagers();
+			GameObject menu = BootScenes.MenuObject(typeof(LevelSelection), typeof(UpgradeMenuState), typeof(ExteriorUpgradeState),
+				typeof(InGameState), typeof(PauseMenuState), typeof(LevelResultState), typeof(RateUsState));
+			Screens(city, menu);
 			GameObject level = Level(city, menu);
 			if (city < managers.Length) Kitchen(city, level);
 			Wiring.Fill();
@@ -51,27 +56,10 @@ namespace Host
 
 		static T Get<T>(GameObject go) where T : Component { return go.GetComponent<T>(); }
 
-		// ---- the menu object ----
-		static GameObject Menu(int city)
+		// ---- the city's screens on the menu object ----
+		static void Screens(int city, GameObject menu)
 		{
-			GameObject menu = Wiring.NewObject("MenuSystem", typeof(MenuSystem), typeof(MainMenuState), typeof(CitySelectionState), typeof(CareerState),
-				typeof(StoreMenuState), typeof(SlotMachineState), typeof(AchievementsState), typeof(DailyQuestUIHandler), typeof(SettingScript),
-				typeof(LevelSelection), typeof(UpgradeMenuState), typeof(ExteriorUpgradeState), typeof(InGameState), typeof(PauseMenuState),
-				typeof(LevelResultState), typeof(RateUsState));
-			MenuSystem ms = Get<MenuSystem>(menu);
-			// The city's screens first: Start begins with states[0] (and calls its OnExit on the first change).
-			ms.states = menu.GetComponents<MenuState>().OrderBy(s => s is LevelSelection ? 0 : 1).ToList();
-
-			// The loading cloud: its animator's clips call the AnimationEvents on it.
-			GameObject cloudCanvas = Wiring.NewObject("Cloud Canvas");
-			GameObject cloud = Wiring.Child(cloudCanvas, "Cloud", typeof(Animator), typeof(AnimationEvents));
-			Wiring.AddClip(cloud, "CloudClose", (0f, "EnableLoading"), (1f, "StartStateTransition"));
-			Wiring.AddClip(cloud, "CloudOpen", (1f, "DisableLoading"), (1f, "DisableCloudObject"));
-			Wiring.AddClip(cloud, "CloudZoomOpen", (1f, "DisableLoading"), (1f, "DisableCloudObject"));
-			ms.cloudObject = cloud;
-			ms.cloudAnimator = Get<Animator>(cloud);
-			ms.closedCloudObject = Wiring.Child(cloudCanvas, "Closed Cloud");
-			Get<AnimationEvents>(cloud).levelselection = Get<LevelSelection>(menu);
+			Get<AnimationEvents>(Get<MenuSystem>(menu).cloudObject).levelselection = Get<LevelSelection>(menu);
 
 			// The level map: one button per level, found by tag, each with its LevelDetails.
 			LevelSelection ls = Get<LevelSelection>(menu);
@@ -96,16 +84,16 @@ namespace Host
 			ls.itemUnlockDetails.itemUnlockParent = Enumerable.Range(0, 12).Select(i => Wiring.Child(map, "Unlock" + i, typeof(Image)).transform).ToArray();
 			// The upgrade screen: one row per appliance, ingredient and product of the city's upgrade tables.
 			UpgradeMenuState up = Get<UpgradeMenuState>(menu);
-			int rows = 16;
+			int[] rows = { 0, 0, 0 };
 			if (UpgradeManager.applianceUpgradePerCity != null && city < UpgradeManager.applianceUpgradePerCity.Length)
-				rows = Math.Max(rows, new[] { UpgradeManager.applianceUpgradePerCity[city].applianceUpgrade.Length,
-					UpgradeManager.ingredientUpgardePerCity[city].ingredientUpgrade.Length, UpgradeManager.productUpgradePerCity[city].productUpgrade.Length }.Max());
+				rows = new[] { UpgradeManager.applianceUpgradePerCity[city].applianceUpgrade.Length,
+					UpgradeManager.ingredientUpgardePerCity[city].ingredientUpgrade.Length, UpgradeManager.productUpgradePerCity[city].productUpgrade.Length };
 			Size(up, "kitchenUpgradeDetails", 1);
 			Size(up, "ingredientUpgradeDetails", 1);
 			Size(up, "productUpgradeDetails", 1);
-			Size(up.kitchenUpgradeDetails[0], "upgradeDetailsForKitchen", rows);
-			Size(up.ingredientUpgradeDetails[0], "upgradeDetailsForIngredients", rows);
-			Size(up.productUpgradeDetails[0], "upgradeDetailsForProduct", rows);
+			Size(up.kitchenUpgradeDetails[0], "upgradeDetailsForKitchen", rows[0]);
+			Size(up.ingredientUpgradeDetails[0], "upgradeDetailsForIngredients", rows[1]);
+			Size(up.productUpgradeDetails[0], "upgradeDetailsForProduct", rows[2]);
 			// Each row has a sprite, a name and a text per upgrade level.
 			foreach (var row in up.kitchenUpgradeDetails[0].upgradeDetailsForKitchen.Concat(up.ingredientUpgradeDetails[0].upgradeDetailsForIngredients)
 				.Concat(up.productUpgradeDetails[0].upgradeDetailsForProduct))
@@ -114,26 +102,48 @@ namespace Host
 				row.itemInfo = Wiring.Child(map, "ItemInfo");
 				row.itemTransform = Wiring.Child(map, "Item").transform;
 				for (int c = 0; c < 5; c++) Wiring.Child(row.itemInfo, "Info" + c, typeof(Text));
+				row.unlockLevelText = Wiring.Child(map, "UnlockLevel", typeof(Text)).GetComponent<Text>();
+				Wiring.Child(row.unlockLevelText.gameObject, "Badge");
 				for (int c = 0; c < 5; c++) Wiring.Child(row.itemTransform.gameObject, "Part" + c, typeof(Image));
 			}
 			up.availabilityIndicators.indicators = Enumerable.Range(0, 4).Select(i => Wiring.Child(map, "Indicator" + i)).ToArray();
 			foreach (var ind in up.availabilityIndicators.indicators) Wiring.Child(ind, "Count", typeof(Text));
+			// The missions list of the achievements screen.
+			AchievementsState ach = Get<AchievementsState>(menu);
+			Size(ach, "missionUI", 1);
+			// The tabs (achievements, missions, quests) and their claim marks (up to index 9), whose last child counts.
+			if (ach.claimIndicators.Length == 0)
+			{
+				ach.claimIndicators = Enumerable.Range(0, 10).Select(i => Wiring.Child(menu, "ClaimIndicator" + i)).ToArray();
+				foreach (var mark in ach.claimIndicators) Wiring.Child(mark, "Count", typeof(Text));
+			}
+			foreach (string field in new[] { "categories", "enableButtons", "disableButtons" })
+				if (((Array)typeof(AchievementsState).GetField(field).GetValue(ach)).Length == 0) Size(ach, field, 3);
+			// Awake puts the city's mission row i (24 a city) under child i of the mission grid.
+			ach.missionGrid = (RectTransform)Wiring.Child(menu, "MissionGrid", typeof(RectTransform)).transform;
+			for (int i = 0; i < 24; i++) Wiring.Child(ach.missionGrid.gameObject, "Row" + i, typeof(RectTransform));
 			ls.levelSelectChallangeScreen = Wiring.Child(Wiring.NewObject("Challenge Select Canvas"), "Challenge Select Screen");
-			return menu;
 		}
 
 		// ---- the level's managers and customers ----
 		static GameObject Level(int city, GameObject menu)
 		{
 			Wiring.NewUnlessExists<AnalyticsManager>("AnalyticsManager");
-			GameObject level = Wiring.NewObject("GamePlay", typeof(CustomerSpawnHandler), typeof(BeverageManager), typeof(PotatoWedgesManager),
-				typeof(GenerateCollectableCoins), typeof(MissionSystemManager), typeof(CustomAchievementsManager), typeof(GPAchievementManager),
-				typeof(BoostUIHandler), typeof(UpgradeManager), typeof(AdManager), typeof(SeasonalEventManager), typeof(ChineseNewYearEvent),
-				typeof(ChristmasOffer), typeof(MiniStoreScript), typeof(SpecialItem1), typeof(SpecialItem2), typeof(IcedTea), typeof(AutoCookerManager));
+			GameObject level = Wiring.NewObject("Level", typeof(CustomerSpawnHandler));
+			// Each manager on its own object: several treat their object's children as theirs (the dessert's pieces,
+			// the drink machines, the mini store's panel).
+			foreach (Type t in new[] { typeof(BeverageManager), typeof(PotatoWedgesManager), typeof(GenerateCollectableCoins), typeof(NewMissionManager),
+				typeof(SpecialItem1), typeof(SpecialItem2), typeof(IcedTea), typeof(AutoCookerManager) })
+				if (Wiring.Existing(t) == null) Wiring.NewObject(t.Name, typeof(InspectorNone), t);
+			// The mini store shows and hides its first child.
+			GameObject store = Wiring.Get<MiniStoreScript>().gameObject;
+			if (store.transform.childCount == 0) Wiring.Child(store, "MiniStore").SetActive(false);
+			// The coins, gems and XP that fly to the HUD are copies of prefabs carrying MoveCollectable.
+			GenerateCollectableCoins coins = Wiring.Get<GenerateCollectableCoins>();
+			foreach (string field in new[] { "coinObj", "coinObjInGame", "goldObj", "xpObj", "coinObjFortuneWheel", "goldObjFortuneWheel" })
+				typeof(GenerateCollectableCoins).GetField(field).SetValue(coins, Wiring.Prefab(field, typeof(Rigidbody2D), typeof(MoveCollectable), typeof(Image)));
+			coins.parentObj = Wiring.Child(coins.gameObject, "Collectables").transform;
 			InGameState ig = Get<InGameState>(menu);
-			GPAchievementManager gp = Get<GPAchievementManager>(level);
-			Size(gp, "gpAchievement", Enum.GetValues(typeof(GPAchievementID)).Length);
-			for (int i = 0; i < gp.gpAchievement.Length; i++) gp.gpAchievement[i].achievementType = (GPAchievementID)i;
 
 			// CustomerHandler and GameManager sit on their own objects: InGameState switches them on for the level.
 			GameObject handler = Wiring.Child(level, "CustomerHandler", typeof(CustomerHandler));
@@ -145,6 +155,27 @@ namespace Host
 			ig.TicketHUD = Wiring.Child(level, "TicketHUD");
 			for (int i = 0; i < 3; i++) Wiring.Child(ig.StarHUD, "Star" + (i + 1));
 			Wiring.Child(ig.TicketHUD, "Ticket").SetActive(false);
+			// The HUD stars are GameManager's gold stars.
+			GameManager gm = Get<GameManager>(manager);
+			gm.goldStar = ig.StarHUD.transform.Cast<Transform>().Select(t => t.gameObject).ToArray();
+			// The result screen plays its animation when shown; the clip's events light the stars and end it.
+			LevelResultState result = Get<LevelResultState>(menu);
+			GameObject resultCanvas = Wiring.Child(level, "ResultCanvas");
+			result.resultScreen = Wiring.Child(resultCanvas, "ResultScreen", typeof(Animator), typeof(AnimationEvents));
+			result.resultScreenStars = Enumerable.Range(1, 3).Select(i => Wiring.Child(result.resultScreen, "Star" + i, typeof(AudioSource))).ToArray();
+			Get<AnimationEvents>(result.resultScreen).stars = result.resultScreenStars;
+			Size(result, "starParticles", 3);
+			Get<AnimationEvents>(result.resultScreen).levelselection = Get<LevelSelection>(menu);
+			Wiring.AddClip(result.resultScreen, null, (0.5f, "PlaySoundStar1"), (0.8f, "PlaySoundStar2"), (1.1f, "PlaySoundStar3"),
+				(1.5f, "LevelResultAnimationEnd"), (1.5f, "ShowMissionOrAchievementOnBoarding"));
+			Wiring.Child(result.resultScreen, "ChineseEventOfferButton");
+			result.resultScreen.SetActive(false);
+			result.buttonsParent = Wiring.Child(resultCanvas, "Buttons", typeof(Animator));
+			ig.levelGoalDisplay = Wiring.Child(level, "LevelGoal", typeof(Animator));
+			ig.levelGoalDisplay.SetActive(false);
+			ig.pauseBtn = Wiring.Child(level, "PauseButton", typeof(Button));
+			ig.missionButton = Wiring.Child(level, "MissionButton");
+			Wiring.Child(ig.missionButton, "Button", typeof(Button));
 			ig.customerHandler = handler;
 			ig.gameManager = manager;
 
@@ -156,11 +187,12 @@ namespace Host
 			spawn.tipObj = new GameObject[Places];
 			for (int i = 0; i < Places; i++)
 			{
-				GameObject place = Wiring.Child(placesRoot, "Place" + (i + 1));
+				// Places are named C1..C4 (the coin tap flies coins from them); the bill coin is a child of its place.
+				GameObject place = Wiring.Child(placesRoot, "C" + (i + 1));
 				place.transform.position = new Vector3(360f + 400f * i, PlaceY, 0f);
 				spawn.place[i] = place.transform;
-				GameObject coin = Wiring.Child(placesRoot, "Coin_Gold", typeof(CoinValue), typeof(SpriteRenderer), typeof(BoxCollider));
-				coin.transform.position = new Vector3(360f + 400f * i, PlaceY - 250f, 0f);
+				GameObject coin = Wiring.Child(place, "Coin_Gold", typeof(CoinValue), typeof(SpriteRenderer), typeof(BoxCollider));
+				coin.transform.position = new Vector3(360f + 400f * i, PlaceY - 340f, 0f);
 				Get<BoxCollider>(coin).size = new Vector3(120f, 120f, 1f);
 				Wiring.Child(coin, "Tip");
 				coin.SetActive(false);
@@ -179,7 +211,6 @@ namespace Host
 			going[1].position = new Vector3(ExitX, PlaceY, 0f);
 			GameObject figures = Wiring.Child(level, "Customers");
 			ch.Customers = new Transform[Figures];
-			GameManager gm = Get<GameManager>(manager);
 			gm.customerSpriteHandler = new CustomerSpriteHandler[Figures];
 			for (int i = 0; i < Figures; i++)
 			{
@@ -194,6 +225,9 @@ namespace Host
 				mc.waitingBar = parts[0].gameObject;
 				mc.customerAnimator = Get<Animator>(f);
 				mc.customerGoingTarget = going;
+				mc.target = going[0];
+				// Voices: 0 on arrival, 4 and 5 when served, the last one when the customer is lost.
+				Size(mc, "customerVoices", 6);
 				mc.speed = 900f;
 				mc.enabled = false;
 				gm.customerSpriteHandler[i] = new CustomerSpriteHandler { sprites = parts.ToArray() };
@@ -201,38 +235,41 @@ namespace Host
 				f.SetActive(false);
 			}
 
-			// The order bubbles: one per item the city's customers order, told apart by ProductDetails.ID.
+			// The order bubbles: one per item the city's customers order (read from the levels' data), told apart by
+			// ProductDetails.ID.
 			GameObject bubbles = Wiring.Child(level, "OrderItems");
 			bubbles.SetActive(false);
-			ch.item = new GameObject[40];
-			for (int i = 0; i < ch.item.Length; i++)
+			ch.item = OrderedItems(city).Select(id =>
 			{
-				GameObject b = Wiring.Child(bubbles, i.ToString(), typeof(SpriteRenderer), typeof(ProductDetails));
-				Get<ProductDetails>(b).ID = i;
-				ch.item[i] = b;
-			}
+				GameObject b = Wiring.Child(bubbles, id.ToString(), typeof(SpriteRenderer), typeof(ProductDetails));
+				Get<ProductDetails>(b).ID = id;
+				return b;
+			}).ToArray();
 
-			// The tutorial steps: one object a step (indexed by InGameBoardingIDs), each under its own panel.
-			GameObject boarding = Wiring.NewObject("OnBoarding", typeof(OnBoarding));
-			OnBoarding ob = Get<OnBoarding>(boarding);
-			int steps = Enum.GetValues(typeof(InGameBoardingIDs)).Cast<int>().Max() + 1;
-			ob.inGameOnBoardingObjs = new GameObject[steps];
-			GameObject panel = Wiring.Child(boarding, "OnBoardingPanel");
-			for (int i = 0; i < steps; i++)
+			// The tutorial steps: one object a step, indexed by InGameBoardingIDs; the hand, girl, drag hint and hourglass.
+			OnBoarding ob = Wiring.Get<OnBoarding>();
+			GameObject boarding = ob.gameObject;
+			if (ob.inGameOnBoardingObjs.Length == 0)
 			{
-				ob.inGameOnBoardingObjs[i] = Wiring.Child(panel, ((InGameBoardingIDs)i).ToString());
-				ob.inGameOnBoardingObjs[i].SetActive(false);
+				int steps = Enum.GetValues(typeof(InGameBoardingIDs)).Cast<int>().Max() + 1;
+				ob.inGameOnBoardingObjs = new GameObject[steps];
+				GameObject panel = Wiring.Child(boarding, "OnBoardingPanel");
+				for (int i = 0; i < steps; i++)
+				{
+					ob.inGameOnBoardingObjs[i] = Wiring.Child(panel, ((InGameBoardingIDs)i).ToString());
+					ob.inGameOnBoardingObjs[i].SetActive(false);
+				}
+				ob.handTapObject = Wiring.Child(boarding, "HandTap", typeof(RectTransform));
+				Wiring.Path(ob.handTapObject, "Hand", typeof(Animator));
+				Wiring.Path(ob.handTapObject, "Hand/Tap With Ripple");
+				ob.handTapObject.SetActive(false);
+				ob.girlObject = Wiring.Child(boarding, "Girl", typeof(Animator));
+				ob.girlObject.SetActive(false);
+				ob.girlAnimator = Get<Animator>(ob.girlObject);
+				ob.dragAnimator = Wiring.Path(boarding, "DragHint/Drag", typeof(Animator)).GetComponent<Animator>();
+				ob.hourGlassObject = Wiring.Child(boarding, "HourGlass");
+				ob.hourGlassObject.SetActive(false);
 			}
-			ob.handTapObject = Wiring.Child(boarding, "HandTap", typeof(RectTransform));
-			Wiring.Path(ob.handTapObject, "Hand", typeof(Animator));
-			Wiring.Path(ob.handTapObject, "Hand/Tap With Ripple");
-			ob.handTapObject.SetActive(false);
-			ob.girlObject = Wiring.Child(boarding, "Girl", typeof(Animator));
-			ob.girlObject.SetActive(false);
-			ob.girlAnimator = Get<Animator>(ob.girlObject);
-			ob.dragAnimator = Wiring.Path(boarding, "DragHint/Drag", typeof(Animator)).GetComponent<Animator>();
-			ob.hourGlassObject = Wiring.Child(boarding, "HourGlass");
-			ob.hourGlassObject.SetActive(false);
 			// Each hint takes a tap after a second and moves on by itself after five.
 			ob.onBoardingWaitTime = 1f;
 			ob.maxWaitTime = 5f;
@@ -244,11 +281,19 @@ namespace Host
 		// ---- the kitchen ----
 		static void Kitchen(int city, GameObject level)
 		{
-			GameObject kitchen = Wiring.NewObject("Kitchen", managers[city]);
+			// The kitchen is under InGameState.gamePlay, which the level screen switches on: the manager wakes in the
+			// level (its Awake unlocks the level's items) and not on the level map.
+			InGameState ig = Wiring.Get<InGameState>();
+			ig.gamePlay = Wiring.Child(level, "GamePlay");
+			ig.gamePlay.SetActive(false);
+			GameObject kitchen = Wiring.Child(ig.gamePlay, "Kitchen", typeof(InspectorNone), managers[city]);
 			// Sprite tables are indexed by upgrade level (up to 8 a kind).
-			foreach (var c in new Component[] { kitchen.GetComponent(managers[city]), level.GetComponent<BeverageManager>(), level.GetComponent<PotatoWedgesManager>(),
-				level.GetComponent<SpecialItem1>(), level.GetComponent<SpecialItem2>(), level.GetComponent<IcedTea>(), level.GetComponent<AutoCookerManager>() })
+			foreach (var c in new Component[] { kitchen.GetComponent(managers[city]), Wiring.Get<BeverageManager>(), Wiring.Get<PotatoWedgesManager>(),
+				Wiring.Get<SpecialItem1>(), Wiring.Get<SpecialItem2>(), Wiring.Get<IcedTea>(), Wiring.Get<AutoCookerManager>() })
 				Tables(c, 8);
+			// The drink machines' lights, one pair a machine.
+			foreach (string field in new[] { "redLightBakery", "greenLightBakery", "redLightWaffleStreet", "greenLightWaffleStreet" })
+				Size(Wiring.Get<BeverageManager>(), field, 3);
 			if (city == 0) Pasta(kitchen.GetComponent<KitchenManager>(), level, level.GetComponentsInChildren<CustomerHandler>(true)[0]);
 		}
 
@@ -280,6 +325,7 @@ namespace Host
 		{
 			GameObject k = km.gameObject;
 			km.inputType = InputType.SelectAndPut;
+			km.resultScreen = Wiring.Get<LevelResultState>().resultScreen;
 			km.scaleCustomers = ch.Customers.Select(t => new ScaleCustomers { customerobj = t, originalScaleX = 1f, originalScaleY = 1f }).ToArray();
 
 			// Six plates: 0-2 red sauce pasta, 3-5 white sauce pasta; child 0 "Item" holds what is on the plate.
@@ -346,7 +392,8 @@ namespace Host
 
 			// Coffee machines (BeverageManager): each cup "Main Beverage" under its machine (child 2 of the machine
 			// is the cup's tray shown while the cup is on it).
-			BeverageManager bm = level.GetComponent<BeverageManager>();
+			GameObject drinks = Wiring.Get<BeverageManager>().gameObject;
+			BeverageManager bm = drinks.GetComponent<BeverageManager>();
 			bm.colaDispencer = new BeverageDispenser[3];
 			bm.productDetails = new ProductDetails[3];
 			bm.spriteRanderer = new SpriteRenderer[3];
@@ -358,7 +405,8 @@ namespace Host
 			bm.colaDropPos = new Vector3[3];
 			for (int i = 0; i < 3; i++)
 			{
-				GameObject machine = Wiring.Child(k, "CoffeeMachine" + (i + 1));
+				GameObject machine = Wiring.Child(drinks, "CoffeeMachine" + (i + 1), typeof(DispenserDetails));
+				machine.GetComponent<DispenserDetails>().ID = i;
 				machine.transform.position = new Vector3(1300f + 200f * i, 420f, 0f);
 				GameObject cup = Tappable(machine, "Main Beverage", 1300f + 200f * i, 420f, typeof(BeverageDispenser), typeof(ProductDetails));
 				cup.GetComponent<BeverageDispenser>().ID = i;
@@ -376,6 +424,32 @@ namespace Host
 				bm.pos[i] = cup.transform.localPosition;
 			}
 			bm.colaSprites = Enumerable.Range(0, 4).Select(l => new ColaSprites { sprites = new Sprite[2], spriteName = new string[2] }).ToArray();
+		}
+
+		/// The item IDs in the customer rows ("id,count,wait,spawn,item|item") of the city's normal and challenge levels.
+		static IEnumerable<int> OrderedItems(int city)
+		{
+			var ids = new SortedSet<int>();
+			foreach (string file in new[] { "CityLevelData", "ChallengeModeData" })
+			{
+				int[] counts = file == "CityLevelData" ? Global.totalLevelsPerCity : Global.totalChallengeLevelsPerCity;
+				int per = counts.Length > city ? counts[city] : 40;
+				var asset = Resources.Load(file) as TextAsset;
+				var data = asset == null ? null : MiniJSON.Json.Deserialize(asset.text) as Dictionary<string, object>;
+				if (data == null) continue;
+				foreach (var entry in data)
+				{
+					int n;
+					string key = entry.Key.Replace("ChallengeLevel", "").Replace("Level", "");
+					if (!int.TryParse(key, out n) || (n != 0 || city != 0) && (n <= city * per || n > (city + 1) * per)) continue;
+					foreach (var row in (List<object>)entry.Value)
+						foreach (var cell in (Dictionary<string, object>)row)
+							if (cell.Key.StartsWith("C") && cell.Value.ToString().Split(',').Length > 4)
+								foreach (string item in cell.Value.ToString().Split(',')[4].Split('|'))
+									if (int.TryParse(item.Trim(), out n)) ids.Add(n);
+				}
+			}
+			return ids;
 		}
 
 		/// Gives every empty array field of a table row n entries (blank strings, placeholders).
@@ -415,5 +489,23 @@ namespace Host
 		}
 
 		static void Size(object owner, string field, int length) { Wiring.SizeArray(owner, field, length); }
+	}
+
+	/// The fields a script keeps its state in (what the player holds, the piece taken) are None in the scene, as
+	/// the inspector leaves them; this, the first script on the object, clears the placeholders Wiring gave them
+	/// before the other scripts wake.
+	public class InspectorNone : MonoBehaviour
+	{
+		static readonly string[] state = { "selectedObject", "itemSelected", "selectedPeace" };
+
+		void Awake()
+		{
+			foreach (var c in GetComponents<MonoBehaviour>())
+				foreach (string name in state)
+				{
+					var f = c.GetType().GetField(name);
+					if (f != null && typeof(UnityEngine.Object).IsAssignableFrom(f.FieldType)) f.SetValue(c, null);
+				}
+		}
 	}
 }

@@ -37,6 +37,8 @@ namespace Host
 			IEnumerator frames = null;
 			try
 			{
+				int need = w[0] == "drag" || (w[0] == "show" && w.Length > 1 && w[1] == "text") ? 3 : 2;
+				if (w.Length < need) throw new ArgumentException("usage: " + Usage(w[0]));
 				switch (w[0])
 				{
 					case "press": answer = Press(w); break;
@@ -49,12 +51,26 @@ namespace Host
 			}
 			catch (Exception e)
 			{
-				answer = "! " + (e is TargetInvocationException && e.InnerException != null ? e.InnerException : e);
+				// A mistyped command gets its reason; an exception thrown by the game's method gets its stack too.
+				if (e is TargetInvocationException && e.InnerException != null) answer = "! " + e.InnerException;
+				else answer = "! " + (e is ArgumentException || e is FormatException ? e.Message : e.ToString());
 			}
 			if (frames != null)
 				while (frames.MoveNext()) yield return null;
 			output.WriteLine(answer.StartsWith("! ") ? answer : "= " + answer);
 			output.Flush();
+		}
+
+		static string Usage(string command)
+		{
+			switch (command)
+			{
+				case "press": return "press <Type>.<Method> [args...]";
+				case "tap": return "tap <objectName>";
+				case "drag": return "drag <objectName> <toObjectName>";
+				case "wait": return "wait <seconds>";
+				default: return "show <Type>.<member> | show text <objectName> | show scene";
+			}
 		}
 
 		static IEnumerator Wait(float seconds)
@@ -85,14 +101,21 @@ namespace Host
 			string member;
 			Split(w[1], out type, out member);
 			string[] args = w.Skip(2).ToArray();
-			MethodInfo m = type.GetMethods(BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static)
+			// The first overload whose parameters the arguments convert to.
+			MethodInfo m = null;
+			object[] values = null;
+			foreach (MethodInfo c in type.GetMethods(BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static)
 				.Where(x => x.Name == member && x.GetParameters().Length >= args.Length && x.GetParameters().Count(p => !p.IsOptional) <= args.Length)
-				.OrderBy(x => x.GetParameters().Length).FirstOrDefault();
-			if (m == null) throw new ArgumentException("no public method " + type.Name + "." + member + " taking " + args.Length + " argument(s)");
+				.OrderBy(x => x.GetParameters().Length))
+			{
+				ParameterInfo[] ps = c.GetParameters();
+				try { values = ps.Select((p, i) => i < args.Length ? Convert(args[i], p.ParameterType) : p.DefaultValue).ToArray(); }
+				catch (Exception) { continue; }
+				m = c;
+				break;
+			}
+			if (m == null) throw new ArgumentException("no public method " + type.Name + "." + member + " taking " + string.Join(" ", args));
 			object target = m.IsStatic ? null : Live(type);
-			ParameterInfo[] ps = m.GetParameters();
-			object[] values = new object[ps.Length];
-			for (int i = 0; i < ps.Length; i++) values[i] = i < args.Length ? Convert(args[i], ps[i].ParameterType) : ps[i].DefaultValue;
 			object r = m.Invoke(target, values);
 			if (r is IEnumerator && target is MonoBehaviour) { ((MonoBehaviour)target).StartCoroutine((IEnumerator)r); return "started " + type.Name + "." + member; }
 			return m.ReturnType == typeof(void) ? "called " + type.Name + "." + member : Format(r);

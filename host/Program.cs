@@ -1,7 +1,8 @@
 // The start: plays Unity's part for the game's scripts. It starts the stand-in server, points the engine's host map
 // at it, builds each scene the game loads (BootScenes.cs, CityScene.cs), runs the frames in real time (30 a second)
 // and reads the player's commands from standard input between frames (Commands.cs).
-// At the end of input it runs on until the boot has reached MainMenu and 5 more seconds have passed, then stops.
+// At the end of input it runs on until the boot has reached MainMenu and 5 more seconds have passed, then stops
+// (exit code 1 if MainMenu is not reached within 60 s after the input ended).
 // The game turns Debug output off once SessionHandler wakes (as in its release build); `--log` keeps it on.
 using System;
 using System.Collections;
@@ -98,7 +99,8 @@ namespace Host
 			var clock = Stopwatch.StartNew();
 			double next = 0;
 			IEnumerator running = null;
-			float endAt = -1f;
+			float endAt = -1f, inputEnd = -1f;
+			int exitCode = 0;
 			while (true)
 			{
 				if (running != null && !running.MoveNext()) running = null;
@@ -111,18 +113,26 @@ namespace Host
 				}
 				if (running == null && lines.IsCompleted)
 				{
+					if (inputEnd < 0f) inputEnd = Commands.Clock;
 					if (endAt < 0f && Boot.ReachedMainMenu) endAt = Commands.Clock + 5f;
 					if (endAt >= 0f && Commands.Clock >= endAt) break;
+					if (endAt < 0f && Commands.Clock > inputEnd + 60f)
+					{
+						Console.WriteLine("host: input ended and the boot did not reach MainMenu within 60 s");
+						exitCode = 1;
+						break;
+					}
 				}
 				Boot.Frame();
 				next += Boot.FrameTime * 1000.0;
 				double wait = next - clock.Elapsed.TotalMilliseconds;
 				if (wait > 0) Thread.Sleep((int)wait);
+				else if (wait < -500) next = clock.Elapsed.TotalMilliseconds; // after a long frame (a scene load), no catch-up burst
 			}
 			PlayerPrefs.Save();
 			Boot.Stop();
 			Console.WriteLine("host: stopped in scene " + SceneManager.GetActiveScene().name);
-			return 0;
+			return exitCode;
 		}
 	}
 }

@@ -128,7 +128,7 @@ namespace Host
 			foreach (var go in objects.ToList()) if (go != null && go.transform.parent == null && !prefabs.Contains(go)) go.SetActive(true);
 		}
 
-		/// Fill then Activate the current scene, and forget it.
+		/// Fill then Activate the current scene.
 		public static void Finish()
 		{
 			Fill();
@@ -140,7 +140,7 @@ namespace Host
 		{
 			for (var t = type; t != null && t.Assembly != engine && t != typeof(object); t = t.BaseType)
 				foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-					if (!f.IsNotSerialized && !f.IsInitOnly && !f.IsLiteral && (f.IsPublic || f.IsDefined(typeof(SerializeField), false)))
+					if ((f.Attributes & FieldAttributes.NotSerialized) == 0 && !f.IsInitOnly && !f.IsLiteral && (f.IsPublic || f.IsDefined(typeof(SerializeField), false)))
 						yield return f;
 		}
 
@@ -153,14 +153,14 @@ namespace Host
 				object v = f.GetValue(owner);
 				if (typeof(Object).IsAssignableFrom(t))
 				{
-					if ((Object)v == null) f.SetValue(owner, Placeholder(t, f.Name, host, true));
+					if ((Object)v == null) f.SetValue(owner, Placeholder(t, f.Name, host, true, depth));
 				}
 				else if (v != null && t.IsArray && typeof(Object).IsAssignableFrom(t.GetElementType()))
 				{
 					// An array the code sized (new Sprite[6]) is filled in the inspector.
 					var a = (Array)v;
 					for (int i = 0; i < a.Length; i++)
-						if ((Object)a.GetValue(i) == null) a.SetValue(Placeholder(t.GetElementType(), f.Name + i, host, true), i);
+						if ((Object)a.GetValue(i) == null) a.SetValue(Placeholder(t.GetElementType(), f.Name + i, host, true, depth), i);
 				}
 				else if (v != null && t.IsArray && IsData(t.GetElementType()))
 				{
@@ -172,7 +172,7 @@ namespace Host
 
 		static bool IsData(Type t)
 		{
-			return t.IsClass && t != typeof(string) && t.IsSerializable && t.Assembly != engine && !typeof(Delegate).IsAssignableFrom(t)
+			return t.IsClass && t != typeof(string) && (t.Attributes & TypeAttributes.Serializable) != 0 && t.Assembly != engine && !typeof(Delegate).IsAssignableFrom(t)
 				&& (t.Namespace == null || !t.Namespace.StartsWith("System")) && !(t.IsGenericType);
 		}
 
@@ -186,7 +186,8 @@ namespace Host
 		/// A blank object of the type for field `name`: for a script of the game's own, the scene's one when `wire` and there is one,
 		/// else a child of host named after the field (a game MonoBehaviour on an inactive child, so it never wakes),
 		/// else an asset-like object (Sprite, AudioClip...) named after the field.
-		public static Object Placeholder(Type t, string name, GameObject host, bool wire)
+		public static Object Placeholder(Type t, string name, GameObject host, bool wire) { return Placeholder(t, name, host, wire, 0); }
+		static Object Placeholder(Type t, string name, GameObject host, bool wire, int depth)
 		{
 			Type ct;
 			if (concrete.TryGetValue(t, out ct)) t = ct;
@@ -209,9 +210,23 @@ namespace Host
 				// A scene's panels and popups start hidden; a blank script of the game's own never wakes.
 				bool gameScript = typeof(MonoBehaviour).IsAssignableFrom(t) && t.Assembly != engine;
 				if (t == typeof(GameObject) || gameScript) go.SetActive(false);
-				if (t == typeof(GameObject)) return go;
+				if (t == typeof(GameObject))
+				{
+					// A panel named for a label, picture or button carries one (code reads forsaleText.GetComponent<Text>()),
+					// and any may be animated (achievementScreen.GetComponent<Animator>().Rebind()).
+					go.AddComponent<Animator>();
+					string n = name.ToLowerInvariant();
+					if (n.Contains("screen") || n.Contains("canvas") || n.Contains("popup") || n.Contains("panel")) go.AddComponent<Canvas>();
+					if (n.Contains("text") || n.Contains("label")) go.AddComponent<UnityEngine.UI.Text>();
+					else if (n.Contains("image") || n.Contains("img") || n.Contains("icon")) go.AddComponent<UnityEngine.UI.Image>();
+					else if (n.Contains("button") || n.Contains("btn")) { go.AddComponent<UnityEngine.UI.Image>(); go.AddComponent<UnityEngine.UI.Button>(); }
+					return go;
+				}
 				if (t == typeof(Transform)) return go.transform;
-				return go.AddComponent(t);
+				Component c = go.AddComponent(t);
+				// A blank script's own fields get placeholders too (code reads thanksGivingEvent.loadingScreen), one level deep.
+				if (gameScript && depth == 0) FillObject(c, go, 1);
+				return c;
 			}
 			if (t.IsAbstract) return null;
 			var o = (Object)Activator.CreateInstance(t, true);

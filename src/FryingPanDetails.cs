@@ -111,6 +111,12 @@ public class FryingPanDetails : MonoBehaviour
 			int lvl = ing[1].upgradeLevel;
 			dish.name = (burnt ? "Ingredient1_Burn" : "Ingredient1_Cooked") + lvl;
 			dish.Find("RedSauce").GetComponent<SpriteRenderer>().sprite = burnt ? KitchenManager.instance.redSauceBurnt[lvl] : KitchenManager.instance.redSauceCooked[lvl];
+			// The tutorial's wait for the sauce ends when it is cooked: the next hint asks to pour it.
+			if (!burnt && OnBoarding.instance.onBoardingPlaying && OnBoarding.instance.currentBoardingID == InGameBoardingIDs.sauceWillNeedSomeTimeMsg)
+			{
+				OnBoarding.instance.HideInGameOnBoarding(InGameBoardingIDs.sauceWillNeedSomeTimeMsg);
+				OnBoarding.instance.DisplayInGameOnBoarding(InGameBoardingIDs.tapNPourRedSauceMsg);
+			}
 		}
 		else if (dish.name.StartsWith("Ingredient5"))
 		{

@@ -103,6 +103,19 @@ public class MoveCustomer : MonoBehaviour
 		{
 			SoundManager.instance.PlayCustomerVoice(customerVoices[0]);
 		}
+		// The first pasta and the first coffee order of the pasta tutorial start their hints; the clock stops meanwhile.
+		if (Global.cityID == 0 && OnBoarding.instance.onBoardingPlaying && detail.ItemID.Count > 0 && (detail.ItemID[0] == 0 ? !Global.isPastaOnBoardingDone && !OnBoarding.instance.orderedPastaFirstTime : detail.ItemID[0] == 4 && !Global.isCoffeeOnBoardingDone && !OnBoarding.instance.orderedCoffeeFirstTime))
+		{
+			OnBoarding.instance.orderedPastaFirstTime = detail.ItemID[0] == 0;
+			OnBoarding.instance.orderedCoffeeFirstTime = detail.ItemID[0] == 4;
+			OnBoarding.instance.disableTimer = true;
+			OnBoarding.instance.timeBeforeOnBoarding = Time.time;
+			OnBoarding.instance.DisplayInGameOnBoarding(detail.ItemID[0] == 0 ? InGameBoardingIDs.firstCustomerCameMsg : InGameBoardingIDs.customerWantsCoffeeMsg);
+			if (detail.ItemID[0] == 4)
+			{
+				KitchenManager.instance.StartPreparingMainBeverage();
+			}
+		}
 	}
 
 	void Wait()

@@ -553,7 +553,7 @@ namespace CompleteProject
 
       public void BuyConsumable(string id)
       {
-         BuyProductID(id);
+         if (IsInitialized()) m_StoreController.InitiatePurchase(id);
       }
 
       void BuyProductID(string productId)

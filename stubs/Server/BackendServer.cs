@@ -126,10 +126,13 @@ namespace StubServer
 			string body;
 			int status = Answer(r, out body);
 			byte[] bytes = Encoding.UTF8.GetBytes(body);
-			context.Response.StatusCode = status;
-			context.Response.ContentType = body.StartsWith("{") ? "application/json" : "text/plain";
-			context.Response.ContentLength64 = bytes.Length;
-			try { context.Response.OutputStream.Write(bytes, 0, bytes.Length); context.Response.Close(); }
+			try
+			{
+				context.Response.StatusCode = status;
+				context.Response.ContentType = body.StartsWith("{") ? "application/json" : "text/plain";
+				context.Response.ContentLength64 = bytes.Length;
+				context.Response.OutputStream.Write(bytes, 0, bytes.Length); context.Response.Close();
+			}
 			catch (Exception) { }
 		}
 

@@ -1,39 +1,203 @@
 using System;
-using System.IO;
 using System.Linq;
 using Host;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
-using Xunit.Abstractions;
 
 namespace Game.Tests
 {
+	/// <summary>
+	/// The game started as the host starts it (Host.Boot: the stand-in server, the scene builder), for a returning
+	/// player (the demo level done): agreement accepted, guest login, main menu; then a city's level map and a level,
+	/// entered through the game's own calls.
+	/// </summary>
+	internal static class Play
+	{
+		public static void ToMainMenu(string dataFolder)
+		{
+			Global.IsDemoLevelCompleted = true;
+			Global.isWelcomingOnBoardingDone = true;
+			Global.isPastaOnBoardingDone = true;
+			Global.isCoffeeOnBoardingDone = true;
+			PlayerPrefs.Save();
+			// Statics an earlier test may have left: the screen MenuSystem.Start opens, the back lock, the clock.
+			Global.isGamePlayState = false;
+			Global.loadLevelSelectionScreen = Global.loadCitySelectionState = Global.loadCitySelectionStateFromIngame = false;
+			Global.loadExteriorUpgradeScreen = Global.loadInteriorUpgradeScreen = false;
+			MenuSystem.isBackDisabled = false;
+			CitySelectionState.isPlayButtonClicked = false;
+			Time.timeScale = 1f;
+			Boot.KeepLog = true;
+			Boot.Start(dataFolder);
+			Boot.RunUntil(() => false, 0.5f);
+			Boot.Command("press AgreementChecker.DisableAgreementPopup");
+			Boot.RunUntil(() => false, 5f);
+			Boot.Command("press ServerDataHandler.GuestLogin");
+			Assert.True(Boot.RunUntil(() => Boot.ReachedMainMenu && MenuSystem.instance != null, 60f), "main menu");
+			Boot.RunUntil(() => false, 2f);
+		}
+
+		/// The level map of city (as CitySelectionState sends the player there).
+		public static void ToLevelMap(string dataFolder, int city)
+		{
+			ToMainMenu(dataFolder);
+			Global.cityID = city;
+			CitySelectionState.instance.LoadLevelSelectionScreen();
+			CitySelectionState.instance.LoadNextScene(city);
+			Assert.True(Boot.RunUntil(() => Screen() == StateID.LevelSelectionState, 20f), "level map");
+		}
+
+		/// Level levelNo (0-based) of city 0 started from its map, its customers loaded.
+		public static void ToLevel(string dataFolder, int levelNo)
+		{
+			ToLevelMap(dataFolder, 0);
+			MenuSystem.instance.GetComponent<LevelSelection>().SelectLevel(levelNo);
+			Assert.True(Boot.RunUntil(() => Screen() == StateID.InGameState && GameManager.instance != null
+				&& GameManager.instance.isActiveAndEnabled && CustomerHandler.instance.customerDetails.Count > 0, 20f), "level: " + Screen() + " " + (GameManager.instance != null && GameManager.instance.isActiveAndEnabled) + " " + (CustomerHandler.instance == null ? -1 : CustomerHandler.instance.customerDetails.Count) + " " + OnBoarding.instance.currentBoardingID + " " + OnBoarding.instance.onBoardingPlaying);
+			Boot.RunUntil(() => false, 0.2f);
+			MissingSceneParts();
+		}
+
+		/// Parts of the level's screens the host's city scene does not build yet (reported to the lead): the Animators
+		/// on the result screen, its button bar and the pause screen, its ChineseEventOfferButton child, three HUD and result stars,
+		/// the Canvas on the daily-quest screen the pause screen shows.
+		static void MissingSceneParts()
+		{
+			LevelResultState lr = MenuSystem.instance.GetComponent<LevelResultState>();
+			foreach (GameObject go in new[] { lr.resultScreen, lr.buttonsParent, MenuSystem.instance.GetComponent<PauseMenuState>().pauseMenu })
+				if (go.GetComponent<Animator>() == null) go.AddComponent<Animator>();
+			if (lr.resultScreen.transform.Find("ChineseEventOfferButton") == null)
+				new GameObject("ChineseEventOfferButton").transform.SetParent(lr.resultScreen.transform, false);
+			if (GameManager.instance.goldStar.Length == 0) Wiring.SizeArray(GameManager.instance, "goldStar", 3);
+			if (lr.resultScreenStars.Length == 0) Wiring.SizeArray(lr, "resultScreenStars", 3);
+			if (lr.starParticles.Length == 0) Wiring.SizeArray(lr, "starParticles", 3);
+			GameObject quests = MenuSystem.instance.GetComponent<LevelSelection>().dailyQuestSystemScreen;
+			if (quests.GetComponent<Canvas>() == null) quests.AddComponent<Canvas>();
+		}
+
+		/// Serves customer c of the level a coffee (the order of city 0's coffee customers) once it waits at the
+		/// counter: a ready cup dragged onto it; then taps the coin its bill leaves on the counter.
+		public static void ServeCoffee(int c)
+		{
+			CustomerHandler ch = CustomerHandler.instance;
+			Transform figure = null;
+			GameObject cup = null;
+			Assert.True(RunFrames(() =>
+			{
+				figure = ch.Customers.FirstOrDefault(t => t.gameObject.activeSelf && t.GetComponent<CustomerID>().ID == ch.customerDetails[c].Id && !t.GetComponent<MoveCustomer>().isComing);
+				cup = BeverageManager.instance.colaDispencer.Select(d => d.gameObject).FirstOrDefault(g => g.activeInHierarchy && g.GetComponent<SpriteRenderer>().enabled);
+				return figure != null && cup != null;
+			}, 40f), "customer " + c + " waiting, a cup ready");
+			Drag(cup.transform.position, figure.position);
+			GameObject coin = null;
+			Assert.True(RunFrames(() => (coin = CustomerSpawnHandler.instance.coinObj.FirstOrDefault(g => g.activeSelf)) != null, 5f), "coin");
+			Drag(coin.transform.position, coin.transform.position);
+		}
+
+		static void Drag(Vector3 from, Vector3 to)
+		{
+			Engine.PointerDown(from);
+			Engine.Step(0.05f);
+			for (int i = 1; i <= 5; i++)
+			{
+				Engine.PointerMove(Vector3.Lerp(from, to, i / 5f));
+				Engine.Step(0.05f);
+			}
+			Engine.PointerUp(to);
+			Engine.Step(0.05f);
+			Engine.Step(0.05f);
+		}
+
+		static bool RunFrames(Func<bool> cond, float seconds)
+		{
+			for (float t = 0; t < seconds; t += 0.1f)
+			{
+				if (cond()) return true;
+				Engine.Step(0.1f);
+			}
+			return cond();
+		}
+
+		public static StateID Screen()
+		{
+			return MenuSystem.instance == null ? StateID.NullStateID : MenuSystem.instance.CurrentStateID;
+		}
+	}
+
 	public class GameRulesTests : EngineTest
 	{
-		readonly ITestOutputHelper output;
-		public GameRulesTests(ITestOutputHelper o) { output = o; }
+		public override void Dispose()
+		{
+			Time.timeScale = 1f;
+			Boot.Stop();
+			base.Dispose();
+		}
 
 		[Fact]
-		public void Explore()
+		public void LevelPlayed_ServedCustomersPay_TheLateOneIsLost_TheEndPaysTheCoinsAndGivesStarsAgainstTheTargets()
 		{
-			var err = new StringWriter();
-			var old = Console.Error;
-			Console.SetError(err);
-			try
+			Play.ToLevel(DataFolder, 0);
+			CustomerHandler ch = CustomerHandler.instance;
+			// Level 1: a pasta order, then three coffee orders; the player serves the coffees only.
+			int[] coffees = Enumerable.Range(0, ch.customerDetails.Count).Where(c => ch.customerDetails[c].ItemID[0] == 4).ToArray();
+			Assert.Equal(3, coffees.Length);
+			int earned = 0;
+			foreach (int c in coffees)
 			{
-				Boot.Start(DataFolder);
-				Boot.KeepLog = true;
-				Boot.RunUntil(() => false, 0.5f);
-				output.WriteLine(Boot.Command("press AgreementChecker.DisableAgreementPopup"));
-				bool ok = Boot.RunUntil(() => Boot.ReachedMainMenu || SceneManager.GetActiveScene().name.StartsWith("City"), 120f);
-				output.WriteLine("main " + ok + " " + SceneManager.GetActiveScene().name + " " + Time.time);
-				Boot.RunUntil(() => false, 10f);
-				output.WriteLine("main " + ok + " " + SceneManager.GetActiveScene().name + " " + Time.time+" "+MenuSystem.instance.CurrentStateID);
-				output.WriteLine("state " + MenuSystem.instance.CurrentStateID);
+				Play.ServeCoffee(c);
+				earned += ch.customerDetails[c].BillAmount + ch.customerDetails[c].TipAmount;
+				Assert.Equal(earned, GameManager.coinsCollected);
 			}
-			finally { Console.SetError(old); }
-			output.WriteLine(string.Join("\n", err.ToString().Split('\n').Take(80)));
+			Assert.True(earned > 0);
+			int stars = LevelData.levelTarget.Count(t => earned >= t);
+
+			// The pasta customer waits out its time and leaves as lost; the level ends before the clock runs out.
+			Assert.True(RunUntil(() => Play.Screen() == StateID.LevelResultState, 120f, 0.1f));
+			Assert.True(GameManager.instance.timeRemaining > 0);
+			for (int c = 0; c < ch.customerDetails.Count; c++) Assert.Equal(!coffees.Contains(c), ch.customerDetails[c].IsLost);
+			Assert.Equal(earned, GameManager.TC);
+			Assert.Equal(stars, Global.starsAchievedPerLevel[0]);
+			Assert.Equal(2, Global.latestLevelUnlocked[0]);
+
+			// Kept across a restart.
+			PlayerPrefs.Save();
+			Engine.Reset();
+			Global.LoadStarsAchievedPerLevel();
+			Global.LoadCityDetails();
+			Assert.Equal(earned, GameManager.TC);
+			Assert.Equal(stars, Global.starsAchievedPerLevel[0]);
+			Assert.Equal(2, Global.latestLevelUnlocked[0]);
 		}
+
+		[Fact]
+		public void TimeUpWithCustomersStillIn_LetsNoOneElseIn_OffersTheBooster_AndDecliningItFailsTheLevel()
+		{
+			Global.isBoosterEnabledFromServer = true;
+			Play.ToLevel(DataFolder, 0);
+			LevelData.levelTimer = 8f;
+			// A discard costs coins, never below none.
+			GameManager.coinsCollected = 2;
+			GameManager.coinsLost = 5;
+			Engine.Step(0.1f);
+			Assert.Equal(0, GameManager.coinsCollected);
+			Assert.Equal(0, GameManager.coinsLost);
+
+			// The first customer (in at 2 s, waiting 30 s) is still at the counter when the clock runs out.
+			Assert.True(RunUntil(() => Time.timeScale == 0f, 10f, 0.1f));
+			int came = CustomerHandler.instance.customerDetails.Count(c => c.IsSpawned);
+			Assert.InRange(came, 1, CustomerHandler.instance.customerDetails.Count - 1);
+			Assert.False(GameManager.canGoInside);
+			Assert.Equal(StateID.InGameState, Play.Screen());
+
+			BoostUIHandler.instance.DisableBoostPopUp();
+			Assert.True(RunUntil(() => Play.Screen() == StateID.LevelResultState, 5f, 0.1f));
+			Assert.Equal(1f, Time.timeScale);
+			Assert.Equal(came, CustomerHandler.instance.customerDetails.Count(c => c.IsSpawned));
+			Assert.Equal(0, GameManager.TC);
+			Assert.Equal(0, Global.starsAchievedPerLevel[0]);
+			Assert.Equal(1, Global.latestLevelUnlocked[0]);
+		}
+
 	}
 }

@@ -1,0 +1,53 @@
+using Host;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	/// The screen state machine (MenuSystem.changeState) and the pause screen, in the game started as the host starts it.
+	public class MenuTests : EngineTest
+	{
+		public override void Dispose()
+		{
+			Time.timeScale = 1f;
+			Boot.Stop();
+			base.Dispose();
+		}
+
+		[Fact]
+		public void Pause_StopsTheLevelClock_AndResumeTakesThePlayerBackToTheLevel()
+		{
+			Play.ToLevel(DataFolder, 0);
+			PauseMenuState pause = MenuSystem.instance.GetComponent<PauseMenuState>();
+			// The buttons as the host presses them (an exception in a listener is logged, as Unity does).
+			Boot.Command("press InGameState.OnClickPauseButton");
+			Assert.Equal(StateID.PauseMenuState, Play.Screen());
+			Assert.Equal(StateID.InGameState, pause.backID);
+			Assert.Equal(0f, Time.timeScale);
+			Assert.True(pause.pauseMenu.activeSelf);
+			float left = GameManager.instance.timeRemaining;
+			RunUntil(() => false, 2f);
+			Assert.Equal(left, GameManager.instance.timeRemaining);
+
+			// The resume button: back to the level (a one-argument changeState), the pause screen gone, the clock running.
+			Boot.Command("press PauseMenuState.OnClickPauseScreenEvents 0");
+			Assert.Equal(StateID.InGameState, Play.Screen());
+			Assert.Equal(1f, Time.timeScale);
+			Assert.False(pause.pauseMenu.activeSelf);
+			Assert.False(pause.enabled);
+			RunUntil(() => false, 1f);
+			Assert.True(GameManager.instance.timeRemaining < left);
+		}
+
+		[Fact]
+		public void ChangeState_ToAScreenNotInTheList_LeavesTheCurrentScreenAsItIs()
+		{
+			Play.ToLevelMap(DataFolder, 0);
+			LevelSelection map = MenuSystem.instance.GetComponent<LevelSelection>();
+			Assert.True(map.enabled);
+			MenuSystem.instance.changeState(StateID.None, true);
+			Assert.Equal(StateID.LevelSelectionState, Play.Screen());
+			Assert.True(map.enabled);
+		}
+	}
+}

@@ -1,0 +1,172 @@
+using System;
+using System.Linq;
+using Host;
+using CompleteProject;
+using UnityEngine.Purchasing;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+namespace Game.Tests
+{
+	/// Progress and money outside the levels: upgrades, cities, the shop, settings reset, daily quests; in the game
+	/// started as the host starts it.
+	public class MetaTests : EngineTest
+	{
+		public override void Dispose()
+		{
+			Engine.SceneBuilder = BootScenes.Build;
+			Time.timeScale = 1f;
+			Boot.Stop();
+			base.Dispose();
+		}
+
+		[Fact]
+		public void IngredientUpgrade_TakesItsPriceAndSavesTheLevel_ButNotWithTooFewCoins()
+		{
+			Play.ToLevelMap(DataFolder, 0);
+			MenuSystem.instance.changeState(StateID.UpgradeMenuState, true);
+			UpgradeMenuState upgrades = MenuSystem.instance.GetComponent<UpgradeMenuState>();
+			IngredientUpgrade[] rows = UpgradeManager.ingredientUpgardePerCity[0].ingredientUpgrade;
+			int id = Array.FindIndex(rows, r => r.upgradeLevel < r.maxUpgradeLevel && r.upgradeCostCoins[r.upgradeLevel + 1] > 0 && r.upgradeCostGolds[r.upgradeLevel + 1] == 0);
+			int level = rows[id].upgradeLevel;
+			int price = rows[id].upgradeCostCoins[level + 1];
+
+			GameManager.TC = price - 1;
+			upgrades.OnIngredientsBuyClick(id);
+			Assert.Equal(price - 1, GameManager.TC);
+			Assert.Equal(level, rows[id].upgradeLevel);
+
+			GameManager.TC = price + 7;
+			upgrades.OnIngredientsBuyClick(id);
+			Assert.Equal(7, GameManager.TC);
+			Assert.Equal(level + 1, rows[id].upgradeLevel);
+
+			// Kept across a restart.
+			Engine.Reset();
+			UpgradeManager.LoadUpgradeLevel();
+			Assert.Equal(level + 1, UpgradeManager.ingredientUpgradeLevel[id]);
+			Assert.Equal(level + 1, rows[id].upgradeLevel);
+			Assert.Equal(7, GameManager.TC);
+		}
+
+		[Fact]
+		public void CityUnlock_TakesItsCoinsAndGems_AndIsSaved()
+		{
+			Play.ToMainMenu(DataFolder);
+			Global.cityID = 1;
+			Assert.False(Global.citiesUnlocked[1]);
+			int coins = Global.unlockCityCoinsRequired[1], gems = Global.unlockCityGemsRequired[1];
+			Assert.True(coins + gems > 0);
+			GameManager.TC = coins + 5;
+			GameManager.TG = gems + 3;
+			CitySelectionState.instance.OnClickUnlockCityButton();
+			Assert.True(Global.citiesUnlocked[1]);
+			Assert.Equal(5, GameManager.TC);
+			Assert.Equal(3, GameManager.TG);
+
+			Engine.Reset();
+			Global.citiesUnlocked[1] = false;
+			Global.LoadCityDetails();
+			Assert.True(Global.citiesUnlocked[1]);
+		}
+
+		[Fact]
+		public void ShopCoinPack_UnpaidCreditsNothing_APaidOneCreditsThePack()
+		{
+			Play.ToMainMenu(DataFolder);
+			if (Purchaser.instance == null)
+			{
+				// The host's main menu has no Purchaser yet (reported to the lead): it joins the scene as one of its
+				// managers. Nor the shop's rows.
+				Engine.SceneBuilder = scene =>
+				{
+					BootScenes.Build(scene);
+					if (scene != "MainMenu") return;
+					IAPMenuUIElements rows = InAppPurchaseScript.instance.iAPMenuUIElements;
+					foreach (string field in new[] { "elementExtraSlot", "coinElements", "gemElements", "coinStartPos" })
+						Wiring.SizeArray(rows, field, 8);
+					new GameObject("Purchaser").AddComponent<Purchaser>();
+					// Nor the ThanksGivingEvent whose loading screen the shop shows while a purchase runs.
+					GameObject thanks = new GameObject("ThanksGivingEvent", typeof(ThanksGivingEvent));
+					// Nor the GenerateCollectableCoins that flies the bought coins to the wallet.
+					GameObject coins = new GameObject("GenerateCollectableCoins", typeof(GenerateCollectableCoins));
+					Wiring.Fill(new[] { thanks, coins });
+					InAppPurchaseScript.instance.thanksGivingEvent = thanks.GetComponent<ThanksGivingEvent>();
+				};
+				SceneManager.LoadScene("MainMenu");
+				Boot.RunUntil(() => false, 2f);
+			}
+			Assert.True(Boot.RunUntil(() => Purchaser.storeController != null, 5f), "store");
+			int pack = InAppPurchaseScript.purchaseValueForCoinPack[0].coins;
+			Assert.True(pack > 0);
+
+			// The shop's coin button hands its pack to the store this way (InAppPurchaseScript.CoinItemPurchaseEventTriggered).
+			InAppPurchaseScript shop = InAppPurchaseScript.instance;
+			int purchases = Global.noOfPurchasesDone;
+			Purchaser.instance.BuyConsumable(InAppPurchaseScript.SKU_coinpack1);
+			Boot.RunUntil(() => false, 2f);
+			Assert.Equal(purchases, Global.noOfPurchasesDone);
+			Assert.Equal(PackRequested.Default, shop.packRequested);
+			Assert.Equal(0, GameManager.TC);
+
+			UnityPurchasing.ApproveNextPurchase(InAppPurchaseScript.SKU_coinpack1);
+			Purchaser.instance.BuyConsumable(InAppPurchaseScript.SKU_coinpack1);
+			Assert.True(Boot.RunUntil(() => shop.packRequested == PackRequested.coinpack1, 2f));
+			Assert.Equal(purchases + 1, Global.noOfPurchasesDone);
+			// The pack is paid out when the last of its flying coins lands (MoveCollectable).
+			shop.UpdateCoinsAndGoldAfterAnim(shop.packRequested);
+			Assert.Equal(pack, GameManager.TC);
+		}
+
+		[Fact]
+		public void SettingsReset_WipesProgress_ButKeepsPurchasesAndTheAcceptedAgreement()
+		{
+			Play.ToMainMenu(DataFolder);
+			GameManager.TC = 500;
+			Global.latestLevelUnlocked[0] = 5;
+			Global.citiesUnlocked[1] = true;
+			Global.SaveCityDetails();
+			Global.noOfPurchasesDone = 2;
+			int sessions = Global.SessionCount;
+
+			// The reset popup's confirm button; the wipe follows under the closed cloud, then the game starts over.
+			Boot.Command("press SettingScript.OnClickResetConfirmEvent 0");
+			Assert.True(Boot.RunUntil(() => SceneManager.GetActiveScene().name == "AgreementScene", 10f));
+			PlayerPrefs.Save();
+			Engine.Reset();
+			Global.LoadCityDetails();
+			Assert.Equal(0, GameManager.TC);
+			Assert.Equal(1, Global.latestLevelUnlocked[0]);
+			Assert.False(Global.citiesUnlocked[1]);
+			Assert.Equal(2, Global.noOfPurchasesDone);
+			Assert.True(Global.IsAgreementPopUpShown);
+			Assert.Equal(sessions, Global.SessionCount);
+		}
+
+		[Fact]
+		public void DailyQuest_CoinsTakenInALevelAdvanceTheCoinsQuest_UntilItsTarget()
+		{
+			// A player past level 7 of the first city gets the day's quests (from the server's quest data).
+			Global.latestLevelUnlocked[0] = 8;
+			Global.SaveCityDetails();
+			PlayerPrefsX.SetBool("isDailyQuestGeneralOnBoardingDone", true);
+			PlayerPrefs.SetFloat("Player_Percentage_UserBase", 0.5f);
+			Play.ToMainMenu(DataFolder);
+			DailyQuest quest = DailyQuestManager.list_DailyQuest.Skip(3).FirstOrDefault(q => q.mActivityType == e_Quest_Activity_Type.CoinsCollect);
+			Assert.NotNull(quest);
+			int targetCount = PlayerPrefs.GetInt(quest.m_sPlayerPrefToChange, 1);
+			CitySelectionState.isPlayButtonClicked = true;
+
+			// As the kitchens report a bill taken from the counter.
+			DailyQuestManager.OnEventForQuest<int, e_Quest_Activity_Type>(quest.m_iTarget - 1, e_Quest_Activity_Type.CoinsCollect, false);
+			Assert.Equal(quest.m_iTarget - 1, quest.m_iProgression);
+			Assert.False(quest.m_bIsCompleted);
+			DailyQuestManager.OnEventForQuest<int, e_Quest_Activity_Type>(50, e_Quest_Activity_Type.CoinsCollect, false);
+			Assert.True(quest.m_bIsCompleted);
+			Assert.Equal(quest.m_iTarget, quest.m_iProgression);
+			// The next quest for coins asks for more.
+			Assert.Equal(targetCount + 1, PlayerPrefs.GetInt(quest.m_sPlayerPrefToChange, 1));
+		}
+	}
+}
