@@ -55,7 +55,15 @@ namespace Host
 			Wiring.NewObject("AndroidNative", typeof(AndroidNative));
 			// The services that live on across scenes (DontDestroyOnLoad) start here.
 			Wiring.NewUnlessExists<PBManager>("PBManager");
-			Wiring.NewUnlessExists<SessionHandler>("SessionHandler");
+			GameObject session = Wiring.NewUnlessExists<SessionHandler>("SessionHandler");
+			if (session != null)
+			{
+				// The config-sheet asset: the download addresses the code appends a version and file name to.
+				var sheets = ScriptableObject.CreateInstance<ServerDataConfigHandler>();
+				sheets.partyBusConfigSheetUrl = "https://config.foodtruck.example/Food_Truck/Game+Config+Sheets/PartyBus/V_";
+				sheets.offerConfigSheetUrl = "https://config.foodtruck.example/Food_Truck/Game+Config+Sheets/Offer/Offer_Sheet.txt";
+				session.GetComponent<SessionHandler>().serverDataConfigHandler = sheets;
+			}
 			// GoogleCloudSave reads the GameData on its own object.
 			Wiring.NewUnlessExists<GoogleCloudSave>("GoogleCloudSave", typeof(GameData));
 			Wiring.NewUnlessExists<GooglePlayServices>("GooglePlayServices");
@@ -65,7 +73,16 @@ namespace Host
 			Wiring.NewUnlessExists<FacebookAnalytics>("FacebookAnalytics");
 			Wiring.NewUnlessExists<FacebookIAP>("FacebookIAP");
 			Wiring.NewUnlessExists<Monetization>("Monetization");
-			Wiring.NewUnlessExists<AESEncryption>("AESEncryption");
+			GameObject aes = Wiring.NewUnlessExists<AESEncryption>("AESEncryption");
+			if (aes != null)
+			{
+				// The save cipher's inspector values (this install's own, not the store build's).
+				var cipher = aes.GetComponent<AESEncryption>();
+				cipher.password = "host-save-key";
+				cipher._hash = "SHA1";
+				cipher._salt = "host-salt";
+				cipher._vector = "0123456789abcdef";
+			}
 			Wiring.NewObject("FacebookManager", typeof(FacebookManager));
 			Wiring.NewObject("SoundManagerForSplash", typeof(SoundManagerForSplash));
 			var data = Wiring.NewObject("ServerDataHandler", typeof(ServerDataHandler), typeof(AudioSource)).GetComponent<ServerDataHandler>();
@@ -125,6 +142,8 @@ namespace Host
 			ob.dragAnimator = Wiring.Path(boarding, "DragHint/Drag", typeof(Animator)).GetComponent<Animator>();
 			ob.hourGlassObject = Wiring.Child(boarding, "HourGlass");
 			ob.hourGlassObject.SetActive(false);
+			// The mini store's panel is its first child (LevelSelection.OnBack checks whether it shows).
+			Wiring.Child(Wiring.Get<MiniStoreScript>().gameObject, "MiniStorePanel").SetActive(false);
 			// The party bus on the city map shows its level's sprite on its first child.
 			var bus = Wiring.Get<CoinToGemConverter>();
 			bus.cityMapTruckObject = Wiring.NewObject("CityMapTruck");

@@ -307,7 +307,7 @@ namespace Host
 
 		/// Upgrade levels of one kind (ingredient ID 0, 1...) have one object each, named with the level; the
 		/// kitchen shows the one of the current level.
-		static GameObject[] Levels(GameObject parent, string prefix, int id, float x, float y, int count = 4)
+		static GameObject[] Levels(GameObject parent, string prefix, int id, float x, float y, int count = 8)
 		{
 			var list = new GameObject[count];
 			for (int l = 0; l < count; l++)
@@ -319,8 +319,8 @@ namespace Host
 			return list;
 		}
 
-		/// City 1 (cityID 0): pasta on plates ("slabs"), sauces cooked in pans, toppings, coffee machines, iced teas,
-		/// the appetizer fryer, the food warmer, the dessert and the bin.
+		/// City 1 (cityID 0): pasta on plates ("slabs"), sauces cooked in pans, the toppings, the bin, the food warmer
+		/// and the coffee machines (the other appliances are blank placeholders).
 		static void Pasta(KitchenManager km, GameObject level, CustomerHandler ch)
 		{
 			GameObject k = km.gameObject;

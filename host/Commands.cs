@@ -7,7 +7,8 @@
 //   show text <objectName>            a UI Text's text
 //   show scene                        the active scene's name
 //   quit                              (handled by Program)
-// Each command's answer is one line starting with "= " (or "! " for an error).
+// A command starts when the one before has finished (wait, tap and drag take frames); a line starting with # is skipped.
+// Each answer starts with "= ", or "! " for an error (with the stack when the game's own method threw).
 using System;
 using System.Collections;
 using System.Collections.Generic;

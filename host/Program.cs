@@ -35,6 +35,8 @@ namespace Host
 			Server = new BackendServer(Path.Combine(Engine.DataFolder, "server"));
 			Server.Start();
 			Environment.SetEnvironmentVariable("UNITY_HOST_MAP", "*=127.0.0.1:" + Server.Port);
+			// The game's plain .NET web calls (MenuSystem's connection check) go through the server's proxy.
+			System.Net.WebRequest.DefaultWebProxy = new System.Net.WebProxy(Server.ProxyUrl);
 			Engine.SceneBuilder = BootScenes.Build;
 			Engine.Reset();
 			ReachedMainMenu = false;

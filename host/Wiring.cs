@@ -229,6 +229,7 @@ namespace Host
 				return c;
 			}
 			if (t.IsAbstract) return null;
+			if (typeof(ScriptableObject).IsAssignableFrom(t)) return ScriptableObject.CreateInstance(t);
 			var o = (Object)Activator.CreateInstance(t, true);
 			o.name = name;
 			return o;

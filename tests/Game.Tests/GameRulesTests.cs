@@ -20,6 +20,8 @@ namespace Game.Tests
 			Global.isWelcomingOnBoardingDone = true;
 			Global.isPastaOnBoardingDone = true;
 			Global.isCoffeeOnBoardingDone = true;
+			Global.isAchievementOnBoardingDone = true;
+			Global.isMissionOnBoardingDone = true;
 			PlayerPrefs.Save();
 			// Statics an earlier test may have left: the screen MenuSystem.Start opens, the back lock, the clock.
 			Global.isGamePlayState = false;
@@ -119,6 +121,16 @@ namespace Game.Tests
 			return cond();
 		}
 
+		/// Stops the host's server and puts back the process-wide state a test may leave: the clock, the scene
+		/// builder, a cloud send cut off mid-way (PBManager.saveDataCalled would block every later send).
+		public static void Leave()
+		{
+			Time.timeScale = 1f;
+			Engine.SceneBuilder = null;
+			Miveria.PBManager.saveDataCalled = false;
+			Boot.Stop();
+		}
+
 		public static StateID Screen()
 		{
 			return MenuSystem.instance == null ? StateID.NullStateID : MenuSystem.instance.CurrentStateID;
@@ -129,8 +141,7 @@ namespace Game.Tests
 	{
 		public override void Dispose()
 		{
-			Time.timeScale = 1f;
-			Boot.Stop();
+			Play.Leave();
 			base.Dispose();
 		}
 

@@ -9,8 +9,7 @@ namespace Game.Tests
 	{
 		public override void Dispose()
 		{
-			Time.timeScale = 1f;
-			Boot.Stop();
+			Play.Leave();
 			base.Dispose();
 		}
 

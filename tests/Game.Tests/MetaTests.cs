@@ -15,9 +15,7 @@ namespace Game.Tests
 	{
 		public override void Dispose()
 		{
-			Engine.SceneBuilder = BootScenes.Build;
-			Time.timeScale = 1f;
-			Boot.Stop();
+			Play.Leave();
 			base.Dispose();
 		}
 
