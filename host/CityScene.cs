@@ -35,6 +35,7 @@ namespace Host
 			int city = Global.cityID;
 			Wiring.NewUnlessExists<SoundManager>("SoundManager");
 			Wiring.NewObject("AndroidNative", typeof(AndroidNative));
+			Wiring.NewUnlessExists<Game>("Game");
 			GameObject cam = Wiring.NewObject("Main Camera", typeof(Camera));
 			cam.tag = "MainCamera";
 			cam.transform.position = new Vector3(960f, 540f, -10f);
@@ -294,10 +295,12 @@ namespace Host
 			// The drink machines' lights, one pair a machine.
 			foreach (string field in new[] { "redLightBakery", "greenLightBakery", "redLightWaffleStreet", "greenLightWaffleStreet" })
 				Size(Wiring.Get<BeverageManager>(), field, 3);
-			if (city == 0) Pasta(kitchen.GetComponent<KitchenManager>(), level, level.GetComponentsInChildren<CustomerHandler>(true)[0]);
+			CustomerHandler ch = level.GetComponentsInChildren<CustomerHandler>(true)[0];
+			if (city == 0) Pasta(kitchen.GetComponent<KitchenManager>(), level, ch);
+			else CityKitchens.Layout(city, kitchen, level, ch);
 		}
 
-		static GameObject Tappable(GameObject parent, string name, float x, float y, params Type[] components)
+		internal static GameObject Tappable(GameObject parent, string name, float x, float y, params Type[] components)
 		{
 			GameObject go = Wiring.Child(parent, name, components.Concat(new[] { typeof(SpriteRenderer), typeof(BoxCollider) }).Distinct().ToArray());
 			go.transform.position = new Vector3(x, y, 0f);
@@ -307,7 +310,7 @@ namespace Host
 
 		/// Upgrade levels of one kind (ingredient ID 0, 1...) have one object each, named with the level; the
 		/// kitchen shows the one of the current level.
-		static GameObject[] Levels(GameObject parent, string prefix, int id, float x, float y, int count = 8)
+		internal static GameObject[] Levels(GameObject parent, string prefix, int id, float x, float y, int count = 8)
 		{
 			var list = new GameObject[count];
 			for (int l = 0; l < count; l++)
@@ -427,7 +430,7 @@ namespace Host
 		}
 
 		/// The item IDs in the customer rows ("id,count,wait,spawn,item|item") of the city's normal and challenge levels.
-		static IEnumerable<int> OrderedItems(int city)
+		internal static IEnumerable<int> OrderedItems(int city)
 		{
 			var ids = new SortedSet<int>();
 			foreach (string file in new[] { "CityLevelData", "ChallengeModeData" })
@@ -453,7 +456,7 @@ namespace Host
 		}
 
 		/// Gives every empty array field of a table row n entries (blank strings, placeholders).
-		static void SizeAll(object row, int n)
+		internal static void SizeAll(object row, int n)
 		{
 			foreach (var fi in row.GetType().GetFields().Where(x => x.FieldType.IsArray))
 			{
@@ -466,7 +469,7 @@ namespace Host
 		}
 
 		/// Every empty table of sprites, names, numbers or rows (rows indexed by upgrade level) gets n entries.
-		static void Tables(object owner, int n)
+		internal static void Tables(object owner, int n)
 		{
 			foreach (var fi in owner.GetType().GetFields().Where(x => x.FieldType.IsArray && !x.IsStatic))
 			{
@@ -488,7 +491,7 @@ namespace Host
 			}
 		}
 
-		static void Size(object owner, string field, int length) { Wiring.SizeArray(owner, field, length); }
+		internal static void Size(object owner, string field, int length) { Wiring.SizeArray(owner, field, length); }
 	}
 
 	/// The fields a script keeps its state in (what the player holds, the piece taken) are None in the scene, as

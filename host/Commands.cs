@@ -2,6 +2,7 @@
 //   press <Type>.<Method> [args...]   call a public method of a live script (or a static one); args by parameter type
 //   tap <objectName>                  pointer down, then up a frame later, at the object's position
 //   drag <objectName> <toObjectName>  pointer down on the first, moved over some frames, up on the second
+//                                     (a name with blanks goes in quotes: drag "Main Beverage" Customer1)
 //   wait <seconds>                    let that many seconds of frames run
 //   show <Type>.<member>              a static, or a field/property of a live script
 //   show text <objectName>            a UI Text's text
@@ -32,7 +33,9 @@ namespace Host
 		/// The command as a sequence of frames: each MoveNext runs its part before the next frame.
 		public static IEnumerator Run(string line, TextWriter output)
 		{
-			string[] w = line.Trim().Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+			// Words split on blanks; "a name with blanks" is one word.
+			string[] w = System.Text.RegularExpressions.Regex.Matches(line.Trim(), "\"([^\"]*)\"|\\S+").Cast<System.Text.RegularExpressions.Match>()
+				.Select(m => m.Groups[1].Success ? m.Groups[1].Value : m.Value).ToArray();
 			if (w.Length == 0 || w[0].StartsWith("#")) yield break;
 			string answer = null;
 			IEnumerator frames = null;

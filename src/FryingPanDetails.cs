@@ -129,6 +129,12 @@ public class FryingPanDetails : MonoBehaviour
 			// Cod: sprite 0 raw, 1 cooked, 2 burnt of the cod ingredient's level.
 			dish.name = burnt ? "Cod_Burnt" : "CodCooked";
 			dish.GetComponent<SpriteRenderer>().sprite = FishAndChipsKitchenManager.instance.fryingPanCodCombination[ing[1].upgradeLevel].sprite[burnt ? 2 : 1];
+			// The tutorial's wait for the cod ends when it is fried: the next hint asks for a plate.
+			if (!burnt && OnBoarding.instance.onBoardingPlaying && OnBoarding.instance.currentBoardingID == InGameBoardingIDs.WaitForFryCod)
+			{
+				OnBoarding.instance.HideInGameOnBoarding(InGameBoardingIDs.WaitForFryCod);
+				OnBoarding.instance.DisplayInGameOnBoarding(InGameBoardingIDs.TapOnPlateFishAndChips);
+			}
 		}
 		SoundManager.instance.PlaySFX(SoundState.SFX_ITEM_READY);
 	}

@@ -247,12 +247,12 @@ public enum IngredientType
 	Ketchup,
 	Mustard,
 	CurrySauce,
-	Fish,
-	Tofu,
-	Steak,
-	BokChoy,
-	Noodles,
-	Soygravy
+	Fish = 1,
+	Tofu = 0,
+	Steak = 2,
+	BokChoy = 3,
+	Noodles = 5,
+	Soygravy = 4
 }
 
 public enum ProductUpgradeType

@@ -116,6 +116,13 @@ public class MoveCustomer : MonoBehaviour
 				KitchenManager.instance.StartPreparingMainBeverage();
 			}
 		}
+		// The fish and chips tutorial (level 1) starts with its first customer in the same way.
+		else if (Global.cityID == 11 && OnBoarding.instance.onBoardingPlaying && OnBoarding.instance.currentBoardingID == InGameBoardingIDs.defaultID)
+		{
+			OnBoarding.instance.disableTimer = true;
+			OnBoarding.instance.timeBeforeOnBoarding = Time.time;
+			OnBoarding.instance.DisplayInGameOnBoarding(InGameBoardingIDs.FirstCustomerFishAndChips);
+		}
 	}
 
 	void Wait()

@@ -58,6 +58,10 @@ public class ProductManager : MonoBehaviour
 		{
 			pizzaBaseIndex = ingredientID - 7;
 		}
+		// The customers order pizzas (always with cheese) by the ids 12-22 and 26-38, in the order of
+		// productIDsDictionaryDelivery (23-25 are the drink, the wings and the truffle).
+		int delivery;
+		productID = PizzaKitchenManager.instance.productIDsDictionaryDelivery.TryGetValue(spriteName, out delivery) ? delivery + (delivery < 11 ? 12 : 15) : -1;
 	}
 
 	public void SetPlateItemsForBreakfastStreet(int ingredientID)
@@ -73,6 +77,8 @@ public class ProductManager : MonoBehaviour
 	public void SetPlateItemsForFishAndChips(int ingredientID)
 	{
 		AddIngredient(ingredientID, null);
+		// The first tutorial's dish: the fried cod (86) alone on a plate serves level 1's first order, 531.
+		if (spriteName == "86,") productID = 531;
 	}
 
 	/// <summary>

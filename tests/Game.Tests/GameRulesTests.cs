@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using Host;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using Xunit;
 
 namespace Game.Tests
@@ -30,7 +29,6 @@ namespace Game.Tests
 			MenuSystem.isBackDisabled = false;
 			CitySelectionState.isPlayButtonClicked = false;
 			Time.timeScale = 1f;
-			Boot.KeepLog = true;
 			Boot.Start(dataFolder);
 			Boot.RunUntil(() => false, 0.5f);
 			Boot.Command("press AgreementChecker.DisableAgreementPopup");
@@ -56,26 +54,8 @@ namespace Game.Tests
 			ToLevelMap(dataFolder, 0);
 			MenuSystem.instance.GetComponent<LevelSelection>().SelectLevel(levelNo);
 			Assert.True(Boot.RunUntil(() => Screen() == StateID.InGameState && GameManager.instance != null
-				&& GameManager.instance.isActiveAndEnabled && CustomerHandler.instance.customerDetails.Count > 0, 20f), "level: " + Screen() + " " + (GameManager.instance != null && GameManager.instance.isActiveAndEnabled) + " " + (CustomerHandler.instance == null ? -1 : CustomerHandler.instance.customerDetails.Count) + " " + OnBoarding.instance.currentBoardingID + " " + OnBoarding.instance.onBoardingPlaying);
+				&& GameManager.instance.isActiveAndEnabled && CustomerHandler.instance.customerDetails.Count > 0, 20f), "level");
 			Boot.RunUntil(() => false, 0.2f);
-			MissingSceneParts();
-		}
-
-		/// Parts of the level's screens the host's city scene does not build yet (reported to the lead): the Animators
-		/// on the result screen, its button bar and the pause screen, its ChineseEventOfferButton child, three HUD and result stars,
-		/// the Canvas on the daily-quest screen the pause screen shows.
-		static void MissingSceneParts()
-		{
-			LevelResultState lr = MenuSystem.instance.GetComponent<LevelResultState>();
-			foreach (GameObject go in new[] { lr.resultScreen, lr.buttonsParent, MenuSystem.instance.GetComponent<PauseMenuState>().pauseMenu })
-				if (go.GetComponent<Animator>() == null) go.AddComponent<Animator>();
-			if (lr.resultScreen.transform.Find("ChineseEventOfferButton") == null)
-				new GameObject("ChineseEventOfferButton").transform.SetParent(lr.resultScreen.transform, false);
-			if (GameManager.instance.goldStar.Length == 0) Wiring.SizeArray(GameManager.instance, "goldStar", 3);
-			if (lr.resultScreenStars.Length == 0) Wiring.SizeArray(lr, "resultScreenStars", 3);
-			if (lr.starParticles.Length == 0) Wiring.SizeArray(lr, "starParticles", 3);
-			GameObject quests = MenuSystem.instance.GetComponent<LevelSelection>().dailyQuestSystemScreen;
-			if (quests.GetComponent<Canvas>() == null) quests.AddComponent<Canvas>();
 		}
 
 		/// Serves customer c of the level a coffee (the order of city 0's coffee customers) once it waits at the
@@ -184,8 +164,8 @@ namespace Game.Tests
 		[Fact]
 		public void TimeUpWithCustomersStillIn_LetsNoOneElseIn_OffersTheBooster_AndDecliningItFailsTheLevel()
 		{
-			Global.isBoosterEnabledFromServer = true;
 			Play.ToLevel(DataFolder, 0);
+			Global.isBoosterEnabledFromServer = true;
 			LevelData.levelTimer = 8f;
 			// A discard costs coins, never below none.
 			GameManager.coinsCollected = 2;
@@ -209,6 +189,5 @@ namespace Game.Tests
 			Assert.Equal(0, Global.starsAchievedPerLevel[0]);
 			Assert.Equal(1, Global.latestLevelUnlocked[0]);
 		}
-
 	}
 }

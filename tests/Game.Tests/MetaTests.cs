@@ -1,9 +1,9 @@
 using System;
 using System.Linq;
-using Host;
 using CompleteProject;
-using UnityEngine.Purchasing;
+using Host;
 using UnityEngine;
+using UnityEngine.Purchasing;
 using UnityEngine.SceneManagement;
 using Xunit;
 
@@ -23,6 +23,7 @@ namespace Game.Tests
 		public void IngredientUpgrade_TakesItsPriceAndSavesTheLevel_ButNotWithTooFewCoins()
 		{
 			Play.ToLevelMap(DataFolder, 0);
+			// The map's upgrade button (LevelSelection), then a buy button of an ingredient row.
 			MenuSystem.instance.changeState(StateID.UpgradeMenuState, true);
 			UpgradeMenuState upgrades = MenuSystem.instance.GetComponent<UpgradeMenuState>();
 			IngredientUpgrade[] rows = UpgradeManager.ingredientUpgardePerCity[0].ingredientUpgrade;
@@ -69,29 +70,31 @@ namespace Game.Tests
 			Assert.True(Global.citiesUnlocked[1]);
 		}
 
+		/// What the host's main menu does not have yet for the shop (reported to the lead): the Purchaser (one of
+		/// the scene's managers), the shop's rows, the ThanksGivingEvent whose loading screen shows while a purchase
+		/// runs, the GenerateCollectableCoins that flies the bought coins to the wallet (as the city scene has it).
+		static void ShopParts()
+		{
+			IAPMenuUIElements rows = InAppPurchaseScript.instance.iAPMenuUIElements;
+			foreach (string field in new[] { "elementExtraSlot", "coinElements", "gemElements", "coinStartPos" })
+				Wiring.SizeArray(rows, field, 8);
+			new GameObject("Purchaser").AddComponent<Purchaser>();
+			GameObject thanks = new GameObject("ThanksGivingEvent", typeof(ThanksGivingEvent));
+			GameObject coins = new GameObject("GenerateCollectableCoins", typeof(GenerateCollectableCoins));
+			GenerateCollectableCoins flying = coins.GetComponent<GenerateCollectableCoins>();
+			flying.coinObj = Wiring.Prefab("coinObj", typeof(Rigidbody2D), typeof(MoveCollectable), typeof(UnityEngine.UI.Image));
+			flying.parentObj = Wiring.Child(coins, "Collectables").transform;
+			Wiring.Fill(new[] { thanks, coins });
+			InAppPurchaseScript.instance.thanksGivingEvent = thanks.GetComponent<ThanksGivingEvent>();
+		}
+
 		[Fact]
 		public void ShopCoinPack_UnpaidCreditsNothing_APaidOneCreditsThePack()
 		{
 			Play.ToMainMenu(DataFolder);
 			if (Purchaser.instance == null)
 			{
-				// The host's main menu has no Purchaser yet (reported to the lead): it joins the scene as one of its
-				// managers. Nor the shop's rows.
-				Engine.SceneBuilder = scene =>
-				{
-					BootScenes.Build(scene);
-					if (scene != "MainMenu") return;
-					IAPMenuUIElements rows = InAppPurchaseScript.instance.iAPMenuUIElements;
-					foreach (string field in new[] { "elementExtraSlot", "coinElements", "gemElements", "coinStartPos" })
-						Wiring.SizeArray(rows, field, 8);
-					new GameObject("Purchaser").AddComponent<Purchaser>();
-					// Nor the ThanksGivingEvent whose loading screen the shop shows while a purchase runs.
-					GameObject thanks = new GameObject("ThanksGivingEvent", typeof(ThanksGivingEvent));
-					// Nor the GenerateCollectableCoins that flies the bought coins to the wallet.
-					GameObject coins = new GameObject("GenerateCollectableCoins", typeof(GenerateCollectableCoins));
-					Wiring.Fill(new[] { thanks, coins });
-					InAppPurchaseScript.instance.thanksGivingEvent = thanks.GetComponent<ThanksGivingEvent>();
-				};
+				Engine.SceneBuilder = scene => { BootScenes.Build(scene); if (scene == "MainMenu") ShopParts(); };
 				SceneManager.LoadScene("MainMenu");
 				Boot.RunUntil(() => false, 2f);
 			}
@@ -99,22 +102,20 @@ namespace Game.Tests
 			int pack = InAppPurchaseScript.purchaseValueForCoinPack[0].coins;
 			Assert.True(pack > 0);
 
-			// The shop's coin button hands its pack to the store this way (InAppPurchaseScript.CoinItemPurchaseEventTriggered).
+			// The shop's first coin pack button.
 			InAppPurchaseScript shop = InAppPurchaseScript.instance;
 			int purchases = Global.noOfPurchasesDone;
-			Purchaser.instance.BuyConsumable(InAppPurchaseScript.SKU_coinpack1);
+			Boot.Command("press InAppPurchaseScript.PurchaseCoinItem 0");
 			Boot.RunUntil(() => false, 2f);
 			Assert.Equal(purchases, Global.noOfPurchasesDone);
 			Assert.Equal(PackRequested.Default, shop.packRequested);
 			Assert.Equal(0, GameManager.TC);
 
 			UnityPurchasing.ApproveNextPurchase(InAppPurchaseScript.SKU_coinpack1);
-			Purchaser.instance.BuyConsumable(InAppPurchaseScript.SKU_coinpack1);
-			Assert.True(Boot.RunUntil(() => shop.packRequested == PackRequested.coinpack1, 2f));
-			Assert.Equal(purchases + 1, Global.noOfPurchasesDone);
-			// The pack is paid out when the last of its flying coins lands (MoveCollectable).
-			shop.UpdateCoinsAndGoldAfterAnim(shop.packRequested);
+			Boot.Command("press InAppPurchaseScript.PurchaseCoinItem 0");
+			Assert.True(Boot.RunUntil(() => GameManager.TC > 0, 10f), "paid " + shop.packRequested);
 			Assert.Equal(pack, GameManager.TC);
+			Assert.Equal(purchases + 1, Global.noOfPurchasesDone);
 		}
 
 		[Fact]

@@ -1,0 +1,244 @@
+// The kitchens of cities 6-8 (Global.cityID 5-7: Asian street, BBQ street, breakfast street), laid out as
+// CityScene.Pasta does the first city's: the objects each manager's Awake/Start/StartGameplay, the level screen's
+// sprite loading (InGameState.AssignSprites), the drink machines and the level's end find by inspector field, name,
+// path or child index. These three managers hold no touch code of their own (no OnMouse*Custom; GameManager hands
+// taps only to cities 0, 1, 8, 10 and 11), so nothing here is tapped yet; the layout is what their code reads.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+
+namespace Host
+{
+	public static partial class CityKitchens
+	{
+		/// City 6 (cityID 5): noodles, tofu, fish and steak cooked in woks (four-wide blocks of pans), plates, tea
+		/// pots by the drink machines, the bin.
+		static partial void Asian(GameObject k, GameObject level, CustomerHandler ch)
+		{
+			AsianKitchenManager km = k.GetComponent<AsianKitchenManager>();
+			BCommon(k, ch, out km.inputType, out km.resultScreen, out km.scaleCustomers, out km.deliveryItemOrignalScale, out km.dustbin);
+			km.slab = BPlates(k, "Plate", 3, 300f, out km.slabLock);
+			// Pans 0-3 tofu, 4-7 fish, 8-11 steak; each sprite block follows the same four-wide layout.
+			GameObject pans = Wiring.Child(k, "FryingPans");
+			km.fryingPanParentObj = pans.transform;
+			km.fryingPan = BPans(pans, 12);
+			km.fryingPanSprites = new Sprite[12];
+			AsianKitchenManager.fryingPanSpritesName = Enumerable.Range(0, 12).Select(i => "AsianPan" + i).ToArray();
+			km.teaPotObj = Enumerable.Range(0, 3).Select(i => Wiring.Child(k, "TeaPot" + (i + 1), typeof(SpriteRenderer))).ToArray();
+			BDrinks(3, 1300f, 420f);
+			BSprites(5, km);
+		}
+
+		/// City 7 (cityID 6): pork chops grilled in pans, plates and side trays, the mac and cheese oven and the corn
+		/// dog fryer (each a PotatoWedgesManager), root beer machines, merchandise, the bin.
+		static partial void BBQ(GameObject k, GameObject level, CustomerHandler ch)
+		{
+			BBQKitchenManager km = k.GetComponent<BBQKitchenManager>();
+			BCommon(k, ch, out km.inputType, out km.resultScreen, out km.scaleCustomers, out km.deliveryItemOrignalScale, out km.dustbin);
+			km.slab = BPlates(k, "Plate", 3, 300f, out km.slabLock);
+			// The side trays: "Item" holds the sides (its price is the tray's preparation time), "base" with its rim.
+			km.tray = BPlates(k, "Tray", 3, 160f, out km.trayLock);
+			foreach (Transform tray in km.tray)
+				Wiring.Child(Wiring.Child(tray.gameObject, "base", typeof(SpriteRenderer)), "Rim", typeof(SpriteRenderer));
+			GameObject pans = Wiring.Child(k, "FryingPans");
+			km.fryingPan = BPans(pans, 3);
+			km.fryingPanLock = Enumerable.Range(0, 3).Select(i => Wiring.Child(pans, "FryingPanLock" + (i + 1))).ToArray();
+			// The merchandise on the counter, one object per upgrade level, priced by StartGameplay.
+			km.cottonCandy = BLevels(k, "CottonCandy", 1300f, 160f);
+			km.lollipop = BLevels(k, "Lollipop", 1450f, 160f);
+			km.mugs = BLevels(k, "Mug", 1600f, 160f);
+			km.caps = BLevels(k, "Cap", 1750f, 160f);
+			// The key lime pie tray, the plate stack, the mac and cheese oven (grills by capacity) and the corn dog fryer.
+			km.KeyLimePieTray = CityScene.Tappable(k, "KeyLimePieTray", 1850f, 300f).GetComponent<BoxCollider>();
+			km.mainPlate = Wiring.Child(k, "MainPlate");
+			Wiring.Child(km.mainPlate, "Plates", typeof(SpriteRenderer));
+			km.macNCheeseOven = Wiring.Child(k, "MacNCheeseOven");
+			for (int i = 0; i < 3; i++) Wiring.Child(km.macNCheeseOven, "Greel_" + i).SetActive(false);
+			km.macNCheeseOven.SetActive(false);
+			km.macCheesePlate = BSidePlates(k, "MacCheesePlate", 1000f);
+			km.cornDogFryer = Wiring.Child(k, "CornDogFryer");
+			km.cornDogFryerIdle = Enumerable.Range(0, 3).Select(i => Wiring.Child(km.cornDogFryer, "Idle" + i)).ToArray();
+			km.cornDogFryer.SetActive(false);
+			km.cornDogPlate = BSidePlates(k, "CornDogPlate", 1150f);
+			BDrinks(3, 1300f, 420f);
+			BSprites(6, km);
+		}
+
+		/// One object per upgrade level (the current level's is shown), each with its price and XP.
+		static GameObject[] BLevels(GameObject k, string name, float x, float y)
+		{
+			return Enumerable.Range(0, 4).Select(l => CityScene.Tappable(k, name + l, x, y, typeof(ProductDetails))).ToArray();
+		}
+
+		/// The oven's or fryer's plates, each under a holder of its own, child 0 the side served with it.
+		static Transform[] BSidePlates(GameObject k, string name, float x)
+		{
+			return Enumerable.Range(0, 3).Select(i =>
+			{
+				GameObject plate = CityScene.Tappable(Wiring.Child(k, name + "Holder" + i), name + i, x + 120f * i, 660f);
+				Wiring.Child(plate, "Side", typeof(SpriteRenderer));
+				return plate.transform;
+			}).ToArray();
+		}
+
+		/// City 8 (cityID 7): eggs, bacon and sausages fried in pans (four-wide blocks), plates, the food warmer,
+		/// juice machines, the bin.
+		static partial void Breakfast(GameObject k, GameObject level, CustomerHandler ch)
+		{
+			BreakfastKitchenManager km = k.GetComponent<BreakfastKitchenManager>();
+			BCommon(k, ch, out km.inputType, out km.resultScreen, out km.scaleCustomers, out km.deliveryItemOrignalScale, out km.dustbin);
+			km.slab = BPlates(k, "Plate", 3, 300f, out km.slabLock);
+			// Pans 0-3 eggs, 4-7 bacon, 8-11 sausages; each sprite block follows the same four-wide layout.
+			GameObject pans = Wiring.Child(k, "FryingPans");
+			km.fryingPanParentObj = pans.transform;
+			km.fryingPan = BPans(pans, 12);
+			km.fryingPanSprites = new Sprite[12];
+			km.fryingPanSpritesName = Enumerable.Range(0, 12).Select(i => "BreakfastPan" + i).ToArray();
+			// The food warmer's look shows its capacity.
+			km.foodWarmerSpriteRendrer = Wiring.Child(k, "FoodWarmer", typeof(SpriteRenderer)).GetComponent<SpriteRenderer>();
+			BDrinks(3, 1300f, 420f);
+			BSprites(7, km);
+		}
+
+		// ---- shared by the three ----
+
+		/// The fields every manager has: input style, result screen, customer scales, delivery scales and the bin.
+		static void BCommon(GameObject k, CustomerHandler ch, out InputType input, out GameObject result, out ScaleCustomers[] scales,
+			out float[] deliveryScales, out GameObject dustbin)
+		{
+			input = InputType.SelectAndPut;
+			result = Wiring.Get<LevelResultState>().resultScreen;
+			scales = ch.Customers.Select(t => new ScaleCustomers { customerobj = t, originalScaleX = 1f, originalScaleY = 1f }).ToArray();
+			deliveryScales = new[] { 0.5f, 0.4f, 0.4f, 0.4f };
+			dustbin = CityScene.Tappable(k, "DustBin", 1850f, 520f);
+			Wiring.Child(dustbin, "open").SetActive(false);
+			Wiring.Child(dustbin, "close");
+		}
+
+		/// Plates (slabs), hidden until the slab capacity shows them, each with its lock; child 0 "Item" holds the dish.
+		static Transform[] BPlates(GameObject k, string name, int n, float y, out GameObject[] locks)
+		{
+			var plates = new Transform[n];
+			locks = new GameObject[n];
+			for (int i = 0; i < n; i++)
+			{
+				GameObject plate = CityScene.Tappable(k, name + (i + 1), 300f + 220f * i, y, typeof(PlateDetails));
+				PlateDetails pd = plate.GetComponent<PlateDetails>();
+				pd.ID = i;
+				pd.isEmpty = true;
+				pd.isUnlocked = true;
+				Wiring.Child(plate, "Item", typeof(SpriteRenderer), typeof(ProductManager));
+				plate.SetActive(false);
+				plates[i] = plate.transform;
+				locks[i] = Wiring.Child(k, name + "Lock" + (i + 1));
+			}
+			return plates;
+		}
+
+		/// Pans under their parent, hidden until the pan capacity shows them; child 0 is the dish cooking in it.
+		static Transform[] BPans(GameObject parent, int n)
+		{
+			var pans = new Transform[n];
+			for (int i = 0; i < n; i++)
+			{
+				GameObject pan = Wiring.Child(parent, "FryingPan" + (i + 1), typeof(SpriteRenderer), typeof(FryingPanDetails));
+				pan.transform.position = new Vector3(300f + 130f * i, 520f, 0f);
+				CityScene.Tappable(pan, "Dish", 300f + 130f * i, 520f).SetActive(false);
+				pan.GetComponent<FryingPanDetails>().enabled = false;
+				pan.SetActive(false);
+				pans[i] = pan.transform;
+			}
+			return pans;
+		}
+
+		/// The drink machines (BeverageManager): each cup "Main Beverage" under its machine (child 1 the drop, child 2
+		/// the tray), the machine hidden until the drink capacity shows it.
+		static void BDrinks(int n, float x, float y)
+		{
+			BeverageManager bm = Wiring.Get<BeverageManager>();
+			var cups = new GameObject[n];
+			var machines = new GameObject[n];
+			for (int i = 0; i < n; i++)
+			{
+				machines[i] = Wiring.Child(bm.gameObject, "DrinkMachine" + (i + 1), typeof(DispenserDetails));
+				machines[i].GetComponent<DispenserDetails>().ID = i;
+				machines[i].transform.position = new Vector3(x + 200f * i, y, 0f);
+				cups[i] = CityScene.Tappable(machines[i], "Main Beverage", x + 200f * i, y, typeof(BeverageDispenser), typeof(ProductDetails));
+				cups[i].GetComponent<BeverageDispenser>().ID = i;
+				Wiring.Child(machines[i], "Drop", typeof(ParticleSystem));
+				Wiring.Child(machines[i], "Tray");
+				machines[i].SetActive(false);
+			}
+			bm.colaDispencer = cups.Select(c => c.GetComponent<BeverageDispenser>()).ToArray();
+			bm.productDetails = cups.Select(c => c.GetComponent<ProductDetails>()).ToArray();
+			bm.spriteRanderer = cups.Select(c => c.GetComponent<SpriteRenderer>()).ToArray();
+			bm.colaTransform = cups.Select(c => c.transform).ToArray();
+			bm.colaDrop = machines.Select(m => m.transform.GetChild(1).GetComponent<ParticleSystem>()).ToArray();
+			bm.steamParticle = machines.Select(m => Wiring.Child(m, "Steam", typeof(ParticleSystem)).GetComponent<ParticleSystem>()).ToArray();
+			bm.shadow = machines.Select(m => Wiring.Child(m, "Shadow")).ToArray();
+			bm.pos = cups.Select(c => c.transform.localPosition).ToArray();
+			// The drop's spot per upgrade level; the Asian tea pots (lifted to pour, their flame and steam) by each machine.
+			bm.colaDropPos = new Vector3[4];
+			bm.teaPotParents = machines.Select(m => Wiring.Child(m, "TeaPot")).ToArray();
+			bm.teaPotFlames = machines.Select(m => Wiring.Child(m, "Flame", typeof(ParticleSystem)).GetComponent<ParticleSystem>()).ToArray();
+			bm.teaPotSteamParticle = machines.Select(m => Wiring.Child(m, "PotSteam", typeof(ParticleSystem)).GetComponent<ParticleSystem>()).ToArray();
+			bm.colaSprites = Enumerable.Range(0, 4).Select(l => new ColaSprites { sprites = new Sprite[2], spriteName = new string[] { "Cup" + l + "_0", "Cup" + l + "_1" } }).ToArray();
+		}
+
+		/// The city's sprite atlas (the downloaded bundle, Game.spriteDict[city]) holds a sprite under every name the
+		/// level screen looks up: the manager's static and instance *Name fields (names given where the scene left
+		/// them blank) and the sprite names in the rows of the drink, appetizer and dessert tables.
+		static void BSprites(int city, Component manager)
+		{
+			var names = new HashSet<string>();
+			Type type = manager.GetType();
+			foreach (FieldInfo f in type.GetFields(BindingFlags.Public | BindingFlags.Static | BindingFlags.Instance).Where(x => x.Name.ToLowerInvariant().Contains("name")))
+			{
+				object owner = f.IsStatic ? null : manager;
+				if (f.FieldType == typeof(string) && f.GetValue(owner) == null) f.SetValue(owner, type.Name + "." + f.Name);
+				else if (f.FieldType == typeof(string[]) && (f.GetValue(owner) == null || ((string[])f.GetValue(owner)).All(s => string.IsNullOrEmpty(s))))
+				{
+					int n = f.GetValue(owner) == null ? 8 : ((string[])f.GetValue(owner)).Length;
+					f.SetValue(owner, Enumerable.Range(0, n).Select(i => type.Name + "." + f.Name + i).ToArray());
+				}
+			}
+			foreach (object root in new object[] { manager, Wiring.Get<BeverageManager>(), Wiring.Get<PotatoWedgesManager>(), Wiring.Get<SpecialItem2>() })
+				BNames(root, names, 0);
+			foreach (FieldInfo f in type.GetFields(BindingFlags.Public | BindingFlags.Static).Where(x => x.Name.ToLowerInvariant().Contains("name")))
+			{
+				object v = f.GetValue(null);
+				if (v is string || v is string[]) names.UnionWith((v as string[] ?? new[] { (string)v }).Where(s => s != null));
+			}
+			// The city's prefabs whose SpriteBundle parts Game.ChangeSprite repaints (none here), one slot a city.
+			Game game = Wiring.Get<Game>();
+			if (game != null && (game.exteriorPrefab == null || game.exteriorPrefab.Length == 0)) game.exteriorPrefab = new GameObject[24];
+			if (game != null && (game.gameplayPrefab == null || game.gameplayPrefab.Length == 0)) game.gameplayPrefab = new GameObject[24];
+			if (Game.spriteDict[city] == null) Game.spriteDict[city] = new Dictionary<string, Sprite>();
+			foreach (string name in names)
+				if (!Game.spriteDict[city].ContainsKey(name)) Game.spriteDict[city].Add(name, (Sprite)Wiring.Placeholder(typeof(Sprite), name, null, false));
+		}
+
+		/// The strings in *name* fields of a script or table row (and its rows), a few levels deep.
+		static void BNames(object o, HashSet<string> names, int depth)
+		{
+			if (o == null || depth > 3) return;
+			if (o is Array) { foreach (object e in (Array)o) BNames(e, names, depth + 1); return; }
+			Type t = o.GetType();
+			if (t.IsPrimitive || o is string || o is UnityEngine.Object && !(o is MonoBehaviour)) return;
+			foreach (FieldInfo f in t.GetFields(BindingFlags.Public | BindingFlags.Instance))
+			{
+				object v = f.GetValue(o);
+				// A row's sprite name the scene left blank gets one of its own.
+				if (f.FieldType == typeof(string) && v == null && f.Name.ToLowerInvariant().Contains("name") && !(o is MonoBehaviour))
+					f.SetValue(o, v = t.Name + "." + f.Name + names.Count);
+				if (f.Name.ToLowerInvariant().Contains("name") && (v is string || v is string[]))
+					names.UnionWith((v as string[] ?? new[] { (string)v }).Where(s => s != null));
+				else if (f.FieldType.IsArray || f.FieldType.IsClass && (f.FieldType.Attributes & TypeAttributes.Serializable) != 0
+					&& !typeof(UnityEngine.Object).IsAssignableFrom(f.FieldType) && f.FieldType != typeof(string))
+					BNames(v, names, depth + 1);
+			}
+		}
+	}
+}

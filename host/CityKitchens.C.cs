@@ -1,0 +1,232 @@
+// The kitchens of Waffle Street (Global.cityID 8), the ice cream city (9) and the bubble tea city (10), laid out as
+// CityScene.Pasta does the first city's: the objects each manager's code finds by inspector field, name, path or
+// child index, with a box collider on what the player taps.
+using System;
+using System.Linq;
+using UnityEngine;
+
+namespace Host
+{
+	public static partial class CityKitchens
+	{
+		/// City 9 (cityID 8): waffles from the waffle maker put on plates with syrups and fruit; the shakes on the
+		/// counter and the red velvet hot chocolate machines (BeverageManager); the cupcake (SpecialItem2), the bin.
+		static partial void Waffle(GameObject k, GameObject level, CustomerHandler ch)
+		{
+			WaffleKitchenManager km = k.GetComponent<WaffleKitchenManager>();
+			km.inputType = InputType.SelectAndPut;
+			km.resultScreen = Wiring.Get<LevelResultState>().resultScreen;
+			km.scaleCustomers = ScalesC(ch);
+			km.deliveryItemOrignalScale = new[] { 0.5f, 0.5f, 0.5f, 0.5f, 0.5f };
+			km.dustbin = BinC(k, 1850f, 520f);
+
+			// Plates (up to 3 by the plate appliance's capacity), child 0 "Item" the dish; the waffle slab where a
+			// waffle is dressed; the plate stack a plate is taken from (PlateChunk_<level>).
+			km.slab = PlatesC(k, 3, 300f, out km.slabLock);
+			km.WaffleSlab = CityScene.Tappable(k, "WaffleSlab", 1000f, 520f, typeof(ProductManager));
+			km.plateChunk = ChunksC(k, "PlateChunk_", 100f, 300f);
+
+			// The shakes on the counter, one glass per upgrade level (productUpgrade[1] and [2] pick the level),
+			// served as they are (ProductDetails 369 vanilla, 370 chocolate).
+			km.vanilaMilkShake = GlassesC(k, "VanilaMilkShake_", 369, 360, Products.waffletValinal_MilkShakeXP, 1300f, 300f);
+			km.chocolateMilkShake = GlassesC(k, "ChocolateMilkShake_", 370, 361, Products.waffletChocolate_MilkShakeXP, 1450f, 300f);
+
+			// The dome plates (appliance 4, up to 3), shown once unlocked: each Storage<i> holds a dressed waffle under
+			// child 0 and the waffle look as child 2; the release check reads every one's collider.
+			km.StorageItems = new GameObject[3];
+			km.StorageCookedingridients = new GameObject[3];
+			km.storageContainerBase = new GameObject[3];
+			km.storageContainerTop = new GameObject[3];
+			km.StorageLock = new GameObject[3];
+			for (int i = 0; i < 3; i++)
+			{
+				GameObject st = km.StorageItems[i] = CityScene.Tappable(k, "Storage" + (i + 1), 1300f + 150f * i, 700f, typeof(StorageDetails));
+				st.GetComponent<StorageDetails>().ID = i;
+				km.StorageCookedingridients[i] = Wiring.Child(st, "Cooked Ingredients", typeof(SpriteRenderer), typeof(ProductManager));
+				Wiring.Child(st, "Lid", typeof(SpriteRenderer));
+				Wiring.Child(st, "Waffle", typeof(SpriteRenderer)).SetActive(false);
+				st.SetActive(false);
+				km.storageContainerBase[i] = Wiring.Child(k, "DomeBase" + (i + 1), typeof(SpriteRenderer));
+				km.storageContainerTop[i] = Wiring.Child(k, "DomeTop" + (i + 1), typeof(SpriteRenderer));
+				km.storageContainerBase[i].SetActive(false);
+				km.storageContainerTop[i].SetActive(false);
+				km.StorageLock[i] = Wiring.Child(k, "DomeLock" + (i + 1));
+			}
+
+			// The red velvet hot chocolate machines (appliance 0: up to 3).
+			DrinksC(3, 1300f, 520f);
+			// The cupcake stand: SpecialItem2's pieces are tapped through its parent; its collider is switched
+			// off while no cupcake is left.
+			SpecialItem2C(k, 1700f, 160f);
+			RestC(km);
+		}
+
+		/// City 11 (cityID 10): bubble teas shaken from a flavour juice (JuiceMaker), boba and toppings in a glass on
+		/// the table tops; the pretzel oven, balloons, cups, lollipops, popcorn; the fortune cookies (SpecialItem2), the bin.
+		static partial void BubbleTea(GameObject k, GameObject level, CustomerHandler ch)
+		{
+			BubbleTeaKitchenManager km = k.GetComponent<BubbleTeaKitchenManager>();
+			km.inputType = InputType.SelectAndPut;
+			km.resultScreen = Wiring.Get<LevelResultState>().resultScreen;
+			km.scaleCustomers = ScalesC(ch);
+			km.deliveryItemOrignalScale = new[] { 0.5f, 0.5f, 0.5f, 0.5f, 0.5f };
+			km.dustbin = BinC(k, 1850f, 520f);
+
+			// The six flavour juice makers (blackberry-blueberry, coconut-vanilla, strawberry-raspberry, taro-lavender,
+			// lime-matcha, mango-passion fruit), each with its juice looks.
+			JuiceMaker jm = Wiring.NewObject("JuiceMaker", typeof(JuiceMaker)).GetComponent<JuiceMaker>();
+			jm.juiceMakers = Enumerable.Range(0, 6).Select(i =>
+			{
+				GameObject maker = Wiring.Child(jm.gameObject, "JuiceMaker" + i, typeof(SpriteRenderer));
+				maker.transform.position = new Vector3(300f + 160f * i, 160f, 0f);
+				return new JuiceMakers { juiceMaker = maker, juiceMakerJuice = Wiring.Child(maker, "Juice", typeof(SpriteRenderer)),
+					juiceMakerJuiceEmpty = Wiring.Child(maker, "Empty", typeof(SpriteRenderer)), paritcledrag = Wiring.Child(maker, "Drag") };
+			}).ToArray();
+			CityScene.Tables(jm, 8);
+			CityScene.Tables(Wiring.NewObject("BobaSteamer", typeof(BobaSteamer)).GetComponent<BobaSteamer>(), 8);
+			// The glasses on the table tops (up to 3), child 0 "Item" the tea being made.
+			GameObject[] locks;
+			km.glass = PlatesC(k, 3, 480f, out locks);
+			for (int i = 0; i < 3; i++) km.glass[i].name = "Glass" + (i + 1);
+			km.tableTopLockobj = locks;
+			SpecialItem2C(k, 1700f, 160f);
+			RestC(km);
+		}
+
+		/// City 10 (cityID 9): IcecreamKitchenManager has no serving code (no taps, no CheckProduct), so only what the
+		/// level's own code reaches is laid out: the bin whose collider the level switches; customers come and wait.
+		static partial void Icecream(GameObject k, GameObject level, CustomerHandler ch)
+		{
+			k.GetComponent<IcecreamKitchenManager>().dustbin = BinC(k, 1850f, 520f);
+		}
+
+		// ---- shared by the three kitchens ----
+
+		static ScaleCustomers[] ScalesC(CustomerHandler ch)
+		{
+			return ch.Customers.Select(t => new ScaleCustomers { customerobj = t, originalScaleX = 1f, originalScaleY = 1f }).ToArray();
+		}
+
+		/// The bin, with its open and closed looks.
+		static GameObject BinC(GameObject k, float x, float y)
+		{
+			GameObject bin = CityScene.Tappable(k, "DustBin", x, y);
+			Wiring.Child(bin, "open").SetActive(false);
+			Wiring.Child(bin, "close");
+			return bin;
+		}
+
+		/// Plates "Plate1".. (PlateDetails) with child 0 "Item" (the dish); they show as the plate appliance unlocks them.
+		static Transform[] PlatesC(GameObject k, int n, float y, out GameObject[] locks)
+		{
+			var plates = new Transform[n];
+			locks = new GameObject[n];
+			for (int i = 0; i < n; i++)
+			{
+				GameObject plate = CityScene.Tappable(k, "Plate" + (i + 1), 300f + 220f * i, y, typeof(PlateDetails));
+				PlateDetails pd = plate.GetComponent<PlateDetails>();
+				pd.ID = i;
+				pd.isEmpty = true;
+				pd.isUnlocked = true;
+				Wiring.Child(plate, "Item", typeof(SpriteRenderer), typeof(ProductManager)).SetActive(false);
+				plate.SetActive(false);
+				plates[i] = plate.transform;
+				locks[i] = Wiring.Child(k, "SlabLock" + (i + 1));
+			}
+			return plates;
+		}
+
+		/// One chunk per upgrade level (4), each one tappable object named prefix+level, shown by the kitchen.
+		static T[] ChunksC<T>(GameObject k, string prefix, float x, float y) where T : new()
+		{
+			return Enumerable.Range(0, 4).Select(l =>
+			{
+				GameObject go = CityScene.Tappable(k, prefix + l, x, y);
+				go.SetActive(false);
+				T chunk = new T();
+				typeof(T).GetField("obj").SetValue(chunk, new[] { go });
+				return chunk;
+			}).ToArray();
+		}
+		static IngredientChunk[] ChunksC(GameObject k, string prefix, float x, float y) { return ChunksC<IngredientChunk>(k, prefix, x, y); }
+
+		/// A ready product on the counter, one per upgrade level (only the current level's shows).
+		static GameObject[] GlassesC(GameObject k, string prefix, int id, int order, int xp, float x, float y)
+		{
+			return Enumerable.Range(0, 4).Select(l =>
+			{
+				GameObject go = CityScene.Tappable(k, prefix + l, x, y, typeof(ProductDetails));
+				go.GetComponent<ProductDetails>().ID = id;
+				// The price set in the scene: the city's product of that order id (the kitchen sets it again once unlocked).
+				ProductUpgrade pu = UpgradeManager.productUpgradePerCity[Global.cityID].productUpgrade.FirstOrDefault(p => p.productID == order);
+				go.GetComponent<ProductDetails>().price = pu == null ? 0 : pu.price[Math.Min(l, pu.price.Length - 1)];
+				go.GetComponent<ProductDetails>().XP = xp;
+				go.SetActive(l == 0);
+				return go;
+			}).ToArray();
+		}
+
+		/// The drink machines (BeverageManager): each cup "Main Beverage" under its machine, whose child 1 is the
+		/// drop and child 2 the tray.
+		static void DrinksC(int n, float x, float y)
+		{
+			BeverageManager bm = Wiring.Get<BeverageManager>();
+			var cups = new GameObject[n];
+			var machines = new GameObject[n];
+			for (int i = 0; i < n; i++)
+			{
+				machines[i] = Wiring.Child(bm.gameObject, "DrinkMachine" + (i + 1), typeof(DispenserDetails));
+				machines[i].GetComponent<DispenserDetails>().ID = i;
+				cups[i] = CityScene.Tappable(machines[i], "Main Beverage", x + 200f * i, y, typeof(BeverageDispenser), typeof(ProductDetails));
+				cups[i].GetComponent<BeverageDispenser>().ID = i;
+				Wiring.Child(machines[i], "Drop", typeof(ParticleSystem));
+				Wiring.Child(machines[i], "Tray");
+				machines[i].SetActive(false);
+			}
+			bm.colaDispencer = cups.Select(c => c.GetComponent<BeverageDispenser>()).ToArray();
+			bm.productDetails = cups.Select(c => c.GetComponent<ProductDetails>()).ToArray();
+			bm.spriteRanderer = cups.Select(c => c.GetComponent<SpriteRenderer>()).ToArray();
+			bm.colaTransform = cups.Select(c => c.transform).ToArray();
+			bm.colaDrop = machines.Select(m => m.transform.GetChild(1).GetComponent<ParticleSystem>()).ToArray();
+			bm.steamParticle = machines.Select(m => Wiring.Child(m, "Steam", typeof(ParticleSystem)).GetComponent<ParticleSystem>()).ToArray();
+			bm.shadow = machines.Select(m => Wiring.Child(m, "Shadow")).ToArray();
+			bm.pos = cups.Select(c => c.transform.localPosition).ToArray();
+			bm.colaDropPos = new Vector3[n];
+			bm.colaSprites = Enumerable.Range(0, 4).Select(l => new ColaSprites { sprites = new Sprite[2], spriteName = new string[2] }).ToArray();
+		}
+
+		/// The dessert stand (SpecialItem2, tapped as "SpecialItem Parent"): 5 pieces, each with its shadow.
+		static void SpecialItem2C(GameObject k, float x, float y)
+		{
+			SpecialItem2 si = Wiring.Get<SpecialItem2>();
+			GameObject stand = CityScene.Tappable(si.gameObject, "SpecialItem Parent", x, y);
+			si.gameObject.AddComponent<BoxCollider>();
+			si.specialItem2SpriteRenderer = Enumerable.Range(0, 5).Select(i => Wiring.Child(stand, "Piece" + i, typeof(SpriteRenderer)).GetComponent<SpriteRenderer>()).ToArray();
+			si.shadowObj = Enumerable.Range(0, 5).Select(i => Wiring.Child(si.gameObject, "Shadow" + i)).ToArray();
+		}
+
+		/// The manager's other object lists (pickers, locks, particles, chunks of items not laid out) get blank
+		/// entries, one per upgrade level.
+		static void RestC(Component km)
+		{
+			foreach (var f in km.GetType().GetFields().Where(f => !f.IsStatic && f.FieldType.IsArray))
+			{
+				Type e = f.FieldType.GetElementType();
+				var a = (Array)f.GetValue(km);
+				if ((a == null || a.Length == 0) && (e == typeof(GameObject) || e == typeof(Transform) || e == typeof(ParticleSystem)))
+					CityScene.Size(km, f.Name, 8);
+				// Chunks of items not laid out: their tap target and the copy taken (obj[0], obj[1]), hidden.
+				var objField = e.GetField("obj");
+				if (a != null && objField != null && objField.FieldType == typeof(GameObject[]))
+					for (int l = 0; l < a.Length; l++)
+						if (((GameObject[])objField.GetValue(a.GetValue(l))).Length == 0)
+							objField.SetValue(a.GetValue(l), Enumerable.Range(0, 2).Select(i =>
+							{
+								GameObject go = Wiring.Child(km.gameObject, f.Name + l + "_" + i, typeof(SpriteRenderer), typeof(ProductDetails));
+								go.SetActive(false);
+								return go;
+							}).ToArray());
+			}
+		}
+	}
+}

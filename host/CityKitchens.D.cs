@@ -1,0 +1,230 @@
+// The kitchens of cities 12-15 (Global.cityID 11-14): fish and chips, alpine, tapas and space street. Each lays out
+// the objects its manager's code finds by name, path, child index or inspector field (see CityScene.Pasta).
+using System;
+using System.Linq;
+using UnityEngine;
+
+namespace Host
+{
+	public static partial class CityKitchens
+	{
+		static GameObject[] Row(GameObject parent, string prefix, int n, float x, float y, params Type[] components)
+		{
+			return Enumerable.Range(0, n).Select(i => CityScene.Tappable(parent, prefix + i, x + 160f * i, y, components)).ToArray();
+		}
+
+		/// Chunks by upgrade level: the objects of chunk l are named prefix+l (the tap target first).
+		static IngredientChunk[] Chunks(GameObject parent, string prefix, int parts, float x, float y)
+		{
+			return Enumerable.Range(0, 4).Select(l => new IngredientChunk { obj = Enumerable.Range(0, parts).Select(p =>
+			{
+				GameObject go = CityScene.Tappable(parent, prefix + l, x, y);
+				go.SetActive(false);
+				return go;
+			}).ToArray() }).ToArray();
+		}
+
+		/// The drink machines (BeverageManager): each cup "Main Beverage" under its machine, whose child 2 is the tray.
+		static void Drinks(int n, float x, float y)
+		{
+			BeverageManager bm = Wiring.Get<BeverageManager>();
+			var cups = new GameObject[n];
+			var machines = new GameObject[n];
+			for (int i = 0; i < n; i++)
+			{
+				machines[i] = Wiring.Child(bm.gameObject, "DrinkMachine" + (i + 1), typeof(DispenserDetails));
+				machines[i].GetComponent<DispenserDetails>().ID = i;
+				cups[i] = CityScene.Tappable(machines[i], "Main Beverage", x + 200f * i, y, typeof(BeverageDispenser), typeof(ProductDetails));
+				cups[i].GetComponent<BeverageDispenser>().ID = i;
+				Wiring.Child(machines[i], "Drop", typeof(ParticleSystem));
+				Wiring.Child(machines[i], "Tray");
+				machines[i].SetActive(false);
+			}
+			bm.colaDispencer = cups.Select(c => c.GetComponent<BeverageDispenser>()).ToArray();
+			bm.productDetails = cups.Select(c => c.GetComponent<ProductDetails>()).ToArray();
+			bm.spriteRanderer = cups.Select(c => c.GetComponent<SpriteRenderer>()).ToArray();
+			bm.colaTransform = cups.Select(c => c.transform).ToArray();
+			bm.colaDrop = machines.Select(m => m.transform.GetChild(1).GetComponent<ParticleSystem>()).ToArray();
+			bm.steamParticle = machines.Select(m => Wiring.Child(m, "Steam", typeof(ParticleSystem)).GetComponent<ParticleSystem>()).ToArray();
+			bm.shadow = machines.Select(m => Wiring.Child(m, "Shadow")).ToArray();
+			bm.pos = cups.Select(c => c.transform.localPosition).ToArray();
+			bm.colaDropPos = new Vector3[n];
+			bm.colaSprites = Enumerable.Range(0, 4).Select(l => new ColaSprites { sprites = new Sprite[2], spriteName = new string[2] }).ToArray();
+		}
+
+		/// Plates (slabs) with their locks and particles; child 0 "Item" holds the dish.
+		static Transform[] Plates(GameObject k, int n, float y, out GameObject[] locks, out GameObject[] particles)
+		{
+			var plates = new Transform[n];
+			locks = new GameObject[n];
+			particles = new GameObject[n];
+			for (int i = 0; i < n; i++)
+			{
+				GameObject plate = CityScene.Tappable(k, "Plate" + (i + 1), 300f + 220f * i, y, typeof(PlateDetails));
+				plate.GetComponent<PlateDetails>().ID = i;
+				// Taller than the hand: a dragged item is held above the finger (the kitchens' offsetY).
+				plate.GetComponent<BoxCollider>().size = new Vector3(200f, 260f, 1f);
+				Wiring.Child(plate, "Item", typeof(SpriteRenderer), typeof(ProductManager));
+				plate.GetComponent<PlateDetails>().isEmpty = true;
+				plate.GetComponent<PlateDetails>().isUnlocked = true;
+				plate.SetActive(false);
+				plates[i] = plate.transform;
+				locks[i] = Wiring.Child(k, "SlabLock" + (i + 1));
+				particles[i] = Wiring.Child(k, "PlateParticle" + (i + 1));
+			}
+			return plates;
+		}
+
+		static ScaleCustomers[] Scales(CustomerHandler ch)
+		{
+			return ch.Customers.Select(t => new ScaleCustomers { customerobj = t, originalScaleX = 1f, originalScaleY = 1f }).ToArray();
+		}
+
+		/// City 12 (cityID 11): cod battered and fried in pans, put on plates; crumpets from the crumpet pan, chips
+		/// from the deep fryer, cider from the taps, sauces, the bin.
+		static partial void FishAndChips(GameObject kitchen, GameObject level, CustomerHandler ch)
+		{
+			GameObject k = kitchen;
+			FishAndChipsKitchenManager km = k.GetComponent<FishAndChipsKitchenManager>();
+			km.inputType = InputType.SelectAndPut;
+			km.resultScreen = Wiring.Get<LevelResultState>().resultScreen;
+			km.scaleCustomers = Scales(ch);
+			km.deliveryItemOrignalScale = new[] { 0.5f, 0.4f, 0.4f, 0.4f };
+			km.slab = Plates(k, 4, 300f, out km.slabLock, out km.plateParticleObject);
+			km.pastaReadyParticleObject = km.slab.Select(s => Wiring.Child(s.gameObject, "Ready", typeof(ParticleSystem)).GetComponent<ParticleSystem>()).ToArray();
+			// Pans: child 0 is the cod (renamed as it cooks: "BeerBatter_CodCooking", "CodCooked", "Cod_Burnt").
+			km.fryingPan = Pans(k, 4, 520f, out km.fryingPanParentObj);
+			foreach (Transform pan in km.fryingPan) pan.GetChild(0).GetComponent<IngredientDetails>().ID = 86;
+			km.fryingPanCodCombination = Enumerable.Range(0, 4).Select(l => new FryingPanIngredientsCombinations { sprite = new Sprite[3], spriteName = new string[3] }).ToArray();
+			// The counter: plate stack, cod, the batter bowls (the battered cod on each), ketchup and mustard with shadows.
+			km.plateChunk = Chunks(k, "PlateChunk_", 1, 100f, 300f);
+			km.codChunk = Chunks(k, "CodChunk_", 1, 100f, 160f);
+			km.ketchupChunk = Chunks(k, "Ketchup_", 2, 1700f, 300f);
+			km.mustardChunk = Chunks(k, "Mustard_", 2, 1850f, 300f);
+			km.mushyBeansChunk = Chunks(k, "MushyBeans_", 2, 1700f, 160f);
+			km.kechupChunkShadow = Wiring.Child(k, "KetchupShadow");
+			km.mustardChunkShadow = Wiring.Child(k, "MustardShadow");
+			for (int l = 0; l < 4; l++) { Wiring.Child(km.kechupChunkShadow, "Shadow" + l).SetActive(false); Wiring.Child(km.mustardChunkShadow, "Shadow" + l).SetActive(false); }
+			km.beerBatter = Enumerable.Range(0, 3).Select(i => Wiring.Child(k, "BeerBatter" + i, typeof(SpriteRenderer))).ToArray();
+			km.beerBatterCodRaw = Row(k, "BeerBatter_Cod_Raw", 3, 100f, 660f);
+			foreach (GameObject raw in km.beerBatterCodRaw) raw.SetActive(false);
+			km.beerBatterlock = Enumerable.Range(0, 3).Select(i => Wiring.Child(k, "BeerBatterLock" + i)).ToArray();
+			km.beerbatter = Enumerable.Range(0, 4).Select(l => new Beerbatter { beerbatterSprite = new Sprite[3], beerbatterSpriteWithCod = new Sprite[3],
+				beerbatterSpriteName = new string[3], beerbatterSpriteWithCodName = new string[3] }).ToArray();
+			km.dustbin = CityScene.Tappable(k, "DustBin", 1850f, 520f);
+			Wiring.Child(km.dustbin, "open").SetActive(false);
+			Wiring.Child(km.dustbin, "close");
+			// The food warmer's slots, each holding a cod (child 0, the "Storage" is what the cod is dropped on).
+			km.storage = Enumerable.Range(0, 3).Select(i =>
+			{
+				GameObject st = CityScene.Tappable(k, "Storage" + (i + 1), 1300f + 150f * i, 660f, typeof(StorageDetails));
+				Wiring.Child(st, "Cooked Ingredients", typeof(SpriteRenderer), typeof(BoxCollider), typeof(IngredientDetails)).SetActive(false);
+				Wiring.Child(st, "Shadow");
+				st.SetActive(false);
+				return st.transform;
+			}).ToArray();
+			// The deep fryer (HandCutChipsFryer) and its chips, each on its tissue.
+			km.deepFryer = CityScene.Tappable(k, "DeepFryer", 1000f, 160f, typeof(HandCutChipsFryer));
+			HandCutChipsFryer fryer = km.deepFryer.GetComponent<HandCutChipsFryer>();
+			fryer.deepFryerParent = km.deepFryer;
+			foreach (string f in new[] { "deepFryerOnSprite", "deepFryerOffSprite", "handCutChipsSprite" }) CityScene.Size(fryer, f, 8);
+			fryer.handCutChips = Row(k, "HandCutChips_", 3, 1000f, 300f);
+			foreach (GameObject chip in fryer.handCutChips) Wiring.Child(chip, "Chips", typeof(SpriteRenderer));
+			km.handCutChipsTissue = Enumerable.Range(0, 3).Select(i => Wiring.Child(k, "Tissue" + i)).ToArray();
+			// The crumpet pan (CrumpetPanmaker): tapped as "Crumpetpan", its crumpets "Crumpet_<i>" are served.
+			km.crumpetPan = Wiring.Child(k, "CrumpetPan", typeof(SpriteRenderer), typeof(CrumpetPanmaker));
+			CrumpetPanmaker cp = km.crumpetPan.GetComponent<CrumpetPanmaker>();
+			cp.crumpetPan = CityScene.Tappable(km.crumpetPan, "Crumpetpan", 1300f, 160f);
+			cp.crumpet = Row(km.crumpetPan, "Crumpet_", 3, 1300f, 300f, typeof(ProductDetails));
+			foreach (GameObject c in cp.crumpet) c.SetActive(false);
+			cp.crumpetBatterRaw = Enumerable.Range(0, 3).Select(i => Wiring.Child(km.crumpetPan, "Batter" + i)).ToArray();
+			foreach (GameObject b in cp.crumpetBatterRaw) b.SetActive(false);
+			CityScene.Size(cp, "crumpetPanSprite", 8);
+			CityScene.Size(cp, "crumpetSprite", 8);
+			cp.readyParticle = Wiring.Child(km.crumpetPan, "Ready", typeof(ParticleSystem)).GetComponent<ParticleSystem>();
+			// Cider taps: three machines, each with its tap knobs.
+			Drinks(3, 1300f, 420f);
+			km.nobOnBeverage = Enumerable.Range(0, 3).Select(i => Wiring.Child(k, "NobOn" + i, typeof(SpriteRenderer))).ToArray();
+			km.nobOffBeverage = Enumerable.Range(0, 3).Select(i => Wiring.Child(k, "NobOff" + i, typeof(SpriteRenderer))).ToArray();
+			km.cherryTratTray = CityScene.Tappable(k, "SpecialItem Parent", 1850f, 660f).GetComponent<BoxCollider>();
+		}
+
+		/// Pans under their parent, each with its dish as child 0.
+		static Transform[] Pans(GameObject k, int n, float y, out Transform parent)
+		{
+			GameObject pans = Wiring.Child(k, "FryingPans");
+			parent = pans.transform;
+			return Enumerable.Range(0, n).Select(i =>
+			{
+				GameObject pan = Wiring.Child(pans, "FryingPan" + (i + 1), typeof(SpriteRenderer), typeof(FryingPanDetails));
+				pan.transform.position = new Vector3(300f + 140f * i, y, 0f);
+				CityScene.Tappable(pan, "Dish", 300f + 140f * i, y, typeof(IngredientDetails)).SetActive(false);
+				pan.GetComponent<FryingPanDetails>().enabled = false;
+				pan.SetActive(false);
+				return pan.transform;
+			}).ToArray();
+		}
+
+		/// City 13 (cityID 12): sausages and rosti in pans, pretzel buns and sauces on plates. Its manager has no
+		/// touch handlers in the game's code (only StartGameplay and CheckProduct), so the level loads and its
+		/// customers come and order, but nothing can be made or served.
+		static partial void Alpine(GameObject kitchen, GameObject level, CustomerHandler ch)
+		{
+			GameObject k = kitchen;
+			AlpineKitchenManager km = k.GetComponent<AlpineKitchenManager>();
+			km.inputType = InputType.SelectAndPut;
+			km.resultScreen = Wiring.Get<LevelResultState>().resultScreen;
+			km.scaleCustomers = Scales(ch);
+			GameObject[] particles;
+			km.slab = Plates(k, 4, 300f, out km.slabLock, out particles);
+			km.plateParticleObject = particles;
+			km.fryingPan = Pans(k, 4, 520f, out km.fryingPanParentObj);
+			km.autoCookerImage = Wiring.Child(k, "AutoCookerImage", typeof(SpriteRenderer));
+			// Sauces and buns: the bottle or bun on the tray (obj 0) and the one picked up (obj 1) of each level.
+			km.ketchupChunk = Chunks(k, "Ketchup_", 2, 1700f, 300f);
+			km.mustardChunk = Chunks(k, "Mustard_", 2, 1850f, 300f);
+			km.curryChunk = Chunks(k, "Curry_", 2, 1700f, 160f);
+			km.pretzelBunChunk = Chunks(k, "PretzelBun_", 2, 100f, 160f);
+			km.plateChunk = Chunks(k, "PlateChunk_", 1, 100f, 300f);
+			km.dustbin = CityScene.Tappable(k, "DustBin", 1850f, 520f);
+		}
+
+		/// City 14 (cityID 13): calamari, patatas bravas and more in pans, frescas from the taps. Like Alpine, its
+		/// manager has no touch handlers in the game's code: the level loads and customers order.
+		static partial void Tapas(GameObject kitchen, GameObject level, CustomerHandler ch)
+		{
+			GameObject k = kitchen;
+			TapasKitchenManager km = k.GetComponent<TapasKitchenManager>();
+			km.inputType = InputType.SelectAndPut;
+			km.resultScreen = Wiring.Get<LevelResultState>().resultScreen;
+			km.scaleCustomers = Scales(ch);
+			GameObject[] particles;
+			km.slab = Plates(k, 4, 300f, out km.slabLock, out particles);
+			km.plateParticleObject = particles;
+			// Pans 0-2, 3-5, 6-8 and 9-11 cook one dish each.
+			km.fryingPan = Pans(k, 12, 520f, out km.fryingPanParentObj);
+			Drinks(1, 1300f, 660f);
+			// A fresca's order bubble shows the glass on itself and on its child 0.
+			foreach (GameObject b in ch.item.Where(b => b.GetComponent<ProductDetails>().ID >= 643 && b.GetComponent<ProductDetails>().ID <= 646))
+				Wiring.Child(b, "Glass", typeof(SpriteRenderer));
+			km.dustbin = CityScene.Tappable(k, "DustBin", 1850f, 520f);
+		}
+
+		/// City 15 (cityID 14): star steak and more in pans, drinks from the taps. Like Alpine, its manager has no
+		/// touch handlers in the game's code: the level loads and customers order.
+		static partial void SpaceStreet(GameObject kitchen, GameObject level, CustomerHandler ch)
+		{
+			GameObject k = kitchen;
+			SpaceStreetKitchenManager km = k.GetComponent<SpaceStreetKitchenManager>();
+			km.inputType = InputType.SelectAndPut;
+			km.resultScreen = Wiring.Get<LevelResultState>().resultScreen;
+			km.scaleCustomers = Scales(ch);
+			GameObject[] particles;
+			km.slab = Plates(k, 4, 300f, out km.slabLock, out particles);
+			km.plateParticleObject = particles;
+			km.fryingPan = Pans(k, 12, 520f, out km.fryingPanParentObj);
+			Drinks(3, 1300f, 660f);
+			km.dustbin = CityScene.Tappable(k, "DustBin", 1850f, 520f);
+		}
+	}
+}

@@ -1,0 +1,95 @@
+using System;
+using System.Linq;
+using Host;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	/// <summary>
+	/// Level 1 of the cities 2-5 (Global.cityID 1-4) from a fresh data folder, on the kitchens the host lays out
+	/// (Host.CityKitchens.A): the pizza city played with the game's own touch code; the others (whose managers have no
+	/// tap handlers) started, their customers coming in.
+	/// </summary>
+	public class KitchenATests : EngineTest
+	{
+		public override void Dispose()
+		{
+			Play.Leave();
+			base.Dispose();
+		}
+
+		/// The city's level 1 started from its map, the level running, its manager awake and started.
+		void ToLevel1(int city)
+		{
+			Play.ToLevelMap(DataFolder, city);
+			MenuSystem.instance.GetComponent<LevelSelection>().SelectLevel(0);
+			Assert.True(Boot.RunUntil(() => Play.Screen() == StateID.InGameState && GameManager.instance != null
+				&& GameManager.instance.isActiveAndEnabled && CustomerHandler.instance.customerDetails.Count > 0, 30f), "level 1");
+			Boot.RunUntil(() => false, 0.5f);
+		}
+
+		/// The waiting figure whose order bubble is the product.
+		static Transform Ordering(int product)
+		{
+			return CustomerHandler.instance.Customers.FirstOrDefault(t => t.gameObject.activeSelf && !t.GetComponent<MoveCustomer>().isComing
+				&& t.Cast<Transform>().Any(c => c.name == product.ToString()));
+		}
+
+		static void Drag(Vector3 from, Vector3 to)
+		{
+			Engine.PointerDown(from);
+			Boot.Frame();
+			for (int i = 1; i <= 5; i++)
+			{
+				Engine.PointerMove(Vector3.Lerp(from, to, i / 5f));
+				Boot.Frame();
+			}
+			Engine.PointerUp(to);
+			Boot.Frame();
+			Boot.Frame();
+		}
+
+		/// Pizza: the first order (12) is a round pizza with cheese. The base tapped onto a plate, the cheese dragged
+		/// onto it, the plate into an oven; once baked, the pizza dragged from the oven to the customer; the bill's coin.
+		/// (The first-pizza tutorial is taken as done: nothing in the game starts its hints.)
+		[Fact]
+		public void Pizza_Level1_CheesePizzaBakedServedAndPaid()
+		{
+			Global.isPizzaFirstOrderOnBoardingDone = true;
+			ToLevel1(1);
+			Assert.StartsWith("= ", Boot.Command("tap Ingredient_PizzaBaseRound_0"));
+			Assert.StartsWith("= ", Boot.Command("drag PizzaCheese_0 Plate1"));
+			Assert.Equal(12, PizzaKitchenManager.instance.slab[0].GetChild(0).GetComponent<ProductManager>().productID);
+			Assert.StartsWith("= ", Boot.Command("drag Plate1 Slot1"));
+			Transform oven = PizzaKitchenManager.instance.pizzaOven[0];
+			Assert.True(Boot.RunUntil(() => oven.Find("Item").GetComponent<ProductManager>().isItemPrepared, 20f), "the pizza baked");
+			Transform customer = null;
+			Assert.True(Boot.RunUntil(() => (customer = Ordering(12)) != null, 40f), "the customer ordering 12 waits");
+			Drag(oven.position, customer.position);
+			GameObject coin = null;
+			Assert.True(Boot.RunUntil(() => (coin = CustomerSpawnHandler.instance.coinObj.FirstOrDefault(g => g.activeSelf)) != null, 10f), "the bill's coin");
+			Drag(coin.transform.position, coin.transform.position);
+			Assert.True(GameManager.coinsCollected > 0);
+			Assert.Contains(CustomerHandler.instance.customerDetails, c => c.IsCoinCollected);
+		}
+
+		/// Maxicon, bakery, sandwich: the kitchen wakes and runs, and the first customer comes in and orders.
+		[Theory]
+		[InlineData(2)]
+		[InlineData(3)]
+		[InlineData(4)]
+		public void Level1_KitchenStartsAndCustomersOrder(int city)
+		{
+			ToLevel1(city);
+			Assert.True(CityKitchenManager(city).isActiveAndEnabled, "the kitchen runs");
+			Assert.True(Boot.RunUntil(() => CustomerHandler.instance.customerDetails.Any(c => c.IsOrdered), 20f), "a customer ordered");
+		}
+
+		static MonoBehaviour CityKitchenManager(int city)
+		{
+			Type type = city == 2 ? typeof(MaxiconKitchenManager) : city == 3 ? typeof(BakeryKitchenManager) : typeof(SandwichKitchenManager);
+			return (MonoBehaviour)UnityEngine.Object.FindObjectOfType(type);
+		}
+	}
+}

@@ -1,0 +1,80 @@
+using System;
+using System.IO;
+using System.Linq;
+using Host;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	/// <summary>
+	/// Level 1 of the cities 6-8 (Global.cityID 5-7: Asian, BBQ and breakfast street) from a fresh data folder, on the
+	/// kitchens the host lays out (Host.CityKitchens.B). These three managers hold no touch code in the game's sources
+	/// (no OnMouse*Custom; GameManager hands taps only to cities 0, 1, 8, 10 and 11), so no order can be served by taps
+	/// yet. Each test checks what works: the kitchen wakes and lays itself out without an exception, the first customer
+	/// comes and orders, and the city's own setup (drinks brewing, merchandise priced) runs.
+	/// </summary>
+	public class KitchenBTests : EngineTest
+	{
+		readonly TextWriter oldError = Console.Error;
+		readonly StringWriter log = new StringWriter();
+
+		public override void Dispose()
+		{
+			Play.Leave();
+			Boot.KeepLog = false;
+			Console.SetError(oldError);
+			base.Dispose();
+		}
+
+		/// The city's level 1 from its map, run until a customer waits with an order bubble; the figure. No exception
+		/// came from the kitchen's scripts (the manager, the level's sprite loading, the drinks, the appetizer fryer).
+		Transform ToFirstOrder(int city, string manager)
+		{
+			Boot.KeepLog = true;
+			Console.SetError(log);
+			Play.ToLevelMap(DataFolder, city);
+			MenuSystem.instance.GetComponent<LevelSelection>().SelectLevel(0);
+			Assert.True(Boot.RunUntil(() => Play.Screen() == StateID.InGameState && GameManager.instance != null
+				&& GameManager.instance.isActiveAndEnabled && CustomerHandler.instance.customerDetails.Count > 0, 30f), "level 1");
+			Transform customer = null;
+			Assert.True(Boot.RunUntil(() => (customer = CustomerHandler.instance.Customers.FirstOrDefault(t => t.gameObject.activeSelf
+				&& !t.GetComponent<MoveCustomer>().isComing && t.childCount > CustomerHandler.customerDefaultChildCount)) != null, 20f), "a customer waits with an order");
+			string[] errors = log.ToString().Split(new[] { "Exception: " }, StringSplitOptions.None).Skip(1)
+				.Where(e => new[] { manager, "AssignSprites", "BeverageManager", "PotatoWedgesManager" }.Any(e.Contains)).ToArray();
+			Assert.True(errors.Length == 0, string.Join("\n", errors));
+			return customer;
+		}
+
+		/// Asian street: the first customer orders noodles (189); the plates are out and the tea pot brews green tea (213).
+		[Fact]
+		public void Asian_Level1_KitchenWakesTheFirstCustomerOrdersAndTheTeaBrews()
+		{
+			Transform customer = ToFirstOrder(5, "AsianKitchenManager");
+			Assert.Equal("189", customer.GetChild(customer.childCount - 1).name);
+			Assert.True(AsianKitchenManager.instance.slab[0].gameObject.activeSelf, "StartGameplay laid out the plates");
+			Assert.True(Boot.RunUntil(() => BeverageManager.instance.productDetails[0].ID == 213, 15f), "green tea brewed");
+		}
+
+		/// BBQ street: the first customer orders 216; plates and side trays are out and the cotton candy is priced.
+		[Fact]
+		public void BBQ_Level1_KitchenWakesAndTheFirstCustomerOrders()
+		{
+			Transform customer = ToFirstOrder(6, "BBQKitchenManager");
+			Assert.Equal("216", customer.GetChild(customer.childCount - 1).name);
+			BBQKitchenManager km = BBQKitchenManager.instance;
+			Assert.True(km.slab[0].gameObject.activeSelf && km.tray[0].gameObject.activeSelf, "StartGameplay laid out plates and trays");
+			Assert.Equal(UpgradeManager.productUpgradePerCity[6].productUpgrade[3].price[0], km.cottonCandy[0].GetComponent<ProductDetails>().price);
+		}
+
+		/// Breakfast street: the first customer orders 257; the plates are out and the juice machine squeezes orange juice (248).
+		[Fact]
+		public void Breakfast_Level1_KitchenWakesTheFirstCustomerOrdersAndTheJuiceIsMade()
+		{
+			Transform customer = ToFirstOrder(7, "BreakfastKitchenManager");
+			Assert.Equal("257", customer.GetChild(customer.childCount - 1).name);
+			Assert.True(BreakfastKitchenManager.instance.slab[0].gameObject.activeSelf, "StartGameplay laid out the plates");
+			Assert.True(Boot.RunUntil(() => BeverageManager.instance.productDetails[0].ID == 248, 15f), "orange juice made");
+		}
+	}
+}
