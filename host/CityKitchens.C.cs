@@ -25,6 +25,18 @@ namespace Host
 			km.slab = PlatesC(k, 3, 300f, out km.slabLock);
 			km.WaffleSlab = CityScene.Tappable(k, "WaffleSlab", 1000f, 520f, typeof(ProductManager));
 			km.plateChunk = ChunksC(k, "PlateChunk_", 100f, 300f);
+			// The waffle maker (appliance 1: up to 3 waffles a batch), its cooked waffles stacked as Waffle_0.. (the
+			// top one tappable).
+			WaffleMaker wm = CityScene.Tappable(k, "WaffleMaker", 600f, 160f, typeof(WaffleMaker)).GetComponent<WaffleMaker>();
+			CityScene.Tables(wm, 8);
+			wm.wafflemachineBase = Wiring.Child(wm.gameObject, "Base", typeof(SpriteRenderer));
+			wm.wafflemachineOpenClose = Wiring.Child(wm.gameObject, "Lid", typeof(SpriteRenderer));
+			wm.waffleStack = Enumerable.Range(0, 3).Select(i =>
+			{
+				GameObject w = CityScene.Tappable(wm.gameObject, "Waffle_" + i, 600f, 300f + 20f * i, typeof(IngredientDetails));
+				w.SetActive(false);
+				return w;
+			}).ToArray();
 
 			// The shakes on the counter, one glass per upgrade level (productUpgrade[1] and [2] pick the level),
 			// served as they are (ProductDetails 369 vanilla, 370 chocolate).
@@ -128,7 +140,7 @@ namespace Host
 				pd.ID = i;
 				pd.isEmpty = true;
 				pd.isUnlocked = true;
-				Wiring.Child(plate, "Item", typeof(SpriteRenderer), typeof(ProductManager)).SetActive(false);
+				Wiring.Child(plate, "Item", typeof(SpriteRenderer), typeof(ProductManager));
 				plate.SetActive(false);
 				plates[i] = plate.transform;
 				locks[i] = Wiring.Child(k, "SlabLock" + (i + 1));

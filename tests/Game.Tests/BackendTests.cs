@@ -28,6 +28,7 @@ namespace Game.Tests
             WebRequest.DefaultWebProxy = new WebProxy(server.ProxyUrl);
             // What a fresh launch starts with (these live on in the test process).
             PBManager.FetchAppData = false;
+            PBManager.saveDataCalled = false;
             PBManager.User = null;
             Global.ServerTime = string.Empty;
             Engine.SceneBuilder = Host.BootScenes.Build;
