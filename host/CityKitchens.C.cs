@@ -24,6 +24,11 @@ namespace Host
 			// waffle is dressed; the plate stack a plate is taken from (PlateChunk_<level>).
 			km.slab = PlatesC(k, 3, 300f, out km.slabLock);
 			km.WaffleSlab = CityScene.Tappable(k, "WaffleSlab", 1000f, 520f, typeof(ProductManager));
+			foreach (Transform t in km.slab.Select(p => p.GetChild(0)).Concat(new[] { km.WaffleSlab.transform }))
+				WaffleStackC(t.gameObject);
+			// Drop targets: what is carried is held offsetY (7% of the screen) above the pointer.
+			foreach (Transform t in km.slab.Concat(new[] { km.WaffleSlab.transform }))
+				t.GetComponent<BoxCollider>().size = new Vector3(180f, 240f, 1f);
 			km.plateChunk = ChunksC(k, "PlateChunk_", 100f, 300f);
 			// The waffle maker (appliance 1: up to 3 waffles a batch), its cooked waffles stacked as Waffle_0.. (the
 			// top one tappable).
@@ -112,6 +117,22 @@ namespace Host
 			k.GetComponent<IcecreamKitchenManager>().dustbin = BinC(k, 1850f, 520f);
 		}
 
+		/// The layers of a dressed waffle, by ingredient id (the kitchen shows a layer when its ingredient is on): the
+		/// waffle, the syrups (each with its drizzle over the ice cream), the ice cream, the fruit.
+		static void WaffleStackC(GameObject dish)
+		{
+			var layers = new[] { ("W", 57), ("Chs", 58), ("Ss", 62), ("Ms", 63), ("Bs", 65), ("I", 64), ("B", 59), ("Str", 60), ("Bb", 61) };
+			foreach (var (name, id) in layers)
+			{
+				GameObject layer = Wiring.Child(dish, name, typeof(SpriteRenderer), typeof(IngredientDetails));
+				layer.GetComponent<IngredientDetails>().ID = id;
+				// A syrup's drizzle over the ice cream (UpdateWaffleSlabAccordingtoUpgrade reads child 0 of the layers it
+				// takes for syrups by the Ingredients ids, so every layer has one).
+				Wiring.Child(layer, "OnIcecream", typeof(SpriteRenderer)).SetActive(false);
+				layer.SetActive(false);
+			}
+		}
+
 		// ---- shared by the three kitchens ----
 
 		static ScaleCustomers[] ScalesC(CustomerHandler ch)
@@ -149,18 +170,15 @@ namespace Host
 		}
 
 		/// One chunk per upgrade level (4), each one tappable object named prefix+level, shown by the kitchen.
-		static T[] ChunksC<T>(GameObject k, string prefix, float x, float y) where T : new()
+		static IngredientChunk[] ChunksC(GameObject k, string prefix, float x, float y)
 		{
 			return Enumerable.Range(0, 4).Select(l =>
 			{
 				GameObject go = CityScene.Tappable(k, prefix + l, x, y);
 				go.SetActive(false);
-				T chunk = new T();
-				typeof(T).GetField("obj").SetValue(chunk, new[] { go });
-				return chunk;
+				return new IngredientChunk { obj = new[] { go } };
 			}).ToArray();
 		}
-		static IngredientChunk[] ChunksC(GameObject k, string prefix, float x, float y) { return ChunksC<IngredientChunk>(k, prefix, x, y); }
 
 		/// A ready product on the counter, one per upgrade level (only the current level's shows).
 		static GameObject[] GlassesC(GameObject k, string prefix, int id, int order, int xp, float x, float y)

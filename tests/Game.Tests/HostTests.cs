@@ -1,0 +1,123 @@
+using System;
+using Host;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+namespace Game.Tests
+{
+	/// <summary>
+	/// The host (Host.Boot) from a fresh data folder, played with the player's commands only (the game's own button
+	/// handlers, taps and drags): the agreement, the guest login against the stand-in server, the demo level the game
+	/// sends a fresh player to, the level map's "tap level 1" hint, then the main menu, City1 and its level 1.
+	/// </summary>
+	public class HostTests : EngineTest
+	{
+		[Fact]
+		public void FreshPlayerBootsToTheMainMenuThroughTheFirstTimeFlow()
+		{
+			ToMainMenu();
+			Assert.Equal("CitySelectionState", Say("show MenuSystem.CurrentStateID"));
+			Assert.Equal("True", Say("show Global.IsDemoLevelCompleted"));
+			Assert.Equal("False", Say("show ServerDataHandler.OpenDemoLevel"));
+		}
+
+		[Fact]
+		public void CityAndLevelChosenCustomersArriveOneIsServedAndPays()
+		{
+			ToMainMenu();
+			Say("press CitySelectionState.OnSelectCity 0");
+			Until(() => SceneManager.GetActiveScene().name == "City1" && State() == StateID.LevelSelectionState, 20f, "City1's level map");
+			Say("press LevelSelection.SelectLevel 0");
+			Until(() => State() == StateID.InGameState && !Boot.Command("show MoveCustomer.name").StartsWith("!"), 20f, "a customer");
+			Assert.Equal("1", Say("show Global.levelNumber"));
+			string customer = Say("show MoveCustomer.name");
+			// Level 1's first customer orders red sauce pasta.
+			Say("tap Ingredient0_0");
+			Say("tap Ingredient1_Raw0");
+			Until(() => GameObject.Find("Ingredient1_Cooked0") != null, 20f, "the sauce");
+			Say("drag Ingredient1_Cooked0 Plate1");
+			Say("drag Plate1 " + customer);
+			Say("wait 2");
+			Assert.Equal("0", Say("show GameManager.coinsCollected"));
+			Say("tap Coin_Gold");
+			Assert.True(int.Parse(Say("show GameManager.coinsCollected")) > 0, "the customer did not pay");
+		}
+
+		/// From a fresh data folder to the main menu as a fresh player gets there: agreement, guest login, the demo
+		/// level (three customers), its result's exit, City1's level map with the "tap level 1" hint, level 1, and
+		/// home from its pause menu.
+		private void ToMainMenu()
+		{
+			// Statics an earlier test in this process may have left (a fresh process starts with these).
+			Global.isGamePlayState = false;
+			Global.loadLevelSelectionScreen = Global.loadCitySelectionState = Global.loadCitySelectionStateFromIngame = false;
+			Global.loadExteriorUpgradeScreen = Global.loadInteriorUpgradeScreen = false;
+			MenuSystem.isBackDisabled = false;
+			CitySelectionState.isPlayButtonClicked = false;
+			Time.timeScale = 1f;
+			Boot.Start(DataFolder);
+			Until(() => SceneManager.GetActiveScene().name == "AgreementScene", 2f, "the agreement");
+			Say("wait 1");
+			Say("press AgreementChecker.DisableAgreementPopup");
+			Until(() => ServerDataHandler.instance != null && ServerDataHandler.instance.facebookButtonParent.activeSelf, 60f, "the sign-in buttons");
+			Say("press ServerDataHandler.GuestLogin");
+
+			// The demo level: pasta for the first customer, coffee for the next two.
+			Until(() => Hint() == InGameBoardingIDs.tapOnPastaMsg, 60f, "the demo level");
+			Assert.Equal("City1", Say("show scene"));
+			Say("tap Ingredient0_0");
+			Until(() => Hint() == InGameBoardingIDs.tapOnRedSauceMsg, 5f, "the sauce hint");
+			Say("tap Ingredient1_Raw0");
+			Until(() => Hint() == InGameBoardingIDs.tapNPourRedSauceMsg, 20f, "the cooked sauce");
+			Say("drag Ingredient1_Cooked0 Plate1");
+			Say("drag Plate1 " + Say("show MoveCustomer.name"));
+			Say("wait 2");
+			Say("tap Coin_Gold");
+			Until(() => Hint() == InGameBoardingIDs.coffeeReadyTapAndHandOverMsg, 30f, "the coffee hint");
+			Say("drag \"Main Beverage\" " + Say("show MoveCustomer.name"));
+			Say("wait 2");
+			Say("tap Coin_Gold");
+			Say("wait 12");
+			Say("drag \"Main Beverage\" " + Say("show MoveCustomer.name"));
+			Say("wait 2");
+			Say("tap Coin_Gold");
+			Until(() => State() == StateID.LevelResultState && Hint() == InGameBoardingIDs.LevelResultHandOnBoarding, 10f, "the demo's result");
+
+			// The result's exit takes a fresh player to City1's level map, where the hint wants level 1 tapped.
+			Say("press LevelResultState.ExitInGame");
+			Until(() => Hint() == InGameBoardingIDs.LevelSelectionTapLevel1Again && State() == StateID.LevelSelectionState, 20f, "the level 1 hint");
+			Say("press LevelSelection.SelectLevel 0");
+			Until(() => State() == StateID.InGameState && Global.isWelcomingOnBoardingDone, 20f, "level 1");
+			Say("press InGameState.OnClickPauseButton");
+			Until(() => State() == StateID.PauseMenuState, 5f, "the pause menu");
+			Say("press PauseMenuState.OnClickPauseScreenEvents 3");
+			Until(() => SceneManager.GetActiveScene().name == "MainMenu" && State() == StateID.CitySelectionState, 20f, "the main menu");
+			Say("wait 1");
+		}
+
+		/// Runs a command line as the host does; returns its answer without the "= ".
+		private static string Say(string line)
+		{
+			string answer = Boot.Command(line).Trim();
+			Assert.True(answer.StartsWith("= "), line + " -> " + answer);
+			return answer.Substring(2);
+		}
+
+		private static void Until(Func<bool> cond, float maxSeconds, string what)
+		{
+			Assert.True(Boot.RunUntil(cond, maxSeconds), "never reached " + what + " (scene " + SceneManager.GetActiveScene().name + ")"
+				+ " back " + MenuSystem.isBackDisabled + " ob " + (OnBoarding.instance != null && OnBoarding.instance.onBoardingPlaying) + " " + Hint() + " " + State() + " city " + Global.cityID);
+		}
+
+		private static StateID State() { return MenuSystem.instance != null ? MenuSystem.instance.CurrentStateID : (StateID)(-1); }
+
+		private static InGameBoardingIDs Hint() { return OnBoarding.instance != null ? OnBoarding.instance.currentBoardingID : InGameBoardingIDs.defaultID; }
+
+		public override void Dispose()
+		{
+			Boot.Stop();
+			base.Dispose();
+		}
+	}
+}
