@@ -43,6 +43,17 @@ namespace Host
 				return w;
 			}).ToArray();
 
+			// The syrup bottles and the fruit (one per upgrade level, named prefix+level): the tapped bottle is also what
+			// the kitchen copies to drag (its IngredientDetails id goes on the slab or the plate).
+			km.chocolateSyrupChunk = PickC(k, "ChocolateSyrup_", 58, 800f, 160f, out km.chocolateSyrup);
+			km.strawberrySyrupChunk = PickC(k, "StrawberrySyrup_", 62, 920f, 160f, out km.strawberrySyrup);
+			km.mappleSyrupChunk = PickC(k, "MapleSyrup_", 63, 1040f, 160f, out km.mappleSyrup);
+			km.blueberrySyrupChunk = PickC(k, "BlueberrySyrup_", 65, 1160f, 160f, out km.blueberrySyrup);
+			km.bananaChunk = PickC(k, "Banana_", 59, 1280f, 160f, out km.banana);
+			km.strawberryChunk = PickC(k, "StrawBerry_", 60, 1400f, 160f, out km.strawberry);
+			km.blackberryChunk = PickC(k, "Blackberry_", 61, 1520f, 160f, out km.blackberry);
+			km.icecreamChunk = PickC(k, "IceCream_", 64, 100f, 160f, out km.icecream);
+
 			// The shakes on the counter, one glass per upgrade level (productUpgrade[1] and [2] pick the level),
 			// served as they are (ProductDetails 369 vanilla, 370 chocolate).
 			km.vanilaMilkShake = GlassesC(k, "VanilaMilkShake_", 369, 360, Products.waffletValinal_MilkShakeXP, 1300f, 300f);
@@ -178,6 +189,20 @@ namespace Host
 				go.SetActive(false);
 				return new IngredientChunk { obj = new[] { go } };
 			}).ToArray();
+		}
+
+		/// An ingredient at each upgrade level (4): one tappable object named prefix+level with its IngredientDetails id,
+		/// hidden until the kitchen shows the current level's.
+		static PizzaJalapenoChunk[] PickC(GameObject k, string prefix, int id, float x, float y, out GameObject[] copies)
+		{
+			copies = Enumerable.Range(0, 4).Select(l =>
+			{
+				GameObject go = CityScene.Tappable(k, prefix + l, x, y, typeof(IngredientDetails));
+				go.GetComponent<IngredientDetails>().ID = id;
+				go.SetActive(false);
+				return go;
+			}).ToArray();
+			return copies.Select(go => new PizzaJalapenoChunk { obj = new[] { go } }).ToArray();
 		}
 
 		/// A ready product on the counter, one per upgrade level (only the current level's shows).

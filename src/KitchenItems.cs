@@ -224,14 +224,14 @@ public enum IngredientUpgradeIndex
 public enum IngredientsUpgrade
 {
 	Waffle,
-	Icecream,
-	Strawberry_Syrup_Bottle,
-	Maple_Syrup_Bottle,
-	Blueberry_Syrup_Bottle,
 	Chocolate_Syrup_Bottle,
+	Banana_Icecream,
 	Strawberry_Ice_Cream,
 	BlackBerry_IceCream,
-	Banana_Icecream
+	Strawberry_Syrup_Bottle,
+	Maple_Syrup_Bottle,
+	Icecream,
+	Blueberry_Syrup_Bottle
 }
 
 /// <summary>
@@ -407,18 +407,26 @@ public enum e_SandwichKitchen
 	SandwichKitchen_ChocochipCookies = 188
 }
 
+/// <summary>
+/// The dishes that end Waffle street's level 1 and level 15 tutorials (ProductManager numbers the dishes):
+/// the waffle with chocolate syrup, and the waffle with ice cream and strawberry syrup.
+/// </summary>
 public enum e_customer_ordered_waffleID
 {
-	Waffle = 350,
-	True_belgian_waffle
+	Waffle = 272,
+	True_belgian_waffle = 352
 }
 
+/// <summary>
+/// Waffle street's drinks and cupcake as ordered: the ids of the ProductDetails served for them (the red
+/// velvet hot chocolate 368, the shakes 369 and 370, the cupcake 371).
+/// </summary>
 public enum e_customer_ordered_drinkID
 {
-	Vanilla_shake = 360,
-	Chocolate_shake,
-	Red_velvet_hot_chocolate,
-	CupCake
+	Vanilla_shake = 369,
+	Chocolate_shake = 370,
+	Red_velvet_hot_chocolate = 368,
+	CupCake = 371
 }
 
 /// <summary>

@@ -116,12 +116,12 @@ public class MoveCustomer : MonoBehaviour
 				KitchenManager.instance.StartPreparingMainBeverage();
 			}
 		}
-		// The fish and chips tutorial (level 1) starts with its first customer in the same way.
-		else if (Global.cityID == 11 && OnBoarding.instance.onBoardingPlaying && OnBoarding.instance.currentBoardingID == InGameBoardingIDs.defaultID)
+		// The waffle, bubble tea and fish and chips tutorials (level 1) start with their first customer in the same way.
+		else if ((Global.cityID == 8 || Global.cityID == 10 || Global.cityID == 11) && Global.levelNumber == 1 && OnBoarding.instance.onBoardingPlaying && OnBoarding.instance.currentBoardingID == InGameBoardingIDs.defaultID)
 		{
 			OnBoarding.instance.disableTimer = true;
 			OnBoarding.instance.timeBeforeOnBoarding = Time.time;
-			OnBoarding.instance.DisplayInGameOnBoarding(InGameBoardingIDs.FirstCustomerFishAndChips);
+			OnBoarding.instance.DisplayInGameOnBoarding(Global.cityID == 8 ? InGameBoardingIDs.FirstCustomerInWaffleStreet : Global.cityID == 10 ? InGameBoardingIDs.LetsmakeBubbleTea : InGameBoardingIDs.FirstCustomerFishAndChips);
 		}
 	}
 

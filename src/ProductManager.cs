@@ -72,6 +72,7 @@ public class ProductManager : MonoBehaviour
 	public void SetPlateItemsForBubbleTea(int ingredientID)
 	{
 		AddIngredient(ingredientID, null);
+		productID = ProductOf(teaRows, teaToppings);
 	}
 
 	public void SetPlateItemsForFishAndChips(int ingredientID)
@@ -90,6 +91,7 @@ public class ProductManager : MonoBehaviour
 		if (ingredientID != -1)
 		{
 			AddIngredient(ingredientID, null);
+			ShowWaffleLayers();
 			return;
 		}
 		ProductManager stack = source != null ? source.GetComponent<ProductManager>() : null;
@@ -111,6 +113,68 @@ public class ProductManager : MonoBehaviour
 		isItemPrepared = stack.isItemPrepared;
 		matched = true;
 		added = true;
+		ShowWaffleLayers();
+	}
+
+	/// <summary>
+	/// A waffle dish shows the layers (children with IngredientDetails: W, Chs, I...) of the ingredients it holds,
+	/// and takes its product id.
+	/// </summary>
+	void ShowWaffleLayers()
+	{
+		productID = ProductOf(waffleRows, waffleFruits);
+		foreach (Transform layer in transform)
+		{
+			IngredientDetails details = layer.GetComponent<IngredientDetails>();
+			if (details != null)
+			{
+				layer.gameObject.SetActive(ingredientIDs.Contains(details.ID));
+			}
+		}
+	}
+
+	/// <summary>
+	/// Waffle street's dishes, 7 ids a row (the ids WaffleKitchenManager's CheckProduct takes for plates): the slab's
+	/// base and syrup (waffle 57, ice cream 64; chocolate 58, strawberry 62, maple 63, blueberry 65 syrup) pick the
+	/// row, the fruit put on the plate (banana 59, strawberry 60, blackberry 61: none, one or two) the place in it.
+	/// Level 1's tutorial dish, the waffle with chocolate syrup, is 272; level 15's, the waffle with ice cream and
+	/// strawberry syrup, 352; level 25's, the ice cream with blueberry syrup, 312.
+	/// </summary>
+	static readonly Dictionary<string, int> waffleRows = new Dictionary<string, int>()
+	{
+		{ "57,58,", 272 }, { "57,62,", 288 }, { "57,63,", 296 }, { "64,65,", 312 }, { "57,65,", 336 }, { "57,62,64,", 352 }, { "57,58,64,", 360 }
+	};
+	static readonly string[] waffleFruits = { "", "59,", "60,", "61,", "59,60,", "59,61,", "60,61," };
+
+	/// <summary>
+	/// The bubble teas, 8 ids a row from 476 (the ids BubbleTeaKitchenManager's CheckProduct takes for teas): the
+	/// flavour (lime and matcha 77, taro and lavender 78, coconut and vanilla 79, mango and passion fruit 80,
+	/// blueberry and blackberry 82, strawberry and raspberry 83) picks the row, the toppings (boba 84, whipped cream
+	/// 76, fruit garnish 81: none, one, two or all) the place in it. Level 1's tutorial tea, lime and matcha with
+	/// boba and whipped cream, is 480.
+	/// </summary>
+	static readonly Dictionary<string, int> teaRows = new Dictionary<string, int>()
+	{
+		{ "77,", 476 }, { "78,", 484 }, { "79,", 492 }, { "80,", 500 }, { "82,", 508 }, { "83,", 516 }
+	};
+	static readonly string[] teaToppings = { "", "84,", "76,", "81,", "76,84,", "81,84,", "76,81,", "76,81,84," };
+
+	/// <summary>
+	/// The product of the ingredients: the row whose key is the ingredients not among the extras, and the place of
+	/// the extras in that row; -1 if the dish is none of them.
+	/// </summary>
+	int ProductOf(Dictionary<string, int> rows, string[] extras)
+	{
+		List<int> main = new List<int>();
+		List<int> rest = new List<int>();
+		foreach (int id in ingredientIDs)
+		{
+			if (System.Array.Exists(extras, e => e == id + ",")) rest.Add(id);
+			else main.Add(id);
+		}
+		int row;
+		int place = System.Array.IndexOf(extras, Key(rest));
+		return rows.TryGetValue(Key(main), out row) && place >= 0 ? row + place : -1;
 	}
 
 	/// <summary>

@@ -26,16 +26,17 @@ public class Products
 
 /// <summary>
 /// XP of every ingredient by ingredient id, from the game config's "IngredientDetails" object
-/// ("xp": list or comma-separated, index = ingredient id); and the Waffle street ingredient ids.
+/// ("xp": list or comma-separated, index = ingredient id); and the Waffle street ingredient ids (57-65, the
+/// id less 57 being the ingredient's place in the city's upgrade table, as WaffleKitchenManager reads them).
 /// </summary>
 public class Ingredients
 {
 	public const int Waffle = 57;
-	public const int Icecream = 58;
-	public const int StrawberrySyrup = 59;
-	public const int MappleSyrup = 60;
-	public const int BlueberrySyrup = 61;
-	public const int ChocolateSyrup = 62;
+	public const int ChocolateSyrup = 58;
+	public const int StrawberrySyrup = 62;
+	public const int MappleSyrup = 63;
+	public const int Icecream = 64;
+	public const int BlueberrySyrup = 65;
 
 	public static int[] IngredientXP = new int[100];
 

@@ -27,7 +27,7 @@ namespace Game.Tests
 		{
 			ToMainMenu();
 			Say("press CitySelectionState.OnSelectCity 0");
-			Until(() => SceneManager.GetActiveScene().name == "City1" && State() == StateID.LevelSelectionState, 20f, "City1's level map");
+			Until(() => Shows("City1", StateID.LevelSelectionState), 20f, "City1's level map");
 			Say("press LevelSelection.SelectLevel 0");
 			Until(() => State() == StateID.InGameState && !Boot.Command("show MoveCustomer.name").StartsWith("!"), 20f, "a customer");
 			Assert.Equal("1", Say("show Global.levelNumber"));
@@ -92,8 +92,7 @@ namespace Game.Tests
 			Say("press InGameState.OnClickPauseButton");
 			Until(() => State() == StateID.PauseMenuState, 5f, "the pause menu");
 			Say("press PauseMenuState.OnClickPauseScreenEvents 3");
-			Until(() => SceneManager.GetActiveScene().name == "MainMenu" && State() == StateID.CitySelectionState, 20f, "the main menu");
-			Say("wait 1");
+			Until(() => Shows("MainMenu", StateID.CitySelectionState), 20f, "the main menu");
 		}
 
 		/// Runs a command line as the host does; returns its answer without the "= ".
@@ -108,6 +107,12 @@ namespace Game.Tests
 		{
 			Assert.True(Boot.RunUntil(cond, maxSeconds), "never reached " + what + " (scene " + SceneManager.GetActiveScene().name + ")"
 				+ " back " + MenuSystem.isBackDisabled + " ob " + (OnBoarding.instance != null && OnBoarding.instance.onBoardingPlaying) + " " + Hint() + " " + State() + " city " + Global.cityID);
+		}
+
+		/// The scene shows the screen and takes taps: its loading cloud has opened.
+		private static bool Shows(string scene, StateID screen)
+		{
+			return SceneManager.GetActiveScene().name == scene && State() == screen && !MenuSystem.instance.cloudObject.activeInHierarchy;
 		}
 
 		private static StateID State() { return MenuSystem.instance != null ? MenuSystem.instance.CurrentStateID : (StateID)(-1); }
