@@ -65,8 +65,13 @@ namespace Host
 			km.pizzaPepperoni = PartsIngredients(kitchen, "Pepperoni_", 12, 250f, 450f);
 			km.pizzaJalapeno = PartsIngredients(kitchen, "Jalapeno_", 13, 400f, 450f);
 			// The chicken wings (fried by PotatoWedgesManager) and their plates.
-			km.appetizerRaw = Enumerable.Range(0, 8).Select(l => PartsInactive(CityScene.Tappable(kitchen, "Appetizer_Raw", 1000f, 150f))).ToArray();
+			km.appetizerRaw = Enumerable.Range(0, 8).Select(l => PartsInactive(CityScene.Tappable(kitchen, "Appetizer_Raw", 1450f, 450f))).ToArray();
 			km.appetizerPlates = Enumerable.Range(0, 3).Select(i => PartsPlated(CityScene.Tappable(kitchen, "AppetizerPlate" + (i + 1), 1000f + 130f * i, 450f))).ToArray();
+			// The wings' fryer (PotatoWedgesManager): the raw wings tapped start it, the wings come out onto the appetizer
+			// plates (as many as the fryer's capacity).
+			PotatoWedgesManager pw = Wiring.Get<PotatoWedgesManager>();
+			pw.raw = km.appetizerRaw.Select(a => a.GetComponent<SpriteRenderer>()).ToArray();
+			pw.potatoWedges = km.appetizerPlates.Select(p => PartsInactive(Wiring.Child(p, "Wings", typeof(SpriteRenderer), typeof(ProductDetails)))).ToArray();
 			PartsDrinks(23, 1700f, 330f);
 		}
 

@@ -1,4 +1,3 @@
-using System.Collections;
 using UnityEngine;
 
 public partial class AlpineKitchenManager : MonoBehaviour
@@ -57,53 +56,14 @@ public partial class AlpineKitchenManager : MonoBehaviour
         dustbin.GetComponent<BoxCollider>().enabled = false;
     }
 
-    /// <summary>
-    /// Order bubbles (the children past a figure's own) go back to their resting scale.
-    /// </summary>
     void ResetCustomerOrderScale()
     {
-        for (int i = 0; i < CustomerHandler.instance.Customers.Length; i++)
-        {
-            MoveCustomer moveCustomer = CustomerHandler.instance.Customers[i].GetComponent<MoveCustomer>();
-            if (moveCustomer.customerDetail != null && moveCustomer.customerDetail.Count > 0)
-            {
-                for (int j = CustomerHandler.instance.Customers[i].childCount - 1; j >= CustomerHandler.customerDefaultChildCount; j--)
-                {
-                    CustomerHandler.instance.Customers[i].GetChild(j).localScale = new Vector3(deliveryItemOrignalScale[0], deliveryItemOrignalScale[0], 1f);
-                }
-            }
-        }
+        KitchenShared.ResetCustomerOrderScale(deliveryItemOrignalScale);
     }
 
     private void CheckAllCoinsCollected()
     {
-        if (!Global.isCollectAllCoinsOnBoardingDone)
-        {
-            int temp = 0;
-            for (int i = 0; i < CustomerSpawnHandler.instance.coinObj.Length; i++)
-            {
-                // Counts coins that are placed at a customer spot and still visible.
-                if (CustomerSpawnHandler.instance.coinObj[i].GetComponent<CoinValue>().placeID != -1 && CustomerSpawnHandler.instance.coinObj[i].gameObject.activeSelf)
-                {
-                    temp++;
-                }
-            }
-            // The collect-all-coins tutorial starts when exactly three coins are waiting.
-            if (temp == 3)
-            {
-                StartCoroutine(DelayCoinCollect());
-                OnBoarding.instance.onBoardingPlaying = true;
-                OnBoarding.instance.disableTimer = true;
-                OnBoarding.instance.timeBeforeOnBoarding = Time.time;
-            }
-        }
-    }
-
-    IEnumerator DelayCoinCollect()
-    {
-        StartCoroutine(OnBoarding.instance.DisplayOnBoardingAfterDelay(InGameBoardingIDs.collectAllCoins, 1f));
-        yield return new WaitForSeconds(0.25f);
-        Time.timeScale = 0;
+        KitchenShared.CheckAllCoinsCollected(this);
     }
 
     /// <summary>
@@ -111,46 +71,7 @@ public partial class AlpineKitchenManager : MonoBehaviour
     /// </summary>
     public void ResetProgress()
     {
-        isItemSelected = false;
-        itemSelected = null;
-        if (selectedObject != null)
-        {
-            selectedObject.transform.localScale = new Vector3(scaleX, scaleY, selectedObject.transform.localScale.z);
-            Destroy(selectedObject);
-        }
-        scaleX = 0f;
-        scaleY = 0f;
-        doScale = true;
-        selectedObject = null;
-        for (int i = 0; i < slab.Length; i++)
-        {
-            if (slab[i].childCount > 0 && slab[i].GetChild(0).GetComponent<ProductManager>() != null)
-            {
-                slab[i].GetChild(0).GetComponent<ProductManager>().Reset();
-                slab[i].GetChild(0).gameObject.SetActive(false);
-            }
-            if (slab[i].GetComponent<PlateDetails>() != null)
-            {
-                slab[i].GetComponent<PlateDetails>().ResetPlate();
-            }
-        }
-        for (int i = 0; i < fryingPan.Length; i++)
-        {
-            if (fryingPan[i].GetComponent<FryingPanDetails>() != null)
-            {
-                fryingPan[i].GetComponent<FryingPanDetails>().ResetAfterPuttingInRightPlace();
-            }
-            else if (fryingPan[i].childCount > 0)
-            {
-                fryingPan[i].GetChild(0).gameObject.SetActive(false);
-            }
-        }
-        for (int i = 0; i < CustomerHandler.instance.Customers.Length; i++)
-        {
-            CustomerHandler.instance.Customers[i].gameObject.SetActive(false);
-        }
-        CustomerHandler.instance.customerDetails.Clear();
-        CustomerHandler.instance.customerDetailsForTotal.Clear();
+        KitchenShared.ResetProgress(ref isItemSelected, ref itemSelected, ref selectedObject, ref scaleX, ref scaleY, ref doScale, slab, fryingPan);
     }
 
     /// <summary>
@@ -168,14 +89,7 @@ public partial class AlpineKitchenManager : MonoBehaviour
     /// </summary>
     void ChangeItemSpriteAccordingToUpgradeLevel()
     {
-        int level = UpgradeManager.applianceUpgradePerCity[Global.cityID].applianceUpgrade[(int)PlateUpgradeType.AlpinePlates].upgradeLevel;
-        for (int i = 0; i < slab.Length; i++)
-        {
-            if (level < plateSprites.Length && slab[i].GetComponent<SpriteRenderer>() != null)
-            {
-                slab[i].GetComponent<SpriteRenderer>().sprite = plateSprites[level];
-            }
-        }
+        KitchenShared.ChangePlateSpriteAccordingToUpgradeLevel((int)PlateUpgradeType.AlpinePlates, slab, plateSprites);
     }
 
     public static int targetSausageMaker;

@@ -58,35 +58,9 @@ public partial class BakeryKitchenManager : MonoBehaviour
     /// </summary>
     public void ResetProgress()
     {
-        isItemSelected = false;
-        itemSelected = null;
-        if (selectedObject != null)
-        {
-            selectedObject.transform.localScale = new Vector3(scaleX, scaleY, selectedObject.transform.localScale.z);
-            Destroy(selectedObject);
-        }
-        scaleX = 0f;
-        scaleY = 0f;
-        doScale = true;
-        selectedObject = null;
-        for (int i = 0; i < slab.Length; i++)
-        {
-            if (slab[i].childCount > 0 && slab[i].GetChild(0).GetComponent<ProductManager>() != null)
-            {
-                slab[i].GetChild(0).GetComponent<ProductManager>().Reset();
-                slab[i].GetChild(0).gameObject.SetActive(false);
-            }
-            if (slab[i].GetComponent<PlateDetails>() != null)
-            {
-                slab[i].GetComponent<PlateDetails>().ResetPlate();
-            }
-        }
-        for (int i = 0; i < CustomerHandler.instance.Customers.Length; i++)
-        {
-            CustomerHandler.instance.Customers[i].gameObject.SetActive(false);
-        }
-        CustomerHandler.instance.customerDetails.Clear();
-        CustomerHandler.instance.customerDetailsForTotal.Clear();
+        KitchenShared.ClearSelection(ref isItemSelected, ref itemSelected, ref selectedObject, ref scaleX, ref scaleY, ref doScale);
+        KitchenShared.ResetPlates(slab);
+        KitchenShared.HideCustomers();
     }
 
     /// <summary>
@@ -94,14 +68,7 @@ public partial class BakeryKitchenManager : MonoBehaviour
     /// </summary>
     public bool CheckForDishRemainAtLevelEnd()
     {
-        for (int i = 0; i < slab.Length; i++)
-        {
-            if (slab[i].childCount > 0 && slab[i].GetChild(0).GetComponent<ProductManager>() != null && slab[i].GetChild(0).GetComponent<ProductManager>().productID != -1)
-            {
-                return false;
-            }
-        }
-        return true;
+        return KitchenShared.NoDishLeftOnPlates(slab);
     }
 
     /// <summary>
@@ -115,15 +82,7 @@ public partial class BakeryKitchenManager : MonoBehaviour
 
     public void StartPreparingMainBeverage()
     {
-        // Only dispensers whose parent StartGameplay switched on start preparing.
-        for (int i = 0; i < BeverageManager.instance.colaDispencer.Length; i++)
-        {
-            if (BeverageManager.instance.colaDispencer[i].transform.parent.gameObject.activeSelf)
-            {
-                BeverageManager.instance.colaDrop[i].gameObject.SetActive(true);
-                BeverageManager.instance.StartNow(i);
-            }
-        }
+        KitchenShared.StartPreparingMainBeverage();
     }
 
     /// <summary>

@@ -123,6 +123,17 @@ public class MoveCustomer : MonoBehaviour
 			OnBoarding.instance.timeBeforeOnBoarding = Time.time;
 			OnBoarding.instance.DisplayInGameOnBoarding(Global.cityID == 8 ? InGameBoardingIDs.FirstCustomerInWaffleStreet : Global.cityID == 10 ? InGameBoardingIDs.LetsmakeBubbleTea : InGameBoardingIDs.FirstCustomerFishAndChips);
 		}
+		// The first pizza order (level 1) starts the pizza tutorial; the second customer, sent for by it, its last hint.
+		else if (Global.cityID == 1 && Global.levelNumber == 1 && OnBoarding.instance.onBoardingPlaying && !Global.isPizzaFirstOrderOnBoardingDone && (!OnBoarding.instance.pizzaOrderedFirstTime || OnBoarding.instance.spawnSecondCustomerForOnBoarding))
+		{
+			if (!OnBoarding.instance.pizzaOrderedFirstTime)
+			{
+				OnBoarding.instance.disableTimer = true;
+				OnBoarding.instance.timeBeforeOnBoarding = Time.time;
+			}
+			OnBoarding.instance.DisplayInGameOnBoarding(OnBoarding.instance.pizzaOrderedFirstTime ? InGameBoardingIDs.pizzaInAdvanceAnotherCustomerMsg : InGameBoardingIDs.roundPizzatapOnTheBaseMsg);
+			OnBoarding.instance.pizzaOrderedFirstTime = true;
+		}
 	}
 
 	void Wait()

@@ -30,17 +30,7 @@ public partial class PizzaKitchenManager : MonoBehaviour
 
     public void DestroySelected()
     {
-        if (selectedObject != null)
-        {
-            selectedObject.transform.localScale = new Vector3(scaleX, scaleY, selectedObject.transform.localScale.z);
-            Destroy(selectedObject);
-            scaleX = scaleY = 0;
-            doScale = true;
-            selectedObject = null;
-
-            for (int i = 0; i < slab.Length; i++)
-                slab[i].transform.localScale = new Vector3(platesOrignalScale, platesOrignalScale, slab[i].transform.localScale.z);
-        }
+        KitchenShared.DestroySelected(ref selectedObject, ref scaleX, ref scaleY, ref doScale, slab, platesOrignalScale);
     }
 
     void DisablePlateParticle()

@@ -59,6 +59,13 @@ public class PizzaOven : MonoBehaviour
 			transform.Find("Item").GetComponent<ProductManager>().isItemPrepared = true;
 			SetDoor(true);
 			SoundManager.instance.PlaySFX(SoundState.SFX_ITEM_READY);
+			// The tutorials' wait for the oven ends when the pizza is baked: the next hint asks to take it out.
+			InGameBoardingIDs waiting = OnBoarding.instance.currentBoardingID;
+			if (OnBoarding.instance.onBoardingPlaying && (waiting == InGameBoardingIDs.roundPizzaIsBakingMsg || waiting == InGameBoardingIDs.pizzaInAdvancewaitMsg || waiting == InGameBoardingIDs.tomatoSaucePizzaWaitMsg))
+			{
+				OnBoarding.instance.HideInGameOnBoarding(waiting);
+				OnBoarding.instance.DisplayInGameOnBoarding(waiting == InGameBoardingIDs.roundPizzaIsBakingMsg ? InGameBoardingIDs.roundPizzaIsDoneBakingMsg : waiting == InGameBoardingIDs.pizzaInAdvancewaitMsg ? InGameBoardingIDs.pizzaInAdvanceReadyMsg : InGameBoardingIDs.tomatoSaucePizzaPizzaReadyMsg);
+			}
 		}
 	}
 

@@ -29,14 +29,14 @@ namespace Game.Tests
 			Say("press CitySelectionState.OnSelectCity 0");
 			Until(() => Shows("City1", StateID.LevelSelectionState), 20f, "City1's level map");
 			Say("press LevelSelection.SelectLevel 0");
-			Until(() => State() == StateID.InGameState && !Boot.Command("show MoveCustomer.name").StartsWith("!"), 20f, "a customer");
+			Until(() => State() == StateID.InGameState && Waiting() != null, 20f, "a customer");
 			Assert.Equal("1", Say("show Global.levelNumber"));
-			string customer = Say("show MoveCustomer.name");
+			string customer = Waiting();
 			// Level 1's first customer orders red sauce pasta.
-			Say("tap Ingredient0_0");
-			Say("tap Ingredient1_Raw0");
-			Until(() => GameObject.Find("Ingredient1_Cooked0") != null, 20f, "the sauce");
-			Say("drag Ingredient1_Cooked0 Plate1");
+			Say("tap " + Shown("Ingredient0_"));
+			Say("tap " + Shown("Ingredient1_Raw"));
+			Until(() => Shown("Ingredient1_Cooked") != null, 20f, "the sauce");
+			Say("drag " + Shown("Ingredient1_Cooked") + " Plate1");
 			Say("drag Plate1 " + customer);
 			Say("wait 2");
 			Assert.Equal("0", Say("show GameManager.coinsCollected"));
@@ -56,6 +56,8 @@ namespace Game.Tests
 			MenuSystem.isBackDisabled = false;
 			CitySelectionState.isPlayButtonClicked = false;
 			Time.timeScale = 1f;
+			// The kitchen's upgrade levels, read again from the fresh PlayerPrefs (an earlier test may have bought some).
+			if (UpgradeManager.applianceUpgradePerCity != null) UpgradeManager.LoadUpgradeLevel();
 			Boot.Start(DataFolder);
 			Until(() => SceneManager.GetActiveScene().name == "AgreementScene", 2f, "the agreement");
 			Say("wait 1");
@@ -66,20 +68,20 @@ namespace Game.Tests
 			// The demo level: pasta for the first customer, coffee for the next two.
 			Until(() => Hint() == InGameBoardingIDs.tapOnPastaMsg, 60f, "the demo level");
 			Assert.Equal("City1", Say("show scene"));
-			Say("tap Ingredient0_0");
+			Say("tap " + Shown("Ingredient0_"));
 			Until(() => Hint() == InGameBoardingIDs.tapOnRedSauceMsg, 5f, "the sauce hint");
-			Say("tap Ingredient1_Raw0");
+			Say("tap " + Shown("Ingredient1_Raw"));
 			Until(() => Hint() == InGameBoardingIDs.tapNPourRedSauceMsg, 20f, "the cooked sauce");
-			Say("drag Ingredient1_Cooked0 Plate1");
-			Say("drag Plate1 " + Say("show MoveCustomer.name"));
+			Say("drag " + Shown("Ingredient1_Cooked") + " Plate1");
+			Say("drag Plate1 " + Waiting());
 			Say("wait 2");
 			Say("tap Coin_Gold");
 			Until(() => Hint() == InGameBoardingIDs.coffeeReadyTapAndHandOverMsg, 30f, "the coffee hint");
-			Say("drag \"Main Beverage\" " + Say("show MoveCustomer.name"));
+			Say("drag \"Main Beverage\" " + Waiting());
 			Say("wait 2");
 			Say("tap Coin_Gold");
 			Say("wait 12");
-			Say("drag \"Main Beverage\" " + Say("show MoveCustomer.name"));
+			Say("drag \"Main Beverage\" " + Waiting());
 			Say("wait 2");
 			Say("tap Coin_Gold");
 			Until(() => State() == StateID.LevelResultState && Hint() == InGameBoardingIDs.LevelResultHandOnBoarding, 10f, "the demo's result");
@@ -95,6 +97,24 @@ namespace Game.Tests
 			Until(() => Shows("MainMenu", StateID.CitySelectionState), 20f, "the main menu");
 		}
 
+		/// The customer at the counter (not walking off), as the player sees it; null when none.
+		private static string Waiting()
+		{
+			MoveCustomer waiting = null;
+			foreach (MoveCustomer c in UnityEngine.Object.FindObjectsOfType<MoveCustomer>())
+				if (c.isActiveAndEnabled && !c.isGoing && waiting == null) waiting = c;
+			return waiting != null ? waiting.name : null;
+		}
+
+		/// The name of the shown object (of the kitchen's upgrade level) whose name starts with prefix.
+		private static string Shown(string prefix)
+		{
+			foreach (GameObject root in SceneManager.GetActiveScene().GetRootGameObjects())
+				foreach (Transform t in root.GetComponentsInChildren<Transform>())
+					if (t.name.StartsWith(prefix)) return t.name;
+			return null;
+		}
+
 		/// Runs a command line as the host does; returns its answer without the "= ".
 		private static string Say(string line)
 		{
@@ -105,8 +125,8 @@ namespace Game.Tests
 
 		private static void Until(Func<bool> cond, float maxSeconds, string what)
 		{
-			Assert.True(Boot.RunUntil(cond, maxSeconds), "never reached " + what + " (scene " + SceneManager.GetActiveScene().name + ")"
-				+ " back " + MenuSystem.isBackDisabled + " ob " + (OnBoarding.instance != null && OnBoarding.instance.onBoardingPlaying) + " " + Hint() + " " + State() + " city " + Global.cityID);
+			Assert.True(Boot.RunUntil(cond, maxSeconds), "never reached " + what + " (scene " + SceneManager.GetActiveScene().name
+				+ ", screen " + State() + ", hint " + Hint() + ", coins " + GameManager.coinsCollected + ")");
 		}
 
 		/// The scene shows the screen and takes taps: its loading cloud has opened.

@@ -50,23 +50,25 @@ namespace Game.Tests
 			Boot.Frame();
 		}
 
-		/// Pizza: the first order (12) is a round pizza with cheese. The base tapped onto a plate, the cheese dragged
-		/// onto it, the plate into an oven; once baked, the pizza dragged from the oven to the customer; the bill's coin.
-		/// (The first-pizza tutorial is taken as done: nothing in the game starts its hints.)
+		/// Pizza, a fresh player: the first order (12) is a round pizza with cheese, made as level 1's own tutorial asks
+		/// (its hints start with the order): the base tapped onto a plate, the cheese dragged onto it, the plate into an
+		/// oven; once baked, the pizza dragged from the oven to the customer; the bill's coin.
 		[Fact]
 		public void Pizza_Level1_CheesePizzaBakedServedAndPaid()
 		{
-			Global.isPizzaFirstOrderOnBoardingDone = true;
 			ToLevel1(1);
+			Transform customer = null;
+			Assert.True(Boot.RunUntil(() => (customer = Ordering(12)) != null, 40f), "the customer ordering 12 waits");
+			Assert.Equal(InGameBoardingIDs.roundPizzatapOnTheBaseMsg, OnBoarding.instance.currentBoardingID);
 			Assert.StartsWith("= ", Boot.Command("tap Ingredient_PizzaBaseRound_0"));
 			Assert.StartsWith("= ", Boot.Command("drag PizzaCheese_0 Plate1"));
 			Assert.Equal(12, PizzaKitchenManager.instance.slab[0].GetChild(0).GetComponent<ProductManager>().productID);
 			Assert.StartsWith("= ", Boot.Command("drag Plate1 Slot1"));
 			Transform oven = PizzaKitchenManager.instance.pizzaOven[0];
 			Assert.True(Boot.RunUntil(() => oven.Find("Item").GetComponent<ProductManager>().isItemPrepared, 20f), "the pizza baked");
-			Transform customer = null;
-			Assert.True(Boot.RunUntil(() => (customer = Ordering(12)) != null, 40f), "the customer ordering 12 waits");
+			Assert.Equal(InGameBoardingIDs.roundPizzaIsDoneBakingMsg, OnBoarding.instance.currentBoardingID);
 			Drag(oven.position, customer.position);
+			Assert.Equal(InGameBoardingIDs.roundPizzacollectMoneyMsg, OnBoarding.instance.currentBoardingID);
 			GameObject coin = null;
 			Assert.True(Boot.RunUntil(() => (coin = CustomerSpawnHandler.instance.coinObj.FirstOrDefault(g => g.activeSelf)) != null, 10f), "the bill's coin");
 			Drag(coin.transform.position, coin.transform.position);

@@ -48,16 +48,32 @@ namespace Game.Tests
 			Boot.Frame();
 		}
 
-		/// Waffle street, a returning player (its tutorial, which serves a dressed waffle, done): the customer ordering a
-		/// vanilla shake (360) gets the shake dragged from the counter, then the bill's coin is tapped.
-		[Fact]
-		public void Waffle_Level1_AVanillaShakeIsServedAndPaid()
+		static void Tap(string name)
 		{
-			Global.isLevel_1_OnboardingInWaffleStreetDone = true;
+			Vector3 at = GameObject.Find(name).transform.position;
+			Drag(at, at);
+		}
+
+		/// Waffle street, a fresh player: level 1's own tutorial is followed (the waffle maker tapped, the waffle and the
+		/// chocolate syrup dragged onto the slab, a plate taken, the dressed waffle put on it and served to the customer
+		/// ordering it, 272), then the bill's coin is tapped.
+		[Fact]
+		public void Waffle_Level1_TheTutorialWaffleIsServedAndPaid()
+		{
 			ToLevel1(8);
 			Transform customer = null;
-			Assert.True(Boot.RunUntil(() => (customer = Ordering(360)) != null, 40f), "the customer ordering 360 waits");
-			Drag(GameObject.Find("VanilaMilkShake_0").transform.position, customer.position);
+			Assert.True(Boot.RunUntil(() => (customer = Ordering(272)) != null, 40f), "the customer ordering 272 waits");
+			Assert.True(Boot.RunUntil(() => OnBoarding.instance.currentBoardingID == InGameBoardingIDs.TapOnWaffleMaker, 15f), "the tutorial asks for the waffle maker");
+			Tap("WaffleMaker");
+			Assert.True(Boot.RunUntil(() => OnBoarding.instance.currentBoardingID == InGameBoardingIDs.DragWaffleToTable, 20f), "the waffle is cooked");
+			Drag(GameObject.Find("Waffle_0").transform.position, GameObject.Find("WaffleSlab").transform.position);
+			Drag(GameObject.Find("ChocolateSyrup_0").transform.position, GameObject.Find("WaffleSlab").transform.position);
+			Assert.True(Boot.RunUntil(() => OnBoarding.instance.currentBoardingID == InGameBoardingIDs.TapOnWafflePlate, 15f), "the tutorial asks for a plate");
+			Tap("PlateChunk_0");
+			Drag(GameObject.Find("WaffleSlab").transform.position, GameObject.Find("Plate1").transform.position);
+			Assert.Equal(272, GameObject.Find("Plate1").transform.GetChild(0).GetComponent<ProductManager>().productID);
+			Drag(GameObject.Find("Plate1").transform.position, customer.position);
+			Assert.True(Global.isLevel_1_OnboardingInWaffleStreetDone, "the tutorial ends with the serve");
 			GameObject coin = null;
 			Assert.True(Boot.RunUntil(() => (coin = CustomerSpawnHandler.instance.coinObj.FirstOrDefault(g => g.activeSelf)) != null, 10f), "the bill's coin");
 			Drag(coin.transform.position, coin.transform.position);
@@ -65,9 +81,8 @@ namespace Game.Tests
 			Assert.Contains(CustomerHandler.instance.customerDetails, c => c.IsServed && c.IsCoinCollected);
 		}
 
-		/// The ice cream city (whose manager has no serving code) and the bubble tea city (whose teas get no product id
-		/// and whose pretzel oven reads an appliance the city's table lacks): the kitchen wakes and the first customer
-		/// comes and orders.
+		/// The ice cream city (whose manager has no serving code) and the bubble tea city (whose flavour makers, boba and
+		/// toppings are not laid out): the kitchen wakes and the first customer comes and orders.
 		[Theory]
 		[InlineData(9, 372)]
 		[InlineData(10, 476)]
