@@ -56,8 +56,8 @@ namespace Host
 
 			// The shakes on the counter, one glass per upgrade level (productUpgrade[1] and [2] pick the level),
 			// served as they are (ProductDetails 369 vanilla, 370 chocolate).
-			km.vanilaMilkShake = GlassesC(k, "VanilaMilkShake_", 369, 360, Products.waffletValinal_MilkShakeXP, 1300f, 300f);
-			km.chocolateMilkShake = GlassesC(k, "ChocolateMilkShake_", 370, 361, Products.waffletChocolate_MilkShakeXP, 1450f, 300f);
+			km.vanilaMilkShake = GlassesC(k, "VanilaMilkShake_", 369, Products.waffletValinal_MilkShakeXP, 1300f, 300f);
+			km.chocolateMilkShake = GlassesC(k, "ChocolateMilkShake_", 370, Products.waffletChocolate_MilkShakeXP, 1450f, 300f);
 
 			// The dome plates (appliance 4, up to 3), shown once unlocked: each Storage<i> holds a dressed waffle under
 			// child 0 and the waffle look as child 2; the release check reads every one's collider.
@@ -206,14 +206,14 @@ namespace Host
 		}
 
 		/// A ready product on the counter, one per upgrade level (only the current level's shows).
-		static GameObject[] GlassesC(GameObject k, string prefix, int id, int order, int xp, float x, float y)
+		static GameObject[] GlassesC(GameObject k, string prefix, int id, int xp, float x, float y)
 		{
 			return Enumerable.Range(0, 4).Select(l =>
 			{
 				GameObject go = CityScene.Tappable(k, prefix + l, x, y, typeof(ProductDetails));
 				go.GetComponent<ProductDetails>().ID = id;
-				// The price set in the scene: the city's product of that order id (the kitchen sets it again once unlocked).
-				ProductUpgrade pu = UpgradeManager.productUpgradePerCity[Global.cityID].productUpgrade.FirstOrDefault(p => p.productID == order);
+				// The price set in the scene: the city's product of that id (the kitchen sets it again once unlocked).
+				ProductUpgrade pu = UpgradeManager.productUpgradePerCity[Global.cityID].productUpgrade.FirstOrDefault(p => p.productID == id);
 				go.GetComponent<ProductDetails>().price = pu == null ? 0 : pu.price[Math.Min(l, pu.price.Length - 1)];
 				go.GetComponent<ProductDetails>().XP = xp;
 				go.SetActive(l == 0);

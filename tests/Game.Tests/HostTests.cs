@@ -50,6 +50,7 @@ namespace Game.Tests
 		private void ToMainMenu()
 		{
 			// Statics an earlier test in this process may have left (a fresh process starts with these).
+			Global.cityID = 0;
 			Global.isGamePlayState = false;
 			Global.loadLevelSelectionScreen = Global.loadCitySelectionState = Global.loadCitySelectionStateFromIngame = false;
 			Global.loadExteriorUpgradeScreen = Global.loadInteriorUpgradeScreen = false;

@@ -85,7 +85,7 @@ namespace Game.Tests
 		/// toppings are not laid out): the kitchen wakes and the first customer comes and orders.
 		[Theory]
 		[InlineData(9, 372)]
-		[InlineData(10, 476)]
+		[InlineData(10, 480)]
 		public void Level1_TheKitchenWakes_AndTheFirstCustomerOrders(int city, int product)
 		{
 			ToLevel1(city);
