@@ -5,6 +5,7 @@ using System;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
+using CompleteProject;
 using Miveria;
 
 namespace Host
@@ -121,6 +122,18 @@ namespace Host
 				typeof(UpgradeManager), typeof(BoostUIHandler), typeof(FacebookManager), typeof(InitPlugins), typeof(OnBoarding), typeof(NewMissionManager) })
 				Wiring.NewObject(t.Name, t);
 			Wiring.SizeArray(Wiring.Get<GPAchievementManager>(), "gpAchievement", Enum.GetValues(typeof(GPAchievementID)).Length);
+			// The shop: the store's purchaser, the shop's rows and the loading screen a purchase shows.
+			Wiring.NewObject("Purchaser", typeof(Purchaser));
+			InAppPurchaseScript shop = Wiring.Get<InAppPurchaseScript>();
+			shop.iAPMenuUIElements = shop.gameObject.AddComponent<IAPMenuUIElements>();
+			foreach (string field in new[] { "elementExtraSlot", "coinElements", "gemElements", "coinStartPos" })
+				Wiring.SizeArray(shop.iAPMenuUIElements, field, 8);
+			shop.thanksGivingEvent = Wiring.NewObject("ThanksGivingEvent", typeof(ThanksGivingEvent)).GetComponent<ThanksGivingEvent>();
+			// The coins, gems and XP that fly to the HUD are copies of prefabs carrying MoveCollectable.
+			GenerateCollectableCoins coins = Wiring.NewObject("GenerateCollectableCoins", typeof(GenerateCollectableCoins)).GetComponent<GenerateCollectableCoins>();
+			foreach (string field in new[] { "coinObj", "coinObjInGame", "goldObj", "xpObj", "coinObjFortuneWheel", "goldObjFortuneWheel" })
+				typeof(GenerateCollectableCoins).GetField(field).SetValue(coins, Wiring.Prefab(field, typeof(Rigidbody2D), typeof(MoveCollectable), typeof(Image)));
+			coins.parentObj = Wiring.Child(coins.gameObject, "Collectables").transform;
 			// The tutorial steps: one object a step (indexed by InGameBoardingIDs) under a panel, the hand, girl and hourglass.
 			OnBoarding ob = Wiring.Get<OnBoarding>();
 			GameObject boarding = ob.gameObject;

@@ -133,17 +133,12 @@ namespace Host
 			GameObject level = Wiring.NewObject("Level", typeof(CustomerSpawnHandler));
 			// Each manager on its own object: several treat their object's children as theirs (the dessert's pieces,
 			// the drink machines, the mini store's panel).
-			foreach (Type t in new[] { typeof(BeverageManager), typeof(PotatoWedgesManager), typeof(GenerateCollectableCoins), typeof(NewMissionManager),
+			foreach (Type t in new[] { typeof(BeverageManager), typeof(PotatoWedgesManager), typeof(NewMissionManager),
 				typeof(SpecialItem1), typeof(SpecialItem2), typeof(IcedTea), typeof(AutoCookerManager) })
 				if (Wiring.Existing(t) == null) Wiring.NewObject(t.Name, typeof(InspectorNone), t);
 			// The mini store shows and hides its first child.
 			GameObject store = Wiring.Get<MiniStoreScript>().gameObject;
 			if (store.transform.childCount == 0) Wiring.Child(store, "MiniStore").SetActive(false);
-			// The coins, gems and XP that fly to the HUD are copies of prefabs carrying MoveCollectable.
-			GenerateCollectableCoins coins = Wiring.Get<GenerateCollectableCoins>();
-			foreach (string field in new[] { "coinObj", "coinObjInGame", "goldObj", "xpObj", "coinObjFortuneWheel", "goldObjFortuneWheel" })
-				typeof(GenerateCollectableCoins).GetField(field).SetValue(coins, Wiring.Prefab(field, typeof(Rigidbody2D), typeof(MoveCollectable), typeof(Image)));
-			coins.parentObj = Wiring.Child(coins.gameObject, "Collectables").transform;
 			InGameState ig = Get<InGameState>(menu);
 
 			// CustomerHandler and GameManager sit on their own objects: InGameState switches them on for the level.

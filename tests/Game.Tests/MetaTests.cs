@@ -70,34 +70,10 @@ namespace Game.Tests
 			Assert.True(Global.citiesUnlocked[1]);
 		}
 
-		/// What the host's main menu does not have yet for the shop (reported to the lead): the Purchaser (one of
-		/// the scene's managers), the shop's rows, the ThanksGivingEvent whose loading screen shows while a purchase
-		/// runs, the GenerateCollectableCoins that flies the bought coins to the wallet (as the city scene has it).
-		static void ShopParts()
-		{
-			IAPMenuUIElements rows = InAppPurchaseScript.instance.iAPMenuUIElements;
-			foreach (string field in new[] { "elementExtraSlot", "coinElements", "gemElements", "coinStartPos" })
-				Wiring.SizeArray(rows, field, 8);
-			new GameObject("Purchaser").AddComponent<Purchaser>();
-			GameObject thanks = new GameObject("ThanksGivingEvent", typeof(ThanksGivingEvent));
-			GameObject coins = new GameObject("GenerateCollectableCoins", typeof(GenerateCollectableCoins));
-			GenerateCollectableCoins flying = coins.GetComponent<GenerateCollectableCoins>();
-			flying.coinObj = Wiring.Prefab("coinObj", typeof(Rigidbody2D), typeof(MoveCollectable), typeof(UnityEngine.UI.Image));
-			flying.parentObj = Wiring.Child(coins, "Collectables").transform;
-			Wiring.Fill(new[] { thanks, coins });
-			InAppPurchaseScript.instance.thanksGivingEvent = thanks.GetComponent<ThanksGivingEvent>();
-		}
-
 		[Fact]
 		public void ShopCoinPack_UnpaidCreditsNothing_APaidOneCreditsThePack()
 		{
 			Play.ToMainMenu(DataFolder);
-			if (Purchaser.instance == null)
-			{
-				Engine.SceneBuilder = scene => { BootScenes.Build(scene); if (scene == "MainMenu") ShopParts(); };
-				SceneManager.LoadScene("MainMenu");
-				Boot.RunUntil(() => false, 2f);
-			}
 			Assert.True(Boot.RunUntil(() => Purchaser.storeController != null, 5f), "store");
 			int pack = InAppPurchaseScript.purchaseValueForCoinPack[0].coins;
 			Assert.True(pack > 0);

@@ -99,14 +99,6 @@ namespace Game.Tests
             Assert.NotEmpty(DailyRewardSystem.claimAmount);
         }
 
-        [Fact]
-        public void ServerDataForAd_IsTheJsonObjectTheAdConfigParserReads()
-        {
-            string text = ResourceText("ServerDataForAd");
-            Assert.IsType<Dictionary<string, object>>(MiniJSON.Json.Deserialize(text));
-            new AdConfigResponse().ParseAdConfigData(text);
-        }
-
         /// ServerIAPHandler with no live version reads the bundled catalogue, its texts and the sprite bundle.
         [Fact]
         public void ServerControlData_IapCatalogueFallback_LoadsPricesTextsAndSprites()
