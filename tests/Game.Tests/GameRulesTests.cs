@@ -77,18 +77,35 @@ namespace Game.Tests
 			Drag(coin.transform.position, coin.transform.position);
 		}
 
-		static void Drag(Vector3 from, Vector3 to)
+		/// A finger down on from, moved over a few frames to to, lifted there.
+		public static void Drag(Vector3 from, Vector3 to)
 		{
 			Engine.PointerDown(from);
-			Engine.Step(0.05f);
+			Boot.Frame();
 			for (int i = 1; i <= 5; i++)
 			{
 				Engine.PointerMove(Vector3.Lerp(from, to, i / 5f));
-				Engine.Step(0.05f);
+				Boot.Frame();
 			}
 			Engine.PointerUp(to);
-			Engine.Step(0.05f);
-			Engine.Step(0.05f);
+			Boot.Frame();
+			Boot.Frame();
+		}
+
+		/// The city's level 1 started from its map, the level running.
+		public static void ToLevel1(string dataFolder, int city)
+		{
+			ToLevelMap(dataFolder, city);
+			MenuSystem.instance.GetComponent<LevelSelection>().SelectLevel(0);
+			Assert.True(Boot.RunUntil(() => Screen() == StateID.InGameState && GameManager.instance != null
+				&& GameManager.instance.isActiveAndEnabled && CustomerHandler.instance.customerDetails.Count > 0, 30f), "level 1");
+		}
+
+		/// The waiting figure whose order bubble is the product.
+		public static Transform Ordering(int product)
+		{
+			return CustomerHandler.instance.Customers.FirstOrDefault(t => t.gameObject.activeSelf && !t.GetComponent<MoveCustomer>().isComing
+				&& t.Cast<Transform>().Any(c => c.name == product.ToString()));
 		}
 
 		static bool RunFrames(Func<bool> cond, float seconds)

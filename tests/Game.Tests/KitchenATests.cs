@@ -19,46 +19,16 @@ namespace Game.Tests
 			base.Dispose();
 		}
 
-		/// The city's level 1 started from its map, the level running, its manager awake and started.
-		void ToLevel1(int city)
-		{
-			Play.ToLevelMap(DataFolder, city);
-			MenuSystem.instance.GetComponent<LevelSelection>().SelectLevel(0);
-			Assert.True(Boot.RunUntil(() => Play.Screen() == StateID.InGameState && GameManager.instance != null
-				&& GameManager.instance.isActiveAndEnabled && CustomerHandler.instance.customerDetails.Count > 0, 30f), "level 1");
-			Boot.RunUntil(() => false, 0.5f);
-		}
-
-		/// The waiting figure whose order bubble is the product.
-		static Transform Ordering(int product)
-		{
-			return CustomerHandler.instance.Customers.FirstOrDefault(t => t.gameObject.activeSelf && !t.GetComponent<MoveCustomer>().isComing
-				&& t.Cast<Transform>().Any(c => c.name == product.ToString()));
-		}
-
-		static void Drag(Vector3 from, Vector3 to)
-		{
-			Engine.PointerDown(from);
-			Boot.Frame();
-			for (int i = 1; i <= 5; i++)
-			{
-				Engine.PointerMove(Vector3.Lerp(from, to, i / 5f));
-				Boot.Frame();
-			}
-			Engine.PointerUp(to);
-			Boot.Frame();
-			Boot.Frame();
-		}
-
 		/// Pizza, a fresh player: the first order (12) is a round pizza with cheese, made as level 1's own tutorial asks
 		/// (its hints start with the order): the base tapped onto a plate, the cheese dragged onto it, the plate into an
 		/// oven; once baked, the pizza dragged from the oven to the customer; the bill's coin.
 		[Fact]
 		public void Pizza_Level1_CheesePizzaBakedServedAndPaid()
 		{
-			ToLevel1(1);
+			Play.ToLevel1(DataFolder, 1);
+			Boot.RunUntil(() => false, 0.5f);
 			Transform customer = null;
-			Assert.True(Boot.RunUntil(() => (customer = Ordering(12)) != null, 40f), "the customer ordering 12 waits");
+			Assert.True(Boot.RunUntil(() => (customer = Play.Ordering(12)) != null, 40f), "the customer ordering 12 waits");
 			Assert.Equal(InGameBoardingIDs.roundPizzatapOnTheBaseMsg, OnBoarding.instance.currentBoardingID);
 			Assert.StartsWith("= ", Boot.Command("tap Ingredient_PizzaBaseRound_0"));
 			Assert.StartsWith("= ", Boot.Command("drag PizzaCheese_0 Plate1"));
@@ -67,11 +37,11 @@ namespace Game.Tests
 			Transform oven = PizzaKitchenManager.instance.pizzaOven[0];
 			Assert.True(Boot.RunUntil(() => oven.Find("Item").GetComponent<ProductManager>().isItemPrepared, 20f), "the pizza baked");
 			Assert.Equal(InGameBoardingIDs.roundPizzaIsDoneBakingMsg, OnBoarding.instance.currentBoardingID);
-			Drag(oven.position, customer.position);
+			Play.Drag(oven.position, customer.position);
 			Assert.Equal(InGameBoardingIDs.roundPizzacollectMoneyMsg, OnBoarding.instance.currentBoardingID);
 			GameObject coin = null;
 			Assert.True(Boot.RunUntil(() => (coin = CustomerSpawnHandler.instance.coinObj.FirstOrDefault(g => g.activeSelf)) != null, 10f), "the bill's coin");
-			Drag(coin.transform.position, coin.transform.position);
+			Play.Drag(coin.transform.position, coin.transform.position);
 			Assert.True(GameManager.coinsCollected > 0);
 			Assert.Contains(CustomerHandler.instance.customerDetails, c => c.IsCoinCollected);
 		}
@@ -83,7 +53,8 @@ namespace Game.Tests
 		[InlineData(4)]
 		public void Level1_KitchenStartsAndCustomersOrder(int city)
 		{
-			ToLevel1(city);
+			Play.ToLevel1(DataFolder, city);
+			Boot.RunUntil(() => false, 0.5f);
 			Assert.True(CityKitchenManager(city).isActiveAndEnabled, "the kitchen runs");
 			Assert.True(Boot.RunUntil(() => CustomerHandler.instance.customerDetails.Any(c => c.IsOrdered), 20f), "a customer ordered");
 		}

@@ -18,36 +18,6 @@ namespace Game.Tests
 			base.Dispose();
 		}
 
-		/// The city's level 1 started from its map, the level running.
-		void ToLevel1(int city)
-		{
-			Play.ToLevelMap(DataFolder, city);
-			MenuSystem.instance.GetComponent<LevelSelection>().SelectLevel(0);
-			Assert.True(Boot.RunUntil(() => Play.Screen() == StateID.InGameState && GameManager.instance != null
-				&& GameManager.instance.isActiveAndEnabled && CustomerHandler.instance.customerDetails.Count > 0, 30f), "level 1");
-		}
-
-		/// The waiting figure whose order bubble is the product.
-		static Transform Ordering(int product)
-		{
-			return CustomerHandler.instance.Customers.FirstOrDefault(t => t.gameObject.activeSelf && !t.GetComponent<MoveCustomer>().isComing
-				&& t.Cast<Transform>().Any(c => c.name == product.ToString()));
-		}
-
-		static void Drag(Vector3 from, Vector3 to)
-		{
-			Engine.PointerDown(from);
-			Boot.Frame();
-			for (int i = 1; i <= 5; i++)
-			{
-				Engine.PointerMove(Vector3.Lerp(from, to, i / 5f));
-				Boot.Frame();
-			}
-			Engine.PointerUp(to);
-			Boot.Frame();
-			Boot.Frame();
-		}
-
 		static void Tap(string name) { Assert.StartsWith("= ", Boot.Command("tap " + name)); }
 
 		/// Fish and chips, a first visit: the tutorial leads through the first order (531), a fried cod on a plate. Cod
@@ -56,7 +26,7 @@ namespace Game.Tests
 		[Fact]
 		public void FishAndChips_Level1_TheTutorialsCodOnAPlateIsServedAndPaid()
 		{
-			ToLevel1(11);
+			Play.ToLevel1(DataFolder, 11);
 			Assert.True(Boot.RunUntil(() => OnBoarding.instance.currentBoardingID == InGameBoardingIDs.TapOnCod, 30f), "the tutorial asks for the cod");
 			Tap("CodChunk_0");
 			Tap("BeerBatter_Cod_Raw0");
@@ -66,11 +36,11 @@ namespace Game.Tests
 			Assert.True(Global.Islevel_1_FishAndOnboardingDone);
 			Assert.Equal(531, FishAndChipsKitchenManager.instance.slab[0].GetChild(0).GetComponent<ProductManager>().productID);
 			Transform customer = null;
-			Assert.True(Boot.RunUntil(() => (customer = Ordering(531)) != null, 40f), "the customer ordering 531 waits");
-			Drag(FishAndChipsKitchenManager.instance.slab[0].position, customer.position);
+			Assert.True(Boot.RunUntil(() => (customer = Play.Ordering(531)) != null, 40f), "the customer ordering 531 waits");
+			Play.Drag(FishAndChipsKitchenManager.instance.slab[0].position, customer.position);
 			GameObject coin = null;
 			Assert.True(Boot.RunUntil(() => (coin = CustomerSpawnHandler.instance.coinObj.FirstOrDefault(g => g.activeSelf)) != null, 10f), "the bill's coin");
-			Drag(coin.transform.position, coin.transform.position);
+			Play.Drag(coin.transform.position, coin.transform.position);
 			Assert.True(GameManager.coinsCollected > 0);
 			Assert.Contains(CustomerHandler.instance.customerDetails, c => c.IsServed && c.IsCoinCollected);
 		}
@@ -83,7 +53,7 @@ namespace Game.Tests
 		[InlineData(14)]
 		public void KitchenWithoutTouchCode_Level1_LoadsAndTheFirstCustomerOrders(int city)
 		{
-			ToLevel1(city);
+			Play.ToLevel1(DataFolder, city);
 			Transform[] slabs = city == 12 ? AlpineKitchenManager.instance.slab : city == 13 ? TapasKitchenManager.instance.slab : SpaceStreetKitchenManager.instance.slab;
 			Assert.True(slabs[0].gameObject.activeSelf, "StartGameplay laid out the plates");
 			Assert.True(Boot.RunUntil(() => CustomerHandler.instance.Customers.Any(t => t.gameObject.activeSelf
