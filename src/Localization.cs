@@ -93,7 +93,10 @@ public static class Localization
 		}
 	}
 
-	static List<List<string>> ParseCSV(string csv)
+	/// <summary>
+	/// Rows of fields; a quoted field may hold commas, line breaks and doubled quotes.
+	/// </summary>
+	internal static List<List<string>> ParseCSV(string csv)
 	{
 		List<List<string>> rows = new List<List<string>>();
 		List<string> row = new List<string>();

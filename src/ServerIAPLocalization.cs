@@ -19,7 +19,7 @@ public static class ServerControlLocalization
 	/// </summary>
 	public static void LoadCSV(byte[] bytes, bool merge)
 	{
-		List<List<string>> rows = ParseCSV(Encoding.UTF8.GetString(bytes).TrimStart('\uFEFF'));
+		List<List<string>> rows = Localization.ParseCSV(Encoding.UTF8.GetString(bytes).TrimStart('\uFEFF'));
 		if (!merge)
 		{
 			texts.Clear();
@@ -55,38 +55,5 @@ public static class ServerControlLocalization
 			index = languages.IndexOf("English");
 		}
 		return (index >= 0 && index < row.Length) ? row[index] : key;
-	}
-
-	static List<List<string>> ParseCSV(string csv)
-	{
-		List<List<string>> rows = new List<List<string>>();
-		List<string> row = new List<string>();
-		StringBuilder field = new StringBuilder();
-		bool quoted = false;
-		for (int i = 0; i < csv.Length; i++)
-		{
-			char c = csv[i];
-			if (quoted)
-			{
-				if (c == '"' && i + 1 < csv.Length && csv[i + 1] == '"') { field.Append('"'); i++; }
-				else if (c == '"') quoted = false;
-				else field.Append(c);
-			}
-			else if (c == '"') quoted = true;
-			else if (c == ',') { row.Add(field.ToString()); field.Length = 0; }
-			else if (c == '\n' || c == '\r')
-			{
-				if (c == '\r' && i + 1 < csv.Length && csv[i + 1] == '\n') i++;
-				row.Add(field.ToString()); field.Length = 0;
-				rows.Add(row); row = new List<string>();
-			}
-			else field.Append(c);
-		}
-		if (field.Length > 0 || row.Count > 0)
-		{
-			row.Add(field.ToString());
-			rows.Add(row);
-		}
-		return rows;
 	}
 }
