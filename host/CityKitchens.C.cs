@@ -100,23 +100,73 @@ namespace Host
 			km.deliveryItemOrignalScale = new[] { 0.5f, 0.5f, 0.5f, 0.5f, 0.5f };
 			km.dustbin = BinC(k, 1850f, 520f);
 
-			// The six flavour juice makers (blackberry-blueberry, coconut-vanilla, strawberry-raspberry, taro-lavender,
-			// lime-matcha, mango-passion fruit), each with its juice looks.
+			// The six flavour juice makers, slot i as StartBlender takes it (blackberry-blueberry 82, coconut-vanilla 79,
+			// strawberry-raspberry 83, taro-lavender 78, lime-matcha 77, mango-passion fruit 80): each maker (JuiceDetails)
+			// holds its juice, tapped once ready and dragged onto a glass, its empty look and the fruit flying in; the
+			// flavour pickers (one per upgrade level, named flavour_level) start a maker.
+			string[] flavours = { "Blueberry_Blackberry", "Coconut_Vanila", "Strawberry_Raspberry", "Taro_Lavender", "Lime_Matcha", "Mango_PassionFruit" };
+			string[] juices = { "Blueberry_blackberry_Juice", "Coconut_Vanila_Juice", "Strawberry_Raspberry_Juice", "Taro_Lavender_Juice", "Lime_Matcha_Juice", "Mango_PassionFruit_Juice" };
+			int[] ids = { 82, 79, 83, 78, 77, 80 };
 			JuiceMaker jm = Wiring.NewObject("JuiceMaker", typeof(JuiceMaker)).GetComponent<JuiceMaker>();
+			jm.isjuiceMakersReady = Enumerable.Repeat(true, 6).ToArray();
 			jm.juiceMakers = Enumerable.Range(0, 6).Select(i =>
 			{
-				GameObject maker = Wiring.Child(jm.gameObject, "JuiceMaker" + i, typeof(SpriteRenderer));
+				GameObject maker = Wiring.Child(jm.gameObject, "JuiceMaker" + i, typeof(SpriteRenderer), typeof(JuiceDetails));
+				maker.GetComponent<JuiceDetails>().ID = i;
 				maker.transform.position = new Vector3(300f + 160f * i, 160f, 0f);
-				return new JuiceMakers { juiceMaker = maker, juiceMakerJuice = Wiring.Child(maker, "Juice", typeof(SpriteRenderer)),
+				GameObject juice = CityScene.Tappable(maker, juices[i], 300f + 160f * i, 160f, typeof(IngredientDetails));
+				juice.GetComponent<IngredientDetails>().ID = ids[i];
+				Wiring.Child(juice, "Liquid", typeof(SpriteRenderer));
+				juice.SetActive(false);
+				return new JuiceMakers { juiceMaker = maker, juiceMakerJuice = juice,
 					juiceMakerJuiceEmpty = Wiring.Child(maker, "Empty", typeof(SpriteRenderer)), paritcledrag = Wiring.Child(maker, "Drag") };
 			}).ToArray();
 			CityScene.Tables(jm, 8);
-			CityScene.Tables(Wiring.NewObject("BobaSteamer", typeof(BobaSteamer)).GetComponent<BobaSteamer>(), 8);
-			// The glasses on the table tops (up to 3), child 0 "Item" the tea being made.
+			km.blueberry_BlackberryChunk = CityScene.Levels(k, flavours[0] + "_", ids[0], 300f, 300f);
+			km.coconut_VanilaChunk = CityScene.Levels(k, flavours[1] + "_", ids[1], 460f, 300f);
+			km.strawberry_RaspberryChunk = CityScene.Levels(k, flavours[2] + "_", ids[2], 620f, 300f);
+			km.taro_LavenderChunk = CityScene.Levels(k, flavours[3] + "_", ids[3], 780f, 300f);
+			km.lime_MatchaChunk = CityScene.Levels(k, flavours[4] + "_", ids[4], 940f, 300f);
+			km.mango_PassionFruitChunk = CityScene.Levels(k, flavours[5] + "_", ids[5], 1100f, 300f);
+
+			// The boba steamer, held down to cook: its three boba portions (id 84) "Boba_1".. dragged onto a glass, its five
+			// lights, steam and off switch.
+			BobaSteamer bs = CityScene.Tappable(k, "BobaSteamer", 1300f, 480f, typeof(BobaSteamer)).GetComponent<BobaSteamer>();
+			bs.boba = Enumerable.Range(1, 3).Select(i =>
+			{
+				GameObject b = CityScene.Tappable(bs.gameObject, "Boba_" + i, 1170f + 130f * i, 640f, typeof(IngredientDetails));
+				b.GetComponent<IngredientDetails>().ID = 84;
+				b.SetActive(false);
+				return b;
+			}).ToArray();
+			bs.greenlight = Enumerable.Range(0, 5).Select(i => Wiring.Child(bs.gameObject, "Light" + i)).ToArray();
+			bs.bobasteamparticle = Wiring.Child(bs.gameObject, "Steam", typeof(ParticleSystem)).GetComponent<ParticleSystem>();
+			bs.bobaSteamerSwitchOFF = Wiring.Child(bs.gameObject, "SwitchOff");
+			CityScene.Tables(bs, 8);
+			// The whipped cream (id 76), one per upgrade level: obj[0] the tub tapped, obj[1] the spoonful dragged; the
+			// spoon left in the tub.
+			km.whippedCreameChunk = Enumerable.Range(0, 4).Select(l =>
+			{
+				GameObject tub = CityScene.Tappable(k, "WhippedCream_" + l, 1000f, 480f);
+				GameObject spoon = Wiring.Child(tub, "WhippedCream_Spoon", typeof(SpriteRenderer), typeof(IngredientDetails));
+				spoon.GetComponent<IngredientDetails>().ID = 76;
+				tub.SetActive(false);
+				return new IngredientChunk { obj = new[] { tub, spoon } };
+			}).ToArray();
+			km.whipperedcreamSpoonOnIcecream = Wiring.Child(k, "Spoon");
+			// The glasses on the table tops (up to 3), child 0 "Item" the tea being made; the glass stack (one per
+			// upgrade level) a glass is taken from.
 			GameObject[] locks;
 			km.glass = PlatesC(k, 3, 480f, out locks);
-			for (int i = 0; i < 3; i++) km.glass[i].name = "Glass" + (i + 1);
+			for (int i = 0; i < 3; i++)
+			{
+				km.glass[i].name = "Glass_" + (i + 1);
+				km.glass[i].gameObject.SetActive(true);
+				// Drop target: what is carried is held offsetY (7% of the screen) above the pointer.
+				km.glass[i].GetComponent<BoxCollider>().size = new Vector3(180f, 240f, 1f);
+			}
 			km.tableTopLockobj = locks;
+			km.glassChunk = ChunksC(k, "GlassChunk_", 100f, 480f);
 			SpecialItem2C(k, 1700f, 160f);
 			RestC(km);
 		}

@@ -299,6 +299,12 @@ public class JuiceMaker : MonoBehaviour
 		{
 			details.isItemReady = true;
 		}
+		// The tutorial's wait for the lime juice ends when it is ready: the next hint asks for a glass.
+		if (OnBoarding.instance.onBoardingPlaying && OnBoarding.instance.currentBoardingID == InGameBoardingIDs.WaitForLimeJuice)
+		{
+			OnBoarding.instance.HideInGameOnBoarding(InGameBoardingIDs.WaitForLimeJuice);
+			OnBoarding.instance.DisplayInGameOnBoarding(InGameBoardingIDs.TapOnglass);
+		}
 	}
 }
 

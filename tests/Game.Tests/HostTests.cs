@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Host;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -82,7 +83,11 @@ namespace Game.Tests
 			Say("wait 2");
 			Say("tap Coin_Gold");
 			Say("wait 12");
-			Say("drag \"Main Beverage\" " + Waiting());
+			// The cup that is ready (three machines, each cup named "Main Beverage"), onto the customer at the counter.
+			BeverageDispenser cup = null;
+			Until(() => Waiting() != null && (cup = BeverageManager.instance.colaDispencer.FirstOrDefault(d => d.gameObject.activeInHierarchy
+				&& d.GetComponent<SpriteRenderer>().enabled)) != null, 30f, "the last coffee customer and a ready cup");
+			Play.Drag(cup.transform.position, GameObject.Find(Waiting()).transform.position);
 			Say("wait 2");
 			Say("tap Coin_Gold");
 			Until(() => State() == StateID.LevelResultState && Hint() == InGameBoardingIDs.LevelResultHandOnBoarding, 10f, "the demo's result");
@@ -103,7 +108,7 @@ namespace Game.Tests
 		{
 			MoveCustomer waiting = null;
 			foreach (MoveCustomer c in UnityEngine.Object.FindObjectsOfType<MoveCustomer>())
-				if (c.isActiveAndEnabled && !c.isGoing && waiting == null) waiting = c;
+				if (c.isActiveAndEnabled && !c.isGoing && !c.isComing && waiting == null) waiting = c;
 			return waiting != null ? waiting.name : null;
 		}
 

@@ -81,15 +81,53 @@ namespace Game.Tests
 			Assert.Contains(CustomerHandler.instance.customerDetails, c => c.IsServed && c.IsCoinCollected);
 		}
 
-		/// The ice cream city (whose manager has no serving code) and the bubble tea city (whose flavour makers, boba and
-		/// toppings are not laid out): the kitchen wakes and the first customer comes and orders.
+		/// The ice cream city, whose manager has no serving code: the kitchen wakes and the first customer comes and orders.
 		[Theory]
 		[InlineData(9, 372)]
-		[InlineData(10, 480)]
 		public void Level1_TheKitchenWakes_AndTheFirstCustomerOrders(int city, int product)
 		{
 			ToLevel1(city);
 			Assert.True(Boot.RunUntil(() => Ordering(product) != null, 30f), "the first customer orders " + product);
+		}
+
+		static bool Step(InGameBoardingIDs id, float seconds)
+		{
+			return Boot.RunUntil(() => OnBoarding.instance.currentBoardingID == id, seconds);
+		}
+
+		/// The bubble tea city, a fresh player: level 1's own tutorial is followed (the lime-matcha picker tapped, a
+		/// glass taken once the juice is ready, the juice dragged into it, the boba steamer held until a boba portion is
+		/// cooked, the boba and the whipped cream dragged into the glass, the tea served to the customer ordering it,
+		/// 480), then the bill's coin is tapped.
+		[Fact]
+		public void BubbleTea_Level1_TheTutorialTeaIsServedAndPaid()
+		{
+			ToLevel1(10);
+			Transform customer = null;
+			Assert.True(Boot.RunUntil(() => (customer = Ordering(480)) != null, 40f), "the customer ordering 480 waits");
+			Assert.True(Step(InGameBoardingIDs.TapOnLimematcha, 15f), "the tutorial asks for the lime-matcha");
+			Tap("Lime_Matcha_0");
+			Assert.True(Step(InGameBoardingIDs.TapOnglass, 20f), "the lime juice is ready");
+			Tap("GlassChunk_0");
+			Assert.True(Step(InGameBoardingIDs.DragLimemtchaOnGlass, 5f), "a glass is taken");
+			Drag(GameObject.Find("Lime_Matcha_Juice").transform.position, GameObject.Find("Glass_1").transform.position);
+			Assert.True(Step(InGameBoardingIDs.TapAndHoldOnBoba, 15f), "the tutorial asks for the boba steamer");
+			Engine.PointerDown(GameObject.Find("BobaSteamer").transform.position);
+			Assert.True(Step(InGameBoardingIDs.DragBobaToGlass, 30f), "a boba portion is cooked while the steamer is held");
+			Engine.PointerUp(GameObject.Find("BobaSteamer").transform.position);
+			Boot.Frame();
+			Drag(GameObject.Find("Boba_1").transform.position, GameObject.Find("Glass_1").transform.position);
+			Assert.True(Step(InGameBoardingIDs.DragWhippedcream, 5f), "the boba is in the glass");
+			Drag(GameObject.Find("WhippedCream_0").transform.position, GameObject.Find("Glass_1").transform.position);
+			Assert.True(Step(InGameBoardingIDs.ServerLimeTeaToCustomer, 5f), "the whipped cream is on");
+			Assert.Equal(480, GameObject.Find("Glass_1").transform.GetChild(0).GetComponent<ProductManager>().productID);
+			Drag(GameObject.Find("Glass_1").transform.position, customer.position);
+			Assert.True(Global.Islevel_1_BubbleteaOnboardingDone, "the tutorial ends with the serve");
+			GameObject coin = null;
+			Assert.True(Boot.RunUntil(() => (coin = CustomerSpawnHandler.instance.coinObj.FirstOrDefault(g => g.activeSelf)) != null, 10f), "the bill's coin");
+			Drag(coin.transform.position, coin.transform.position);
+			Assert.True(GameManager.coinsCollected > 0);
+			Assert.Contains(CustomerHandler.instance.customerDetails, c => c.IsServed && c.IsCoinCollected);
 		}
 	}
 }
