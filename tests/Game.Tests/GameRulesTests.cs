@@ -71,25 +71,31 @@ namespace Game.Tests
 				cup = BeverageManager.instance.colaDispencer.Select(d => d.gameObject).FirstOrDefault(g => g.activeInHierarchy && g.GetComponent<SpriteRenderer>().enabled);
 				return figure != null && cup != null;
 			}, 40f), "customer " + c + " waiting, a cup ready");
-			Drag(cup.transform.position, figure.position);
+			Drag(cup.transform.position, figure.position, 0.05f);
 			GameObject coin = null;
 			Assert.True(RunFrames(() => (coin = CustomerSpawnHandler.instance.coinObj.FirstOrDefault(g => g.activeSelf)) != null, 5f), "coin");
-			Drag(coin.transform.position, coin.transform.position);
+			Drag(coin.transform.position, coin.transform.position, 0.05f);
 		}
 
-		/// A finger down on from, moved over a few frames to to, lifted there.
-		public static void Drag(Vector3 from, Vector3 to)
+		/// A finger down on from, moved over a few frames (of dt seconds; 0: the host's) to to, lifted there.
+		public static void Drag(Vector3 from, Vector3 to, float dt = 0f)
 		{
 			Engine.PointerDown(from);
-			Boot.Frame();
+			Frame(dt);
 			for (int i = 1; i <= 5; i++)
 			{
 				Engine.PointerMove(Vector3.Lerp(from, to, i / 5f));
-				Boot.Frame();
+				Frame(dt);
 			}
 			Engine.PointerUp(to);
-			Boot.Frame();
-			Boot.Frame();
+			Frame(dt);
+			Frame(dt);
+		}
+
+		static void Frame(float dt)
+		{
+			if (dt > 0f) Engine.Step(dt);
+			else Boot.Frame();
 		}
 
 		/// The city's level 1 started from its map, the level running.
