@@ -82,7 +82,7 @@ namespace Host
 			}
 
 			// The red velvet hot chocolate machines (appliance 0: up to 3).
-			DrinksC(3, 1300f, 520f);
+			Drinks(3, 1300f, 520f);
 			// The cupcake stand: SpecialItem2's pieces are tapped through its parent; its collider is switched
 			// off while no cupcake is left.
 			SpecialItem2C(k, 1700f, 160f);
@@ -269,35 +269,6 @@ namespace Host
 				go.SetActive(l == 0);
 				return go;
 			}).ToArray();
-		}
-
-		/// The drink machines (BeverageManager): each cup "Main Beverage" under its machine, whose child 1 is the
-		/// drop and child 2 the tray.
-		static void DrinksC(int n, float x, float y)
-		{
-			BeverageManager bm = Wiring.Get<BeverageManager>();
-			var cups = new GameObject[n];
-			var machines = new GameObject[n];
-			for (int i = 0; i < n; i++)
-			{
-				machines[i] = Wiring.Child(bm.gameObject, "DrinkMachine" + (i + 1), typeof(DispenserDetails));
-				machines[i].GetComponent<DispenserDetails>().ID = i;
-				cups[i] = CityScene.Tappable(machines[i], "Main Beverage", x + 200f * i, y, typeof(BeverageDispenser), typeof(ProductDetails));
-				cups[i].GetComponent<BeverageDispenser>().ID = i;
-				Wiring.Child(machines[i], "Drop", typeof(ParticleSystem));
-				Wiring.Child(machines[i], "Tray");
-				machines[i].SetActive(false);
-			}
-			bm.colaDispencer = cups.Select(c => c.GetComponent<BeverageDispenser>()).ToArray();
-			bm.productDetails = cups.Select(c => c.GetComponent<ProductDetails>()).ToArray();
-			bm.spriteRanderer = cups.Select(c => c.GetComponent<SpriteRenderer>()).ToArray();
-			bm.colaTransform = cups.Select(c => c.transform).ToArray();
-			bm.colaDrop = machines.Select(m => m.transform.GetChild(1).GetComponent<ParticleSystem>()).ToArray();
-			bm.steamParticle = machines.Select(m => Wiring.Child(m, "Steam", typeof(ParticleSystem)).GetComponent<ParticleSystem>()).ToArray();
-			bm.shadow = machines.Select(m => Wiring.Child(m, "Shadow")).ToArray();
-			bm.pos = cups.Select(c => c.transform.localPosition).ToArray();
-			bm.colaDropPos = new Vector3[n];
-			bm.colaSprites = Enumerable.Range(0, 4).Select(l => new ColaSprites { sprites = new Sprite[2], spriteName = new string[2] }).ToArray();
 		}
 
 		/// The dessert stand (SpecialItem2, tapped as "SpecialItem Parent"): 5 pieces, each with its shadow.
