@@ -122,6 +122,11 @@ namespace Host
 				typeof(UpgradeManager), typeof(BoostUIHandler), typeof(FacebookManager), typeof(InitPlugins), typeof(OnBoarding), typeof(NewMissionManager) })
 				Wiring.NewObject(t.Name, t);
 			Wiring.SizeArray(Wiring.Get<GPAchievementManager>(), "gpAchievement", Enum.GetValues(typeof(GPAchievementID)).Length);
+			// The daily reward's 28 days (four rows of seven), each with its picture, amount and the places its coins fly from.
+			var daily = Wiring.Get<DailyRewardSystem>();
+			foreach (string field in new[] { "dailyRewardUI", "rewardImage", "rewardValueText", "coinStartPos", "goldStartPos" })
+				Wiring.SizeArray(daily, field, 28);
+			Wiring.SizeArray(daily, "row", 4);
 			// The shop: the store's purchaser, the shop's rows and the loading screen a purchase shows.
 			Wiring.NewObject("Purchaser", typeof(Purchaser));
 			InAppPurchaseScript shop = Wiring.Get<InAppPurchaseScript>();
@@ -212,6 +217,9 @@ namespace Host
 			Wiring.SizeArray(map, "upgradeButtons", 2);
 			Wiring.SizeArray(map, "allLevelsCompletePopUpStars", 3);
 			Wiring.SizeArray(map, "bubbleTeaOnboardingCityMap", 1);
+			// The banner that tells of the party bus's return plays its sound.
+			map.partyBusBanner = Wiring.Child(menu, "PartyBusBanner", typeof(AudioSource));
+			map.partyBusBanner.SetActive(false);
 			var ms = menu.GetComponent<MenuSystem>();
 			foreach (string f in new[] { "cloudPopUpGreyImages", "cloudPopUpBlueImages" }) Wiring.SizeArray(ms, f, 4);
 			foreach (string f in new[] { "resetSyncRadioButton", "resetSyncConfirmButton" }) Wiring.SizeArray(ms, f, 2);

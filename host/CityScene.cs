@@ -123,6 +123,7 @@ namespace Host
 			// Awake puts the city's mission row i (24 a city) under child i of the mission grid.
 			ach.missionGrid = (RectTransform)Wiring.Child(menu, "MissionGrid", typeof(RectTransform)).transform;
 			for (int i = 0; i < 24; i++) Wiring.Child(ach.missionGrid.gameObject, "Row" + i, typeof(RectTransform));
+			ls.partyBusBanner = Get<CitySelectionState>(menu).partyBusBanner;
 			ls.levelSelectChallangeScreen = Wiring.Child(Wiring.NewObject("Challenge Select Canvas"), "Challenge Select Screen");
 		}
 
