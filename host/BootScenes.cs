@@ -187,6 +187,27 @@ namespace Host
 			ms.states = menu.GetComponents<MenuState>().ToList();
 			SizeMenuScreens(menu);
 			var quests = menu.GetComponent<DailyQuestUIHandler>();
+			// The quest panel's tinted background, its page (the list, whose grid holds the cards), the quest card (an icon a quest type, a coin and a gem picture) and the
+			// top bar's five reward steps.
+			quests.questBGScreen = Wiring.Child(menu, "QuestBGScreen", typeof(Image));
+			quests.questBGScreen.SetActive(false);
+			// The panel's in and out clips end by letting the player tap again.
+			GameObject panel = Wiring.Child(menu, "DailyQuestPanel", typeof(Animator), typeof(DailyQuestAnimationEvent));
+			quests._dailyQuestAnimator = panel.GetComponent<Animator>();
+			Wiring.AddClip(panel, "DailyQuestIn", (0.5f, "onAnimationEventComplete"));
+			Wiring.AddClip(panel, "DailyQuestOut", (0.3f, "onAnimationEventComplete"));
+			quests.go_DailyQuest = Wiring.Child(panel, "DailyQuestPage");
+			quests.go_DailyQuest.SetActive(false);
+			quests.go_QuestUI = Wiring.Child(quests.go_DailyQuest, "QuestList");
+			quests.go_DailyQuestGrid = Wiring.Child(quests.go_QuestUI, "Grid");
+			quests.go_DailyQuestPrefab = Wiring.Prefab("QuestCard", typeof(UIForDailyQuest));
+			quests.go_DailyQuestPrefab_arabic = Wiring.Prefab("QuestCardArabic", typeof(UIForDailyQuest));
+			foreach (GameObject card in new[] { quests.go_DailyQuestPrefab, quests.go_DailyQuestPrefab_arabic })
+			{
+				Wiring.SizeArray(card.GetComponent<UIForDailyQuest>(), "questImageType", 4);
+				Wiring.SizeArray(card.GetComponent<UIForDailyQuest>(), "questRewardImage", 2);
+			}
+			foreach (string field in new[] { "txt_TopRewardProgression", "RewardGlowImages", "img_TopBarRewardImages" }) Wiring.SizeArray(quests, field, 5);
 			quests.go_AchievementsPrefab = Wiring.Prefab("AchievementRow", typeof(UIForAchievement));
 			quests.go_AchievementsPrefab_Arabic = Wiring.Prefab("AchievementRowArabic", typeof(UIForAchievement));
 			// In a city the achievements screen puts row i under child i of its grid.
