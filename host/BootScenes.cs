@@ -122,6 +122,8 @@ namespace Host
 				typeof(UpgradeManager), typeof(BoostUIHandler), typeof(FacebookManager), typeof(InitPlugins), typeof(OnBoarding), typeof(NewMissionManager) })
 				Wiring.NewObject(t.Name, t);
 			Wiring.SizeArray(Wiring.Get<GPAchievementManager>(), "gpAchievement", Enum.GetValues(typeof(GPAchievementID)).Length);
+			// The mission reward flies from a place of its own during the missions tutorial.
+			Wiring.SizeArray(Wiring.Get<NewMissionManager>(), "startMissionPosition", 1);
 			// The daily reward's 28 days (four rows of seven), each with its picture, amount and the places its coins fly from.
 			var daily = Wiring.Get<DailyRewardSystem>();
 			foreach (string field in new[] { "dailyRewardUI", "rewardImage", "rewardValueText", "coinStartPos", "goldStartPos" })
@@ -210,11 +212,19 @@ namespace Host
 			foreach (string field in new[] { "txt_TopRewardProgression", "RewardGlowImages", "img_TopBarRewardImages" }) Wiring.SizeArray(quests, field, 5);
 			quests.go_AchievementsPrefab = Wiring.Prefab("AchievementRow", typeof(UIForAchievement));
 			quests.go_AchievementsPrefab_Arabic = Wiring.Prefab("AchievementRowArabic", typeof(UIForAchievement));
-			// In a city the achievements screen puts row i under child i of its grid.
+			// A row's claim button has its Button on its first child (the achievements tutorial turns it off and on).
+			foreach (GameObject row in new[] { quests.go_AchievementsPrefab, quests.go_AchievementsPrefab_Arabic })
+			{
+				AchievementUI ui = row.GetComponent<UIForAchievement>().achievementUI;
+				ui.claimButtonObject = Wiring.Child(row, "ClaimButton");
+				Wiring.Child(ui.claimButtonObject, "Button", typeof(Image), typeof(Button));
+			}
+			// In a city the achievements screen puts row i under child i of its grid, which sits in a scroll view.
 			var achievements = menu.GetComponent<AchievementsState>();
 			achievements.uiPrefab = quests.go_AchievementsPrefab;
 			achievements.uiPrefabForArabic = quests.go_AchievementsPrefab_Arabic;
-			achievements.achievementGrid = (RectTransform)Wiring.Child(menu, "AchievementGrid", typeof(RectTransform)).transform;
+			GameObject scroll = Wiring.Child(menu, "AchievementScroll", typeof(ScrollRect));
+			achievements.achievementGrid = (RectTransform)Wiring.Path(scroll, "Viewport/AchievementGrid", typeof(RectTransform)).transform;
 			for (int i = 0; i < CustomAchievementsManager.noOfAchievements; i++)
 				Wiring.Child(achievements.achievementGrid.gameObject, "Row" + i, typeof(RectTransform));
 
@@ -238,6 +248,8 @@ namespace Host
 			Wiring.SizeArray(map, "upgradeButtons", 2);
 			Wiring.SizeArray(map, "allLevelsCompletePopUpStars", 3);
 			Wiring.SizeArray(map, "bubbleTeaOnboardingCityMap", 1);
+			// Three friends' pictures and names a city (the map hides them once a challenge is on).
+			foreach (string f in new[] { "profilePics", "name" }) Wiring.SizeArray(map.fbFriendUI, f, 3 * (Global.totalCitiesImplemented + 1));
 			// The banner that tells of the party bus's return plays its sound.
 			map.partyBusBanner = Wiring.Child(menu, "PartyBusBanner", typeof(AudioSource));
 			map.partyBusBanner.SetActive(false);
@@ -251,7 +263,8 @@ namespace Host
 			Wiring.SizeArray(career, "levelProgressBarPositions", Global.totalLevelsPerCity.Max() + 1);
 			// The achievements button's indicators; in a city those from 3 on show a count on their last child.
 			var achievements = menu.GetComponent<AchievementsState>();
-			Wiring.SizeArray(achievements, "enableButtons", 1);
+			// Its tabs (quests, achievements, missions), each with its page and its on and off buttons.
+			foreach (string f in new[] { "categories", "enableButtons", "disableButtons" }) Wiring.SizeArray(achievements, f, 3);
 			Wiring.SizeArray(achievements, "claimIndicators", 10);
 			foreach (GameObject indicator in achievements.claimIndicators) Wiring.Child(indicator, "Count", typeof(Text));
 		}

@@ -118,10 +118,9 @@ namespace Host
 				ach.claimIndicators = Enumerable.Range(0, 10).Select(i => Wiring.Child(menu, "ClaimIndicator" + i)).ToArray();
 				foreach (var mark in ach.claimIndicators) Wiring.Child(mark, "Count", typeof(Text));
 			}
-			foreach (string field in new[] { "categories", "enableButtons", "disableButtons" })
-				if (((Array)typeof(AchievementsState).GetField(field).GetValue(ach)).Length == 0) Size(ach, field, 3);
-			// Awake puts the city's mission row i (24 a city) under child i of the mission grid.
-			ach.missionGrid = (RectTransform)Wiring.Child(menu, "MissionGrid", typeof(RectTransform)).transform;
+			// Awake puts the city's mission row i (24 a city) under child i of the mission grid, in a scroll view.
+			GameObject scroll = Wiring.Child(menu, "MissionScroll", typeof(ScrollRect));
+			ach.missionGrid = (RectTransform)Wiring.Path(scroll, "Viewport/MissionGrid", typeof(RectTransform)).transform;
 			for (int i = 0; i < 24; i++) Wiring.Child(ach.missionGrid.gameObject, "Row" + i, typeof(RectTransform));
 			ls.partyBusBanner = Get<CitySelectionState>(menu).partyBusBanner;
 			ls.levelSelectChallangeScreen = Wiring.Child(Wiring.NewObject("Challenge Select Canvas"), "Challenge Select Screen");
