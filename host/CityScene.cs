@@ -107,6 +107,29 @@ namespace Host
 				Wiring.Child(row.unlockLevelText.gameObject, "Badge");
 				for (int c = 0; c < 5; c++) Wiring.Child(row.itemTransform.gameObject, "Part" + c, typeof(Image));
 			}
+			// The exterior upgrade screen: one item per row of the city's exterior table, its picture a button, with a sprite,
+			// name and mark per upgrade level; the info popup's bars (now, next); the alphas
+			// (disabled, enabled, shadow) and the shadows cities 6 and 7 share.
+			ExteriorUpgradeState ext = Get<ExteriorUpgradeState>(menu);
+			InteriorUpgrade[] items = UpgradeManager.exteriorUpgradePerCity != null && city < UpgradeManager.exteriorUpgradePerCity.Length
+				? UpgradeManager.exteriorUpgradePerCity[city].interiorUpgrade : new InteriorUpgrade[0];
+			int steps = items.Select(u => u.maxUpgradeLevel + 1).DefaultIfEmpty(1).Max();
+			Size(ext, "exteriorUpgradeDetails", 1);
+			Size(ext.exteriorUpgradeDetails[0], "exteriorUpgradeItems", items.Length);
+			foreach (var item in ext.exteriorUpgradeDetails[0].exteriorUpgradeItems)
+			{
+				SizeAll(item, steps);
+				item.itemImage.gameObject.AddComponent<Button>();
+				// Beside the instant install button, the mark the ad's speed-up button is put at.
+				GameObject cell = Wiring.Child(map, "ExteriorItem");
+				item.instantInstallButtonObj = Wiring.Child(cell, "InstantInstallButton", typeof(Image), typeof(Button));
+				item.instantInstallButtonObj.SetActive(false);
+				Wiring.Child(cell, "RewardButtonPos");
+			}
+			Size(ext.itemInfo, "upgradeLevelIndicator", steps - 1);
+			SizeAll(ext.itemInfo, 2);
+			SizeAll(ext.exteriorShadowUI, 5);
+			ext.alphaValue = new[] { 1f, 1f, 1f };
 			up.availabilityIndicators.indicators = Enumerable.Range(0, 4).Select(i => Wiring.Child(map, "Indicator" + i)).ToArray();
 			foreach (var ind in up.availabilityIndicators.indicators) Wiring.Child(ind, "Count", typeof(Text));
 			// The missions list of the achievements screen.
