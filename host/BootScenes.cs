@@ -162,8 +162,11 @@ namespace Host
 			ob.dragAnimator = Wiring.Path(boarding, "DragHint/Drag", typeof(Animator)).GetComponent<Animator>();
 			ob.hourGlassObject = Wiring.Child(boarding, "HourGlass");
 			ob.hourGlassObject.SetActive(false);
-			// The mini store's panel is its first child (LevelSelection.OnBack checks whether it shows).
-			Wiring.Child(Wiring.Get<MiniStoreScript>().gameObject, "MiniStorePanel").SetActive(false);
+			// The mini store's panel is its first child (LevelSelection.OnBack checks whether it shows); its own Image is
+			// the backdrop shown with it.
+			GameObject store = Wiring.Get<MiniStoreScript>().gameObject;
+			Wiring.Child(store, "MiniStorePanel").SetActive(false);
+			store.AddComponent<Image>().enabled = false;
 			// The party bus on the city map shows its level's sprite on its first child.
 			var bus = Wiring.Get<CoinToGemConverter>();
 			bus.cityMapTruckObject = Wiring.NewObject("CityMapTruck");
