@@ -192,11 +192,11 @@ namespace Host
 			ms.states = menu.GetComponents<MenuState>().ToList();
 			SizeMenuScreens(menu);
 			var quests = menu.GetComponent<DailyQuestUIHandler>();
-			// The quest panel's tinted background, its page (the list, whose grid holds the cards), the quest card (an icon a quest type, a coin and a gem picture) and the
-			// top bar's five reward steps.
+			// The quest panel: its tinted background; the panel, whose in and out clips end by letting the player tap again;
+			// its page (the list, whose grid holds the cards); the quest card (an icon a quest type, a coin and a gem
+			// picture) and the top bar's five reward steps.
 			quests.questBGScreen = Wiring.Child(menu, "QuestBGScreen", typeof(Image));
 			quests.questBGScreen.SetActive(false);
-			// The panel's in and out clips end by letting the player tap again.
 			GameObject panel = Wiring.Child(menu, "DailyQuestPanel", typeof(Animator), typeof(DailyQuestAnimationEvent));
 			quests._dailyQuestAnimator = panel.GetComponent<Animator>();
 			Wiring.AddClip(panel, "DailyQuestIn", (0.5f, "onAnimationEventComplete"));
@@ -266,10 +266,10 @@ namespace Host
 			Wiring.SizeArray(career, "levelProgressBarPositions", Global.totalLevelsPerCity.Max() + 1);
 			// The achievements button's indicators; in a city those from 3 on show a count on their last child.
 			var achievements = menu.GetComponent<AchievementsState>();
-			// Its tabs (quests, achievements, missions), each with its page and its on and off buttons.
-			foreach (string f in new[] { "categories", "enableButtons", "disableButtons" }) Wiring.SizeArray(achievements, f, 3);
 			Wiring.SizeArray(achievements, "claimIndicators", 10);
 			foreach (GameObject indicator in achievements.claimIndicators) Wiring.Child(indicator, "Count", typeof(Text));
+			// The screen's tabs (quests, achievements, missions), each with its page and its on and off buttons.
+			foreach (string f in new[] { "categories", "enableButtons", "disableButtons" }) Wiring.SizeArray(achievements, f, 3);
 		}
 	}
 }

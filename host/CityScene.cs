@@ -108,20 +108,20 @@ namespace Host
 				for (int c = 0; c < 5; c++) Wiring.Child(row.itemTransform.gameObject, "Part" + c, typeof(Image));
 			}
 			// The exterior upgrade screen: one item per row of the city's exterior table, its picture a button, with a sprite,
-			// name and mark per upgrade level; the info popup's bars (now, next); the alphas
-			// (disabled, enabled, shadow) and the shadows cities 6 and 7 share.
+			// name and mark per upgrade level and, beside its instant install button, the mark the ad's speed-up button is
+			// put at; the info popup's bars (now, next); the alphas (disabled, enabled, shadow); the shadows cities 6 and 7 share.
 			ExteriorUpgradeState ext = Get<ExteriorUpgradeState>(menu);
 			InteriorUpgrade[] items = UpgradeManager.exteriorUpgradePerCity != null && city < UpgradeManager.exteriorUpgradePerCity.Length
 				? UpgradeManager.exteriorUpgradePerCity[city].interiorUpgrade : new InteriorUpgrade[0];
 			int steps = items.Select(u => u.maxUpgradeLevel + 1).DefaultIfEmpty(1).Max();
 			Size(ext, "exteriorUpgradeDetails", 1);
 			Size(ext.exteriorUpgradeDetails[0], "exteriorUpgradeItems", items.Length);
-			foreach (var item in ext.exteriorUpgradeDetails[0].exteriorUpgradeItems)
+			for (int i = 0; i < items.Length; i++)
 			{
+				ExteriorUpgradeItemsUI item = ext.exteriorUpgradeDetails[0].exteriorUpgradeItems[i];
 				SizeAll(item, steps);
 				item.itemImage.gameObject.AddComponent<Button>();
-				// Beside the instant install button, the mark the ad's speed-up button is put at.
-				GameObject cell = Wiring.Child(map, "ExteriorItem");
+				GameObject cell = Wiring.Child(map, "ExteriorItem" + i);
 				item.instantInstallButtonObj = Wiring.Child(cell, "InstantInstallButton", typeof(Image), typeof(Button));
 				item.instantInstallButtonObj.SetActive(false);
 				Wiring.Child(cell, "RewardButtonPos");
@@ -145,6 +145,7 @@ namespace Host
 			GameObject scroll = Wiring.Child(menu, "MissionScroll", typeof(ScrollRect));
 			ach.missionGrid = (RectTransform)Wiring.Path(scroll, "Viewport/MissionGrid", typeof(RectTransform)).transform;
 			for (int i = 0; i < 24; i++) Wiring.Child(ach.missionGrid.gameObject, "Row" + i, typeof(RectTransform));
+			// The level map shows the city map's party-bus banner.
 			ls.partyBusBanner = Get<CitySelectionState>(menu).partyBusBanner;
 			ls.levelSelectChallangeScreen = Wiring.Child(Wiring.NewObject("Challenge Select Canvas"), "Challenge Select Screen");
 		}
