@@ -122,6 +122,10 @@ namespace Host
 				typeof(UpgradeManager), typeof(BoostUIHandler), typeof(FacebookManager), typeof(InitPlugins), typeof(OnBoarding), typeof(NewMissionManager) })
 				Wiring.NewObject(t.Name, t);
 			Wiring.SizeArray(Wiring.Get<GPAchievementManager>(), "gpAchievement", Enum.GetValues(typeof(GPAchievementID)).Length);
+			// The free-gem video button, its label on "Bg/Free Gem".
+			AdManager ads = Wiring.Get<AdManager>();
+			ads.cappedTVObjects.adEnabledButtton = Wiring.Child(ads.gameObject, "FreeGemButton");
+			Wiring.Path(ads.cappedTVObjects.adEnabledButtton, "Bg/Free Gem", typeof(Text));
 			// The shop: the store's purchaser, the shop's rows and the loading screen a purchase shows.
 			Wiring.NewObject("Purchaser", typeof(Purchaser));
 			InAppPurchaseScript shop = Wiring.Get<InAppPurchaseScript>();
@@ -184,6 +188,9 @@ namespace Host
 			var quests = menu.GetComponent<DailyQuestUIHandler>();
 			quests.go_AchievementsPrefab = Wiring.Prefab("AchievementRow", typeof(UIForAchievement));
 			quests.go_AchievementsPrefab_Arabic = Wiring.Prefab("AchievementRowArabic", typeof(UIForAchievement));
+			// A row's claim button holds the Button the tutorial's claim step switches off and on.
+			foreach (GameObject row in new[] { quests.go_AchievementsPrefab, quests.go_AchievementsPrefab_Arabic })
+				Wiring.Child(row.GetComponent<UIForAchievement>().achievementUI.claimButtonObject = Wiring.Child(row, "ClaimButton"), "Button", typeof(Image), typeof(Button));
 			// In a city the achievements screen puts row i under child i of its grid.
 			var achievements = menu.GetComponent<AchievementsState>();
 			achievements.uiPrefab = quests.go_AchievementsPrefab;
@@ -191,6 +198,12 @@ namespace Host
 			achievements.achievementGrid = (RectTransform)Wiring.Child(menu, "AchievementGrid", typeof(RectTransform)).transform;
 			for (int i = 0; i < CustomAchievementsManager.noOfAchievements; i++)
 				Wiring.Child(achievements.achievementGrid.gameObject, "Row" + i, typeof(RectTransform));
+			// The settings screen's texts (ScriptLocalize): a flag, a tab and a name for each language, in SettingScript's order.
+			var texts = Wiring.Child(menu, "SettingsTexts", typeof(ScriptLocalize)).GetComponent<ScriptLocalize>();
+			string[] languages = { "english", "chinese", "german", "spanish", "french", "indonesian", "italian", "japanese", "korean", "portuguese", "russian", "arabic" };
+			Wiring.SizeArray(texts, "languageFlags", languages.Length);
+			Wiring.SizeArray(texts, "setectionImg", languages.Length);
+			texts.languageSelectionTexts = languages.Select(l => Wiring.Label(texts.gameObject, l)).ToArray();
 
 			GameObject cloudCanvas = Wiring.NewObject("Cloud Canvas");
 			ms.cloudObject = Wiring.Child(cloudCanvas, "Cloud", typeof(Animator), typeof(AnimationEvents));
@@ -212,6 +225,24 @@ namespace Host
 			Wiring.SizeArray(map, "upgradeButtons", 2);
 			Wiring.SizeArray(map, "allLevelsCompletePopUpStars", 3);
 			Wiring.SizeArray(map, "bubbleTeaOnboardingCityMap", 1);
+			// A city's look once its level is reached, its stat screen's pictures, the locked city's popup (one entry a
+			// city) and the popup's unlock button, whose first child is its label.
+			Wiring.SizeArray(map, "coloredCitySprites", Global.totalCitiesImplemented + 1);
+			Wiring.SizeArray(map, "statScreenIngredientImage", Global.totalCitiesImplemented + 1);
+			map.cityUnlockInfoObjects.downloadingTextString = Enumerable.Repeat("", 24).ToArray();
+			Wiring.SizeArray(map.cityUnlockInfoObjects, "bGIngredientImages", 24);
+			Wiring.SizeArray(map.cityUnlockInfoObjects, "dishImages", 24);
+			map.cityUnlockInfoObjects.unlockGreen = Wiring.Child(menu, "UnlockGreen", typeof(Image), typeof(Button));
+			Wiring.Label(map.cityUnlockInfoObjects.unlockGreen, "unlock");
+			// Each city's card names its street in the player's language, locked or open.
+			string[] streets = { "pasta", "pizza", "texMex", "bakers", "sandwich", "oriental", "bbq", "breakfast", "waffle", "icecream",
+				"bubbletea", "fishAndChips", "bratwurst", "tapas", "Space" };
+			for (int i = 0; i < map.cities.Length; i++)
+			{
+				GameObject card = Wiring.Child(menu, "CityCard" + i);
+				map.cities[i].lockedCityName = map.cities[i].unlockedCityName = Wiring.Label(card, streets[i]);
+				map.cities[i].lockedStreetName = map.cities[i].unlockedStreetName = Wiring.Label(card, "street");
+			}
 			var ms = menu.GetComponent<MenuSystem>();
 			foreach (string f in new[] { "cloudPopUpGreyImages", "cloudPopUpBlueImages" }) Wiring.SizeArray(ms, f, 4);
 			foreach (string f in new[] { "resetSyncRadioButton", "resetSyncConfirmButton" }) Wiring.SizeArray(ms, f, 2);

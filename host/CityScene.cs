@@ -124,6 +124,8 @@ namespace Host
 			ach.missionGrid = (RectTransform)Wiring.Child(menu, "MissionGrid", typeof(RectTransform)).transform;
 			for (int i = 0; i < 24; i++) Wiring.Child(ach.missionGrid.gameObject, "Row" + i, typeof(RectTransform));
 			ls.levelSelectChallangeScreen = Wiring.Child(Wiring.NewObject("Challenge Select Canvas"), "Challenge Select Screen");
+			// The rate-us button's store page.
+			Get<RateUsState>(menu).GameLink = "https://play.google.com/store/apps/details?id=" + Application.identifier;
 		}
 
 		// ---- the level's managers and customers ----

@@ -235,6 +235,16 @@ namespace Host
 			return o;
 		}
 
+		/// A label: a child Text (named for its key) whose UiLocalize shows the text of key in the player's language, and
+		/// again when the language changes.
+		public static UiLocalize Label(GameObject parent, string key)
+		{
+			var label = Child(parent, key, typeof(UnityEngine.UI.Text), typeof(UiLocalize)).GetComponent<UiLocalize>();
+			typeof(UiLocalize).GetField("key", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(label, key);
+			typeof(UiLocalize).GetField("LocalizeOnChangeLang", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(label, true);
+			return label;
+		}
+
 		/// Adds a Clip to go (see Clip): trigger null plays when the object wakes, else when its Animator gets that trigger.
 		public static Clip AddClip(GameObject go, string trigger, params (float time, string method)[] events)
 		{
