@@ -8,6 +8,7 @@ using System;
 using System.Collections;
 using System.Collections.Concurrent;
 using System.Diagnostics;
+using System.Globalization;
 using System.IO;
 using System.Threading;
 using StubServer;
@@ -38,9 +39,23 @@ namespace Host
 			// The game's plain .NET web calls (MenuSystem's connection check) go through the server's proxy.
 			System.Net.WebRequest.DefaultWebProxy = new System.Net.WebProxy(Server.ProxyUrl);
 			Engine.SceneBuilder = BootScenes.Build;
+			CultureInfo.DefaultThreadCurrentCulture = CultureInfo.CurrentCulture = DeviceCulture();
 			Engine.Reset();
 			ReachedMainMenu = false;
 			SceneManager.LoadScene("AgreementScene");
+		}
+
+		/// The phone's culture (English, US) as the game's runtime there gives it: among a date's formats the first
+		/// with a designator is the short date and time ("3/14/2024 2:05 PM"; SessionHandler.CalculateOptimalTime
+		/// reads its third word), with plain spaces. This runtime lists the long date forms first and puts a narrow
+		/// space before the designator, so the long date takes the short form here.
+		static CultureInfo DeviceCulture()
+		{
+			var culture = (CultureInfo)CultureInfo.GetCultureInfo("en-US").Clone();
+			culture.DateTimeFormat.SetAllDateTimePatterns(new[] { "M/d/yyyy" }, 'D');
+			culture.DateTimeFormat.SetAllDateTimePatterns(new[] { "h:mm tt" }, 't');
+			culture.DateTimeFormat.SetAllDateTimePatterns(new[] { "h:mm:ss tt" }, 'T');
+			return culture;
 		}
 
 		/// Steps frames of FrameTime (no real-time wait, but a millisecond's pause a frame for the server's answers)
