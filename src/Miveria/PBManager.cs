@@ -93,6 +93,8 @@ namespace Miveria
 		{
 			BaseResponse reply = null;
 			isLoggedIn = false;
+			// A new login (after Settings' reset too) moves on from the Splash again.
+			isSceneLoadCalled = false;
 			new AppDataRequest(BaseRequest.REQ_TYPE.HTTP_POST, "user/{0}/{1}/login", User, r => reply = r).Execute();
 			yield return new WaitUntil(() => reply != null);
 			if (reply.status != OP_STATUS.SUCCESS)
