@@ -14,6 +14,8 @@ namespace UnityEngine
 		public static Action<string> SceneBuilder;
 		/// Set by Application.Quit.
 		public static bool QuitRequested { get; set; }
+		/// Set by Application.OpenURL: the last page or mail opened.
+		public static string OpenedURL { get; set; }
 		static List<GameObject> all = new List<GameObject>();
 		static List<Object> pendingDestroy = new List<Object>();
 		static List<KeyValuePair<float, Object>> delayedDestroy = new List<KeyValuePair<float, Object>>();
@@ -262,6 +264,7 @@ namespace UnityEngine
 			fixedAccumulator = 0f;
 			inStep = false;
 			QuitRequested = false;
+			OpenedURL = null;
 			Social.Active = new SocialPlatforms.Local();
 			SceneManagement.SceneManager.ResetScenes();
 			PlayerPrefs.Flush();

@@ -39,7 +39,7 @@ namespace UnityEngine
 		public static ApplicationInstallMode installMode { get { return ApplicationInstallMode.Store; } }
 		public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
 		public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
-		public static void OpenURL(string url) { Debug.Log("Application.OpenURL: " + url); }
+		public static void OpenURL(string url) { Engine.OpenedURL = url; Debug.Log("Application.OpenURL: " + url); }
 		/// Quit only records the request (Engine.QuitRequested); the host decides what to do.
 		public static void Quit() { Engine.QuitRequested = true; Debug.Log("Application.Quit"); }
 	}

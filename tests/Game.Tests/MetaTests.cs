@@ -5,6 +5,7 @@ using Host;
 using UnityEngine;
 using UnityEngine.Purchasing;
 using UnityEngine.SceneManagement;
+using UnityEngine.UI;
 using Xunit;
 
 namespace Game.Tests
@@ -50,24 +51,57 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void CityUnlock_TakesItsCoinsAndGems_AndIsSaved()
+		public void CityUnlock_AtItsLevel_ShowsItsPrice_TakesItsCoinsAndGems_OpensItsStatScreen_AndIsSaved()
 		{
 			Play.ToMainMenu(DataFolder);
-			Global.cityID = 1;
 			Assert.False(Global.citiesUnlocked[1]);
 			int coins = Global.unlockCityCoinsRequired[1], gems = Global.unlockCityGemsRequired[1];
 			Assert.True(coins + gems > 0);
+			PlayerExperience.PL = Global.unlockCityExperienceLevel[1];
 			GameManager.TC = coins + 5;
 			GameManager.TG = gems + 3;
-			CitySelectionState.instance.OnClickUnlockCityButton();
+
+			// The locked city's card: its popup shows the price and, the level reached, the green unlock button.
+			Boot.Command("press CitySelectionState.OnSelectCity 1");
+			CityUnlockInfoObjects popup = CitySelectionState.instance.cityUnlockInfoObjects;
+			Assert.True(popup.cityLockedPopUp.activeSelf);
+			Assert.Equal(coins.ToString(), popup.coinsForUnlock.text);
+			Assert.Equal(gems.ToString(), popup.gemsForUnlock.text);
+			Assert.True(popup.unlockGreen.activeSelf);
+
+			Boot.Command("press CitySelectionState.OnClickUnlockCityButton");
 			Assert.True(Global.citiesUnlocked[1]);
 			Assert.Equal(5, GameManager.TC);
 			Assert.Equal(3, GameManager.TG);
+			Assert.True(Boot.RunUntil(() => CitySelectionState.instance.stats.statScreen.activeInHierarchy, 2f), "stat screen");
 
 			Engine.Reset();
 			Global.citiesUnlocked[1] = false;
 			Global.LoadCityDetails();
 			Assert.True(Global.citiesUnlocked[1]);
+			Assert.Equal(5, GameManager.TC);
+		}
+
+		[Fact]
+		public void AchievementTutorial_TheClaimStep_GivesTheClaimButtonsBack_AndEndsTheTutorial()
+		{
+			Play.ToLevelMap(DataFolder, 0);
+			Global.isAchievementOnBoardingDone = false;
+			CustomAchievementsManager.customAchievements[0].isUnlocked = true;
+			AchievementUI[] rows = MenuSystem.instance.GetComponent<AchievementsState>().achievementUI;
+			Assert.NotEmpty(rows);
+			// As the level map's achievements button leaves it: every claim button's Button off, the claim step shown.
+			foreach (AchievementUI row in rows) row.claimButtonObject.transform.GetChild(0).GetComponent<Button>().enabled = false;
+			OnBoarding.instance.onBoardingPlaying = true;
+			OnBoarding.instance.DisplayInGameOnBoarding(InGameBoardingIDs.achievementClaimBtn);
+
+			// The first row's claim button.
+			Transform claim = rows[0].claimButtonObject.transform;
+			CustomAchievementsManager.instance.ClaimAchievements(0, claim, claim);
+			Assert.True(CustomAchievementsManager.customAchievements[0].isClaimed);
+			Assert.True(Global.isAchievementOnBoardingDone);
+			Assert.Equal(InGameBoardingIDs.defaultID, OnBoarding.instance.currentBoardingID);
+			Assert.All(rows, row => Assert.True(row.claimButtonObject.transform.GetChild(0).GetComponent<Button>().enabled));
 		}
 
 		[Fact]
@@ -105,9 +139,13 @@ namespace Game.Tests
 			Global.noOfPurchasesDone = 2;
 			int sessions = Global.SessionCount;
 
-			// The reset popup's confirm button; the wipe follows under the closed cloud, then the game starts over.
+			// The reset popup's confirm button; the wipe follows under the closed cloud, then the game starts over: the
+			// agreement stays accepted, and the guest login takes the player into the game again.
 			Boot.Command("press SettingScript.OnClickResetConfirmEvent 0");
 			Assert.True(Boot.RunUntil(() => SceneManager.GetActiveScene().name == "AgreementScene", 10f));
+			Assert.True(Boot.RunUntil(() => ServerDataHandler.instance != null && ServerDataHandler.instance.facebookButtonParent.activeSelf, 20f), "sign-in");
+			Boot.Command("press ServerDataHandler.GuestLogin");
+			Assert.True(Boot.RunUntil(() => SceneManager.GetActiveScene().name == "City1", 30f), "the game");
 			PlayerPrefs.Save();
 			Engine.Reset();
 			Global.LoadCityDetails();
