@@ -122,10 +122,6 @@ namespace Host
 				typeof(UpgradeManager), typeof(BoostUIHandler), typeof(FacebookManager), typeof(InitPlugins), typeof(OnBoarding), typeof(NewMissionManager) })
 				Wiring.NewObject(t.Name, t);
 			Wiring.SizeArray(Wiring.Get<GPAchievementManager>(), "gpAchievement", Enum.GetValues(typeof(GPAchievementID)).Length);
-			// The free-gem video button, its label on "Bg/Free Gem".
-			AdManager ads = Wiring.Get<AdManager>();
-			ads.cappedTVObjects.adEnabledButtton = Wiring.Child(ads.gameObject, "FreeGemButton");
-			Wiring.Path(ads.cappedTVObjects.adEnabledButtton, "Bg/Free Gem", typeof(Text));
 			// The shop: the store's purchaser, the shop's rows and the loading screen a purchase shows.
 			Wiring.NewObject("Purchaser", typeof(Purchaser));
 			InAppPurchaseScript shop = Wiring.Get<InAppPurchaseScript>();
@@ -172,6 +168,10 @@ namespace Host
 			bus.doubDeckerNPCCharacter = Wiring.NewObject("DoubleDeckerNPC");
 			for (int i = 0; i < 2; i++) Wiring.Child(bus.doubDeckerNPCCharacter, "Character" + i);
 			foreach (Image background in bus.busInfoBGImage) Wiring.Child(background.transform.parent.gameObject, "Party_Bus", typeof(Animator));
+			// The free-gem video button, its label on "Bg/Free Gem".
+			AdManager ads = Wiring.Get<AdManager>();
+			ads.cappedTVObjects.adEnabledButtton = Wiring.Child(ads.gameObject, "FreeGemButton");
+			Wiring.Path(ads.cappedTVObjects.adEnabledButtton, "Bg/Free Gem", typeof(Text));
 		}
 
 		/// The menu object: MenuSystem with the main menu's screens (states) after the given ones (a city's screens
@@ -188,9 +188,6 @@ namespace Host
 			var quests = menu.GetComponent<DailyQuestUIHandler>();
 			quests.go_AchievementsPrefab = Wiring.Prefab("AchievementRow", typeof(UIForAchievement));
 			quests.go_AchievementsPrefab_Arabic = Wiring.Prefab("AchievementRowArabic", typeof(UIForAchievement));
-			// A row's claim button holds the Button the tutorial's claim step switches off and on.
-			foreach (GameObject row in new[] { quests.go_AchievementsPrefab, quests.go_AchievementsPrefab_Arabic })
-				Wiring.Child(row.GetComponent<UIForAchievement>().achievementUI.claimButtonObject = Wiring.Child(row, "ClaimButton"), "Button", typeof(Image), typeof(Button));
 			// In a city the achievements screen puts row i under child i of its grid.
 			var achievements = menu.GetComponent<AchievementsState>();
 			achievements.uiPrefab = quests.go_AchievementsPrefab;
@@ -221,19 +218,6 @@ namespace Host
 		{
 			var map = menu.GetComponent<CitySelectionState>();
 			Wiring.SizeArray(map, "cities", Global.totalCitiesImplemented + 1);
-			Wiring.SizeArray(map, "cruiseRoyaltext", 2);
-			Wiring.SizeArray(map, "upgradeButtons", 2);
-			Wiring.SizeArray(map, "allLevelsCompletePopUpStars", 3);
-			Wiring.SizeArray(map, "bubbleTeaOnboardingCityMap", 1);
-			// A city's look once its level is reached, its stat screen's pictures, the locked city's popup (one entry a
-			// city) and the popup's unlock button, whose first child is its label.
-			Wiring.SizeArray(map, "coloredCitySprites", Global.totalCitiesImplemented + 1);
-			Wiring.SizeArray(map, "statScreenIngredientImage", Global.totalCitiesImplemented + 1);
-			map.cityUnlockInfoObjects.downloadingTextString = Enumerable.Repeat("", 24).ToArray();
-			Wiring.SizeArray(map.cityUnlockInfoObjects, "bGIngredientImages", 24);
-			Wiring.SizeArray(map.cityUnlockInfoObjects, "dishImages", 24);
-			map.cityUnlockInfoObjects.unlockGreen = Wiring.Child(menu, "UnlockGreen", typeof(Image), typeof(Button));
-			Wiring.Label(map.cityUnlockInfoObjects.unlockGreen, "unlock");
 			// Each city's card names its street in the player's language, locked or open.
 			string[] streets = { "pasta", "pizza", "texMex", "bakers", "sandwich", "oriental", "bbq", "breakfast", "waffle", "icecream",
 				"bubbletea", "fishAndChips", "bratwurst", "tapas", "Space" };
@@ -243,6 +227,19 @@ namespace Host
 				map.cities[i].lockedCityName = map.cities[i].unlockedCityName = Wiring.Label(card, streets[i]);
 				map.cities[i].lockedStreetName = map.cities[i].unlockedStreetName = Wiring.Label(card, "street");
 			}
+			// A city's look once its level is reached, its stat screen's pictures, the locked city's popup (one entry a
+			// city) and the popup's unlock button, whose first child is its label.
+			Wiring.SizeArray(map, "coloredCitySprites", Global.totalCitiesImplemented + 1);
+			Wiring.SizeArray(map, "statScreenIngredientImage", Global.totalCitiesImplemented + 1);
+			map.cityUnlockInfoObjects.downloadingTextString = Enumerable.Repeat("", 24).ToArray();
+			Wiring.SizeArray(map.cityUnlockInfoObjects, "bGIngredientImages", 24);
+			Wiring.SizeArray(map.cityUnlockInfoObjects, "dishImages", 24);
+			map.cityUnlockInfoObjects.unlockGreen = Wiring.Child(menu, "UnlockGreen", typeof(Image), typeof(Button));
+			Wiring.Label(map.cityUnlockInfoObjects.unlockGreen, "unlock");
+			Wiring.SizeArray(map, "cruiseRoyaltext", 2);
+			Wiring.SizeArray(map, "upgradeButtons", 2);
+			Wiring.SizeArray(map, "allLevelsCompletePopUpStars", 3);
+			Wiring.SizeArray(map, "bubbleTeaOnboardingCityMap", 1);
 			var ms = menu.GetComponent<MenuSystem>();
 			foreach (string f in new[] { "cloudPopUpGreyImages", "cloudPopUpBlueImages" }) Wiring.SizeArray(ms, f, 4);
 			foreach (string f in new[] { "resetSyncRadioButton", "resetSyncConfirmButton" }) Wiring.SizeArray(ms, f, 2);

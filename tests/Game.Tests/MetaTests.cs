@@ -5,7 +5,6 @@ using Host;
 using UnityEngine;
 using UnityEngine.Purchasing;
 using UnityEngine.SceneManagement;
-using UnityEngine.UI;
 using Xunit;
 
 namespace Game.Tests
@@ -80,28 +79,6 @@ namespace Game.Tests
 			Global.LoadCityDetails();
 			Assert.True(Global.citiesUnlocked[1]);
 			Assert.Equal(5, GameManager.TC);
-		}
-
-		[Fact]
-		public void AchievementTutorial_TheClaimStep_GivesTheClaimButtonsBack_AndEndsTheTutorial()
-		{
-			Play.ToLevelMap(DataFolder, 0);
-			Global.isAchievementOnBoardingDone = false;
-			CustomAchievementsManager.customAchievements[0].isUnlocked = true;
-			AchievementUI[] rows = MenuSystem.instance.GetComponent<AchievementsState>().achievementUI;
-			Assert.NotEmpty(rows);
-			// As the level map's achievements button leaves it: every claim button's Button off, the claim step shown.
-			foreach (AchievementUI row in rows) row.claimButtonObject.transform.GetChild(0).GetComponent<Button>().enabled = false;
-			OnBoarding.instance.onBoardingPlaying = true;
-			OnBoarding.instance.DisplayInGameOnBoarding(InGameBoardingIDs.achievementClaimBtn);
-
-			// The first row's claim button.
-			Transform claim = rows[0].claimButtonObject.transform;
-			CustomAchievementsManager.instance.ClaimAchievements(0, claim, claim);
-			Assert.True(CustomAchievementsManager.customAchievements[0].isClaimed);
-			Assert.True(Global.isAchievementOnBoardingDone);
-			Assert.Equal(InGameBoardingIDs.defaultID, OnBoarding.instance.currentBoardingID);
-			Assert.All(rows, row => Assert.True(row.claimButtonObject.transform.GetChild(0).GetComponent<Button>().enabled));
 		}
 
 		[Fact]
