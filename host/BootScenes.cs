@@ -178,6 +178,10 @@ namespace Host
 			bus.doubDeckerNPCCharacter = Wiring.NewObject("DoubleDeckerNPC");
 			for (int i = 0; i < 2; i++) Wiring.Child(bus.doubDeckerNPCCharacter, "Character" + i);
 			foreach (Image background in bus.busInfoBGImage) Wiring.Child(background.transform.parent.gameObject, "Party_Bus", typeof(Animator));
+			// The free-gem video button, its label on "Bg/Free Gem".
+			AdManager ads = Wiring.Get<AdManager>();
+			ads.cappedTVObjects.adEnabledButtton = Wiring.Child(ads.gameObject, "FreeGemButton");
+			Wiring.Path(ads.cappedTVObjects.adEnabledButtton, "Bg/Free Gem", typeof(Text));
 		}
 
 		/// The menu object: MenuSystem with the main menu's screens (states) after the given ones (a city's screens
@@ -230,6 +234,12 @@ namespace Host
 			achievements.achievementGrid = (RectTransform)Wiring.Path(scroll, "Viewport/AchievementGrid", typeof(RectTransform)).transform;
 			for (int i = 0; i < CustomAchievementsManager.noOfAchievements; i++)
 				Wiring.Child(achievements.achievementGrid.gameObject, "Row" + i, typeof(RectTransform));
+			// The settings screen's texts (ScriptLocalize): a flag, a tab and a name for each language, in SettingScript's order.
+			var texts = Wiring.Child(menu, "SettingsTexts", typeof(ScriptLocalize)).GetComponent<ScriptLocalize>();
+			string[] languages = { "english", "chinese", "german", "spanish", "french", "indonesian", "italian", "japanese", "korean", "portuguese", "russian", "arabic" };
+			Wiring.SizeArray(texts, "languageFlags", languages.Length);
+			Wiring.SizeArray(texts, "setectionImg", languages.Length);
+			texts.languageSelectionTexts = languages.Select(l => Wiring.Label(texts.gameObject, l)).ToArray();
 
 			GameObject cloudCanvas = Wiring.NewObject("Cloud Canvas");
 			ms.cloudObject = Wiring.Child(cloudCanvas, "Cloud", typeof(Animator), typeof(AnimationEvents));
@@ -247,6 +257,24 @@ namespace Host
 		{
 			var map = menu.GetComponent<CitySelectionState>();
 			Wiring.SizeArray(map, "cities", Global.totalCitiesImplemented + 1);
+			// Each city's card names its street in the player's language, locked or open.
+			string[] streets = { "pasta", "pizza", "texMex", "bakers", "sandwich", "oriental", "bbq", "breakfast", "waffle", "icecream",
+				"bubbletea", "fishAndChips", "bratwurst", "tapas", "Space" };
+			for (int i = 0; i < map.cities.Length; i++)
+			{
+				GameObject card = Wiring.Child(menu, "CityCard" + i);
+				map.cities[i].lockedCityName = map.cities[i].unlockedCityName = Wiring.Label(card, streets[i]);
+				map.cities[i].lockedStreetName = map.cities[i].unlockedStreetName = Wiring.Label(card, "street");
+			}
+			// A city's look once its level is reached, its stat screen's pictures, the locked city's popup (one entry a
+			// city) and the popup's unlock button, whose first child is its label.
+			Wiring.SizeArray(map, "coloredCitySprites", Global.totalCitiesImplemented + 1);
+			Wiring.SizeArray(map, "statScreenIngredientImage", Global.totalCitiesImplemented + 1);
+			map.cityUnlockInfoObjects.downloadingTextString = Enumerable.Repeat("", 24).ToArray();
+			Wiring.SizeArray(map.cityUnlockInfoObjects, "bGIngredientImages", 24);
+			Wiring.SizeArray(map.cityUnlockInfoObjects, "dishImages", 24);
+			map.cityUnlockInfoObjects.unlockGreen = Wiring.Child(menu, "UnlockGreen", typeof(Image), typeof(Button));
+			Wiring.Label(map.cityUnlockInfoObjects.unlockGreen, "unlock");
 			Wiring.SizeArray(map, "cruiseRoyaltext", 2);
 			Wiring.SizeArray(map, "upgradeButtons", 2);
 			Wiring.SizeArray(map, "allLevelsCompletePopUpStars", 3);

@@ -148,6 +148,8 @@ namespace Host
 			// The level map shows the city map's party-bus banner.
 			ls.partyBusBanner = Get<CitySelectionState>(menu).partyBusBanner;
 			ls.levelSelectChallangeScreen = Wiring.Child(Wiring.NewObject("Challenge Select Canvas"), "Challenge Select Screen");
+			// The rate-us button's store page.
+			Get<RateUsState>(menu).GameLink = "https://play.google.com/store/apps/details?id=" + Application.identifier;
 		}
 
 		// ---- the level's managers and customers ----

@@ -50,24 +50,35 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void CityUnlock_TakesItsCoinsAndGems_AndIsSaved()
+		public void CityUnlock_AtItsLevel_ShowsItsPrice_TakesItsCoinsAndGems_OpensItsStatScreen_AndIsSaved()
 		{
 			Play.ToMainMenu(DataFolder);
-			Global.cityID = 1;
 			Assert.False(Global.citiesUnlocked[1]);
 			int coins = Global.unlockCityCoinsRequired[1], gems = Global.unlockCityGemsRequired[1];
 			Assert.True(coins + gems > 0);
+			PlayerExperience.PL = Global.unlockCityExperienceLevel[1];
 			GameManager.TC = coins + 5;
 			GameManager.TG = gems + 3;
-			CitySelectionState.instance.OnClickUnlockCityButton();
+
+			// The locked city's card: its popup shows the price and, the level reached, the green unlock button.
+			Boot.Command("press CitySelectionState.OnSelectCity 1");
+			CityUnlockInfoObjects popup = CitySelectionState.instance.cityUnlockInfoObjects;
+			Assert.True(popup.cityLockedPopUp.activeSelf);
+			Assert.Equal(coins.ToString(), popup.coinsForUnlock.text);
+			Assert.Equal(gems.ToString(), popup.gemsForUnlock.text);
+			Assert.True(popup.unlockGreen.activeSelf);
+
+			Boot.Command("press CitySelectionState.OnClickUnlockCityButton");
 			Assert.True(Global.citiesUnlocked[1]);
 			Assert.Equal(5, GameManager.TC);
 			Assert.Equal(3, GameManager.TG);
+			Assert.True(Boot.RunUntil(() => CitySelectionState.instance.stats.statScreen.activeInHierarchy, 2f), "stat screen");
 
 			Engine.Reset();
 			Global.citiesUnlocked[1] = false;
 			Global.LoadCityDetails();
 			Assert.True(Global.citiesUnlocked[1]);
+			Assert.Equal(5, GameManager.TC);
 		}
 
 		[Fact]
@@ -105,9 +116,13 @@ namespace Game.Tests
 			Global.noOfPurchasesDone = 2;
 			int sessions = Global.SessionCount;
 
-			// The reset popup's confirm button; the wipe follows under the closed cloud, then the game starts over.
+			// The reset popup's confirm button; the wipe follows under the closed cloud, then the game starts over: the
+			// agreement stays accepted, and the guest login takes the player into the game again.
 			Boot.Command("press SettingScript.OnClickResetConfirmEvent 0");
 			Assert.True(Boot.RunUntil(() => SceneManager.GetActiveScene().name == "AgreementScene", 10f));
+			Assert.True(Boot.RunUntil(() => ServerDataHandler.instance != null && ServerDataHandler.instance.facebookButtonParent.activeSelf, 20f), "sign-in");
+			Boot.Command("press ServerDataHandler.GuestLogin");
+			Assert.True(Boot.RunUntil(() => SceneManager.GetActiveScene().name == "City1", 30f), "the game");
 			PlayerPrefs.Save();
 			Engine.Reset();
 			Global.LoadCityDetails();
