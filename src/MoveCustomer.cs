@@ -76,7 +76,8 @@ public class MoveCustomer : MonoBehaviour
 			return;
 		}
 
-		if (isWaiting)
+		// A customer's patience holds while a tutorial step holds the level clock.
+		if (isWaiting && !(OnBoarding.instance.onBoardingPlaying && OnBoarding.instance.disableTimer))
 		{
 			Wait();
 		}
@@ -103,13 +104,14 @@ public class MoveCustomer : MonoBehaviour
 		{
 			SoundManager.instance.PlayCustomerVoice(customerVoices[0]);
 		}
-		// The first pasta and the first coffee order of the pasta tutorial start their hints; the clock stops meanwhile.
+		// The first pasta and the first coffee order of the pasta tutorial start their hints; the clock stops meanwhile
+		// at the level time kept in timeBeforeOnBoarding (the tutorial's end starts the customers' clock again from it).
 		if (Global.cityID == 0 && OnBoarding.instance.onBoardingPlaying && detail.ItemID.Count > 0 && (detail.ItemID[0] == 0 ? !Global.isPastaOnBoardingDone && !OnBoarding.instance.orderedPastaFirstTime : detail.ItemID[0] == 4 && !Global.isCoffeeOnBoardingDone && !OnBoarding.instance.orderedCoffeeFirstTime))
 		{
 			OnBoarding.instance.orderedPastaFirstTime = detail.ItemID[0] == 0;
 			OnBoarding.instance.orderedCoffeeFirstTime = detail.ItemID[0] == 4;
 			OnBoarding.instance.disableTimer = true;
-			OnBoarding.instance.timeBeforeOnBoarding = Time.time;
+			OnBoarding.instance.timeBeforeOnBoarding = Time.time - CustomerHandler.instance.startTime;
 			OnBoarding.instance.DisplayInGameOnBoarding(detail.ItemID[0] == 0 ? InGameBoardingIDs.firstCustomerCameMsg : InGameBoardingIDs.customerWantsCoffeeMsg);
 			if (detail.ItemID[0] == 4)
 			{
@@ -120,7 +122,7 @@ public class MoveCustomer : MonoBehaviour
 		else if ((Global.cityID == 8 || Global.cityID == 10 || Global.cityID == 11) && Global.levelNumber == 1 && OnBoarding.instance.onBoardingPlaying && OnBoarding.instance.currentBoardingID == InGameBoardingIDs.defaultID)
 		{
 			OnBoarding.instance.disableTimer = true;
-			OnBoarding.instance.timeBeforeOnBoarding = Time.time;
+			OnBoarding.instance.timeBeforeOnBoarding = Time.time - CustomerHandler.instance.startTime;
 			OnBoarding.instance.DisplayInGameOnBoarding(Global.cityID == 8 ? InGameBoardingIDs.FirstCustomerInWaffleStreet : Global.cityID == 10 ? InGameBoardingIDs.LetsmakeBubbleTea : InGameBoardingIDs.FirstCustomerFishAndChips);
 		}
 		// The first pizza order (level 1) starts the pizza tutorial; the second customer, sent for by it, its last hint.
@@ -129,7 +131,7 @@ public class MoveCustomer : MonoBehaviour
 			if (!OnBoarding.instance.pizzaOrderedFirstTime)
 			{
 				OnBoarding.instance.disableTimer = true;
-				OnBoarding.instance.timeBeforeOnBoarding = Time.time;
+				OnBoarding.instance.timeBeforeOnBoarding = Time.time - CustomerHandler.instance.startTime;
 			}
 			OnBoarding.instance.DisplayInGameOnBoarding(OnBoarding.instance.pizzaOrderedFirstTime ? InGameBoardingIDs.pizzaInAdvanceAnotherCustomerMsg : InGameBoardingIDs.roundPizzatapOnTheBaseMsg);
 			OnBoarding.instance.pizzaOrderedFirstTime = true;
