@@ -13,15 +13,21 @@ namespace Host
 			return Enumerable.Range(0, n).Select(i => CityScene.Tappable(parent, prefix + i, x + 160f * i, y, components)).ToArray();
 		}
 
-		/// Chunks by upgrade level: the objects of chunk l are named prefix+l (the tap target first).
-		static IngredientChunk[] Chunks(GameObject parent, string prefix, int parts, float x, float y)
+		/// Chunks by upgrade level: the objects of chunk l are named prefix+l (the tap target first). A sauce's (given its
+		/// ingredient id) stand in its bottle, whose sprite hides while it pours; the second is the copy poured.
+		static IngredientChunk[] Chunks(GameObject parent, string prefix, int parts, float x, float y, int id = -1)
 		{
-			return Enumerable.Range(0, 4).Select(l => new IngredientChunk { obj = Enumerable.Range(0, parts).Select(p =>
+			return Enumerable.Range(0, 4).Select(l =>
 			{
-				GameObject go = CityScene.Tappable(parent, prefix + l, x, y);
-				go.SetActive(false);
-				return go;
-			}).ToArray() }).ToArray();
+				GameObject holder = id < 0 ? parent : Wiring.Child(parent, prefix + "Bottle" + l, typeof(SpriteRenderer));
+				return new IngredientChunk { obj = Enumerable.Range(0, parts).Select(p =>
+				{
+					GameObject go = CityScene.Tappable(holder, prefix + l, x, y);
+					if (id >= 0 && p == 1) go.AddComponent<IngredientDetails>().ID = id;
+					go.SetActive(false);
+					return go;
+				}).ToArray() };
+			}).ToArray();
 		}
 
 		/// The drink machines (BeverageManager): each cup "Main Beverage" under its machine, whose child 2 is the tray.
@@ -99,7 +105,7 @@ namespace Host
 			// The counter: plate stack, cod, the batter bowls (the battered cod on each), ketchup and mustard with shadows.
 			km.plateChunk = Chunks(k, "PlateChunk_", 1, 100f, 300f);
 			km.codChunk = Chunks(k, "CodChunk_", 1, 100f, 160f);
-			km.ketchupChunk = Chunks(k, "Ketchup_", 2, 1700f, 300f);
+			km.ketchupChunk = Chunks(k, "Ketchup_", 2, 1700f, 300f, 85);
 			km.mustardChunk = Chunks(k, "Mustard_", 2, 1850f, 300f);
 			km.mushyBeansChunk = Chunks(k, "MushyBeans_", 2, 1700f, 160f);
 			km.kechupChunkShadow = Wiring.Child(k, "KetchupShadow");
@@ -123,13 +129,13 @@ namespace Host
 				st.SetActive(false);
 				return st.transform;
 			}).ToArray();
-			// The deep fryer (HandCutChipsFryer) and its chips, each on its tissue.
+			// The deep fryer (HandCutChipsFryer) and its chips, each on its tissue; a portion's child 0 is what is taken.
 			km.deepFryer = CityScene.Tappable(k, "DeepFryer", 1000f, 160f, typeof(HandCutChipsFryer));
 			HandCutChipsFryer fryer = km.deepFryer.GetComponent<HandCutChipsFryer>();
 			fryer.deepFryerParent = km.deepFryer;
 			foreach (string f in new[] { "deepFryerOnSprite", "deepFryerOffSprite", "handCutChipsSprite" }) CityScene.Size(fryer, f, 8);
-			fryer.handCutChips = Row(k, "HandCutChips_", 3, 1000f, 300f);
-			foreach (GameObject chip in fryer.handCutChips) Wiring.Child(chip, "Chips", typeof(SpriteRenderer));
+			fryer.handCutChips = Enumerable.Range(0, 3).Select(i => Wiring.Child(k, "Chips" + i, typeof(SpriteRenderer))).ToArray();
+			for (int i = 0; i < 3; i++) CityScene.Tappable(fryer.handCutChips[i], "HandCutChips_" + i, 1000f + 160f * i, 300f, typeof(IngredientDetails));
 			km.handCutChipsTissue = Enumerable.Range(0, 3).Select(i => Wiring.Child(k, "Tissue" + i)).ToArray();
 			// The crumpet pan (CrumpetPanmaker): tapped as "Crumpetpan", its crumpets "Crumpet_<i>" are served.
 			km.crumpetPan = Wiring.Child(k, "CrumpetPan", typeof(SpriteRenderer), typeof(CrumpetPanmaker));

@@ -78,9 +78,18 @@ public class ProductManager : MonoBehaviour
 	public void SetPlateItemsForFishAndChips(int ingredientID)
 	{
 		AddIngredient(ingredientID, null);
-		// The first tutorial's dish: the fried cod (86) alone on a plate serves level 1's first order, 531.
-		if (spriteName == "86,") productID = 531;
+		int dish;
+		productID = fishDishes.TryGetValue(spriteName, out dish) ? dish : -1;
 	}
+
+	/// <summary>
+	/// Level 1's fish-and-chips dishes, of the ingredients its kitchen has (ketchup 85, fried cod 86, hand-cut chips
+	/// 87): the cod alone is 531 (the first tutorial's), the cod with ketchup 532, the cod with chips 533.
+	/// </summary>
+	static readonly Dictionary<string, int> fishDishes = new Dictionary<string, int>()
+	{
+		{ "86,", 531 }, { "85,86,", 532 }, { "86,87,", 533 }
+	};
 
 	/// <summary>
 	/// Mode 0 puts an ingredient (or, with ingredientID -1, the whole stack of source) on a plate,

@@ -20,11 +20,13 @@ namespace Game.Tests
 
 		static void Tap(string name) { Assert.StartsWith("= ", Boot.Command("tap " + name)); }
 
-		/// Fish and chips, a first visit: the tutorial leads through the first order (531), a fried cod on a plate. Cod
-		/// into the batter, the battered cod into a pan; once fried a plate from the stack, the cod dragged onto it, the
-		/// plate onto the customer; then the bill's coin.
+		/// Fish and chips, a first visit, level 1 played to its end. The tutorial leads through the first order (531), a
+		/// fried cod on a plate: cod into the batter, the battered cod into a pan; once fried a plate from the stack, the
+		/// cod dragged onto it, the plate onto the customer; the bill's coin. Then the cider (548); the cod with chips
+		/// (533, the chips from the deep fryer) and the cod with ketchup (532), each served on the level's one plate. The
+		/// four bills beat the target: the level is won and the next one opens.
 		[Fact]
-		public void FishAndChips_Level1_TheTutorialsCodOnAPlateIsServedAndPaid()
+		public void FishAndChips_Level1_TheTutorialsCodAndTheLevelsOtherOrdersAreServed_AndTheLevelIsWon()
 		{
 			Play.ToLevel1(DataFolder, 11);
 			Assert.True(Boot.RunUntil(() => OnBoarding.instance.currentBoardingID == InGameBoardingIDs.TapOnCod, 30f), "the tutorial asks for the cod");
@@ -34,15 +36,49 @@ namespace Game.Tests
 			Tap("PlateChunk_0");
 			Assert.StartsWith("= ", Boot.Command("drag CodCooked Plate1"));
 			Assert.True(Global.Islevel_1_FishAndOnboardingDone);
-			Assert.Equal(531, FishAndChipsKitchenManager.instance.slab[0].GetChild(0).GetComponent<ProductManager>().productID);
+			Serve(531);
+
+			Play.ServeCoffee(1);
+			OutOfTheWay();
+			Tap("CodChunk_0");
+			Tap("BeerBatter_Cod_Raw0");
+			Tap("DeepFryer");
+			Assert.True(Boot.RunUntil(() => GameObject.Find("CodCooked") != null && GameObject.Find("HandCutChips_0") != null, 20f), "the cod and the chips fried");
+			Tap("PlateChunk_0");
+			Assert.StartsWith("= ", Boot.Command("drag CodCooked Plate1"));
+			Assert.StartsWith("= ", Boot.Command("drag HandCutChips_0 Plate1"));
+			Serve(533);
+			Tap("CodChunk_0");
+			Tap("BeerBatter_Cod_Raw0");
+			Assert.True(Boot.RunUntil(() => GameObject.Find("CodCooked") != null, 20f), "the cod fried");
+			Tap("PlateChunk_0");
+			Assert.StartsWith("= ", Boot.Command("drag CodCooked Plate1"));
+			Assert.StartsWith("= ", Boot.Command("drag Ketchup_0 Plate1"));
+			Serve(532);
+
+			Assert.True(CustomerHandler.instance.customerDetails.All(c => c.IsServed && c.IsCoinCollected));
+			Assert.True(GameManager.coinsCollected >= LevelData.levelTarget[0], GameManager.coinsCollected + " coins");
+			Assert.True(RunUntil(() => Play.Screen() == StateID.LevelResultState, 60f, 0.1f), "the level ends");
+			Assert.Equal(2, Global.latestLevelUnlocked[11]);
+		}
+
+		/// The dish on the level's plate served to the customer ordering it, once it waits; then the bill's coin.
+		static void Serve(int product)
+		{
+			Assert.Equal(product, FishAndChipsKitchenManager.instance.slab[0].GetChild(0).GetComponent<ProductManager>().productID);
 			Transform customer = null;
-			Assert.True(Boot.RunUntil(() => (customer = Play.Ordering(531)) != null, 40f), "the customer ordering 531 waits");
+			Assert.True(Boot.RunUntil(() => (customer = Play.Ordering(product)) != null, 40f), "the customer ordering " + product + " waits");
 			Play.Drag(FishAndChipsKitchenManager.instance.slab[0].position, customer.position);
 			GameObject coin = null;
 			Assert.True(Boot.RunUntil(() => (coin = CustomerSpawnHandler.instance.coinObj.FirstOrDefault(g => g.activeSelf)) != null, 10f), "the bill's coin");
 			Play.Drag(coin.transform.position, coin.transform.position);
-			Assert.True(GameManager.coinsCollected > 0);
-			Assert.Contains(CustomerHandler.instance.customerDetails, c => c.IsServed && c.IsCoinCollected);
+			OutOfTheWay();
+		}
+
+		/// The served customer gone: walking out it would take the taps on the kitchen's top row.
+		static void OutOfTheWay()
+		{
+			Assert.True(Boot.RunUntil(() => !CustomerHandler.instance.Customers.Any(t => t.GetComponent<MoveCustomer>().isGoing), 5f), "the customer gone");
 		}
 
 		/// Alpine, tapas and space street: their managers have no touch handlers in the game's code, so nothing can be
