@@ -95,14 +95,17 @@ namespace Game.Tests
 			return Boot.RunUntil(() => OnBoarding.instance.currentBoardingID == id, seconds);
 		}
 
-		/// The bubble tea city, a fresh player: level 1's own tutorial is followed (the lime-matcha picker tapped, a
-		/// glass taken once the juice is ready, the juice dragged into it, the boba steamer held until a boba portion is
-		/// cooked, the boba and the whipped cream dragged into the glass, the tea served to the customer ordering it,
-		/// 480), then the bill's coin is tapped.
+		/// The bubble tea city, a fresh player: level 1's kitchen makes teas (the pretzel oven comes with level 18's
+		/// tutorial, and no customer orders a pretzel, 528, before it). Level 1's own tutorial is followed (the
+		/// lime-matcha picker tapped, a glass taken once the juice is ready, the juice dragged into it, the boba steamer
+		/// held until a boba portion is cooked, the boba and the whipped cream dragged into the glass, the tea served to
+		/// the customer ordering it, 480), then the bill's coin is tapped.
 		[Fact]
-		public void BubbleTea_Level1_TheTutorialTeaIsServedAndPaid()
+		public void BubbleTea_Level1_OrdersTeasOnly_TheTutorialTeaIsServedAndPaid()
 		{
 			ToLevel1(10);
+			Assert.False(BubbleTeaKitchenManager.instance.pretzelOvenMaker.activeSelf, "no pretzel oven");
+			Assert.DoesNotContain(CustomerHandler.instance.customerDetails, c => c.ItemID.Contains(528));
 			Transform customer = null;
 			Assert.True(Boot.RunUntil(() => (customer = Ordering(480)) != null, 40f), "the customer ordering 480 waits");
 			Assert.True(Step(InGameBoardingIDs.TapOnLimematcha, 15f), "the tutorial asks for the lime-matcha");
