@@ -443,8 +443,8 @@ public class GameManager : MonoBehaviour
         yield return new WaitForSeconds(delay);
         TC += coinsCollected;
         LevelResultState result = MenuSystem.instance.GetComponent<LevelResultState>();
-        result.scoreText.text = coinsCollected.ToString();
-        result.totalBalanceText.text = TC.ToString();
+        result.scoreLabel.text = coinsCollected.ToString();
+        result.totalBalanceLabel.text = TC.ToString();
         MainMenuState.instance.UpdateTreasury();
         SoundManager.instance.PlaySFX(SoundState.SFX_GAMEOVER);
         MenuSystem.instance.changeState(StateID.LevelResultState, false);

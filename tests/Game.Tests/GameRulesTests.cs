@@ -173,6 +173,10 @@ namespace Game.Tests
 			Assert.Equal(earned, GameManager.TC);
 			Assert.Equal(stars, Global.starsAchievedPerLevel[0]);
 			Assert.Equal(2, Global.latestLevelUnlocked[0]);
+			// The result screen shows the coins earned and the player's total.
+			LevelResultState result = MenuSystem.instance.GetComponent<LevelResultState>();
+			Assert.Equal(earned.ToString(), result.scoreLabel.text);
+			Assert.Equal(GameManager.TC.ToString(), result.totalBalanceLabel.text);
 
 			// Kept across a restart.
 			PlayerPrefs.Save();
