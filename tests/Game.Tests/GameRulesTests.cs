@@ -153,6 +153,8 @@ namespace Game.Tests
 		{
 			Play.ToLevel(DataFolder, 0);
 			CustomerHandler ch = CustomerHandler.instance;
+			// The three stars' thresholds rise.
+			Assert.True(LevelData.levelTarget[0] < LevelData.levelTarget[1] && LevelData.levelTarget[1] < LevelData.levelTarget[2], string.Join(",", LevelData.levelTarget));
 			// Level 1: a pasta order, then three coffee orders; the player serves the coffees only.
 			int[] coffees = Enumerable.Range(0, ch.customerDetails.Count).Where(c => ch.customerDetails[c].ItemID[0] == 4).ToArray();
 			Assert.Equal(3, coffees.Length);
