@@ -4,8 +4,9 @@ using UnityEngine;
 
 /// <summary>
 /// A pan that cooks what is put in it: startNow begins cooking, after the appliance's
-/// preparation time the dish is cooked, and after the city's burn time more it burns. The dish
-/// is the pan's first child; its name tells the kitchen what is in the pan
+/// preparation time the dish is cooked, and after the city's burn time more it burns (left there
+/// a minute more, it sets leaveBurntMealMoreThanAMinute). The dish is the pan's first child; its
+/// name tells the kitchen what is in the pan
 /// ("...Cooking", then "..._Cooked...", then "..._Burn...").
 /// </summary>
 public class FryingPanDetails : MonoBehaviour
@@ -65,7 +66,7 @@ public class FryingPanDetails : MonoBehaviour
 
 	void Update()
 	{
-		if (state == 0 || state == 3 || isIngredientInHand)
+		if (state == 0 || isIngredientInHand)
 		{
 			return;
 		}
@@ -79,9 +80,15 @@ public class FryingPanDetails : MonoBehaviour
 		else if (state == 2 && Global.cityID < dishBurnTime.Length && timer >= dishBurnTime[Global.cityID])
 		{
 			state = 3;
+			timer = 0;
 			SetDish(true);
 			Global.totalNoOfDishesBurned++;
 			Global.isDishBurned = true;
+		}
+		// A burnt dish left in its pan over a minute earns the achievement of that name.
+		else if (state == 3 && timer >= 60f)
+		{
+			Global.leaveBurntMealMoreThanAMinute = true;
 		}
 	}
 

@@ -59,8 +59,8 @@ namespace Game.Tests
 		}
 
 		/// Serves customer c of the level a coffee (the order of city 0's coffee customers) once it waits at the
-		/// counter: a ready cup dragged onto it; then taps the coin its bill leaves on the counter.
-		public static void ServeCoffee(int c)
+		/// counter: a ready cup dragged onto it; then taps the coin its bill leaves on the counter (unless leaveCoin).
+		public static void ServeCoffee(int c, bool leaveCoin = false)
 		{
 			CustomerHandler ch = CustomerHandler.instance;
 			Transform figure = null;
@@ -72,6 +72,7 @@ namespace Game.Tests
 				return figure != null && cup != null;
 			}, 40f), "customer " + c + " waiting, a cup ready");
 			Drag(cup.transform.position, figure.position, 0.05f);
+			if (leaveCoin) return;
 			GameObject coin = null;
 			Assert.True(RunFrames(() => (coin = CustomerSpawnHandler.instance.coinObj.FirstOrDefault(g => g.activeSelf)) != null, 5f), "coin");
 			Drag(coin.transform.position, coin.transform.position, 0.05f);
@@ -188,6 +189,20 @@ namespace Game.Tests
 			Assert.Equal(earned, GameManager.TC);
 			Assert.Equal(stars, Global.starsAchievedPerLevel[0]);
 			Assert.Equal(2, Global.latestLevelUnlocked[0]);
+		}
+
+		[Fact]
+		public void BurntSauceLeftInItsPanOverAMinute_EarnsItsAchievementAtTheLevelsEnd()
+		{
+			Play.ToLevel(DataFolder, 0);
+			Assert.StartsWith("= ", Boot.Command("tap Ingredient1_Raw0"));
+			Assert.True(RunUntil(() => Global.isDishBurned, 30f, 0.1f), "the sauce burnt");
+			Assert.False(Global.leaveBurntMealMoreThanAMinute);
+			// A served coffee's coin left on the counter keeps the level on until its clock runs out (90 s).
+			Play.ServeCoffee(1, true);
+			Assert.True(RunUntil(() => Play.Screen() == StateID.LevelResultState, 100f, 0.1f));
+			Assert.True(Global.leaveBurntMealMoreThanAMinute);
+			Assert.True(CustomAchievementsManager.customAchievements[41].isUnlocked);
 		}
 
 		[Fact]
