@@ -123,6 +123,13 @@ public class MoveCustomer : MonoBehaviour
 			OnBoarding.instance.timeBeforeOnBoarding = Time.time;
 			OnBoarding.instance.DisplayInGameOnBoarding(Global.cityID == 8 ? InGameBoardingIDs.FirstCustomerInWaffleStreet : Global.cityID == 10 ? InGameBoardingIDs.LetsmakeBubbleTea : InGameBoardingIDs.FirstCustomerFishAndChips);
 		}
+		// The bakery's first cake (level 1) starts its tutorial with the first customer in the same way.
+		else if (Global.cityID == 3 && Global.levelNumber == 1 && OnBoarding.instance.onBoardingPlaying && !Global.isBakerFirstOrderOnBoardingDone && OnBoarding.instance.currentBoardingID == InGameBoardingIDs.defaultID)
+		{
+			OnBoarding.instance.disableTimer = true;
+			OnBoarding.instance.timeBeforeOnBoarding = Time.time;
+			OnBoarding.instance.DisplayInGameOnBoarding(InGameBoardingIDs.TapOnSquareBaseCake);
+		}
 		// The first pizza order (level 1) starts the pizza tutorial; the second customer, sent for by it, its last hint.
 		else if (Global.cityID == 1 && Global.levelNumber == 1 && OnBoarding.instance.onBoardingPlaying && !Global.isPizzaFirstOrderOnBoardingDone && (!OnBoarding.instance.pizzaOrderedFirstTime || OnBoarding.instance.spawnSecondCustomerForOnBoarding))
 		{
@@ -306,6 +313,7 @@ public class MoveCustomer : MonoBehaviour
 	public void InstantiateCheeseCake() { InstantiateSpecialItem(); }
 	public void InstantiateChocolateTruffle() { InstantiateSpecialItem(); }
 	public void Instantiatechurros() { InstantiateSpecialItem(); }
+	public void InstantiateDonut() { InstantiateSpecialItem(); }
 	public void InstantiateCookies() { InstantiateSpecialItem(); }
 	public void InstantiatePudding() { InstantiateSpecialItem(); }
 	public void InstantiateKeyLimePie() { InstantiateSpecialItem(); }

@@ -64,6 +64,34 @@ public class ProductManager : MonoBehaviour
 		productID = PizzaKitchenManager.instance.productIDsDictionaryDelivery.TryGetValue(spriteName, out delivery) ? delivery + (delivery < 11 ? 12 : 15) : -1;
 	}
 
+	/// <summary>
+	/// Bakery cakes: a base (square 20, round 21) first, its butter cream (22) next, then any of the glaze (23) and the
+	/// fruit (strawberry 24, pineapple 25, cherry 26, kiwi 27), all before the cake is baked. A base with its butter
+	/// cream is a cake the customers order, 66 to 129: 66, plus 1 on the round base, plus 2 x the toppings over the
+	/// butter cream as bits (glaze 1, strawberry 2, pineapple 4, cherry 8, kiwi 16). Level 1's tutorial cake, the
+	/// square butter cream cake, is 66; the round one 67, the square one with glaze 68.
+	/// </summary>
+	public void SetPlateItemsForBakery(int ingredientID)
+	{
+		bool isBase = ingredientID == 20 || ingredientID == 21;
+		if (isBase != (ingredientIDs.Count == 0) || (ingredientID > 22 && !ingredientIDs.Contains(22)) || isItemPrepared)
+		{
+			matched = false;
+			added = false;
+			return;
+		}
+		AddIngredient(ingredientID, null);
+		productID = -1;
+		if (ingredientIDs.Contains(22))
+		{
+			productID = ingredientIDs.Contains(21) ? 67 : 66;
+			foreach (int id in ingredientIDs)
+			{
+				if (id > 22) productID += 2 << (id - 23);
+			}
+		}
+	}
+
 	public void SetPlateItemsForBreakfastStreet(int ingredientID)
 	{
 		AddIngredient(ingredientID, BreakfastKitchenManager.instance.productIDsDictionary);
