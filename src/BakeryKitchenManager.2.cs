@@ -72,12 +72,35 @@ public partial class BakeryKitchenManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Counts the city's ingredients, products and appliances that unlock up to this level, each
-    /// once (the highest level counted is kept per city).
+    /// Unlocks the bakery's items up to this level (CustSupport's bakery unlocks set the flags
+    /// StartGameplay reads and count each item once), then lays out what they open: the cake bases
+    /// at their upgrade level, the waffle batter and its plates, and the cake ovens (appliance 2's
+    /// capacity).
     /// </summary>
     public void CheckForItemUnlocking(int levelNo)
     {
-        Global.totalNumberOfItemsUnlocked += KitchenUnlocks.CountNewUnlocks(levelNo);
+        CustSupport.CheckForItemUnlockingBakery(Global.cityID, levelNo);
+
+        squareCakeBase[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[0].upgradeLevel].SetActive(true);
+        if (Global.BakeryRoundCakeBaseUnlocked != 0)
+        {
+            roundCakeBase[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[1].upgradeLevel].SetActive(true);
+        }
+        if (Global.isBakeryWaffleUnlocked)
+        {
+            appetizerRaw[UpgradeManager.productUpgradePerCity[Global.cityID].productUpgrade[1].upgradeLevel].SetActive(true);
+            for (int i = 0; i < appetizerPlates.Length; i++)
+            {
+                appetizerPlates[i].SetActive(true);
+            }
+        }
+
+        ApplianceUpgrade ovens = UpgradeManager.applianceUpgradePerCity[Global.cityID].applianceUpgrade[2];
+        for (int i = 0; i < ovens.capacity[ovens.upgradeLevel] && i < pizzaOven.Length; i++)
+        {
+            pizzaOven[i].GetComponent<BoxCollider>().enabled = true;
+            pizzaOven[i].Find("Locked").gameObject.SetActive(false);
+        }
     }
 
     public void StartPreparingMainBeverage()

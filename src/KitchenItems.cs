@@ -133,7 +133,7 @@ public enum CityID
 	FarmMarket = 5,
 	BBQStreet = 6,
 	Market = 7,
-	Beach = 8,
+	Beach = 3,
 	Tapas = 13,
 	Space = 14
 }
@@ -203,8 +203,8 @@ public enum ProductListID
 	corn,
 	space_spaceKabab,
 	breakfast_pancake,
-	waffle,
-	sandwichSoup,
+	waffle = 131,
+	sandwichSoup = 505,
 	asian_dumpling,
 	cornDogs,
 	MacNCheese,

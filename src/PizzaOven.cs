@@ -51,8 +51,8 @@ public class PizzaOven : MonoBehaviour
 			return;
 		}
 		timer += Time.deltaTime;
-		// Appliance slot 3 holds the ovens' upgrade data.
-		ApplianceUpgrade oven = UpgradeManager.applianceUpgradePerCity[Global.cityID].applianceUpgrade[3];
+		// Appliance slot 3 holds the ovens' upgrade data (the bakery's cake ovens: slot 2).
+		ApplianceUpgrade oven = UpgradeManager.applianceUpgradePerCity[Global.cityID].applianceUpgrade[Global.cityID == 3 ? 2 : 3];
 		if (timer >= oven.preprationTime[oven.upgradeLevel])
 		{
 			isBaking = false;
@@ -65,6 +65,12 @@ public class PizzaOven : MonoBehaviour
 			{
 				OnBoarding.instance.HideInGameOnBoarding(waiting);
 				OnBoarding.instance.DisplayInGameOnBoarding(waiting == InGameBoardingIDs.roundPizzaIsBakingMsg ? InGameBoardingIDs.roundPizzaIsDoneBakingMsg : waiting == InGameBoardingIDs.pizzaInAdvancewaitMsg ? InGameBoardingIDs.pizzaInAdvanceReadyMsg : InGameBoardingIDs.tomatoSaucePizzaPizzaReadyMsg);
+			}
+			// The bakery's first cake tutorial waits for its cake in the same way.
+			if (OnBoarding.instance.onBoardingPlaying && waiting == InGameBoardingIDs.WaitForCakeToBake)
+			{
+				OnBoarding.instance.HideInGameOnBoarding(waiting);
+				OnBoarding.instance.DisplayInGameOnBoarding(InGameBoardingIDs.SelectCakeFromOven);
 			}
 		}
 	}
