@@ -75,12 +75,155 @@ namespace Host
 			PartsDrinks(23, 1700f, 330f);
 		}
 
-		/// Cities 3-5 (cityID 2-4): their managers have no tap handlers yet (no OnMouse* code, GameManager hands them no
-		/// taps), so their kitchens only get what Awake/Start/StartGameplay need: every list of kitchen objects filled
+		/// Cities 3 and 5 (cityID 2 and 4): their managers have no tap handlers yet (no OnMouse* code, GameManager hands
+		/// them no taps), so their kitchens only get what Awake/Start/StartGameplay need: every list of kitchen objects filled
 		/// with blank sprites (each with an "Item" for its dish), the bin and the drink machines.
 		static partial void Maxicon(GameObject kitchen, GameObject level, CustomerHandler ch) { PartsBlank(kitchen, ch, 63); }
-		static partial void Bakery(GameObject kitchen, GameObject level, CustomerHandler ch) { PartsBlank(kitchen, ch, 130); }
 		static partial void Sandwich(GameObject kitchen, GameObject level, CustomerHandler ch) { PartsBlank(kitchen, ch, 171); }
+
+		/// City 4 (cityID 3): cake bases tapped onto plates (square cakes on plates 1-3, round on 4-6), butter cream,
+		/// glaze and fruit dragged onto them, the plate dragged into an oven; once baked, the cake dragged from the oven
+		/// (or a plate) to the customer. Hot chocolate from the machines, waffles from the waffle maker
+		/// (PotatoWedgesManager), donuts from the tray (SpecialItem2).
+		static partial void Bakery(GameObject kitchen, GameObject level, CustomerHandler ch)
+		{
+			BakeryKitchenManager km = kitchen.GetComponent<BakeryKitchenManager>();
+			km.inputType = InputType.SelectAndPut;
+			km.resultScreen = Wiring.Get<LevelResultState>().resultScreen;
+			km.scaleCustomers = ch.Customers.Select(t => new ScaleCustomers { customerobj = t, originalScaleX = 1f, originalScaleY = 1f }).ToArray();
+			km.deliveryItemOrignalScale = Enumerable.Repeat(1f, 8).ToArray();
+			PartsBin(kitchen, out km.dustbin);
+
+			// Six plates, locked until the upgrades open them; the cake ("Item") draws its base, a layer a topping.
+			km.slab = new Transform[6];
+			km.slabLock = new GameObject[6];
+			km.plateParticleObject = new GameObject[6];
+			km.pastaReadyParticleObject = new ParticleSystem[6];
+			for (int i = 0; i < 6; i++)
+			{
+				GameObject plate = PartsTarget(kitchen, "Plate" + (i + 1), 600f + 160f * i, 150f, typeof(PlateDetails));
+				PlateDetails pd = plate.GetComponent<PlateDetails>();
+				pd.ID = i;
+				pd.isEmpty = true;
+				pd.isUnlocked = true;
+				PartsCake(plate);
+				km.slab[i] = plate.transform;
+				km.slabLock[i] = Wiring.Child(kitchen, "SlabLock" + (i + 1));
+				km.plateParticleObject[i] = Wiring.Child(kitchen, "PlateParticle" + (i + 1));
+				km.pastaReadyParticleObject[i] = Wiring.Child(kitchen, "CakeReady" + (i + 1), typeof(ParticleSystem)).GetComponent<ParticleSystem>();
+			}
+
+			// Four ovens (PizzaOven), locked until the upgrade opens them; the cake inside is tapped (in front of the oven).
+			km.pizzaOven = new Transform[4];
+			km.ovenRedLight = new GameObject[4];
+			km.ovenGreenLight = new GameObject[4];
+			for (int i = 0; i < 4; i++)
+			{
+				float x = 160f + 400f * i;
+				GameObject oven = PartsTarget(kitchen, "Oven" + (i + 1), x, 400f, typeof(PizzaOven));
+				oven.GetComponent<BoxCollider>().enabled = false;
+				oven.GetComponent<PizzaOven>().enabled = false;
+				GameObject item = PartsCake(oven);
+				item.AddComponent<BoxCollider>().size = new Vector3(120f, 120f, 1f);
+				item.transform.position = new Vector3(x, 400f, -1f);
+				foreach (string part in new[] { "Locked", "CloseDoor", "OpenDoor" })
+					Wiring.Child(oven, part, typeof(SpriteRenderer));
+				km.pizzaOven[i] = oven.transform;
+				km.ovenRedLight[i] = Wiring.Child(oven, "RedLight");
+				km.ovenGreenLight[i] = Wiring.Child(oven, "GreenLight");
+			}
+
+			// The bases and toppings on the counter, one per upgrade level, named with it. Butter cream and glaze have a
+			// bowl, a spoon and the knife the player drags (obj 2, hidden while a copy is dragged); each fruit one piece,
+			// on its station (whose sprite shows once the fruit is unlocked).
+			km.squareCakeBase = PartsIngredients(kitchen, "Ingredient_SquareCakeBase_", 20, 80f, 100f);
+			km.roundCakeBase = PartsIngredients(kitchen, "Ingredient_RoundCakeBase_", 21, 200f, 100f);
+			GameObject[][] chunks;
+			km.butterCream = PartsChunks(kitchen, "ButterCream_", 22, 320f, 100f, 3, out chunks);
+			km.butterCreamChunk = chunks.Select(o => new PizzaCheeseChunk { obj = o }).ToArray();
+			km.glaze = PartsChunks(kitchen, "Glaze_", 23, 440f, 100f, 3, out chunks);
+			km.glazeChunk = chunks.Select(o => new PizzaOliveChunk { obj = o }).ToArray();
+			km.strawberry = PartsChunks(kitchen, "Strawberry_", 24, 80f, 240f, 1, out chunks);
+			km.strawberryChunk = chunks.Select(o => new PizzaJalapenoChunk { obj = o }).ToArray();
+			km.pineapple = PartsChunks(kitchen, "Pineapple_", 25, 200f, 240f, 1, out chunks);
+			km.pineappleChunk = chunks.Select(o => new PizzaPepperoniChunk { obj = o }).ToArray();
+			km.cherry = PartsChunks(kitchen, "Cherry_", 26, 320f, 240f, 1, out chunks);
+			km.cherryChunk = chunks.Select(o => new PizzaPepperoniChunk { obj = o }).ToArray();
+			km.kiwi = PartsChunks(kitchen, "Kiwi_", 27, 440f, 240f, 1, out chunks);
+			km.kiwiChunk = chunks.Select(o => new PizzaPepperoniChunk { obj = o }).ToArray();
+
+			// The waffle maker (PotatoWedgesManager): the batter tapped starts it, the waffles ("Appetizer") come out onto
+			// their plates (as many as its capacity).
+			PotatoWedgesManager pw = Wiring.Get<PotatoWedgesManager>();
+			km.appetizerRaw = Enumerable.Range(0, 8).Select(l => PartsInactive(CityScene.Tappable(kitchen, "Appetizer_Raw", 1850f, 400f))).ToArray();
+			km.appetizerPlates = Enumerable.Range(0, 3).Select(i => PartsInactive(Wiring.Child(pw.gameObject, "WafflePlate" + (i + 1), typeof(SpriteRenderer)))).ToArray();
+			pw.raw = km.appetizerRaw.Select(a => a.GetComponent<SpriteRenderer>()).ToArray();
+			pw.potatoWedges = km.appetizerPlates.Select((p, i) => PartsInactive(CityScene.Tappable(p, "Appetizer", 1560f, 330f - 130f * i, typeof(ProductDetails)))).ToArray();
+			km.waffleForCheckMission = pw.potatoWedges;
+
+			// The donut tray (SpecialItem2) is tapped as "SpecialItem Parent"; its children are the donuts (ProductDetails
+			// 132), the shadows lie beside it.
+			SpecialItem2 si = Wiring.Get<SpecialItem2>();
+			si.gameObject.name = "SpecialItem Parent";
+			si.transform.position = new Vector3(1850f, 650f, 0f);
+			km.donutTray = si.gameObject.AddComponent<BoxCollider>();
+			km.donutTray.size = new Vector3(150f, 150f, 1f);
+			si.specialItem2SpriteRenderer = Enumerable.Range(0, 5).Select(i =>
+			{
+				GameObject donut = Wiring.Child(si.gameObject, "Donut" + i, typeof(SpriteRenderer), typeof(ProductDetails));
+				donut.transform.position = si.transform.position;
+				donut.GetComponent<ProductDetails>().ID = 132;
+				donut.GetComponent<ProductDetails>().price = Products.donutBasePrice;
+				return donut.GetComponent<SpriteRenderer>();
+			}).ToArray();
+			si.shadowObj = Enumerable.Range(0, 5).Select(i => Wiring.Child(kitchen, "DonutShadow" + i)).ToArray();
+			// The piece taken is None in the scene (InspectorNone clears it); set, it gets no placeholder among the donuts.
+			si.selectedPeace = si.transform;
+
+			PartsDrinks(130, 1700f, 330f);
+			// The products' order bubbles (the hot chocolate, the waffle, the donut), beside those of the levels' cakes.
+			GameObject bubbles = ch.item[0].transform.parent.gameObject;
+			ch.item = ch.item.Concat(new[] { 130, 131, 132 }.Select(id =>
+			{
+				GameObject b = Wiring.Child(bubbles, id.ToString(), typeof(SpriteRenderer), typeof(ProductDetails));
+				b.GetComponent<ProductDetails>().ID = id;
+				return b;
+			})).ToArray();
+		}
+
+		/// A cake's holder (plate or oven): its "Item" (inactive until a base is put on it) draws the base, and has a
+		/// layer (IngredientDetails) a topping: butter cream 22, glaze 23, strawberry 24, pineapple 25, cherry 26, kiwi 27.
+		static GameObject PartsCake(GameObject holder)
+		{
+			GameObject item = Wiring.Child(holder, "Item", typeof(SpriteRenderer), typeof(ProductManager));
+			item.transform.position = holder.transform.position;
+			string[] layers = { "ButterCream", "Glaze", "Strawberry", "Pineapple", "Cherry", "Kiwi" };
+			for (int l = 0; l < layers.Length; l++)
+			{
+				GameObject layer = Wiring.Child(item, layers[l], typeof(SpriteRenderer), typeof(IngredientDetails));
+				layer.GetComponent<IngredientDetails>().ID = 22 + l;
+				layer.SetActive(false);
+			}
+			item.SetActive(false);
+			return item;
+		}
+
+		/// A topping at each upgrade level: its chunk's objects (shown by StartGameplay) under the topping's station, the
+		/// last one tapped (named prefix+level, with the topping's IngredientDetails id) and copied to be dragged.
+		static GameObject[] PartsChunks(GameObject parent, string prefix, int id, float x, float y, int parts, out GameObject[][] chunks)
+		{
+			GameObject station = Wiring.Child(parent, prefix + "Station", typeof(SpriteRenderer));
+			station.GetComponent<SpriteRenderer>().enabled = false;
+			chunks = Enumerable.Range(0, 8).Select(l => Enumerable.Range(0, parts).Select(p =>
+			{
+				GameObject go = p < parts - 1 ? Wiring.Child(station, prefix + "Part" + p + "_" + l, typeof(SpriteRenderer))
+					: CityScene.Tappable(station, prefix + l, x, y, typeof(IngredientDetails));
+				if (p == parts - 1) go.GetComponent<IngredientDetails>().ID = id;
+				go.SetActive(false);
+				return go;
+			}).ToArray()).ToArray();
+			return chunks.Select(c => c[parts - 1]).ToArray();
+		}
 
 		static void PartsBlank(GameObject kitchen, CustomerHandler ch, int drink)
 		{

@@ -8,8 +8,8 @@ namespace Game.Tests
 {
 	/// <summary>
 	/// Level 1 of the cities 2-5 (Global.cityID 1-4) from a fresh data folder, on the kitchens the host lays out
-	/// (Host.CityKitchens.A): the pizza city played with the game's own touch code; the others (whose managers have no
-	/// tap handlers) started, their customers coming in.
+	/// (Host.CityKitchens.A): the pizza and bakery cities played with their touch code; the others (whose managers have
+	/// no tap handlers) started, their customers coming in.
 	/// </summary>
 	public class KitchenATests : EngineTest
 	{
@@ -46,10 +46,54 @@ namespace Game.Tests
 			Assert.Contains(CustomerHandler.instance.customerDetails, c => c.IsCoinCollected);
 		}
 
-		/// Maxicon, bakery, sandwich: the kitchen wakes and runs, and the first customer comes in and orders.
+		/// Bakery, a fresh player: level 1's own tutorial leads through the first order, 66 (the square butter cream
+		/// cake): the base tapped onto a plate, the butter cream dragged onto it, the plate into an oven; once baked, the
+		/// cake dragged from the oven to the customer. The next orders are made the same way (67 on a round base), every
+		/// bill's coin is tapped, and the level ends won, with stars.
+		[Fact]
+		public void Bakery_Level1_TheTutorialCakeAndTheNextCakesAreServed_TheLevelIsWon()
+		{
+			Play.ToLevel1(DataFolder, 3);
+			Assert.True(Boot.RunUntil(() => Play.Ordering(66) != null, 40f), "the customer ordering 66 waits");
+			Assert.Equal(InGameBoardingIDs.TapOnSquareBaseCake, OnBoarding.instance.currentBoardingID);
+			Transform oven = BakeryKitchenManager.instance.pizzaOven[0];
+			BakeCake("Ingredient_SquareCakeBase_0", "Plate1");
+			Assert.Equal(InGameBoardingIDs.SelectCakeFromOven, OnBoarding.instance.currentBoardingID);
+			ServeCake(oven, 66);
+			Assert.True(Global.isBakerFirstOrderOnBoardingDone, "the tutorial ends with the serve");
+			foreach (int order in new[] { 67, 67, 66 })
+			{
+				BakeCake(order == 66 ? "Ingredient_SquareCakeBase_0" : "Ingredient_RoundCakeBase_0", order == 66 ? "Plate1" : "Plate4");
+				ServeCake(oven, order);
+			}
+			Assert.True(Boot.RunUntil(() => Play.Screen() == StateID.LevelResultState, 20f), "the result screen");
+			Assert.True(CustomerHandler.instance.customerDetails.All(c => c.IsServed));
+			Assert.True(Global.starsAchievedPerLevel[GameManager.levelNumber] > 0, "won with stars");
+		}
+
+		/// A cake base tapped onto its plate, the butter cream dragged onto it, the plate into the first oven, baked.
+		static void BakeCake(string cakeBase, string plate)
+		{
+			Assert.StartsWith("= ", Boot.Command("tap " + cakeBase));
+			Assert.StartsWith("= ", Boot.Command("drag ButterCream_0 " + plate));
+			Assert.StartsWith("= ", Boot.Command("drag " + plate + " Oven1"));
+			Assert.True(Boot.RunUntil(() => BakeryKitchenManager.instance.pizzaOven[0].Find("Item").GetComponent<ProductManager>().isItemPrepared, 20f), "the cake baked");
+		}
+
+		/// The oven's cake dragged to the customer ordering it, then the bill's coin tapped.
+		static void ServeCake(Transform oven, int order)
+		{
+			Transform customer = null;
+			Assert.True(Boot.RunUntil(() => (customer = Play.Ordering(order)) != null, 40f), "the customer ordering " + order + " waits");
+			Play.Drag(oven.position, customer.position);
+			GameObject coin = null;
+			Assert.True(Boot.RunUntil(() => (coin = CustomerSpawnHandler.instance.coinObj.FirstOrDefault(g => g.activeSelf)) != null, 10f), "the bill's coin");
+			Play.Drag(coin.transform.position, coin.transform.position);
+		}
+
+		/// Maxicon, sandwich: the kitchen wakes and runs, and the first customer comes in and orders.
 		[Theory]
 		[InlineData(2)]
-		[InlineData(3)]
 		[InlineData(4)]
 		public void Level1_KitchenStartsAndCustomersOrder(int city)
 		{
