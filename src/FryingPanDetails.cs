@@ -85,11 +85,11 @@ public class FryingPanDetails : MonoBehaviour
 		}
 	}
 
-	// The appliance that cooks the dish: pasta street red sauce 1, white sauce 5; cod pans 3.
+	// The appliance that cooks the dish: pasta street red sauce 1, white sauce 5; BBQ street's pork chop pans 0; cod pans 3.
 	ApplianceUpgrade Appliance()
 	{
 		string dish = transform.GetChild(0).name;
-		int index = dish.StartsWith("Ingredient5") ? 5 : (dish.StartsWith("Ingredient1") ? 1 : 3);
+		int index = dish.StartsWith("Ingredient5") ? 5 : (dish.StartsWith("Ingredient1") ? 1 : (dish.StartsWith("PorkChop") ? 0 : 3));
 		return UpgradeManager.applianceUpgradePerCity[Global.cityID].applianceUpgrade[index];
 	}
 
@@ -123,6 +123,19 @@ public class FryingPanDetails : MonoBehaviour
 			int lvl = ing[5].upgradeLevel;
 			dish.name = (burnt ? "Ingredient5_Burn" : "Ingredient5_Cooked") + lvl + "_" + UpgradeManager.applianceUpgradePerCity[Global.cityID].applianceUpgrade[5].upgradeLevel;
 			dish.Find("WhiteSauce").GetComponent<SpriteRenderer>().sprite = burnt ? KitchenManager.instance.whiteSauceBurnt[lvl] : KitchenManager.instance.whiteSauceCooked[lvl];
+		}
+		else if (dish.name.StartsWith("PorkChop"))
+		{
+			// Pork chop: the cooked or burnt sprite of the pork chop ingredient's level.
+			int lvl = ing[0].upgradeLevel;
+			dish.name = burnt ? "PorkChop_Burnt" : "PorkChopCooked";
+			dish.GetComponent<SpriteRenderer>().sprite = burnt ? BBQKitchenManager.instance.porkChopsSpritesBurnt[lvl] : BBQKitchenManager.instance.porkChopsSpritesCooked[lvl];
+			// The tutorial's wait for the pork chop ends when it is grilled: the next hint asks for a plate.
+			if (!burnt && OnBoarding.instance.onBoardingPlaying && OnBoarding.instance.currentBoardingID == InGameBoardingIDs.porkChopCooking)
+			{
+				OnBoarding.instance.HideInGameOnBoarding(InGameBoardingIDs.porkChopCooking);
+				OnBoarding.instance.DisplayInGameOnBoarding(InGameBoardingIDs.tapOnPlate);
+			}
 		}
 		else
 		{

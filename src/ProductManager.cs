@@ -178,14 +178,47 @@ public class ProductManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Appliance-made products are whole dishes: the plate takes the product id, and the price of
-	/// the city's product with that id.
+	/// BBQ street: an ingredient goes on a plate or tray that has a place for it (a child with that
+	/// ingredient id, shown once it is on); the dish is the product of BBQKitchenManager's table,
+	/// or -1 if none.
+	/// </summary>
+	public void SetPlateItemsForBBQ(int ingredientID)
+	{
+		Transform layer = null;
+		foreach (Transform child in transform)
+		{
+			IngredientDetails details = child.GetComponent<IngredientDetails>();
+			if (details != null && details.ID == ingredientID) layer = child;
+		}
+		if (layer == null)
+		{
+			matched = false;
+			added = false;
+		}
+		else if (AddIngredient(ingredientID, null))
+		{
+			layer.gameObject.SetActive(true);
+			int product;
+			productID = BBQKitchenManager.instance.productIDsDictionary.TryGetValue(spriteName, out product) ? product : -1;
+		}
+	}
+
+	/// <summary>
+	/// BBQ street's oven and fryer: the mac and cheese (ingredient 47) or the corn dog (50) is the
+	/// first ingredient of its plate, which takes root beer or grilled zucchini after it.
 	/// </summary>
 	public void SetPlateItemsForBBQStreet(int productId)
 	{
-		SetProduct(productId);
+		Reset();
+		AddIngredient(productId == (int)ProductListID.MacNCheese ? 47 : 50, null);
+		productID = BBQKitchenManager.instance.productIDsDictionary[spriteName];
+		isItemPrepared = true;
 	}
 
+	/// <summary>
+	/// Appliance-made products are whole dishes: the plate takes the product id, and the price of
+	/// the city's product with that id.
+	/// </summary>
 	public void SetPlateItemsForTapasStreet(int productId)
 	{
 		SetProduct(productId);
