@@ -134,6 +134,39 @@ public class MoveCustomer : MonoBehaviour
 			OnBoarding.instance.DisplayInGameOnBoarding(OnBoarding.instance.pizzaOrderedFirstTime ? InGameBoardingIDs.pizzaInAdvanceAnotherCustomerMsg : InGameBoardingIDs.roundPizzatapOnTheBaseMsg);
 			OnBoarding.instance.pizzaOrderedFirstTime = true;
 		}
+		// BBQ street's tutorials start with their first customer in the same way: level 1's with the mashed potato
+		// order (its second customer, sent for by it, with the pork chop), the oven's and the fryer's at the levels
+		// that unlock them.
+		else if (Global.cityID == 6 && OnBoarding.instance.onBoardingPlaying && OnBoarding.instance.currentBoardingID == InGameBoardingIDs.defaultID && FirstBBQHint() != InGameBoardingIDs.defaultID)
+		{
+			if (!OnBoarding.instance.spawnSecondCustomerForOnBoarding)
+			{
+				OnBoarding.instance.disableTimer = true;
+				OnBoarding.instance.timeBeforeOnBoarding = Time.time;
+			}
+			OnBoarding.instance.DisplayInGameOnBoarding(FirstBBQHint());
+		}
+	}
+
+	/// <summary>
+	/// The first hint of the BBQ street tutorial InGameState starts for the level (picked as it picks them), or none.
+	/// </summary>
+	static InGameBoardingIDs FirstBBQHint()
+	{
+		IngredientUpgrade[] ingredients = UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade;
+		if (!Global.isMashPotatoOnBoardingDone && Global.levelNumber == 1)
+		{
+			return OnBoarding.instance.spawnSecondCustomerForOnBoarding ? InGameBoardingIDs.timeToBBQ : InGameBoardingIDs.customerOrderMashPotato;
+		}
+		if (!Global.isMacNCheeseOnBoardingDone && Global.levelNumber == ingredients[6].unlockLevel)
+		{
+			return InGameBoardingIDs.macNCheeseOvenReady;
+		}
+		if (!Global.isCornDogOnBoardingDone && Global.levelNumber == ingredients[9].unlockLevel)
+		{
+			return InGameBoardingIDs.cornDogFryerAvailable;
+		}
+		return InGameBoardingIDs.defaultID;
 	}
 
 	void Wait()
