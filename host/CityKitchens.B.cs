@@ -32,55 +32,146 @@ namespace Host
 		}
 
 		/// City 7 (cityID 6): pork chops grilled in pans, plates and side trays, the mac and cheese oven and the corn
-		/// dog fryer (each a PotatoWedgesManager), root beer machines, merchandise, the bin.
+		/// dog fryer (each a PotatoWedgesManager), root beer machines, merchandise, the key lime pie, the bin. The rows
+		/// from the bottom: the ingredients and the counter goods, the pans, appliances and drinks, the plates and trays.
 		static partial void BBQ(GameObject k, GameObject level, CustomerHandler ch)
 		{
 			BBQKitchenManager km = k.GetComponent<BBQKitchenManager>();
 			BCommon(k, ch, out km.inputType, out km.resultScreen, out km.scaleCustomers, out km.deliveryItemOrignalScale, out km.dustbin);
+			km.dustbin.transform.position = new Vector3(1850f, 490f, 0f);
+			km.dustbin.GetComponent<BoxCollider>().size = new Vector3(120f, 160f, 1f);
+			km.dustbin.GetComponent<BoxCollider>().center = new Vector3(0f, 20f, 0f);
+			// Plates (pork chop, corn, zucchini, bread) and side trays (mashed potato, hush puppies, bread, baked beans):
+			// "Item" holds a layer for each ingredient, shown once it is on; a tray's "base" has its rim. A drop is
+			// found under the held item, which is above the finger: the drop boxes (and the bin's) reach up.
 			km.slab = BPlates(k, "Plate", 3, 300f, out km.slabLock);
-			// The side trays: "Item" holds the sides (its price is the tray's preparation time), "base" with its rim.
-			km.tray = BPlates(k, "Tray", 3, 160f, out km.trayLock);
-			foreach (Transform tray in km.tray)
-				Wiring.Child(Wiring.Child(tray.gameObject, "base", typeof(SpriteRenderer)), "Rim", typeof(SpriteRenderer));
+			km.tray = BPlates(k, "Tray", 3, 300f, out km.trayLock);
+			for (int i = 0; i < 3; i++)
+			{
+				BLayers(km.slab[i], 300f + 220f * i, new[] { "Bread", "PorkChop", "Zucchini", "Corn" }, 48, 41, 46, 44);
+				BLayers(km.tray[i], 960f + 220f * i, new[] { "MashedPotato", "BakedBeans", "HushPuppies", "Bread" }, 42, 49, 43, 48);
+				Wiring.Child(Wiring.Child(km.tray[i].gameObject, "base", typeof(SpriteRenderer)), "Rim", typeof(SpriteRenderer));
+			}
 			GameObject pans = Wiring.Child(k, "FryingPans");
 			km.fryingPan = BPans(pans, 3);
 			km.fryingPanLock = Enumerable.Range(0, 3).Select(i => Wiring.Child(pans, "FryingPanLock" + (i + 1))).ToArray();
-			// The merchandise on the counter, one object per upgrade level, priced by StartGameplay.
-			km.cottonCandy = BLevels(k, "CottonCandy", 1300f, 160f);
-			km.lollipop = BLevels(k, "Lollipop", 1450f, 160f);
-			km.mugs = BLevels(k, "Mug", 1600f, 160f);
-			km.caps = BLevels(k, "Cap", 1750f, 160f);
-			// The key lime pie tray, the plate stack, the mac and cheese oven (grills by capacity) and the corn dog fryer.
-			km.KeyLimePieTray = CityScene.Tappable(k, "KeyLimePieTray", 1850f, 300f).GetComponent<BoxCollider>();
+			for (int i = 0; i < 3; i++)
+			{
+				km.fryingPan[i].position = km.fryingPan[i].GetChild(0).position = new Vector3(300f + 140f * i, 190f, 0f);
+				km.fryingPan[i].GetChild(0).gameObject.AddComponent<IngredientDetails>().ID = 41;
+			}
+			// The counter: plate stack, pork chops and the sides, one object per upgrade level (each its ingredient).
+			km.plateChunk = Chunks(k, "PlateChunk_", 1, 100f, 60f);
+			km.porkChopChunk = Chunks(k, "PorkChopChunk_", 1, 240f, 60f);
+			string[] sides = { "GrilledCorn_", "GrilledZucchini_", "Bread_", "MashedPotato_", "HushPuppies_", "BakedBeans_" };
+			int[] sideIDs = { 44, 46, 48, 42, 43, 49 };
+			IngredientChunk[][] sideChunks = sides.Select((n, i) => Chunks(k, n, 1, 380f + 140f * i, 60f)).ToArray();
+			for (int i = 0; i < sides.Length; i++)
+				foreach (IngredientChunk c in sideChunks[i]) c.obj[0].AddComponent<IngredientDetails>().ID = sideIDs[i];
+			km.GrilledCornChunk = sideChunks[0];
+			km.grilledZucchiniChunk = sideChunks[1];
+			km.breadChunk = sideChunks[2];
+			km.mashedPotatoChunk = sideChunks[3];
+			km.hushPuppiesChunk = sideChunks[4];
+			km.bakedBeansChunk = sideChunks[5];
+			// The merchandise on the counter, one object per upgrade level (the level's is shown and priced by
+			// StartGameplay), each its product.
+			km.cottonCandy = BLevels(k, "CottonCandy", 243, 1240f, out km.cottonCandyChunk);
+			km.lollipop = BLevels(k, "Lollipop", 241, 1380f, out km.lollipopChunk);
+			km.mugs = BLevels(k, "Mug", 242, 1520f, out km.mugsChunk);
+			km.caps = BLevels(k, "Cap", 244, 1660f, out km.capsChunk);
+			// The key lime pie tray is the dessert's own object (SpecialItem2): its children are the pieces.
+			SpecialItem2 pies = Wiring.Get<SpecialItem2>();
+			pies.transform.position = new Vector3(1800f, 60f, 0f);
+			km.KeyLimePieTray = pies.gameObject.AddComponent<BoxCollider>();
+			km.KeyLimePieTray.size = new Vector3(120f, 120f, 1f);
+			// The pieces, each a key lime pie at its first price.
+			foreach (ProductDetails pie in Enumerable.Range(0, 6).Select(i => Wiring.Child(pies.gameObject, "KeyLimePie" + i, typeof(SpriteRenderer), typeof(ProductDetails)).GetComponent<ProductDetails>()))
+			{
+				pie.ID = 240;
+				pie.price = 7;
+			}
+			pies.shadowObj = Enumerable.Range(0, 6).Select(i => Wiring.Child(k, "KeyLimePieShadow" + i)).ToArray();
+			// The pie's order bubble, offered to a customer once served (the levels' orders do not name it).
+			GameObject pieBubble = Wiring.Child(ch.item[0].transform.parent.gameObject, "240", typeof(SpriteRenderer), typeof(ProductDetails));
+			pieBubble.GetComponent<ProductDetails>().ID = 240;
+			ch.item = ch.item.Concat(new[] { pieBubble }).ToArray();
 			km.mainPlate = Wiring.Child(k, "MainPlate");
 			Wiring.Child(km.mainPlate, "Plates", typeof(SpriteRenderer));
+			// The mac and cheese oven (grills by capacity) and its plates, root beer put on them; the corn dog fryer and
+			// its plates, zucchini put on them. Each is a PotatoWedgesManager, tapped by its raw dish.
 			km.macNCheeseOven = Wiring.Child(k, "MacNCheeseOven");
 			for (int i = 0; i < 3; i++) Wiring.Child(km.macNCheeseOven, "Greel_" + i).SetActive(false);
 			km.macNCheeseOven.SetActive(false);
-			km.macCheesePlate = BSidePlates(k, "MacCheesePlate", 1000f);
+			km.macCheesePlate = BSidePlates(k, "MacCheesePlate", 1560f, 320f, 45);
+			km.MacNCheeseManager = BOven(k, "MacNCheesePlate", "MacNCheese_Raw", 760f, km.macCheesePlate);
 			km.cornDogFryer = Wiring.Child(k, "CornDogFryer");
 			km.cornDogFryerIdle = Enumerable.Range(0, 3).Select(i => Wiring.Child(km.cornDogFryer, "Idle" + i)).ToArray();
 			km.cornDogFryer.SetActive(false);
-			km.cornDogPlate = BSidePlates(k, "CornDogPlate", 1150f);
-			BDrinks(3, 1300f, 420f);
+			km.cornDogPlate = BSidePlates(k, "CornDogPlate", 1560f, 190f, 46);
+			km.cornDogManager = BOven(k, "CornDogPlate", "CornDog_Raw", 900f, km.cornDogPlate);
+			BDrinks(3, 1100f, 190f);
+			Wiring.Get<BeverageManager>().colaDispencer.ToList().ForEach(c => c.transform.parent.position = c.transform.position = new Vector3(1100f + 140f * c.ID, 190f, 0f));
 			BSprites(6, km);
 		}
 
-		/// One object per upgrade level (the current level's is shown), each with its price and XP.
-		static GameObject[] BLevels(GameObject k, string name, float x, float y)
+		/// A plate's or tray's ingredient layers under its "Item" (inactive until the ingredient is put on), and its
+		/// drop box reaching up over the held item.
+		static void BLayers(Transform plate, float x, string[] names, params int[] ids)
 		{
-			return Enumerable.Range(0, 4).Select(l => CityScene.Tappable(k, name + l, x, y, typeof(ProductDetails))).ToArray();
+			plate.position = new Vector3(x, 300f, 0f);
+			plate.GetComponent<BoxCollider>().size = new Vector3(200f, 150f, 1f);
+			plate.GetComponent<BoxCollider>().center = new Vector3(0f, 25f, 0f);
+			for (int i = 0; i < names.Length; i++)
+			{
+				GameObject layer = Wiring.Child(plate.GetChild(0).gameObject, names[i], typeof(SpriteRenderer), typeof(IngredientDetails));
+				layer.GetComponent<IngredientDetails>().ID = ids[i];
+				layer.SetActive(false);
+			}
 		}
 
-		/// The oven's or fryer's plates, each under a holder of its own, child 0 the side served with it.
-		static Transform[] BSidePlates(GameObject k, string name, float x)
+		/// One object per upgrade level at the same spot, each the product (priced by StartGameplay), hidden until its
+		/// level shows it; each level is its own chunk.
+		static GameObject[] BLevels(GameObject k, string name, int id, float x, out IngredientChunk[] chunks)
+		{
+			GameObject[] levels = Enumerable.Range(0, 4).Select(l => CityScene.Tappable(k, name + l, x, 60f, typeof(ProductDetails))).ToArray();
+			foreach (GameObject go in levels)
+			{
+				go.GetComponent<ProductDetails>().ID = id;
+				go.SetActive(false);
+			}
+			chunks = levels.Select(go => new IngredientChunk { obj = new[] { go } }).ToArray();
+			return levels;
+		}
+
+		/// The oven's or fryer's plates, each under a holder of its own (the plate's PlateDetails), child 0 the side put
+		/// on it (root beer 45, zucchini 46); all hidden until the appliance is unlocked.
+		static Transform[] BSidePlates(GameObject k, string name, float x, float y, int side)
 		{
 			return Enumerable.Range(0, 3).Select(i =>
 			{
-				GameObject plate = CityScene.Tappable(Wiring.Child(k, name + "Holder" + i), name + i, x + 120f * i, 660f);
-				Wiring.Child(plate, "Side", typeof(SpriteRenderer));
+				GameObject holder = Wiring.Child(k, name + "Holder" + i, typeof(SpriteRenderer), typeof(PlateDetails));
+				holder.GetComponent<PlateDetails>().ID = 10 + i;
+				GameObject plate = CityScene.Tappable(holder, name + i, x + 140f * i, y, typeof(ProductManager));
+				plate.GetComponent<BoxCollider>().size = new Vector3(120f, 150f, 1f);
+				plate.GetComponent<BoxCollider>().center = new Vector3(0f, 25f, 0f);
+				Wiring.Child(plate, "Side", typeof(SpriteRenderer), typeof(IngredientDetails)).GetComponent<IngredientDetails>().ID = side;
+				holder.SetActive(false);
 				return plate.transform;
 			}).ToArray();
+		}
+
+		/// The mac and cheese oven's or the corn dog fryer's PotatoWedgesManager (named as its Start tells them apart):
+		/// the raw dish tapped to start it, the plates it fills, the dishes cooking.
+		static PotatoWedgesManager BOven(GameObject k, string name, string raw, float x, Transform[] plates)
+		{
+			PotatoWedgesManager pw = Wiring.Child(k, name, typeof(PotatoWedgesManager)).GetComponent<PotatoWedgesManager>();
+			pw.raw = new[] { CityScene.Tappable(pw.gameObject, raw, x, 190f).GetComponent<SpriteRenderer>() };
+			pw.potatoWedges = plates.Select(t => t.gameObject).ToArray();
+			pw.rawAppetizer = Enumerable.Range(0, 3).Select(i => Wiring.Child(pw.gameObject, "Cooking" + i)).ToArray();
+			foreach (GameObject cooking in pw.rawAppetizer) cooking.SetActive(false);
+			CityScene.Tables(pw, 8);
+			return pw;
 		}
 
 		/// City 8 (cityID 7): eggs, bacon and sausages fried in pans (four-wide blocks), plates, the food warmer,
