@@ -56,15 +56,48 @@ namespace Game.Tests
 			Assert.True(Boot.RunUntil(() => BeverageManager.instance.productDetails[0].ID == 213, 15f), "green tea brewed");
 		}
 
-		/// BBQ street: the first customer orders 216; plates and side trays are out and the cotton candy is priced.
+		/// BBQ street, a fresh player: level 1's own tutorial is followed (the mashed potato dragged onto the tray and
+		/// served to the first customer, 217, and its coin taken; a pork chop grilled, a plate taken, the pork chop put on
+		/// it and served to the second, 216), then the other two are served (mashed potato, hush puppies 218) and each
+		/// bill's coin taken: the level ends won with stars.
 		[Fact]
-		public void BBQ_Level1_KitchenWakesAndTheFirstCustomerOrders()
+		public void BBQ_Level1_TheTutorialAndTheLevelArePlayedAndWonWithStars()
 		{
-			Transform customer = ToFirstOrder(6, "BBQKitchenManager");
-			Assert.Equal("216", customer.GetChild(customer.childCount - 1).name);
-			BBQKitchenManager km = BBQKitchenManager.instance;
-			Assert.True(km.slab[0].gameObject.activeSelf && km.tray[0].gameObject.activeSelf, "StartGameplay laid out plates and trays");
-			Assert.Equal(UpgradeManager.productUpgradePerCity[6].productUpgrade[3].price[0], km.cottonCandy[0].GetComponent<ProductDetails>().price);
+			void Drag(string from, string to) { Assert.StartsWith("= ", Boot.Command("drag " + from + " " + to)); }
+			bool Step(InGameBoardingIDs id, float seconds) { return Boot.RunUntil(() => OnBoarding.instance.currentBoardingID == id, seconds); }
+			// The plate or tray served to the customer ordering product once it waits, then the bill's coin taken.
+			void Serve(int product, string plate)
+			{
+				Transform customer = null;
+				Assert.True(Boot.RunUntil(() => (customer = Play.Ordering(product)) != null, 60f), "the customer ordering " + product + " waits");
+				Assert.Equal(product, GameObject.Find(plate).transform.GetChild(0).GetComponent<ProductManager>().productID);
+				int coins = GameManager.coinsCollected;
+				Play.Drag(GameObject.Find(plate).transform.position, customer.position);
+				GameObject coin = null;
+				Assert.True(Boot.RunUntil(() => (coin = CustomerSpawnHandler.instance.coinObj.FirstOrDefault(g => g.activeSelf)) != null, 10f), "the bill's coin");
+				Play.Drag(coin.transform.position, coin.transform.position);
+				Assert.True(GameManager.coinsCollected > coins, "paid for " + product);
+			}
+
+			Play.ToLevel1(DataFolder, 6);
+			Assert.True(Step(InGameBoardingIDs.tapOnMashPotato, 40f), "the tutorial asks for the mashed potato");
+			Drag("MashedPotato_0", "Tray1");
+			Assert.Equal(InGameBoardingIDs.serveMashPotatoToCustomer, OnBoarding.instance.currentBoardingID);
+			Serve(217, "Tray1");
+			Assert.True(Step(InGameBoardingIDs.tapOnPorkChop, 40f), "the second customer comes for a pork chop");
+			Assert.StartsWith("= ", Boot.Command("tap PorkChopChunk_0"));
+			Assert.True(Step(InGameBoardingIDs.tapOnPlate, 20f), "the pork chop is grilled");
+			Assert.StartsWith("= ", Boot.Command("tap PlateChunk_0"));
+			Drag("PorkChopCooked", "Plate1");
+			Assert.Equal(InGameBoardingIDs.servePorkChopToCustomer, OnBoarding.instance.currentBoardingID);
+			Serve(216, "Plate1");
+			Assert.True(Global.isMashPotatoOnBoardingDone && !OnBoarding.instance.onBoardingPlaying, "the tutorial ends with the pork chop");
+			Drag("MashedPotato_0", "Tray1");
+			Serve(217, "Tray1");
+			Drag("HushPuppies_0", "Tray1");
+			Serve(218, "Tray1");
+			Assert.True(Boot.RunUntil(() => Play.Screen() == StateID.LevelResultState, 30f), "the level ends");
+			Assert.True(Global.starsAchievedPerLevel[GameManager.levelNumber] > 0, "won with stars");
 		}
 
 		/// Breakfast street: the first customer orders 257; the plates are out and the juice machine squeezes orange juice (248).
