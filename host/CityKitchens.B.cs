@@ -13,22 +13,102 @@ namespace Host
 {
 	public static partial class CityKitchens
 	{
-		/// City 6 (cityID 5): noodles, tofu, fish and steak cooked in woks (four-wide blocks of pans), plates, tea
-		/// pots by the drink machines, the bin.
+		/// City 6 (cityID 5): tofu, fish and steak cooked in woks (rows of four pans, the dish tapped on its chunk),
+		/// plates from the plate chunk, the dish and the sides (bok choy, soy gravy, noodles scooped from their bowls)
+		/// dragged onto a plate, the food warmer; green tea from the tea pots by the drink machines, dumplings from the
+		/// steamer (PotatoWedgesManager), puddings from the tray (SpecialItem2), the bin. Nothing overlaps the customers
+		/// (y 570 up) or their bill coins (y 420-540 at x 360, 760, 1160, 1560).
 		static partial void Asian(GameObject k, GameObject level, CustomerHandler ch)
 		{
 			AsianKitchenManager km = k.GetComponent<AsianKitchenManager>();
 			BCommon(k, ch, out km.inputType, out km.resultScreen, out km.scaleCustomers, out km.deliveryItemOrignalScale, out km.dustbin);
+			// The bin at the left; taller than the hand, as a dragged item is held above the finger (the kitchens' offsetY).
+			km.dustbin.transform.position = new Vector3(100f, 500f, 0f);
+			BTaller(km.dustbin);
 			km.slab = BPlates(k, "Plate", 3, 300f, out km.slabLock);
-			// Pans 0-3 tofu, 4-7 fish, 8-11 steak; each sprite block follows the same four-wide layout.
+			foreach (Transform plate in km.slab) plate.GetComponent<BoxCollider>().size = new Vector3(200f, 240f, 1f);
+			// Pans 0-3 tofu, 4-7 fish, 8-11 steak (a row each, right of the plates); each sprite block follows the same
+			// four-wide layout. The dish in each pan (child 0) is that row's ingredient (35-37).
 			GameObject pans = Wiring.Child(k, "FryingPans");
 			km.fryingPanParentObj = pans.transform;
 			km.fryingPan = BPans(pans, 12);
+			for (int i = 0; i < 12; i++)
+			{
+				km.fryingPan[i].position = new Vector3(1000f + 130f * (i % 4), 360f - 130f * (i / 4), 0f);
+				km.fryingPan[i].GetChild(0).gameObject.AddComponent<IngredientDetails>().ID = 35 + i / 4;
+			}
 			km.fryingPanSprites = new Sprite[12];
 			AsianKitchenManager.fryingPanSpritesName = Enumerable.Range(0, 12).Select(i => "AsianPan" + i).ToArray();
+			// The counter: the three dishes and the sides' bowls with their scoops (bok choy 38, soy gravy 39, noodles 40),
+			// the plate stack.
+			km.tofuChunk = Chunks(k, "TofuChunk_", 1, 100f, 100f);
+			km.fishChunk = Chunks(k, "FishChunk_", 1, 230f, 100f);
+			km.steakChunk = Chunks(k, "SteakChunk_", 1, 360f, 100f);
+			km.bokChoyChunk = BSides(k, "BokChoy_", 38, 490f);
+			km.soyGravyChunk = BSides(k, "SoyGravy_", 39, 620f);
+			km.noodlesChunk = BSides(k, "Noodles_", 40, 750f);
+			km.plateChunk = Chunks(k, "PlateChunk_", 1, 880f, 100f);
+			// The food warmer's slots, each holding a dish (child 0; the "Storage" is what the dish is dropped on).
+			km.storage = Enumerable.Range(0, 3).Select(i =>
+			{
+				GameObject st = CityScene.Tappable(k, "Storage" + (i + 1), 1680f + 110f * i, 360f, typeof(StorageDetails));
+				BTaller(st).GetComponent<BoxCollider>().size = new Vector3(100f, 240f, 1f);
+				CityScene.Tappable(st, "Cooked Ingredients", 1680f + 110f * i, 360f, typeof(IngredientDetails)).SetActive(false);
+				Wiring.Child(st, "Shadow");
+				st.SetActive(false);
+				return st.transform;
+			}).ToArray();
+			// The dumpling steamer (PotatoWedgesManager): the raw dumplings of each upgrade level tapped start it, the
+			// dumplings come out into its vessels (children of the steamer, as many as its capacity).
+			PotatoWedgesManager pw = Wiring.Get<PotatoWedgesManager>();
+			km.stewPot = Wiring.Child(k, "StewPot", typeof(SpriteRenderer));
+			km.stewPot.SetActive(false);
+			km.appetizerRaw = Enumerable.Range(0, 4).Select(l => CityScene.Tappable(k, "Appetizer_Raw", 1550f, 100f)).ToArray();
+			foreach (GameObject raw in km.appetizerRaw) raw.SetActive(false);
+			km.appetizerPlates = Enumerable.Range(0, 3).Select(i => Wiring.Child(pw.gameObject, "DumplingVessel" + (i + 1), typeof(SpriteRenderer))).ToArray();
+			pw.raw = km.appetizerRaw.Select(a => a.GetComponent<SpriteRenderer>()).ToArray();
+			pw.potatoWedges = km.appetizerPlates.Select((p, i) => CityScene.Tappable(p, "Appetizer" + (i + 1), 1550f + 150f * i, 230f, typeof(ProductDetails))).ToArray();
+			foreach (GameObject plate in km.appetizerPlates) plate.SetActive(false);
+			foreach (GameObject dumplings in pw.potatoWedges) dumplings.SetActive(false);
+			// The pudding tray (SpecialItem2): its pieces with a shadow each.
+			SpecialItem2 tray = Wiring.Get<SpecialItem2>();
+			tray.name = "SpecialItem Parent";
+			tray.transform.position = new Vector3(1700f, 100f, 0f);
+			km.puddingTray = tray.gameObject.AddComponent<BoxCollider>();
+			km.puddingTray.size = new Vector3(120f, 120f, 1f);
+			tray.specialItem2SpriteRenderer = Enumerable.Range(0, Global.totalCakeSlices).Select(i =>
+				Wiring.Child(tray.gameObject, "Pudding" + i, typeof(SpriteRenderer), typeof(ProductDetails)).GetComponent<SpriteRenderer>()).ToArray();
+			tray.shadowObj = Enumerable.Range(0, Global.totalCakeSlices).Select(i => Wiring.Child(k, "PuddingShadow" + i)).ToArray();
+			// The tea pots by the drink machines; the cups between the bill coins.
 			km.teaPotObj = Enumerable.Range(0, 3).Select(i => Wiring.Child(k, "TeaPot" + (i + 1), typeof(SpriteRenderer))).ToArray();
 			BDrinks(3, 1300f, 420f);
+			BeverageManager bm = Wiring.Get<BeverageManager>();
+			for (int i = 0; i < 3; i++) bm.colaTransform[i].parent.position = new Vector3(560f + 400f * i, 480f, 0f);
 			BSprites(5, km);
+		}
+
+		/// A drop target taller than the hand: its collider reaches from 60 below it to 180 above it, where the item
+		/// dragged onto it is held (the kitchens' offsetY above the finger).
+		static GameObject BTaller(GameObject go)
+		{
+			BoxCollider box = go.GetComponent<BoxCollider>();
+			box.size = new Vector3(box.size.x, 240f, 1f);
+			box.center = new Vector3(0f, 60f, 0f);
+			return go;
+		}
+
+		/// A side's chunks by upgrade level: the bowl (obj 0) with the scoop tapped and copied (obj 1, named prefix+level,
+		/// the side's ingredient id).
+		static IngredientChunk[] BSides(GameObject k, string prefix, int id, float x)
+		{
+			return Enumerable.Range(0, 4).Select(l =>
+			{
+				GameObject bowl = Wiring.Child(k, prefix + "Bowl" + l, typeof(SpriteRenderer));
+				GameObject scoop = CityScene.Tappable(bowl, prefix + l, x, 100f, typeof(IngredientDetails));
+				scoop.GetComponent<IngredientDetails>().ID = id;
+				bowl.SetActive(false);
+				return new IngredientChunk { obj = new[] { bowl, scoop } };
+			}).ToArray();
 		}
 
 		/// City 7 (cityID 6): pork chops grilled in pans, plates and side trays, the mac and cheese oven and the corn

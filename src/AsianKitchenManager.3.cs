@@ -49,12 +49,40 @@ public partial class AsianKitchenManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Counts the city's ingredients, products and appliances that unlock up to this level, each
-    /// once (the highest level counted is kept per city).
+    /// Unlocks the city's items this level reaches, each once (fish, steak, soy gravy, the dumpling
+    /// and the pudding, as CustSupport.CheckForItemUnlockingAsian sets their flags), and lays out
+    /// what they bring: the pudding tray while puddings are left, the food warmer's slots, the
+    /// dumpling steamer with its raw dumplings and as many vessels as the steamer holds.
     /// </summary>
     public void CheckForItemUnlocking(int levelNo)
     {
-        Global.totalNumberOfItemsUnlocked += KitchenUnlocks.CountNewUnlocks(levelNo);
+        CustSupport.CheckForItemUnlockingAsian(Global.cityID, levelNo);
+
+        puddingTray.enabled = Global.AsianPuddingUnlocked != 0 && Global.AsianPuddingCount > 0;
+
+        // The food warmer is appliance 6, the one after the six ApplianceType names; from its unlock
+        // level on it holds as many cooked dishes as its capacity.
+        ApplianceUpgrade foodWarmer = UpgradeManager.applianceUpgradePerCity[Global.cityID].applianceUpgrade[6];
+        if (levelNo >= foodWarmer.unlockLevel)
+        {
+            for (int i = 0; i < foodWarmer.capacity[foodWarmer.upgradeLevel]; i++)
+            {
+                storage[i].gameObject.SetActive(true);
+            }
+        }
+
+        if (Global.DumplingUnlocked != 0)
+        {
+            stewPot.SetActive(true);
+            appetizerRaw[UpgradeManager.productUpgradePerCity[Global.cityID].productUpgrade[1].upgradeLevel].SetActive(true);
+            // The steamer (PotatoWedgesManager's dumpling appliance) fills one vessel per unit of
+            // its capacity.
+            ApplianceUpgrade steamer = UpgradeManager.applianceUpgradePerCity[Global.cityID].applianceUpgrade[(int)ApplianceID.MTriller];
+            for (int i = 0; i < steamer.capacity[steamer.upgradeLevel]; i++)
+            {
+                appetizerPlates[i].SetActive(true);
+            }
+        }
     }
 
     public void StartPreparingMainBeverage()

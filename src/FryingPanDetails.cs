@@ -85,11 +85,12 @@ public class FryingPanDetails : MonoBehaviour
 		}
 	}
 
-	// The appliance that cooks the dish: pasta street red sauce 1, white sauce 5; cod pans 3.
+	// The appliance that cooks the dish: pasta street red sauce 1, white sauce 5; cod pans 3; Asian street tofu 1,
+	// fish 2, steak 3.
 	ApplianceUpgrade Appliance()
 	{
 		string dish = transform.GetChild(0).name;
-		int index = dish.StartsWith("Ingredient5") ? 5 : (dish.StartsWith("Ingredient1") ? 1 : 3);
+		int index = dish.StartsWith("Ingredient5") ? 5 : (dish.StartsWith("Ingredient1") || dish.StartsWith("Tofu") ? 1 : (dish.StartsWith("Fish") ? 2 : 3));
 		return UpgradeManager.applianceUpgradePerCity[Global.cityID].applianceUpgrade[index];
 	}
 
@@ -123,6 +124,17 @@ public class FryingPanDetails : MonoBehaviour
 			int lvl = ing[5].upgradeLevel;
 			dish.name = (burnt ? "Ingredient5_Burn" : "Ingredient5_Cooked") + lvl + "_" + UpgradeManager.applianceUpgradePerCity[Global.cityID].applianceUpgrade[5].upgradeLevel;
 			dish.Find("WhiteSauce").GetComponent<SpriteRenderer>().sprite = burnt ? KitchenManager.instance.whiteSauceBurnt[lvl] : KitchenManager.instance.whiteSauceCooked[lvl];
+		}
+		else if (Global.cityID == 5)
+		{
+			// Asian street: the dish keeps its name ("TofuCooking" becomes "Tofu", then "Tofu_Burnt"; so do
+			// "Fish" and "Steak"); sprite 0 raw, 1 cooked, 2 burnt of that ingredient's level.
+			string name = dish.name.Replace("Cooking", "");
+			int row = name == "Tofu" ? 0 : (name == "Fish" ? 1 : 2);
+			AsianKitchenManager km = AsianKitchenManager.instance;
+			FryingPanIngredientsCombinations[] combination = row == 0 ? km.fryingPanTofuCombination : (row == 1 ? km.fryingPanFishCombination : km.fryingPanSteakCombination);
+			dish.name = burnt ? name + "_Burnt" : name;
+			dish.GetComponent<SpriteRenderer>().sprite = combination[ing[row].upgradeLevel].sprite[burnt ? 2 : 1];
 		}
 		else
 		{

@@ -195,7 +195,7 @@ public enum Apliances
 }
 
 /// <summary>
-/// Product ids of the appetizers made by PotatoWedgesManager.
+/// Product ids of the appetizers made by PotatoWedgesManager (the Asian dumpling is the id its customers order, 214).
 /// </summary>
 public enum ProductListID
 {
@@ -205,8 +205,8 @@ public enum ProductListID
 	breakfast_pancake,
 	waffle,
 	sandwichSoup,
-	asian_dumpling,
-	cornDogs,
+	asian_dumpling = 214,
+	cornDogs = 507,
 	MacNCheese,
 	croquette_crab
 }

@@ -75,6 +75,21 @@ public class ProductManager : MonoBehaviour
 		productID = ProductOf(teaRows, teaToppings);
 	}
 
+	public void SetPlateItemsForAsian(int ingredientID)
+	{
+		// One dish a plate: tofu, fish or steak (35-37) is not put on a plate that holds one.
+		if (ingredientID <= 37 && ingredientIDs.Exists(id => id <= 37))
+		{
+			matched = false;
+			added = false;
+			return;
+		}
+		AddIngredient(ingredientID, null);
+		int place = System.Array.IndexOf(asianSides, Key(ingredientIDs.FindAll(id => id > 37)));
+		int dish = ingredientIDs.Count > 0 && ingredientIDs[0] <= 37 ? ingredientIDs[0] - 35 : -1;
+		productID = dish >= 0 && place >= 0 ? asianPlaces[place] + dish * (place == 0 || place == 7 ? 1 : 3) : -1;
+	}
+
 	public void SetPlateItemsForFishAndChips(int ingredientID)
 	{
 		AddIngredient(ingredientID, null);
@@ -145,6 +160,15 @@ public class ProductManager : MonoBehaviour
 		{ "57,58,", 272 }, { "57,62,", 288 }, { "57,63,", 296 }, { "64,65,", 312 }, { "57,65,", 336 }, { "57,62,64,", 352 }, { "57,58,64,", 360 }
 	};
 	static readonly string[] waffleFruits = { "", "59,", "60,", "61,", "59,60,", "59,61,", "60,61," };
+
+	/// <summary>
+	/// Asian street's plates (the ids AsianKitchenManager's CheckProduct takes for plates, 189-212): the dish (tofu 35,
+	/// fish 36, steak 37) with its sides (bok choy 38, soy gravy 39, noodles 40). Alone the dishes are 189-191; with
+	/// one side 192-200 and with two 201-209, three ids a dish in the order of asianSides; with all three 210-212.
+	/// The tofu dishes are the first of each: 189, 192-194, 201-203, 210 (level 1's dish, tofu alone, is 189).
+	/// </summary>
+	static readonly string[] asianSides = { "", "38,", "40,", "39,", "38,39,", "38,40,", "39,40,", "38,39,40," };
+	static readonly int[] asianPlaces = { 189, 192, 193, 194, 201, 202, 203, 210 };
 
 	/// <summary>
 	/// The bubble teas, 8 ids a row from 476 (the ids BubbleTeaKitchenManager's CheckProduct takes for teas): the

@@ -46,14 +46,42 @@ namespace Game.Tests
 			return customer;
 		}
 
-		/// Asian street: the first customer orders noodles (189); the plates are out and the tea pot brews green tea (213).
+		/// Asian street, a fresh player: level 1's customers order the tofu dish alone (189) or a green tea (213), and each
+		/// is served as it waits: the tofu tapped into a wok, a plate from the stack, the cooked tofu dragged onto it and the
+		/// plate onto the customer; the tea from its pot; then the bill's coin. The level is won with stars.
 		[Fact]
-		public void Asian_Level1_KitchenWakesTheFirstCustomerOrdersAndTheTeaBrews()
+		public void Asian_Level1_TofuAndGreenTeaServed_TheLevelIsWonWithStars()
 		{
-			Transform customer = ToFirstOrder(5, "AsianKitchenManager");
-			Assert.Equal("189", customer.GetChild(customer.childCount - 1).name);
-			Assert.True(AsianKitchenManager.instance.slab[0].gameObject.activeSelf, "StartGameplay laid out the plates");
-			Assert.True(Boot.RunUntil(() => BeverageManager.instance.productDetails[0].ID == 213, 15f), "green tea brewed");
+			Play.ToLevel1(DataFolder, 5);
+			AsianKitchenManager km = AsianKitchenManager.instance;
+			for (int served = 0; served < 4; served++)
+			{
+				Transform customer = null;
+				Assert.True(Boot.RunUntil(() => (customer = Play.Ordering(189) ?? Play.Ordering(213)) != null, 40f), "customer " + served + " orders");
+				if (customer.Cast<Transform>().Any(c => c.name == "189"))
+				{
+					Assert.StartsWith("= ", Boot.Command("tap TofuChunk_0"));
+					Assert.True(Boot.RunUntil(() => km.fryingPan[0].GetChild(0).name == "Tofu", 15f), "the tofu cooked");
+					Assert.StartsWith("= ", Boot.Command("tap PlateChunk_0"));
+					Assert.StartsWith("= ", Boot.Command("drag Tofu Plate1"));
+					Assert.Equal(189, km.slab[0].GetChild(0).GetComponent<ProductManager>().productID);
+					Play.Drag(km.slab[0].position, customer.position);
+				}
+				else
+				{
+					Transform cup = BeverageManager.instance.colaTransform[0];
+					Assert.True(Boot.RunUntil(() => cup.name == "Main Beverage" && cup.GetComponent<BoxCollider>().enabled, 15f), "the tea brewed");
+					Play.Drag(cup.position, customer.position);
+				}
+				GameObject coin = null;
+				Assert.True(Boot.RunUntil(() => (coin = CustomerSpawnHandler.instance.coinObj.FirstOrDefault(g => g.activeSelf)) != null, 10f), "the bill's coin");
+				Play.Drag(coin.transform.position, coin.transform.position);
+				// The served customer walks out past the others: a drop on it would be no delivery.
+				Assert.True(Boot.RunUntil(() => !CustomerHandler.instance.Customers.Any(t => t.gameObject.activeSelf && t.GetComponent<MoveCustomer>().isGoing), 10f), "the customer left");
+			}
+			Assert.True(Boot.RunUntil(() => Play.Screen() == StateID.LevelResultState, 60f), "the level ends");
+			Assert.True(GameManager.coinsCollected >= LevelData.levelTarget[0]);
+			Assert.True(Global.starsAchievedPerLevel[GameManager.levelNumber] > 0);
 		}
 
 		/// BBQ street: the first customer orders 216; plates and side trays are out and the cotton candy is priced.
