@@ -79,6 +79,10 @@ namespace Host
 			tray.specialItem2SpriteRenderer = Enumerable.Range(0, Global.totalCakeSlices).Select(i =>
 				Wiring.Child(tray.gameObject, "Pudding" + i, typeof(SpriteRenderer), typeof(ProductDetails)).GetComponent<SpriteRenderer>()).ToArray();
 			tray.shadowObj = Enumerable.Range(0, Global.totalCakeSlices).Select(i => Wiring.Child(k, "PuddingShadow" + i)).ToArray();
+			// The pudding's order bubble, offered to a customer once served (the levels' orders do not name it).
+			GameObject puddingBubble = Wiring.Child(ch.item[0].transform.parent.gameObject, "215", typeof(SpriteRenderer), typeof(ProductDetails));
+			puddingBubble.GetComponent<ProductDetails>().ID = 215;
+			ch.item = ch.item.Concat(new[] { puddingBubble }).ToArray();
 			// The tea pots by the drink machines; the cups between the bill coins.
 			km.teaPotObj = Enumerable.Range(0, 3).Select(i => Wiring.Child(k, "TeaPot" + (i + 1), typeof(SpriteRenderer))).ToArray();
 			BDrinks(3, 1300f, 420f);

@@ -58,6 +58,7 @@ namespace Game.Tests
 			{
 				Transform customer = null;
 				Assert.True(Boot.RunUntil(() => (customer = Play.Ordering(189) ?? Play.Ordering(213)) != null, 40f), "customer " + served + " orders");
+				Transform from;
 				if (customer.Cast<Transform>().Any(c => c.name == "189"))
 				{
 					Assert.StartsWith("= ", Boot.Command("tap TofuChunk_0"));
@@ -65,14 +66,16 @@ namespace Game.Tests
 					Assert.StartsWith("= ", Boot.Command("tap PlateChunk_0"));
 					Assert.StartsWith("= ", Boot.Command("drag Tofu Plate1"));
 					Assert.Equal(189, km.slab[0].GetChild(0).GetComponent<ProductManager>().productID);
-					Play.Drag(km.slab[0].position, customer.position);
+					from = km.slab[0];
 				}
 				else
 				{
-					Transform cup = BeverageManager.instance.colaTransform[0];
-					Assert.True(Boot.RunUntil(() => cup.name == "Main Beverage" && cup.GetComponent<BoxCollider>().enabled, 15f), "the tea brewed");
-					Play.Drag(cup.position, customer.position);
+					from = BeverageManager.instance.colaTransform[0];
+					Assert.True(Boot.RunUntil(() => from.name == "Main Beverage" && from.GetComponent<BoxCollider>().enabled, 15f), "the tea brewed");
 				}
+				// Dropped once no customer walks in past the one served (a drop on the one walking would be no delivery).
+				Assert.True(Boot.RunUntil(() => !CustomerHandler.instance.Customers.Any(t => t.gameObject.activeSelf && t.GetComponent<MoveCustomer>().isComing), 10f), "the others seated");
+				Play.Drag(from.position, customer.position);
 				GameObject coin = null;
 				Assert.True(Boot.RunUntil(() => (coin = CustomerSpawnHandler.instance.coinObj.FirstOrDefault(g => g.activeSelf)) != null, 10f), "the bill's coin");
 				Play.Drag(coin.transform.position, coin.transform.position);
