@@ -789,7 +789,7 @@ public class BeverageManager : MonoBehaviour
         spriteRanderer[dispenserID].sprite = colaSprites[UpgradeManager.productUpgradePerCity[Global.cityID].productUpgrade[2].upgradeLevel].sprites[1];
 
         colaTransform[dispenserID].gameObject.name = "Main Beverage";
-        productDetails[dispenserID].ID = 248;
+        productDetails[dispenserID].ID = (int)Drinks.OrangeJuice;
         colaTransform[dispenserID].GetComponent<BoxCollider>().enabled = true;
 
         ProductUpgrade PU = UpgradeManager.productUpgradePerCity[Global.cityID].productUpgrade[2];

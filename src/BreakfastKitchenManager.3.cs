@@ -34,12 +34,21 @@ public partial class BreakfastKitchenManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Counts the city's ingredients, products and appliances that unlock up to this level, each
-    /// once (the highest level counted is kept per city).
+    /// Unlocks the items of this level (pancake, bacon, sausage, baked beans, danish pastry; each
+    /// counted once), which StartGameplay lays out; an unlocked pancake maker shows its batter and
+    /// plates.
     /// </summary>
     public void CheckForItemUnlocking(int levelNo)
     {
-        Global.totalNumberOfItemsUnlocked += KitchenUnlocks.CountNewUnlocks(levelNo);
+        CustSupport.CheckForItemUnlockingBreakfast(Global.cityID, levelNo);
+        if (Global.PancakeUnlocked != 0)
+        {
+            appetizerRaw[UpgradeManager.productUpgradePerCity[Global.cityID].productUpgrade[1].upgradeLevel].SetActive(true);
+            for (int i = 0; i < appetizerPlates.Length; i++)
+            {
+                appetizerPlates[i].SetActive(true);
+            }
+        }
     }
 
     /// <summary>

@@ -122,23 +122,26 @@ public partial class BreakfastKitchenManager : MonoBehaviour {
     public Sprite storageEggSprites;
     public string storageEggSpritesName;
     /// <summary>
-    /// Keys are comma-terminated, ascending ingredient index lists. "0,1,3," maps to 5. A list
-    /// missing its trailing comma or out of order finds no entry.
+    /// Keys are comma-terminated, ascending ingredient ID lists: 51 egg, 52 fried tomatoes, 53
+    /// toast, 54 bacon, 55 sausage, 56 baked beans. "51,53,54," (egg, toast and bacon) maps to 261.
+    /// A list missing its trailing comma or out of order finds no entry.
     /// </summary>
     public IDictionary<string, int> productIDsDictionary = new Dictionary<string, int>
     {
-       {"0,", 0},
-       {"0,1,", 1},
-       {"0,2,", 2},
-       {"0,3,", 3},
-       {"0,1,2,", 4},
-       {"0,1,3,", 5},
-       {"0,2,3,", 6},
-       {"0,1,2,3,", 7},
-       {"4,", 8 },
-       {"4,5,", 9},
-       {"4,6,", 10 },
-       {"4,5,6,", 11 }
+       {"51,", 257},
+       {"51,53,", 258},
+       {"51,52,", 259},
+       {"51,54,", 260},
+       {"51,53,54,", 261},
+       {"51,56,", 262},
+       {"51,54,56,", 263},
+       {"51,55,", 264},
+       {"51,53,55,", 265},
+       {"51,52,55,", 266},
+       {"51,55,56,", 267},
+       {"51,54,55,", 268},
+       {"51,53,54,55,", 269},
+       {"51,54,55,56,", 270}
     };
     public Vector2[] storageItemScale;
     public Vector2[] storageItemTargetScale;

@@ -92,11 +92,16 @@ public class FryingPanDetails : MonoBehaviour
 		}
 	}
 
-	// The appliance that cooks the dish: pasta street red sauce 1, white sauce 5; BBQ street's pork chop pans 0; cod pans 3.
+	// The appliance that cooks the dish: pasta street red sauce 1, white sauce 5; BBQ street's pork chop pans 0; breakfast
+	// street's egg pans 1, bacon pans 5, sausage pans 7; cod pans 3.
 	ApplianceUpgrade Appliance()
 	{
 		string dish = transform.GetChild(0).name;
 		int index = dish.StartsWith("Ingredient5") ? 5 : (dish.StartsWith("Ingredient1") ? 1 : (dish.StartsWith("PorkChop") ? 0 : 3));
+		if (Global.cityID == 7)
+		{
+			index = dish.StartsWith("Egg") ? 1 : (dish.StartsWith("Bacon") ? 5 : 7);
+		}
 		return UpgradeManager.applianceUpgradePerCity[Global.cityID].applianceUpgrade[index];
 	}
 
@@ -143,6 +148,17 @@ public class FryingPanDetails : MonoBehaviour
 				OnBoarding.instance.HideInGameOnBoarding(InGameBoardingIDs.porkChopCooking);
 				OnBoarding.instance.DisplayInGameOnBoarding(InGameBoardingIDs.tapOnPlate);
 			}
+		}
+		else if (Global.cityID == 7)
+		{
+			// Breakfast street: sprite 0 raw, 1 fried, 2 burnt of the egg's, bacon's or sausage's combination at its
+			// ingredient's level (ingredients 0, 3 and 4).
+			BreakfastKitchenManager km = BreakfastKitchenManager.instance;
+			string kind = dish.name.StartsWith("Egg") ? "Egg" : (dish.name.StartsWith("Bacon") ? "Bacon" : "Sausage");
+			FryingPanIngredientsCombinations[] combination = kind == "Egg" ? km.fryingPanEggCombination : (kind == "Bacon" ? km.fryingPanBaconCombination : km.fryingPanSausageCombination);
+			int lvl = ing[kind == "Egg" ? 0 : (kind == "Bacon" ? 3 : 4)].upgradeLevel;
+			dish.name = kind + (burnt ? "_Burnt" : "Cooked");
+			dish.GetComponent<SpriteRenderer>().sprite = combination[lvl].sprite[burnt ? 2 : 1];
 		}
 		else
 		{

@@ -305,6 +305,11 @@ public class GameManager : MonoBehaviour
                 else if (phase == 1) BBQKitchenManager.instance.OnMouseDragCustom();
                 else BBQKitchenManager.instance.OnMouseUpCustom();
                 break;
+            case 7:
+                if (phase == 0) BreakfastKitchenManager.instance.OnMouseDownCustom();
+                else if (phase == 1) BreakfastKitchenManager.instance.OnMouseDragCustom();
+                else BreakfastKitchenManager.instance.OnMouseUpCustom();
+                break;
             case 8:
                 if (phase == 0) WaffleKitchenManager.instance.OnMouseDownCustom();
                 else if (phase == 1) WaffleKitchenManager.instance.OnMouseDragCustom();

@@ -202,7 +202,7 @@ public enum ProductListID
 	frenchFries = 500,
 	corn,
 	space_spaceKabab,
-	breakfast_pancake,
+	breakfast_pancake = 251,
 	waffle = 131,
 	sandwichSoup = 505,
 	asian_dumpling,

@@ -92,9 +92,23 @@ public class ProductManager : MonoBehaviour
 		}
 	}
 
+	/// <summary>
+	/// Breakfast street: a plate takes each of the egg (51), fried tomatoes (52), toast (53), bacon (54), sausage (55)
+	/// and baked beans (56) once, in any order, and shows its layer (the child with that ingredient id, if any); the
+	/// dish is the product of BreakfastKitchenManager's table, or -1 if none.
+	/// </summary>
 	public void SetPlateItemsForBreakfastStreet(int ingredientID)
 	{
-		AddIngredient(ingredientID, BreakfastKitchenManager.instance.productIDsDictionary);
+		if (AddIngredient(ingredientID, null))
+		{
+			foreach (Transform layer in transform)
+			{
+				IngredientDetails details = layer.GetComponent<IngredientDetails>();
+				if (details != null && details.ID == ingredientID) layer.gameObject.SetActive(true);
+			}
+			int product;
+			productID = BreakfastKitchenManager.instance.productIDsDictionary.TryGetValue(spriteName, out product) ? product : -1;
+		}
 	}
 
 	public void SetPlateItemsForBubbleTea(int ingredientID)
