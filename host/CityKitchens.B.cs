@@ -174,22 +174,88 @@ namespace Host
 			return pw;
 		}
 
-		/// City 8 (cityID 7): eggs, bacon and sausages fried in pans (four-wide blocks), plates, the food warmer,
-		/// juice machines, the bin.
+		/// City 8 (cityID 7): eggs, bacon and sausages fried in pans (four-wide blocks) and put on plates with the sides
+		/// (fried tomatoes, toast, baked beans), the food warmer's slots, orange juice machines, the pancake maker
+		/// (PotatoWedgesManager), the danish pastry tray, the bin. The rows from the bottom: the counter (plate stack,
+		/// ingredients, batter, juice machines, pastry tray), the pans, then the plates, the warmer and the pancakes.
 		static partial void Breakfast(GameObject k, GameObject level, CustomerHandler ch)
 		{
 			BreakfastKitchenManager km = k.GetComponent<BreakfastKitchenManager>();
 			BCommon(k, ch, out km.inputType, out km.resultScreen, out km.scaleCustomers, out km.deliveryItemOrignalScale, out km.dustbin);
+			km.dustbin.transform.position = new Vector3(1850f, 490f, 0f);
+			km.dustbin.GetComponent<BoxCollider>().size = new Vector3(120f, 160f, 1f);
+			km.dustbin.GetComponent<BoxCollider>().center = new Vector3(0f, 20f, 0f);
+			// Plates: "Item" holds a layer for each ingredient, shown once it is on. A drop is found under the held
+			// item, which is above the finger: the drop boxes (and the bin's) reach up.
 			km.slab = BPlates(k, "Plate", 3, 300f, out km.slabLock);
-			// Pans 0-3 eggs, 4-7 bacon, 8-11 sausages; each sprite block follows the same four-wide layout.
+			for (int i = 0; i < 3; i++)
+				BLayers(km.slab[i], 300f + 220f * i, new[] { "Egg", "FriedTomatoes", "Toast", "Bacon", "Sausage", "BakedBeans" }, 51, 52, 53, 54, 55, 56);
+			// Pans 0-3 eggs, 4-7 bacon, 8-11 sausages (their dish is that ingredient); each sprite block follows the same
+			// four-wide layout.
 			GameObject pans = Wiring.Child(k, "FryingPans");
 			km.fryingPanParentObj = pans.transform;
 			km.fryingPan = BPans(pans, 12);
+			for (int i = 0; i < 12; i++)
+			{
+				km.fryingPan[i].position = km.fryingPan[i].GetChild(0).position = new Vector3(300f + 130f * i, 190f, 0f);
+				km.fryingPan[i].GetChild(0).gameObject.AddComponent<IngredientDetails>().ID = i < 4 ? 51 : (i < 8 ? 54 : 55);
+			}
 			km.fryingPanSprites = new Sprite[12];
 			km.fryingPanSpritesName = Enumerable.Range(0, 12).Select(i => "BreakfastPan" + i).ToArray();
-			// The food warmer's look shows its capacity.
+			// The counter: plate stack, eggs, bacon, sausages and the sides, one object per upgrade level (a side is its
+			// ingredient).
+			km.plateChunk = Chunks(k, "PlateChunk_", 1, 100f, 60f);
+			km.eggChunk = Chunks(k, "EggChunk_", 1, 240f, 60f);
+			km.baconChunk = Chunks(k, "BaconChunk_", 1, 380f, 60f);
+			km.sausageChunk = Chunks(k, "SausageChunk_", 1, 520f, 60f);
+			km.friedTomatoesChunk = Chunks(k, "FriedTomatoes_", 1, 660f, 60f);
+			km.toastChunk = Chunks(k, "Toast_", 1, 800f, 60f);
+			km.bakedbeanChunk = Chunks(k, "BakedBeans_", 1, 940f, 60f);
+			for (int l = 0; l < 4; l++)
+			{
+				km.friedTomatoesChunk[l].obj[0].AddComponent<IngredientDetails>().ID = 52;
+				km.toastChunk[l].obj[0].AddComponent<IngredientDetails>().ID = 53;
+				km.bakedbeanChunk[l].obj[0].AddComponent<IngredientDetails>().ID = 56;
+			}
+			// The food warmer's look shows its capacity; its slots each keep a fried egg, bacon or sausage (child 0).
 			km.foodWarmerSpriteRendrer = Wiring.Child(k, "FoodWarmer", typeof(SpriteRenderer)).GetComponent<SpriteRenderer>();
-			BDrinks(3, 1300f, 420f);
+			km.storage = Enumerable.Range(0, 3).Select(i =>
+			{
+				GameObject st = CityScene.Tappable(k, "Storage" + (i + 1), 960f + 140f * i, 300f, typeof(StorageDetails));
+				st.GetComponent<StorageDetails>().ID = i;
+				st.GetComponent<BoxCollider>().size = new Vector3(120f, 150f, 1f);
+				st.GetComponent<BoxCollider>().center = new Vector3(0f, 25f, 0f);
+				CityScene.Tappable(st, "Cooked Ingredients", 960f + 140f * i, 300f, typeof(IngredientDetails)).SetActive(false);
+				return st.transform;
+			}).ToArray();
+			// The pancake maker (PotatoWedgesManager): the batter of each level tapped starts it; the pancakes
+			// ("Appetizer") come out onto its plates, all hidden until the pancake is unlocked.
+			PotatoWedgesManager pw = Wiring.Get<PotatoWedgesManager>();
+			km.appetizerRaw = Enumerable.Range(0, 8).Select(l => CityScene.Tappable(k, "Appetizer_Raw", 1080f, 60f)).ToArray();
+			foreach (GameObject raw in km.appetizerRaw) raw.SetActive(false);
+			pw.raw = km.appetizerRaw.Select(a => a.GetComponent<SpriteRenderer>()).ToArray();
+			km.appetizerPlates = Enumerable.Range(0, 3).Select(i => Wiring.Child(pw.gameObject, "PancakePlate" + (i + 1), typeof(SpriteRenderer))).ToArray();
+			pw.potatoWedges = km.appetizerPlates.Select((p, i) => CityScene.Tappable(p, "Appetizer" + i, 1400f + 140f * i, 300f, typeof(ProductDetails))).ToArray();
+			foreach (GameObject go in pw.potatoWedges.Concat(km.appetizerPlates)) go.SetActive(false);
+			BDrinks(3, 1220f, 60f);
+			// The danish pastry tray is the dessert's own object (SpecialItem2): its children are the pastries, each a
+			// danish pastry at its first price.
+			SpecialItem2 pastries = Wiring.Get<SpecialItem2>();
+			pastries.transform.position = new Vector3(1820f, 60f, 0f);
+			km.danishPastryTray = pastries.gameObject.AddComponent<BoxCollider>();
+			km.danishPastryTray.size = new Vector3(120f, 120f, 1f);
+			foreach (ProductDetails pastry in Enumerable.Range(0, 6).Select(i => Wiring.Child(pastries.gameObject, "DanishPastry" + i, typeof(SpriteRenderer), typeof(ProductDetails)).GetComponent<ProductDetails>()))
+			{
+				pastry.ID = 271;
+				pastry.price = 7;
+			}
+			pastries.shadowObj = Enumerable.Range(0, 6).Select(i => Wiring.Child(k, "DanishPastryShadow" + i)).ToArray();
+			// The piece taken is None in the scene (InspectorNone clears it); set, it gets no placeholder among the pastries.
+			pastries.selectedPeace = pastries.transform;
+			// The pastry's order bubble, offered to a customer once served (the levels' orders do not name it).
+			GameObject pastryBubble = Wiring.Child(ch.item[0].transform.parent.gameObject, "271", typeof(SpriteRenderer), typeof(ProductDetails));
+			pastryBubble.GetComponent<ProductDetails>().ID = 271;
+			ch.item = ch.item.Concat(new[] { pastryBubble }).ToArray();
 			BSprites(7, km);
 		}
 

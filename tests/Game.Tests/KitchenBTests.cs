@@ -100,14 +100,35 @@ namespace Game.Tests
 			Assert.True(Global.starsAchievedPerLevel[GameManager.levelNumber] > 0, "won with stars");
 		}
 
-		/// Breakfast street: the first customer orders 257; the plates are out and the juice machine squeezes orange juice (248).
+		/// Breakfast street, level 1: an egg fried, a plate taken, the egg put on it and served to the first customer
+		/// (257), orange juice served to the other three (252), and each bill's coin taken: the level ends won with stars.
 		[Fact]
-		public void Breakfast_Level1_KitchenWakesTheFirstCustomerOrdersAndTheJuiceIsMade()
+		public void Breakfast_Level1_TheLevelIsPlayedAndWonWithStars()
 		{
-			Transform customer = ToFirstOrder(7, "BreakfastKitchenManager");
-			Assert.Equal("257", customer.GetChild(customer.childCount - 1).name);
-			Assert.True(BreakfastKitchenManager.instance.slab[0].gameObject.activeSelf, "StartGameplay laid out the plates");
-			Assert.True(Boot.RunUntil(() => BeverageManager.instance.productDetails[0].ID == 248, 15f), "orange juice made");
+			// The item dragged to the customer ordering product once it waits, then the bill's coin taken.
+			void Serve(int product, Func<GameObject> item)
+			{
+				Transform customer = null;
+				GameObject held = null;
+				Assert.True(Boot.RunUntil(() => (customer = Play.Ordering(product)) != null && (held = item()) != null, 60f), "the customer ordering " + product + " waits, its item ready");
+				int coins = GameManager.coinsCollected;
+				Play.Drag(held.transform.position, customer.position);
+				GameObject coin = null;
+				Assert.True(Boot.RunUntil(() => (coin = CustomerSpawnHandler.instance.coinObj.FirstOrDefault(g => g.activeSelf)) != null, 10f), "the bill's coin");
+				Play.Drag(coin.transform.position, coin.transform.position);
+				Assert.True(GameManager.coinsCollected > coins, "paid for " + product);
+			}
+
+			Play.ToLevel1(DataFolder, 7);
+			Assert.StartsWith("= ", Boot.Command("tap EggChunk_0"));
+			Assert.True(Boot.RunUntil(() => GameObject.Find("EggCooked") != null, 20f), "the egg is fried");
+			Assert.StartsWith("= ", Boot.Command("tap PlateChunk_0"));
+			Assert.StartsWith("= ", Boot.Command("drag EggCooked Plate1"));
+			Serve(257, () => BreakfastKitchenManager.instance.slab[0].GetChild(0).GetComponent<ProductManager>().productID == 257 ? BreakfastKitchenManager.instance.slab[0].gameObject : null);
+			for (int i = 0; i < 3; i++)
+				Serve(252, () => BeverageManager.instance.productDetails.Where(d => d.ID == 252 && d.gameObject.activeInHierarchy).Select(d => d.gameObject).FirstOrDefault());
+			Assert.True(Boot.RunUntil(() => Play.Screen() == StateID.LevelResultState, 30f), "the level ends");
+			Assert.True(Global.starsAchievedPerLevel[GameManager.levelNumber] > 0, "won with stars");
 		}
 	}
 }
