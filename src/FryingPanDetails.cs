@@ -93,11 +93,15 @@ public class FryingPanDetails : MonoBehaviour
 	}
 
 	// The appliance that cooks the dish: pasta street red sauce 1, white sauce 5; BBQ street's pork chop pans 0; cod pans 3;
-	// Asian street tofu 1, fish 2, steak 3.
+	// Asian street tofu 1, fish 2, steak 3; breakfast street's egg pans 1, bacon pans 5, sausage pans 7.
 	ApplianceUpgrade Appliance()
 	{
 		string dish = transform.GetChild(0).name;
 		int index = dish.StartsWith("Ingredient5") ? 5 : (dish.StartsWith("Ingredient1") || dish.StartsWith("Tofu") ? 1 : (dish.StartsWith("Fish") ? 2 : (dish.StartsWith("PorkChop") ? 0 : 3)));
+		if (Global.cityID == 7)
+		{
+			index = dish.StartsWith("Egg") ? 1 : (dish.StartsWith("Bacon") ? 5 : 7);
+		}
 		return UpgradeManager.applianceUpgradePerCity[Global.cityID].applianceUpgrade[index];
 	}
 
@@ -155,6 +159,17 @@ public class FryingPanDetails : MonoBehaviour
 			FryingPanIngredientsCombinations[] combination = row == 0 ? km.fryingPanTofuCombination : (row == 1 ? km.fryingPanFishCombination : km.fryingPanSteakCombination);
 			dish.name = burnt ? name + "_Burnt" : name;
 			dish.GetComponent<SpriteRenderer>().sprite = combination[ing[row].upgradeLevel].sprite[burnt ? 2 : 1];
+		}
+		else if (Global.cityID == 7)
+		{
+			// Breakfast street: sprite 0 raw, 1 fried, 2 burnt of the egg's, bacon's or sausage's combination at its
+			// ingredient's level (ingredients 0, 3 and 4).
+			BreakfastKitchenManager km = BreakfastKitchenManager.instance;
+			string kind = dish.name.StartsWith("Egg") ? "Egg" : (dish.name.StartsWith("Bacon") ? "Bacon" : "Sausage");
+			FryingPanIngredientsCombinations[] combination = kind == "Egg" ? km.fryingPanEggCombination : (kind == "Bacon" ? km.fryingPanBaconCombination : km.fryingPanSausageCombination);
+			int lvl = ing[kind == "Egg" ? 0 : (kind == "Bacon" ? 3 : 4)].upgradeLevel;
+			dish.name = kind + (burnt ? "_Burnt" : "Cooked");
+			dish.GetComponent<SpriteRenderer>().sprite = combination[lvl].sprite[burnt ? 2 : 1];
 		}
 		else
 		{

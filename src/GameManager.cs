@@ -310,6 +310,11 @@ public class GameManager : MonoBehaviour
                 else if (phase == 1) AsianKitchenManager.instance.OnMouseDragCustom();
                 else AsianKitchenManager.instance.OnMouseUpCustom();
                 break;
+            case 7:
+                if (phase == 0) BreakfastKitchenManager.instance.OnMouseDownCustom();
+                else if (phase == 1) BreakfastKitchenManager.instance.OnMouseDragCustom();
+                else BreakfastKitchenManager.instance.OnMouseUpCustom();
+                break;
             case 8:
                 if (phase == 0) WaffleKitchenManager.instance.OnMouseDownCustom();
                 else if (phase == 1) WaffleKitchenManager.instance.OnMouseDragCustom();
