@@ -65,8 +65,14 @@ namespace Host
 				sheets.offerConfigSheetUrl = "https://config.foodtruck.example/Food_Truck/Game+Config+Sheets/Offer/Offer_Sheet.txt";
 				session.GetComponent<SessionHandler>().serverDataConfigHandler = sheets;
 			}
-			// GoogleCloudSave reads the GameData on its own object.
-			Wiring.NewUnlessExists<GoogleCloudSave>("GoogleCloudSave", typeof(GameData));
+			// GoogleCloudSave reads the GameData on its own object; its conflict popup paints 4 images a side and
+			// shows one of two radio marks and save buttons.
+			GameObject cloudSave = Wiring.NewUnlessExists<GoogleCloudSave>("GoogleCloudSave", typeof(GameData));
+			if (cloudSave != null)
+			{
+				foreach (string f in new[] { "cloudPopUpGreyImages", "cloudPopUpBlueImages" }) Wiring.SizeArray(cloudSave.GetComponent<GoogleCloudSave>(), f, 4);
+				foreach (string f in new[] { "resetSyncRadioButton", "resetSyncConfirmButton" }) Wiring.SizeArray(cloudSave.GetComponent<GoogleCloudSave>(), f, 2);
+			}
 			Wiring.NewUnlessExists<GooglePlayServices>("GooglePlayServices");
 			Wiring.NewUnlessExists<DailyQuestServerHandler>("DailyQuestServerHandler");
 			Wiring.NewUnlessExists<AnalyticsManager>("AnalyticsManager");

@@ -45,6 +45,31 @@ namespace Game.Tests
 			Assert.True(int.Parse(Say("show GameManager.coinsCollected")) > 0, "the customer did not pay");
 		}
 
+		/// A returning guest whose device holds other coins than the cloud's record is asked which to keep (the splash's
+		/// sync popup); the device's side chosen, the game goes on and the cloud gets the device's coins.
+		[Fact]
+		public void ReturningGuestWhoseDeviceDiffersFromTheCloud_PicksASideInThePopup()
+		{
+			Play.ToMainMenu(DataFolder);
+			string user = "guest:" + Miveria.PBManager.User.id;
+			Until(() => Boot.Server.Users.Get(user, "-1") != null, 20f, "the record in the cloud");
+			GameManager.TC += 40;
+			PlayerPrefs.Save();
+			// A new launch: the app data is read again at its login.
+			Miveria.PBManager.FetchAppData = false;
+			GameData.isAllGameDataInit = false;
+			Boot.Start(DataFolder);
+			Until(() => SceneManager.GetActiveScene().name == "Splash" && ServerDataHandler.instance.facebookButtonParent.activeSelf, 60f, "the sign-in buttons");
+			Say("press ServerDataHandler.GuestLogin");
+			Until(() => GoogleCloudSave.instance.resetSyncPopUp.activeSelf, 20f, "the conflict popup");
+			Assert.False(Boot.RunUntil(() => SceneManager.GetActiveScene().name != "Splash", 3f), "the game went on without the player's pick");
+			Say("press GoogleCloudSave.OnClickSelectSyncOption 2");
+			Say("press GoogleCloudSave.OnClickConfirm");
+			Until(() => Boot.ReachedMainMenu, 30f, "the main menu");
+			Assert.Equal(40, GameManager.TC);
+			Until(() => Boot.Server.Users.Get(user, "-1").StartsWith("{\"coins\":40,"), 20f, "the device's coins in the cloud");
+		}
+
 		/// From a fresh data folder to the main menu as a fresh player gets there: agreement, guest login, the demo
 		/// level (three customers), its result's exit, City1's level map with the "tap level 1" hint, level 1, and
 		/// home from its pause menu.
