@@ -362,17 +362,32 @@ namespace Host
 				km.fryingPan[i] = pan.transform;
 			}
 
-			// The ingredients on the counter, one object per upgrade level.
+			// The ingredients on the counter, one object per upgrade level; the two raw sauces each under a parent
+			// (ingredientSauce), which the auto cooker hides.
 			km.ingredients0 = Levels(k, "Ingredient0_", 0, 100f, 300f);
-			km.ingredients1_Raw = Levels(k, "Ingredient1_Raw", 1, 100f, 520f);
+			km.ingredientSauce = new[] { Wiring.Child(k, "RedSauceIngredient"), Wiring.Child(k, "WhiteSauceIngredient") };
+			km.ingredients1_Raw = Levels(km.ingredientSauce[0], "Ingredient1_Raw", 1, 100f, 520f);
 			km.ingredients2 = Levels(k, "Ingredient2_", 2, 1700f, 300f);
 			km.ingredients3 = Levels(k, "Ingredient3_", 3, 1850f, 300f);
 			km.ingredients4 = Levels(k, "Ingredient4_", 4, 100f, 160f);
-			km.ingredients5_Raw = Levels(k, "Ingredient5_Raw", 5, 100f, 660f);
+			km.ingredients5_Raw = Levels(km.ingredientSauce[1], "Ingredient5_Raw", 5, 100f, 660f);
 			km.ingredients6 = Levels(k, "Ingredient6_", 6, 1850f, 160f);
 
-			// The bin, with its open and closed looks.
+			// The auto cooker (bought in the upgrades) stands in the kitchen, hidden until KitchenManager shows it in
+			// place of the pans: one pan a sauce, its dish (child 0) taken as a pan's cooked sauce is.
+			GameObject cooker = Wiring.Get<AutoCookerManager>().gameObject;
+			cooker.name = "AutoCooker";
+			cooker.transform.SetParent(k.transform, false);
+			km.autoCooker = cooker;
+			AutoCookerPan cookerPans = cooker.GetComponent<AutoCookerManager>().autoCookerPan;
+			cookerPans.redSaucePan = Wiring.Child(cooker, "RedSaucePan", typeof(SpriteRenderer)).transform;
+			cookerPans.whiteSaucePan = Wiring.Child(cooker, "WhiteSaucePan", typeof(SpriteRenderer)).transform;
+			Wiring.Child(Tappable(cookerPans.redSaucePan.gameObject, "Ingredient1_Cooked0", 300f, 520f), "RedSauce", typeof(SpriteRenderer));
+			Wiring.Child(Tappable(cookerPans.whiteSaucePan.gameObject, "Ingredient5_Cooked0_0", 1100f, 520f), "WhiteSauce", typeof(SpriteRenderer));
+
+			// The bin, with its open and closed looks; tall, as a dragged item is held offsetY (75 px) above the pointer.
 			km.dustbin = Tappable(k, "DustBin", 1850f, 520f);
+			km.dustbin.GetComponent<BoxCollider>().size = new Vector3(120f, 220f, 1f);
 			Wiring.Child(km.dustbin, "open").SetActive(false);
 			Wiring.Child(km.dustbin, "close");
 

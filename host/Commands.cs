@@ -120,7 +120,8 @@ namespace Host
 			}
 			if (m == null) throw new ArgumentException("no public method " + type.Name + "." + member + " taking " + string.Join(" ", args));
 			object target = m.IsStatic ? null : Live(type);
-			object r = m.Invoke(target, values);
+			// A button's handler runs inside a frame (what it destroys goes at the frame's end).
+			object r = Engine.InFrame(() => m.Invoke(target, values));
 			if (r is IEnumerator && target is MonoBehaviour) { ((MonoBehaviour)target).StartCoroutine((IEnumerator)r); return "started " + type.Name + "." + member; }
 			return m.ReturnType == typeof(void) ? "called " + type.Name + "." + member : Format(r);
 		}

@@ -238,6 +238,20 @@ namespace UnityEngine
 			PlayerPrefs.Flush();
 		}
 
+		/// Runs a call as Unity runs a UI event's handler, inside a frame: what it destroys (and a scene it loads) goes
+		/// when the call is over, as at the frame's end, not at once.
+		public static T InFrame<T>(Func<T> call)
+		{
+			if (inStep) return call();
+			inStep = true;
+			try { return call(); }
+			finally
+			{
+				inStep = false;
+				EndOfFrame();
+			}
+		}
+
 		static void EndOfFrame()
 		{
 			for (int i = 0; i < pendingDestroy.Count; i++) DestroyNow(pendingDestroy[i]);

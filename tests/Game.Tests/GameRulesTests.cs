@@ -212,5 +212,67 @@ namespace Game.Tests
 			Assert.Equal(0, Global.starsAchievedPerLevel[0]);
 			Assert.Equal(1, Global.latestLevelUnlocked[0]);
 		}
+
+		/// City1 with the auto cooker bought in the upgrades: level 3 shows it in place of the pans; it cooks the red
+		/// sauce by itself, its sauce is poured on a pasta that a customer pays for, and it cooks the next one.
+		[Fact]
+		public void AutoCookerBought_Level3_ItCooksTheSauceForThePastaThatIsPaid()
+		{
+			Global.latestLevelUnlocked[0] = 3;
+			Global.SaveCityDetails();
+			Global.starsAchievedPerLevel[0] = Global.starsAchievedPerLevel[1] = 1;
+			Global.SaveStarsAchievedPerLevel();
+			Global.isAutoCookerUnlockedForPasta = true;
+			Play.ToLevelMap(DataFolder, 0);
+			GameManager.TG = 15;
+			MenuSystem.instance.changeState(StateID.UpgradeMenuState, true);
+			Boot.Command("press UpgradeMenuState.UnlockAutoCookerForPasta");
+			Assert.True(Global.isAutoCookerEnabledForPasta);
+			Boot.Command("press MainMenuState.DisableLevelUpScreen");
+			MenuSystem.instance.changeState(StateID.LevelSelectionState, true);
+			Boot.Command("press LevelSelection.SelectLevel 2");
+			Transform customer = null;
+			Assert.True(Boot.RunUntil(() => Play.Screen() == StateID.InGameState && GameManager.instance != null && GameManager.instance.isActiveAndEnabled
+				&& (customer = Play.Ordering(0)) != null, 30f), "a customer ordering red sauce pasta");
+			Assert.False(KitchenManager.instance.fryingPanParentObj.gameObject.activeInHierarchy);
+
+			Assert.StartsWith("= ", Boot.Command("tap Ingredient0_0"));
+			Assert.True(Boot.RunUntil(() => GameObject.Find("Ingredient1_Cooked0") != null, 10f), "the cooker's sauce");
+			Assert.StartsWith("= ", Boot.Command("drag Ingredient1_Cooked0 Plate1"));
+			Assert.Null(GameObject.Find("Ingredient1_Cooked0"));
+			Assert.StartsWith("= ", Boot.Command("drag Plate1 " + customer.name));
+			GameObject coin = null;
+			Assert.True(Boot.RunUntil(() => (coin = CustomerSpawnHandler.instance.coinObj.FirstOrDefault(g => g.activeSelf)) != null, 5f), "the bill's coin");
+			Play.Drag(coin.transform.position, coin.transform.position);
+			Assert.True(GameManager.coinsCollected > 0);
+			Assert.True(Boot.RunUntil(() => GameObject.Find("Ingredient1_Cooked0") != null, 10f), "the next sauce");
+		}
+
+		/// City1, level 1: a cooked sauce dragged into the bin is thrown away (the pan is free again, its price is
+		/// lost); one held when the level ends goes with it, and the result's exit leads to the level map.
+		[Fact]
+		public void SauceThrownInTheBin_FreesThePan_AndTheExitWorksWithASauceInHand()
+		{
+			Play.ToLevel(DataFolder, 0);
+			Global.isBoosterEnabledFromServer = false;
+			FryingPanDetails pan = KitchenManager.instance.fryingPan[0].GetComponent<FryingPanDetails>();
+			Boot.Command("tap Ingredient1_Raw0");
+			Assert.True(Boot.RunUntil(() => GameObject.Find("Ingredient1_Cooked0") != null, 20f), "the sauce");
+			Assert.StartsWith("= ", Boot.Command("drag Ingredient1_Cooked0 DustBin"));
+			Assert.True(pan.IsEmpty);
+			Assert.Equal(1, Global.discardDishesIntoDustbinInALevel);
+
+			Boot.Command("tap Ingredient1_Raw0");
+			Assert.True(Boot.RunUntil(() => GameObject.Find("Ingredient1_Cooked0") != null, 20f), "the sauce again");
+			Vector3 sauce = GameObject.Find("Ingredient1_Cooked0").transform.position;
+			Engine.PointerDown(sauce);
+			Boot.Frame();
+			Engine.PointerMove(sauce + new Vector3(200f, 0f, 0f));
+			Boot.Frame();
+			LevelData.levelTimer = 0f;
+			Assert.True(Boot.RunUntil(() => Play.Screen() == StateID.LevelResultState, 10f), "the result");
+			Assert.Equal("= called LevelResultState.ExitInGame", Boot.Command("press LevelResultState.ExitInGame").Trim());
+			Assert.True(Boot.RunUntil(() => Play.Screen() == StateID.LevelSelectionState, 10f), "the level map");
+		}
 	}
 }
