@@ -112,10 +112,20 @@ namespace Host
 		{
 			Keepers();
 			Wiring.NewObject("AndroidNative", typeof(AndroidNative));
-			Wiring.NewObject("Game", typeof(Game));
+			CityBundles(Wiring.NewObject("Game", typeof(Game)));
 			Wiring.NewObject("BundleScript", typeof(BundleScript));
 			MenuManagers();
 			MenuObject();
+		}
+
+		/// Game's per-city scene data: the address of each city's bundle (the stand-in server serves them by file name)
+		/// and the city's exterior and kitchen prefabs whose SpriteBundle children take the bundle's sprites.
+		public static void CityBundles(GameObject game)
+		{
+			Game g = game.GetComponent<Game>();
+			g.bundleURL = g.bundleFileName.Select(name => "https://downloads.example/Food_Truck/AssetBundles/Android/" + name).ToArray();
+			Wiring.SizeArray(g, "exteriorPrefab", g.bundleFileName.Length);
+			Wiring.SizeArray(g, "gameplayPrefab", g.bundleFileName.Length);
 		}
 
 		/// The managers the menu's screens reach through X.instance, each on an object of its own (made before the

@@ -35,7 +35,8 @@ namespace Host
 			int city = Global.cityID;
 			Wiring.NewUnlessExists<SoundManager>("SoundManager");
 			Wiring.NewObject("AndroidNative", typeof(AndroidNative));
-			Wiring.NewUnlessExists<Game>("Game");
+			GameObject game = Wiring.NewUnlessExists<Game>("Game");
+			if (game != null) BootScenes.CityBundles(game);
 			GameObject cam = Wiring.NewObject("Main Camera", typeof(Camera));
 			cam.tag = "MainCamera";
 			cam.transform.position = new Vector3(960f, 540f, -10f);

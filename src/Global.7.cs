@@ -81,7 +81,9 @@ public partial class Global
     public static bool[] Lfirebase_Enabled = new bool[24];
     public static bool[] Lfirebase_Completed = new bool[24];
     public static int[] challangeRemaingTimeForNotifiInSec = new int[24];
-    public static int[] bundleVersion = new int[24];
+    // The version of each city's bundle this build expects (Game updates a downloaded city whose stored
+    // version differs): the first two cities ship in the app and have none; the others' bundles are at 1.
+    public static int[] bundleVersion = { 0, 0, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1 };
     public static bool[] isCityDataLoadedFromCloud = new bool[24];
     public static bool[] isChallengeShownForNewCity = new bool[24];
     public static int[] totalGemsEarnedPerChallengeLocation = new int[24];

@@ -1,5 +1,6 @@
 // Stand-in for the game's backends: one small HTTP listener on 127.0.0.1 that answers the time and
-// remote-config service, the config and quest sheets, the device registration and the Miveria backend.
+// remote-config service, the config and quest sheets, the cities' bundles, the device registration and the
+// Miveria backend.
 // The engine stand-in sends the game's URLs here with the original host name in X-Original-Host;
 // routes match that host and the path, and fall back to the path alone.
 using System;
@@ -57,7 +58,8 @@ namespace StubServer
 			Add("www.google.com", r => r.Path == "/", r => "ok");
 			new Registration(Users).AddRoutes(this);
 			new Miveria(Users).AddRoutes(this);
-			// Config and quest sheets: any GET whose last path part names a shipped file.
+			// Config and quest sheets, and the cities' bundles (assetCityN: a blank placeholder, one sprite name a
+			// line as the engine stand-in's AssetBundle reads it): any GET whose last path part names a shipped file.
 			Add(null, r => r.Method == "GET" && SheetPath(r) != null, r => File.ReadAllText(SheetPath(r)));
 		}
 

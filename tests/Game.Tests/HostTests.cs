@@ -70,6 +70,32 @@ namespace Game.Tests
 			Until(() => Boot.Server.Users.Get(user, "-1").StartsWith("{\"coins\":40,"), 20f, "the device's coins in the cloud");
 		}
 
+		/// The third city, unlocked on the city map, is downloaded (its bundle from the stand-in server) and shown; once a
+		/// later build expects a newer bundle, the main menu downloads it again.
+		[Fact]
+		public void CityBundle_DownloadsWhenTheCityIsUnlocked_AndIsUpdatedWhenItsVersionChanges()
+		{
+			Play.ToMainMenu(DataFolder);
+			Global.cityID = 2;
+			GameManager.TC = Global.unlockCityCoinsRequired[2];
+			GameManager.TG = Global.unlockCityGemsRequired[2];
+			Say("press CitySelectionState.OnClickUnlockCityButton");
+			// Marked downloaded once its bundle has loaded.
+			Until(() => Global.citiesDownloaded[2], 10f, "the city's bundle");
+			Assert.True(System.IO.File.Exists(System.IO.Path.Combine(Application.persistentDataPath, "assetCity3")));
+			// The version of the bundle this build expects is kept with it.
+			Assert.Equal(1, PlayerPrefs.GetInt("bundleVersion2"));
+
+			Global.bundleVersion[2]++;
+			try
+			{
+				MenuSystem.instance.changeState(StateID.MainMenuState, true);
+				Assert.True(MainMenuState.instance.assetDownloadingScreen.activeSelf, "the update screen");
+				Until(() => PlayerPrefs.GetInt("bundleVersion2") == Global.bundleVersion[2] && State() == StateID.CitySelectionState, 20f, "the update");
+			}
+			finally { Global.bundleVersion[2]--; }
+		}
+
 		/// From a fresh data folder to the main menu as a fresh player gets there: agreement, guest login, the demo
 		/// level (three customers), its result's exit, City1's level map with the "tap level 1" hint, level 1, and
 		/// home from its pause menu.
