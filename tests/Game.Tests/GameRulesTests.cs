@@ -213,6 +213,25 @@ namespace Game.Tests
 			Assert.Equal(1, Global.latestLevelUnlocked[0]);
 		}
 
+		/// Time up with customers in: the booster popup hides the level's HUD for the menu's, and its combo button buys
+		/// the pack of boosters for gems.
+		[Fact]
+		public void TimeUp_TheBoosterPopupsComboButtonBuysBoosters()
+		{
+			Play.ToLevel(DataFolder, 0);
+			Global.isBoosterEnabledFromServer = true;
+			LevelData.levelTimer = 3f;
+			Assert.True(RunUntil(() => BoostUIHandler.instance.BoostPopUp.activeSelf, 10f, 0.1f), "the booster popup");
+			Assert.False(InGameState.instance.inGameHUD.activeSelf);
+			Assert.True(CitySelectionState.instance.menuHUD.activeSelf);
+			BoostUIHandler boost = BoostUIHandler.instance;
+			GameManager.TG = BoostUIHandler.comboTimeBoostprice;
+			GameManager.TB = 0;
+			boost.BoostCBuyButton.onClick.Invoke();
+			Assert.Equal(0, GameManager.TG);
+			Assert.Equal(BoostUIHandler.comboTimeBoostCount, GameManager.TB);
+		}
+
 		/// City1 with the auto cooker bought in the upgrades: level 3 shows it in place of the pans; it cooks the red
 		/// sauce by itself, its sauce is poured on a pasta that a customer pays for, and it cooks the next one.
 		[Fact]
