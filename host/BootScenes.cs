@@ -147,8 +147,13 @@ namespace Host
 			shop.thanksGivingEvent = Wiring.NewObject("ThanksGivingEvent", typeof(ThanksGivingEvent)).GetComponent<ThanksGivingEvent>();
 			// The coins, gems and XP that fly to the HUD are copies of prefabs carrying MoveCollectable.
 			GenerateCollectableCoins coins = Wiring.NewObject("GenerateCollectableCoins", typeof(GenerateCollectableCoins)).GetComponent<GenerateCollectableCoins>();
+			// Their flight speed is the one the game gives a flight of its own (MoveCollectable.Awake).
 			foreach (string field in new[] { "coinObj", "coinObjInGame", "goldObj", "xpObj", "coinObjFortuneWheel", "goldObjFortuneWheel" })
-				typeof(GenerateCollectableCoins).GetField(field).SetValue(coins, Wiring.Prefab(field, typeof(Rigidbody2D), typeof(MoveCollectable), typeof(Image)));
+			{
+				GameObject prefab = Wiring.Prefab(field, typeof(Rigidbody2D), typeof(MoveCollectable), typeof(Image));
+				prefab.GetComponent<MoveCollectable>().speed = 5f;
+				typeof(GenerateCollectableCoins).GetField(field).SetValue(coins, prefab);
+			}
 			coins.parentObj = Wiring.Child(coins.gameObject, "Collectables").transform;
 			// The tutorial steps: one object a step (indexed by InGameBoardingIDs) under a panel, the hand, girl and hourglass.
 			OnBoarding ob = Wiring.Get<OnBoarding>();

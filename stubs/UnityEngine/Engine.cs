@@ -224,6 +224,9 @@ namespace UnityEngine
 				{
 					fixedAccumulator -= Time.fixedDeltaTime;
 					Run(live, "FixedUpdate");
+					// As in Unity's physics step: the bodies move, then what FixedUpdate destroyed goes before the next step.
+					Physics2D.Simulate(Time.fixedDeltaTime);
+					DestroyPending();
 				}
 				if (fixedAccumulator > Time.fixedDeltaTime) fixedAccumulator = 0f;
 				Input.SendMouseEvents();
@@ -252,10 +255,15 @@ namespace UnityEngine
 			}
 		}
 
-		static void EndOfFrame()
+		static void DestroyPending()
 		{
 			for (int i = 0; i < pendingDestroy.Count; i++) DestroyNow(pendingDestroy[i]);
 			pendingDestroy.Clear();
+		}
+
+		static void EndOfFrame()
+		{
+			DestroyPending();
 			var due = delayedDestroy.Where(p => p.Key <= Time.time).ToList();
 			foreach (var p in due) { delayedDestroy.Remove(p); DestroyNow(p.Value); }
 			SceneManagement.SceneManager.RunPending();

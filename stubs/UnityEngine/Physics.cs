@@ -108,6 +108,13 @@ namespace UnityEngine
 
 	public static class Physics2D
 	{
+		/// One physics step: each awake (not kinematic) 2D body of an active object moves by its velocity (no gravity).
+		internal static void Simulate(float step)
+		{
+			foreach (Rigidbody2D body in Object.FindObjectsOfType<Rigidbody2D>())
+				if (!body.isKinematic) body.transform.position += (Vector3)(body.velocity * step);
+		}
+
 		static IEnumerable<Collider2D> Under(Vector2 point)
 		{
 			return Object.FindObjectsOfType<Collider2D>().Where(c => c.enabled && c.OverlapPoint(point)).OrderBy(c => c.transform.position.z);

@@ -96,6 +96,20 @@ namespace Game.Tests
 			finally { Global.bundleVersion[2]--; }
 		}
 
+		/// An achievement's reward claimed: its coins and XP fly to the HUD and are paid once.
+		[Fact]
+		public void AchievementRewardClaimed_ItsCoinsAndXPArePaidOnce()
+		{
+			Play.ToMainMenu(DataFolder);
+			var achievement = CustomAchievementsManager.customAchievements[0];
+			achievement.isUnlocked = true;
+			int coins = GameManager.TC, xp = PlayerExperience.PX;
+			Say("press CustomAchievementsManager.ClaimAchievements 0 MenuSystem MenuSystem");
+			Until(() => GameManager.TC > coins && PlayerExperience.PX > xp && UnityEngine.Object.FindObjectsOfType<MoveCollectable>().Length == 0, 10f, "the reward");
+			Assert.Equal(coins + achievement.coins, GameManager.TC);
+			Assert.Equal(xp + achievement.xp, PlayerExperience.PX);
+		}
+
 		/// From a fresh data folder to the main menu as a fresh player gets there: agreement, guest login, the demo
 		/// level (three customers), its result's exit, City1's level map with the "tap level 1" hint, level 1, and
 		/// home from its pause menu.
