@@ -129,12 +129,12 @@ namespace Host
 			km.lime_MatchaChunk = CityScene.Levels(k, flavours[4] + "_", ids[4], 940f, 300f);
 			km.mango_PassionFruitChunk = CityScene.Levels(k, flavours[5] + "_", ids[5], 1100f, 300f);
 
-			// The boba steamer, held down to cook: its three boba portions (id 84) "Boba_1".. dragged onto a glass, its five
-			// lights, steam and off switch.
+			// The boba steamer, held down to cook: its three boba portions (id 84) "Boba_1".. dragged onto a glass (below
+			// the steamer, clear of the customers at the counter), its five lights, steam and off switch.
 			BobaSteamer bs = CityScene.Tappable(k, "BobaSteamer", 1300f, 480f, typeof(BobaSteamer)).GetComponent<BobaSteamer>();
 			bs.boba = Enumerable.Range(1, 3).Select(i =>
 			{
-				GameObject b = CityScene.Tappable(bs.gameObject, "Boba_" + i, 1170f + 130f * i, 640f, typeof(IngredientDetails));
+				GameObject b = CityScene.Tappable(bs.gameObject, "Boba_" + i, 1170f + 130f * i, 330f, typeof(IngredientDetails));
 				b.GetComponent<IngredientDetails>().ID = 84;
 				b.SetActive(false);
 				return b;

@@ -3,12 +3,13 @@
 //   tap <objectName>                  pointer down, then up a frame later, at the object's position
 //   drag <objectName> <toObjectName>  pointer down on the first, moved over some frames, up on the second
 //                                     (a name with blanks goes in quotes: drag "Main Beverage" Customer1)
+//   hold <objectName> <seconds>       pointer down on the object, kept down that many seconds of frames, then up
 //   wait <seconds>                    let that many seconds of frames run
 //   show <Type>.<member>              a static, or a field/property of a live script
 //   show text <objectName>            a UI Text's text
 //   show scene                        the active scene's name
 //   quit                              (handled by Program)
-// A command starts when the one before has finished (wait, tap and drag take frames); a line starting with # is skipped.
+// A command starts when the one before has finished (wait, tap, drag and hold take frames); a line starting with # is skipped.
 // Each answer starts with "= ", or "! " for an error (with the stack when the game's own method threw).
 using System;
 using System.Collections;
@@ -41,7 +42,7 @@ namespace Host
 			IEnumerator frames = null;
 			try
 			{
-				int need = w[0] == "drag" || (w[0] == "show" && w.Length > 1 && w[1] == "text") ? 3 : 2;
+				int need = w[0] == "drag" || w[0] == "hold" || (w[0] == "show" && w.Length > 1 && w[1] == "text") ? 3 : 2;
 				if (w.Length < need) throw new ArgumentException("usage: " + Usage(w[0]));
 				switch (w[0])
 				{
@@ -50,6 +51,7 @@ namespace Host
 					case "wait": frames = Wait(float.Parse(w[1], CultureInfo.InvariantCulture)); answer = "waited " + w[1] + " s"; break;
 					case "tap": frames = Drag(Named(w[1]), Named(w[1])); answer = "tapped " + w[1]; break;
 					case "drag": frames = Drag(Named(w[1]), Named(w[2])); answer = "dragged " + w[1] + " to " + w[2]; break;
+					case "hold": frames = Hold(Named(w[1]), float.Parse(w[2], CultureInfo.InvariantCulture)); answer = "held " + w[1] + " " + w[2] + " s"; break;
 					default: answer = "! unknown command: " + w[0]; break;
 				}
 			}
@@ -72,6 +74,7 @@ namespace Host
 				case "press": return "press <Type>.<Method> [args...]";
 				case "tap": return "tap <objectName>";
 				case "drag": return "drag <objectName> <toObjectName>";
+				case "hold": return "hold <objectName> <seconds>";
 				case "wait": return "wait <seconds>";
 				default: return "show <Type>.<member> | show text <objectName> | show scene";
 			}
@@ -95,6 +98,16 @@ namespace Host
 					yield return null;
 				}
 			Engine.PointerUp(b);
+			yield return null;
+		}
+
+		static IEnumerator Hold(GameObject target, float seconds)
+		{
+			Vector3 at = target.transform.position;
+			float end = Clock + seconds;
+			Engine.PointerDown(at);
+			do yield return null; while (Clock < end);
+			Engine.PointerUp(at);
 			yield return null;
 		}
 

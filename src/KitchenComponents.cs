@@ -294,6 +294,10 @@ public class JuiceMaker : MonoBehaviour
 		yield return new WaitForSeconds(juiceTime);
 		juiceMakers[id].juiceMakerJuiceEmpty.SetActive(false);
 		juiceMakers[id].juiceMakerJuice.SetActive(true);
+		// A juice poured before left the maker's copy hidden as it was while carried (collider, look and liquid off).
+		juiceMakers[id].juiceMakerJuice.GetComponent<BoxCollider>().enabled = true;
+		juiceMakers[id].juiceMakerJuice.GetComponent<SpriteRenderer>().enabled = true;
+		juiceMakers[id].juiceMakerJuice.transform.GetChild(0).gameObject.SetActive(true);
 		JuiceDetails details = juiceMakers[id].juiceMakerJuice.transform.parent.GetComponent<JuiceDetails>();
 		if (details != null)
 		{

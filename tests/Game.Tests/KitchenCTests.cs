@@ -96,11 +96,11 @@ namespace Game.Tests
 		}
 
 		/// The bubble tea city, a fresh player: level 1's own tutorial is followed (the lime-matcha picker tapped, a
-		/// glass taken once the juice is ready, the juice dragged into it, the boba steamer held until a boba portion is
-		/// cooked, the boba and the whipped cream dragged into the glass, the tea served to the customer ordering it,
-		/// 480), then the bill's coin is tapped.
+		/// glass taken once the juice is ready, the juice dragged into it, the boba steamer held (the host's hold) until
+		/// a boba portion is cooked, the boba and the whipped cream dragged into the glass, the tea served to the customer
+		/// ordering it, 480), then the bill's coin is tapped; the level's next tea (477) is made and paid the same way.
 		[Fact]
-		public void BubbleTea_Level1_TheTutorialTeaIsServedAndPaid()
+		public void BubbleTea_Level1_TheTeasAreMadeWithTheSteamerHeld_ServedAndPaid()
 		{
 			ToLevel1(10);
 			Transform customer = null;
@@ -112,10 +112,8 @@ namespace Game.Tests
 			Assert.True(Step(InGameBoardingIDs.DragLimemtchaOnGlass, 5f), "a glass is taken");
 			Drag(GameObject.Find("Lime_Matcha_Juice").transform.position, GameObject.Find("Glass_1").transform.position);
 			Assert.True(Step(InGameBoardingIDs.TapAndHoldOnBoba, 15f), "the tutorial asks for the boba steamer");
-			Engine.PointerDown(GameObject.Find("BobaSteamer").transform.position);
-			Assert.True(Step(InGameBoardingIDs.DragBobaToGlass, 30f), "a boba portion is cooked while the steamer is held");
-			Engine.PointerUp(GameObject.Find("BobaSteamer").transform.position);
-			Boot.Frame();
+			Assert.StartsWith("= ", Boot.Command("hold BobaSteamer 8"));
+			Assert.Equal(InGameBoardingIDs.DragBobaToGlass, OnBoarding.instance.currentBoardingID);
 			Drag(GameObject.Find("Boba_1").transform.position, GameObject.Find("Glass_1").transform.position);
 			Assert.True(Step(InGameBoardingIDs.DragWhippedcream, 5f), "the boba is in the glass");
 			Drag(GameObject.Find("WhippedCream_0").transform.position, GameObject.Find("Glass_1").transform.position);
@@ -128,6 +126,22 @@ namespace Game.Tests
 			Drag(coin.transform.position, coin.transform.position);
 			Assert.True(GameManager.coinsCollected > 0);
 			Assert.Contains(CustomerHandler.instance.customerDetails, c => c.IsServed && c.IsCoinCollected);
+			// The next order, lime and matcha with boba (477), made the same way without the hints: the maker starts
+			// again, and the steamer is held for the boba.
+			int paid = GameManager.coinsCollected;
+			Assert.True(Boot.RunUntil(() => (customer = Ordering(477)) != null, 60f), "the customer ordering 477 waits");
+			Tap("Lime_Matcha_0");
+			JuiceDetails maker = JuiceMaker.instance.juiceMakers[4].juiceMaker.GetComponent<JuiceDetails>();
+			Assert.True(Boot.RunUntil(() => maker.isItemReady, 10f), "the lime juice is ready again");
+			Tap("GlassChunk_0");
+			Drag(GameObject.Find("Lime_Matcha_Juice").transform.position, GameObject.Find("Glass_1").transform.position);
+			Assert.StartsWith("= ", Boot.Command("hold BobaSteamer 8"));
+			Drag(GameObject.Find("Boba_1").transform.position, GameObject.Find("Glass_1").transform.position);
+			Assert.Equal(477, GameObject.Find("Glass_1").transform.GetChild(0).GetComponent<ProductManager>().productID);
+			Drag(GameObject.Find("Glass_1").transform.position, customer.position);
+			Assert.True(Boot.RunUntil(() => (coin = CustomerSpawnHandler.instance.coinObj.FirstOrDefault(g => g.activeSelf)) != null, 10f), "the second bill's coin");
+			Drag(coin.transform.position, coin.transform.position);
+			Assert.True(GameManager.coinsCollected > paid);
 		}
 	}
 }
