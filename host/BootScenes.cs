@@ -155,6 +155,11 @@ namespace Host
 				typeof(GenerateCollectableCoins).GetField(field).SetValue(coins, prefab);
 			}
 			coins.parentObj = Wiring.Child(coins.gameObject, "Collectables").transform;
+			// The booster popup (shown when a level's time is up) carries BoostPopupEvent: while it shows, its combo
+			// button buys boosters and the menu's HUD replaces the level's.
+			BoostUIHandler boost = Wiring.Get<BoostUIHandler>();
+			boost.BoostPopUp = Wiring.Child(boost.gameObject, "BoostPopUp", typeof(BoostPopupEvent));
+			boost.BoostPopUp.SetActive(false);
 			// The tutorial steps: one object a step (indexed by InGameBoardingIDs) under a panel, the hand, girl and hourglass.
 			OnBoarding ob = Wiring.Get<OnBoarding>();
 			GameObject boarding = ob.gameObject;
@@ -176,11 +181,6 @@ namespace Host
 			ob.dragAnimator = Wiring.Path(boarding, "DragHint/Drag", typeof(Animator)).GetComponent<Animator>();
 			ob.hourGlassObject = Wiring.Child(boarding, "HourGlass");
 			ob.hourGlassObject.SetActive(false);
-			// The booster popup (shown when a level's time is up) carries BoostPopupEvent: while it shows, its combo
-			// button buys boosters and the menu's HUD replaces the level's.
-			BoostUIHandler boost = Wiring.Get<BoostUIHandler>();
-			boost.BoostPopUp = Wiring.Child(boost.gameObject, "BoostPopUp", typeof(BoostPopupEvent));
-			boost.BoostPopUp.SetActive(false);
 			// The mini store's panel is its first child (LevelSelection.OnBack checks whether it shows).
 			Wiring.Child(Wiring.Get<MiniStoreScript>().gameObject, "MiniStorePanel").SetActive(false);
 			// The party bus on the city map shows its level's sprite on its first child.

@@ -96,11 +96,11 @@ namespace Game.Tests
 		}
 
 		/// The bubble tea city, a fresh player: level 1's own tutorial is followed (the lime-matcha picker tapped, a
-		/// glass taken once the juice is ready, the juice dragged into it, the boba steamer held (the host's hold) until
-		/// a boba portion is cooked, the boba and the whipped cream dragged into the glass, the tea served to the customer
-		/// ordering it, 480), then the bill's coin is tapped; the level's next tea (477) is made and paid the same way.
+		/// glass taken once the juice is ready, the juice dragged into it, the boba steamer held until a boba portion is
+		/// cooked, the boba and the whipped cream dragged into the glass, the tea served to the customer ordering it,
+		/// 480), then the bill's coin is tapped.
 		[Fact]
-		public void BubbleTea_Level1_TheTeasAreMadeWithTheSteamerHeld_ServedAndPaid()
+		public void BubbleTea_Level1_TheTutorialTeaIsServedAndPaid()
 		{
 			ToLevel1(10);
 			Transform customer = null;
