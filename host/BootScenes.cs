@@ -65,8 +65,14 @@ namespace Host
 				sheets.offerConfigSheetUrl = "https://config.foodtruck.example/Food_Truck/Game+Config+Sheets/Offer/Offer_Sheet.txt";
 				session.GetComponent<SessionHandler>().serverDataConfigHandler = sheets;
 			}
-			// GoogleCloudSave reads the GameData on its own object.
-			Wiring.NewUnlessExists<GoogleCloudSave>("GoogleCloudSave", typeof(GameData));
+			// GoogleCloudSave reads the GameData on its own object; its conflict popup paints 4 images a side and
+			// shows one of two radio marks and save buttons.
+			GameObject cloudSave = Wiring.NewUnlessExists<GoogleCloudSave>("GoogleCloudSave", typeof(GameData));
+			if (cloudSave != null)
+			{
+				foreach (string f in new[] { "cloudPopUpGreyImages", "cloudPopUpBlueImages" }) Wiring.SizeArray(cloudSave.GetComponent<GoogleCloudSave>(), f, 4);
+				foreach (string f in new[] { "resetSyncRadioButton", "resetSyncConfirmButton" }) Wiring.SizeArray(cloudSave.GetComponent<GoogleCloudSave>(), f, 2);
+			}
 			Wiring.NewUnlessExists<GooglePlayServices>("GooglePlayServices");
 			Wiring.NewUnlessExists<DailyQuestServerHandler>("DailyQuestServerHandler");
 			Wiring.NewUnlessExists<AnalyticsManager>("AnalyticsManager");
@@ -106,10 +112,20 @@ namespace Host
 		{
 			Keepers();
 			Wiring.NewObject("AndroidNative", typeof(AndroidNative));
-			Wiring.NewObject("Game", typeof(Game));
+			CityBundles(Wiring.NewObject("Game", typeof(Game)));
 			Wiring.NewObject("BundleScript", typeof(BundleScript));
 			MenuManagers();
 			MenuObject();
+		}
+
+		/// Game's per-city scene data: the address of each city's bundle (the stand-in server serves them by file name)
+		/// and the city's exterior and kitchen prefabs whose SpriteBundle children take the bundle's sprites.
+		public static void CityBundles(GameObject game)
+		{
+			Game g = game.GetComponent<Game>();
+			g.bundleURL = g.bundleFileName.Select(name => "https://downloads.example/Food_Truck/AssetBundles/Android/" + name).ToArray();
+			Wiring.SizeArray(g, "exteriorPrefab", g.bundleFileName.Length);
+			Wiring.SizeArray(g, "gameplayPrefab", g.bundleFileName.Length);
 		}
 
 		/// The managers the menu's screens reach through X.instance, each on an object of its own (made before the
@@ -138,9 +154,19 @@ namespace Host
 			shop.thanksGivingEvent = Wiring.NewObject("ThanksGivingEvent", typeof(ThanksGivingEvent)).GetComponent<ThanksGivingEvent>();
 			// The coins, gems and XP that fly to the HUD are copies of prefabs carrying MoveCollectable.
 			GenerateCollectableCoins coins = Wiring.NewObject("GenerateCollectableCoins", typeof(GenerateCollectableCoins)).GetComponent<GenerateCollectableCoins>();
+			// Their flight speed is the one the game gives a flight of its own (MoveCollectable.Awake).
 			foreach (string field in new[] { "coinObj", "coinObjInGame", "goldObj", "xpObj", "coinObjFortuneWheel", "goldObjFortuneWheel" })
-				typeof(GenerateCollectableCoins).GetField(field).SetValue(coins, Wiring.Prefab(field, typeof(Rigidbody2D), typeof(MoveCollectable), typeof(Image)));
+			{
+				GameObject prefab = Wiring.Prefab(field, typeof(Rigidbody2D), typeof(MoveCollectable), typeof(Image));
+				prefab.GetComponent<MoveCollectable>().speed = 5f;
+				typeof(GenerateCollectableCoins).GetField(field).SetValue(coins, prefab);
+			}
 			coins.parentObj = Wiring.Child(coins.gameObject, "Collectables").transform;
+			// The booster popup (shown when a level's time is up) carries BoostPopupEvent: while it shows, its combo
+			// button buys boosters and the menu's HUD replaces the level's.
+			BoostUIHandler boost = Wiring.Get<BoostUIHandler>();
+			boost.BoostPopUp = Wiring.Child(boost.gameObject, "BoostPopUp", typeof(BoostPopupEvent));
+			boost.BoostPopUp.SetActive(false);
 			// The tutorial steps: one object a step (indexed by InGameBoardingIDs) under a panel, the hand, girl and hourglass.
 			OnBoarding ob = Wiring.Get<OnBoarding>();
 			GameObject boarding = ob.gameObject;

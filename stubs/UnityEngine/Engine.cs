@@ -226,6 +226,9 @@ namespace UnityEngine
 				{
 					fixedAccumulator -= Time.fixedDeltaTime;
 					Run(live, "FixedUpdate");
+					// As in Unity's physics step: the bodies move, then what FixedUpdate destroyed goes before the next step.
+					Physics2D.Simulate(Time.fixedDeltaTime);
+					DestroyPending();
 				}
 				if (fixedAccumulator > Time.fixedDeltaTime) fixedAccumulator = 0f;
 				Input.SendMouseEvents();
@@ -240,10 +243,29 @@ namespace UnityEngine
 			PlayerPrefs.Flush();
 		}
 
-		static void EndOfFrame()
+		/// Runs a call as Unity runs a UI event's handler, inside a frame: what it destroys (and a scene it loads) goes
+		/// when the call is over, as at the frame's end, not at once.
+		public static T InFrame<T>(Func<T> call)
+		{
+			if (inStep) return call();
+			inStep = true;
+			try { return call(); }
+			finally
+			{
+				inStep = false;
+				EndOfFrame();
+			}
+		}
+
+		static void DestroyPending()
 		{
 			for (int i = 0; i < pendingDestroy.Count; i++) DestroyNow(pendingDestroy[i]);
 			pendingDestroy.Clear();
+		}
+
+		static void EndOfFrame()
+		{
+			DestroyPending();
 			var due = delayedDestroy.Where(p => p.Key <= Time.time).ToList();
 			foreach (var p in due) { delayedDestroy.Remove(p); DestroyNow(p.Value); }
 			SceneManagement.SceneManager.RunPending();

@@ -45,6 +45,71 @@ namespace Game.Tests
 			Assert.True(int.Parse(Say("show GameManager.coinsCollected")) > 0, "the customer did not pay");
 		}
 
+		/// A returning guest whose device holds other coins than the cloud's record is asked which to keep (the splash's
+		/// sync popup); the device's side chosen, the game goes on and the cloud gets the device's coins.
+		[Fact]
+		public void ReturningGuestWhoseDeviceDiffersFromTheCloud_PicksASideInThePopup()
+		{
+			Play.ToMainMenu(DataFolder);
+			string user = "guest:" + Miveria.PBManager.User.id;
+			Until(() => Boot.Server.Users.Get(user, "-1") != null, 20f, "the record in the cloud");
+			GameManager.TC += 40;
+			PlayerPrefs.Save();
+			// A new launch: the app data is read again at its login.
+			Miveria.PBManager.FetchAppData = false;
+			GameData.isAllGameDataInit = false;
+			Boot.Start(DataFolder);
+			Until(() => SceneManager.GetActiveScene().name == "Splash" && ServerDataHandler.instance.facebookButtonParent.activeSelf, 60f, "the sign-in buttons");
+			Say("press ServerDataHandler.GuestLogin");
+			Until(() => GoogleCloudSave.instance.resetSyncPopUp.activeSelf, 20f, "the conflict popup");
+			Assert.False(Boot.RunUntil(() => SceneManager.GetActiveScene().name != "Splash", 3f), "the game went on without the player's pick");
+			Say("press GoogleCloudSave.OnClickSelectSyncOption 2");
+			Say("press GoogleCloudSave.OnClickConfirm");
+			Until(() => Boot.ReachedMainMenu, 30f, "the main menu");
+			Assert.Equal(40, GameManager.TC);
+			Until(() => Boot.Server.Users.Get(user, "-1").StartsWith("{\"coins\":40,"), 20f, "the device's coins in the cloud");
+		}
+
+		/// The third city, unlocked on the city map, is downloaded (its bundle from the stand-in server) and shown; once a
+		/// later build expects a newer bundle, the main menu downloads it again.
+		[Fact]
+		public void CityBundle_DownloadsWhenTheCityIsUnlocked_AndIsUpdatedWhenItsVersionChanges()
+		{
+			Play.ToMainMenu(DataFolder);
+			Global.cityID = 2;
+			GameManager.TC = Global.unlockCityCoinsRequired[2];
+			GameManager.TG = Global.unlockCityGemsRequired[2];
+			Say("press CitySelectionState.OnClickUnlockCityButton");
+			// Marked downloaded once its bundle has loaded.
+			Until(() => Global.citiesDownloaded[2], 10f, "the city's bundle");
+			Assert.True(System.IO.File.Exists(System.IO.Path.Combine(Application.persistentDataPath, "assetCity3")));
+			// The version of the bundle this build expects is kept with it.
+			Assert.Equal(1, PlayerPrefs.GetInt("bundleVersion2"));
+
+			Global.bundleVersion[2]++;
+			try
+			{
+				MenuSystem.instance.changeState(StateID.MainMenuState, true);
+				Assert.True(MainMenuState.instance.assetDownloadingScreen.activeSelf, "the update screen");
+				Until(() => PlayerPrefs.GetInt("bundleVersion2") == Global.bundleVersion[2] && State() == StateID.CitySelectionState, 20f, "the update");
+			}
+			finally { Global.bundleVersion[2]--; }
+		}
+
+		/// An achievement's reward claimed: its coins and XP fly to the HUD and are paid once.
+		[Fact]
+		public void AchievementRewardClaimed_ItsCoinsAndXPArePaidOnce()
+		{
+			Play.ToMainMenu(DataFolder);
+			var achievement = CustomAchievementsManager.customAchievements[0];
+			achievement.isUnlocked = true;
+			int coins = GameManager.TC, xp = PlayerExperience.PX;
+			Say("press CustomAchievementsManager.ClaimAchievements 0 MenuSystem MenuSystem");
+			Until(() => GameManager.TC > coins && PlayerExperience.PX > xp && UnityEngine.Object.FindObjectsOfType<MoveCollectable>().Length == 0, 10f, "the reward");
+			Assert.Equal(coins + achievement.coins, GameManager.TC);
+			Assert.Equal(xp + achievement.xp, PlayerExperience.PX);
+		}
+
 		/// From a fresh data folder to the main menu as a fresh player gets there: agreement, guest login, the demo
 		/// level (three customers), its result's exit, City1's level map with the "tap level 1" hint, level 1, and
 		/// home from its pause menu.
