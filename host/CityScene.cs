@@ -241,6 +241,8 @@ namespace Host
 					typeof(MoveCustomer), typeof(Animator), typeof(CustomerCharacterstics));
 				f.transform.position = new Vector3(DoorX, PlaceY, 0f);
 				Get<BoxCollider>(f).size = new Vector3(300f, 500f, 1f);
+				// Behind the counter: where a figure walking past covers a kitchen object, a tap or a drop takes the object.
+				Get<BoxCollider>(f).center = new Vector3(0f, 0f, 0.1f);
 				var parts = new List<SpriteRenderer>();
 				for (int c = 0; c < ownChildren; c++)
 					parts.Add(Wiring.Child(f, c == 0 ? "WaitingBar" : "Part" + c, typeof(SpriteRenderer)).GetComponent<SpriteRenderer>());
