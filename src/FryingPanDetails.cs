@@ -85,11 +85,12 @@ public class FryingPanDetails : MonoBehaviour
 		}
 	}
 
-	// The appliance that cooks the dish: pasta street red sauce 1, white sauce 5; cod pans 3.
+	// The appliance that cooks the dish: pasta street red sauce 1, white sauce 5; cod pans 3; Tex-Mex quesadilla 1,
+	// chicken steak 5, chimichanga 6.
 	ApplianceUpgrade Appliance()
 	{
 		string dish = transform.GetChild(0).name;
-		int index = dish.StartsWith("Ingredient5") ? 5 : (dish.StartsWith("Ingredient1") ? 1 : 3);
+		int index = dish.StartsWith("Ingredient5") || dish.StartsWith("ChickenSteak") ? 5 : (dish.StartsWith("Ingredient1") || dish.StartsWith("Quesadilla") ? 1 : (dish.StartsWith("Chimichanga") ? 6 : 3));
 		return UpgradeManager.applianceUpgradePerCity[Global.cityID].applianceUpgrade[index];
 	}
 
@@ -123,6 +124,17 @@ public class FryingPanDetails : MonoBehaviour
 			int lvl = ing[5].upgradeLevel;
 			dish.name = (burnt ? "Ingredient5_Burn" : "Ingredient5_Cooked") + lvl + "_" + UpgradeManager.applianceUpgradePerCity[Global.cityID].applianceUpgrade[5].upgradeLevel;
 			dish.Find("WhiteSauce").GetComponent<SpriteRenderer>().sprite = burnt ? KitchenManager.instance.whiteSauceBurnt[lvl] : KitchenManager.instance.whiteSauceCooked[lvl];
+		}
+		else if (Global.cityID == 2)
+		{
+			// Tex-Mex: the dish keeps its row's name ("QuesadillaCooking" becomes "Quesadilla", then
+			// "Quesadilla_Burnt"); sprite 0 raw, 1 cooked, 2 burnt of that ingredient's level.
+			string name = dish.name.Replace("Cooking", "");
+			int row = name == "Quesadilla" ? 0 : (name == "ChickenSteak" ? 1 : 2);
+			MaxiconKitchenManager km = MaxiconKitchenManager.instance;
+			FryingPanIngredientsCombinations[] combination = row == 0 ? km.fryingPanQuesadillaCombination : (row == 1 ? km.fryingPanChickenSteakCombination : km.fryingPanChickenChimichangaCombination);
+			dish.name = burnt ? name + "_Burnt" : name;
+			dish.GetComponent<SpriteRenderer>().sprite = combination[ing[row].upgradeLevel].sprite[burnt ? 2 : 1];
 		}
 		else
 		{

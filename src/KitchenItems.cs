@@ -195,13 +195,13 @@ public enum Apliances
 }
 
 /// <summary>
-/// Product ids of the appetizers made by PotatoWedgesManager.
+/// Product ids of the appetizers made by PotatoWedgesManager (the Tex-Mex corn is the id its customers order, 64).
 /// </summary>
 public enum ProductListID
 {
 	frenchFries = 500,
-	corn,
-	space_spaceKabab,
+	corn = 64,
+	space_spaceKabab = 502,
 	breakfast_pancake,
 	waffle,
 	sandwichSoup,

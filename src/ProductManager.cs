@@ -75,6 +75,13 @@ public class ProductManager : MonoBehaviour
 		productID = ProductOf(teaRows, teaToppings);
 	}
 
+	public void SetPlateItemsForMaxicon(int ingredientID)
+	{
+		AddIngredient(ingredientID, null);
+		productID = ProductOf(texMexRows, texMexSides);
+		ShowLayers();
+	}
+
 	public void SetPlateItemsForFishAndChips(int ingredientID)
 	{
 		AddIngredient(ingredientID, null);
@@ -123,6 +130,14 @@ public class ProductManager : MonoBehaviour
 	void ShowWaffleLayers()
 	{
 		productID = ProductOf(waffleRows, waffleFruits);
+		ShowLayers();
+	}
+
+	/// <summary>
+	/// The dish shows the layers (children with IngredientDetails) of the ingredients it holds.
+	/// </summary>
+	void ShowLayers()
+	{
 		foreach (Transform layer in transform)
 		{
 			IngredientDetails details = layer.GetComponent<IngredientDetails>();
@@ -145,6 +160,17 @@ public class ProductManager : MonoBehaviour
 		{ "57,58,", 272 }, { "57,62,", 288 }, { "57,63,", 296 }, { "64,65,", 312 }, { "57,65,", 336 }, { "57,62,64,", 352 }, { "57,58,64,", 360 }
 	};
 	static readonly string[] waffleFruits = { "", "59,", "60,", "61,", "59,60,", "59,61,", "60,61," };
+
+	/// <summary>
+	/// The Tex-Mex plates, 8 ids a row from 39 (the ids MaxiconKitchenManager's CheckProduct takes for plates): the
+	/// dish (quesadilla 14, chicken steak 15, chimichanga 16) picks the row, the sides (sour cream 17, salad 18, rice
+	/// 19: none, one, two or all) the place in it. Level 1's dish, the quesadilla alone, is 39.
+	/// </summary>
+	static readonly Dictionary<string, int> texMexRows = new Dictionary<string, int>()
+	{
+		{ "14,", 39 }, { "15,", 47 }, { "16,", 55 }
+	};
+	static readonly string[] texMexSides = { "", "17,", "18,", "19,", "17,18,", "17,19,", "18,19,", "17,18,19," };
 
 	/// <summary>
 	/// The bubble teas, 8 ids a row from 476 (the ids BubbleTeaKitchenManager's CheckProduct takes for teas): the
