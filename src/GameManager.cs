@@ -295,6 +295,11 @@ public class GameManager : MonoBehaviour
                 else if (phase == 1) PizzaKitchenManager.instance.OnMouseDragCustom();
                 else PizzaKitchenManager.instance.OnMouseUpCustom();
                 break;
+            case 2:
+                if (phase == 0) MaxiconKitchenManager.instance.OnMouseDownCustom();
+                else if (phase == 1) MaxiconKitchenManager.instance.OnMouseDragCustom();
+                else MaxiconKitchenManager.instance.OnMouseUpCustom();
+                break;
             case 8:
                 if (phase == 0) WaffleKitchenManager.instance.OnMouseDownCustom();
                 else if (phase == 1) WaffleKitchenManager.instance.OnMouseDragCustom();
