@@ -75,10 +75,94 @@ namespace Host
 			PartsDrinks(23, 1700f, 330f);
 		}
 
+		/// City 3 (cityID 2): quesadillas, chicken steaks and chimichangas cooked in pans (rows of four, the dish tapped
+		/// on its chunk), plates from the plate chunk, the dish and the sides (sour cream, salad, rice scooped from their
+		/// bowls) dragged onto a plate, the food warmer; smoothies from the drink machines, corn from the grill
+		/// (PotatoWedgesManager), churros from the tray (SpecialItem2).
+		static partial void Maxicon(GameObject kitchen, GameObject level, CustomerHandler ch)
+		{
+			GameObject k = kitchen;
+			MaxiconKitchenManager km = k.GetComponent<MaxiconKitchenManager>();
+			km.inputType = InputType.SelectAndPut;
+			km.resultScreen = Wiring.Get<LevelResultState>().resultScreen;
+			km.scaleCustomers = Scales(ch);
+			km.deliveryItemOrignalScale = new[] { 0.5f, 0.4f, 0.4f, 0.4f };
+			PartsBin(k, out km.dustbin);
+			// Three plates; the dish ("Item") shows a layer per ingredient on it (the dish 14-16, the sides 17-19).
+			GameObject[] particles;
+			km.slab = Plates(k, 3, 300f, out km.slabLock, out particles);
+			km.plateParticleObject = particles;
+			string[] layers = { "QuesadillaLayer", "ChickenSteakLayer", "ChimichangaLayer", "SourCreamLayer", "SaladLayer", "RiceLayer" };
+			foreach (Transform plate in km.slab)
+				for (int i = 0; i < layers.Length; i++)
+				{
+					GameObject layer = Wiring.Child(plate.Find("Item").gameObject, layers[i], typeof(SpriteRenderer), typeof(IngredientDetails));
+					layer.GetComponent<IngredientDetails>().ID = 14 + i;
+					layer.SetActive(false);
+				}
+			// Pans 0-3 quesadilla, 4-7 chicken steak, 8-11 chimichanga; the dish in each (child 0) is that row's.
+			km.fryingPan = Pans(k, 12, 500f, out km.fryingPanParentObj);
+			for (int i = 0; i < 12; i++) km.fryingPan[i].GetChild(0).GetComponent<IngredientDetails>().ID = 14 + i / 4;
+			km.fryingPanSprites = new Sprite[12];
+			km.fryingPanSpritesNames = Enumerable.Range(0, 12).Select(i => "MaxiconPan" + i).ToArray();
+			// The counter: the plate stack and the three dishes (tapped), the sides' bowls with their scoops.
+			km.plateChunk = Chunks(k, "PlateChunk_", 1, 100f, 100f);
+			km.quesadillaChunk = Chunks(k, "QuesadillaChunk_", 1, 230f, 100f);
+			km.chickenSteakChunk = Chunks(k, "ChickenSteakChunk_", 1, 360f, 100f);
+			km.chimichangaChunk = Chunks(k, "ChimichangaChunk_", 1, 490f, 100f);
+			km.sourCreamChunk = PartsSides(k, "SourCream_", 17, 620f);
+			km.saladChunk = PartsSides(k, "Salad_", 18, 750f);
+			km.riceChunk = PartsSides(k, "Rice_", 19, 880f);
+			// The food warmer's slots, each holding a dish (child 0, the "Storage" is what the dish is dropped on).
+			km.storage = Enumerable.Range(0, 3).Select(i =>
+			{
+				GameObject st = PartsTarget(k, "Storage" + (i + 1), 1000f + 150f * i, 300f, typeof(StorageDetails));
+				PartsInactive(CityScene.Tappable(st, "Cooked Ingredients", 1000f + 150f * i, 300f, typeof(IngredientDetails)));
+				Wiring.Child(st, "Shadow");
+				st.SetActive(false);
+				return st.transform;
+			}).ToArray();
+			// The corn grill (PotatoWedgesManager): the raw corn of each upgrade level tapped starts it, the corn comes
+			// out onto its plates (children of the grill, as many as its capacity).
+			PotatoWedgesManager pw = Wiring.Get<PotatoWedgesManager>();
+			km.appetizerRaw = Enumerable.Range(0, 4).Select(l => PartsInactive(CityScene.Tappable(k, "Appetizer_Raw", 1010f, 100f))).ToArray();
+			km.appetizerPlates = Enumerable.Range(0, 3).Select(i => PartsPlated(Wiring.Child(pw.gameObject, "CornPlate" + (i + 1), typeof(SpriteRenderer)))).ToArray();
+			pw.raw = km.appetizerRaw.Select(a => a.GetComponent<SpriteRenderer>()).ToArray();
+			pw.potatoWedges = km.appetizerPlates.Select((p, i) => PartsInactive(CityScene.Tappable(p, "Appetizer" + (i + 1), 1450f + 130f * i, 300f, typeof(ProductDetails)))).ToArray();
+			// The churros tray (SpecialItem2): its pieces (the churros, product 65) with a shadow each.
+			SpecialItem2 tray = Wiring.Get<SpecialItem2>();
+			tray.name = "SpecialItem Parent";
+			tray.transform.position = new Vector3(1140f, 100f, 0f);
+			km.churrosTray = tray.gameObject.AddComponent<BoxCollider>();
+			km.churrosTray.size = new Vector3(120f, 120f, 1f);
+			ProductUpgrade churros = UpgradeManager.productUpgradePerCity[2].productUpgrade[2];
+			for (int i = 0; i < Global.totalCakeSlices; i++)
+			{
+				ProductDetails piece = Wiring.Child(tray.gameObject, "Churros" + i, typeof(SpriteRenderer), typeof(ProductDetails)).GetComponent<ProductDetails>();
+				piece.ID = 65;
+				piece.price = churros.price[0];
+			}
+			tray.shadowObj = Enumerable.Range(0, Global.totalCakeSlices).Select(i => Wiring.Child(k, "ChurrosShadow" + i)).ToArray();
+			Drinks(3, 1300f, 100f);
+		}
+
+		/// A side's chunks by upgrade level: the bowl (obj 0) with the scoop tapped and copied (obj 1, named prefix+level,
+		/// the side's ingredient id).
+		static IngredientChunk[] PartsSides(GameObject k, string prefix, int id, float x)
+		{
+			return Enumerable.Range(0, 4).Select(l =>
+			{
+				GameObject bowl = Wiring.Child(k, prefix + "Bowl" + l, typeof(SpriteRenderer));
+				GameObject scoop = CityScene.Tappable(bowl, prefix + l, x, 100f, typeof(IngredientDetails));
+				scoop.GetComponent<IngredientDetails>().ID = id;
+				bowl.SetActive(false);
+				return new IngredientChunk { obj = new[] { bowl, scoop } };
+			}).ToArray();
+		}
+
 		/// Cities 3-5 (cityID 2-4): their managers have no tap handlers yet (no OnMouse* code, GameManager hands them no
 		/// taps), so their kitchens only get what Awake/Start/StartGameplay need: every list of kitchen objects filled
 		/// with blank sprites (each with an "Item" for its dish), the bin and the drink machines.
-		static partial void Maxicon(GameObject kitchen, GameObject level, CustomerHandler ch) { PartsBlank(kitchen, ch, 63); }
 		static partial void Bakery(GameObject kitchen, GameObject level, CustomerHandler ch) { PartsBlank(kitchen, ch, 130); }
 		static partial void Sandwich(GameObject kitchen, GameObject level, CustomerHandler ch) { PartsBlank(kitchen, ch, 171); }
 
