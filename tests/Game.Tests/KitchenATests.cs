@@ -46,9 +46,46 @@ namespace Game.Tests
 			Assert.Contains(CustomerHandler.instance.customerDetails, c => c.IsCoinCollected);
 		}
 
-		/// Maxicon, bakery, sandwich: the kitchen wakes and runs, and the first customer comes in and orders.
+		/// Maxicon, a fresh player: level 1's customers order a quesadilla alone (39) or a smoothie (63), and each is served
+		/// as it waits: the quesadilla tapped into a pan, a plate from the stack, the cooked quesadilla dragged onto it and
+		/// the plate onto the customer; the smoothie from its machine; then the bill's coin. The level is won with stars.
+		[Fact]
+		public void Maxicon_Level1_QuesadillasAndSmoothiesServed_TheLevelIsWonWithStars()
+		{
+			Play.ToLevel1(DataFolder, 2);
+			MaxiconKitchenManager km = MaxiconKitchenManager.instance;
+			for (int served = 0; served < 4; served++)
+			{
+				Transform customer = null;
+				Assert.True(Boot.RunUntil(() => (customer = Play.Ordering(39) ?? Play.Ordering(63)) != null, 40f), "customer " + served + " orders");
+				if (customer.Cast<Transform>().Any(c => c.name == "39"))
+				{
+					Assert.StartsWith("= ", Boot.Command("tap QuesadillaChunk_0"));
+					Assert.True(Boot.RunUntil(() => km.fryingPan[0].GetChild(0).name == "Quesadilla", 15f), "the quesadilla cooked");
+					Assert.StartsWith("= ", Boot.Command("tap PlateChunk_0"));
+					Assert.StartsWith("= ", Boot.Command("drag Quesadilla Plate1"));
+					Assert.Equal(39, km.slab[0].GetChild(0).GetComponent<ProductManager>().productID);
+					Play.Drag(km.slab[0].position, customer.position);
+				}
+				else
+				{
+					Transform cup = BeverageManager.instance.colaTransform[0];
+					Assert.True(Boot.RunUntil(() => cup.name == "Main Beverage" && cup.GetComponent<BoxCollider>().enabled, 15f), "the smoothie poured");
+					Play.Drag(cup.position, customer.position);
+				}
+				GameObject coin = null;
+				Assert.True(Boot.RunUntil(() => (coin = CustomerSpawnHandler.instance.coinObj.FirstOrDefault(g => g.activeSelf)) != null, 10f), "the bill's coin");
+				Play.Drag(coin.transform.position, coin.transform.position);
+				// The served customer walks out past the others: a drop on it would be no delivery.
+				Assert.True(Boot.RunUntil(() => !CustomerHandler.instance.Customers.Any(t => t.gameObject.activeSelf && t.GetComponent<MoveCustomer>().isGoing), 10f), "the customer left");
+			}
+			Assert.True(Boot.RunUntil(() => Play.Screen() == StateID.LevelResultState, 60f), "the level ends");
+			Assert.True(GameManager.coinsCollected >= LevelData.levelTarget[0]);
+			Assert.True(Global.starsAchievedPerLevel[GameManager.levelNumber] > 0);
+		}
+
+		/// Bakery, sandwich: the kitchen wakes and runs, and the first customer comes in and orders.
 		[Theory]
-		[InlineData(2)]
 		[InlineData(3)]
 		[InlineData(4)]
 		public void Level1_KitchenStartsAndCustomersOrder(int city)
