@@ -136,13 +136,20 @@ namespace Host
 			km.churrosTray = tray.gameObject.AddComponent<BoxCollider>();
 			km.churrosTray.size = new Vector3(120f, 120f, 1f);
 			ProductUpgrade churros = UpgradeManager.productUpgradePerCity[2].productUpgrade[2];
-			for (int i = 0; i < Global.totalCakeSlices; i++)
+			tray.specialItem2SpriteRenderer = Enumerable.Range(0, Global.totalCakeSlices).Select(i =>
 			{
 				ProductDetails piece = Wiring.Child(tray.gameObject, "Churros" + i, typeof(SpriteRenderer), typeof(ProductDetails)).GetComponent<ProductDetails>();
 				piece.ID = 65;
 				piece.price = churros.price[0];
-			}
+				return piece.GetComponent<SpriteRenderer>();
+			}).ToArray();
+			// The piece taken is None in the scene (InspectorNone clears it); given here, no placeholder joins the pieces.
+			tray.selectedPeace = tray.transform;
 			tray.shadowObj = Enumerable.Range(0, Global.totalCakeSlices).Select(i => Wiring.Child(k, "ChurrosShadow" + i)).ToArray();
+			// The churros' order bubble: offered after a served order, it is not among the levels' orders.
+			GameObject bubble = Wiring.Child(ch.item[0].transform.parent.gameObject, "65", typeof(SpriteRenderer), typeof(ProductDetails));
+			bubble.GetComponent<ProductDetails>().ID = 65;
+			ch.item = ch.item.Concat(new[] { bubble }).ToArray();
 			Drinks(3, 1300f, 100f);
 		}
 
