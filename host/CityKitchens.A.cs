@@ -167,7 +167,7 @@ namespace Host
 			}).ToArray();
 		}
 
-		/// Cities 3-5 (cityID 2-4): their managers have no tap handlers yet (no OnMouse* code, GameManager hands them no
+		/// Cities 4-5 (cityID 3-4): their managers have no tap handlers yet (no OnMouse* code, GameManager hands them no
 		/// taps), so their kitchens only get what Awake/Start/StartGameplay need: every list of kitchen objects filled
 		/// with blank sprites (each with an "Item" for its dish), the bin and the drink machines.
 		static partial void Bakery(GameObject kitchen, GameObject level, CustomerHandler ch) { PartsBlank(kitchen, ch, 130); }

@@ -8,8 +8,8 @@ namespace Game.Tests
 {
 	/// <summary>
 	/// Level 1 of the cities 2-5 (Global.cityID 1-4) from a fresh data folder, on the kitchens the host lays out
-	/// (Host.CityKitchens.A): the pizza city played with the game's own touch code; the others (whose managers have no
-	/// tap handlers) started, their customers coming in.
+	/// (Host.CityKitchens.A): the pizza and Maxicon cities played with their touch code; the others (whose managers have
+	/// no tap handlers) started, their customers coming in.
 	/// </summary>
 	public class KitchenATests : EngineTest
 	{
