@@ -58,6 +58,9 @@ namespace Game.Tests
 			{
 				Transform customer = null;
 				Assert.True(Boot.RunUntil(() => (customer = Play.Ordering(39) ?? Play.Ordering(63)) != null, 40f), "customer " + served + " orders");
+				// Figures walking in or out pass over the others: a drop on one of them is no delivery.
+				Func<bool> noneWalking = () => !CustomerHandler.instance.Customers.Any(t => t.gameObject.activeSelf && t != customer
+					&& (t.GetComponent<MoveCustomer>().isComing || t.GetComponent<MoveCustomer>().isGoing));
 				if (customer.Cast<Transform>().Any(c => c.name == "39"))
 				{
 					Assert.StartsWith("= ", Boot.Command("tap QuesadillaChunk_0"));
@@ -65,19 +68,19 @@ namespace Game.Tests
 					Assert.StartsWith("= ", Boot.Command("tap PlateChunk_0"));
 					Assert.StartsWith("= ", Boot.Command("drag Quesadilla Plate1"));
 					Assert.Equal(39, km.slab[0].GetChild(0).GetComponent<ProductManager>().productID);
+					Assert.True(Boot.RunUntil(noneWalking, 10f));
 					Play.Drag(km.slab[0].position, customer.position);
 				}
 				else
 				{
 					Transform cup = BeverageManager.instance.colaTransform[0];
 					Assert.True(Boot.RunUntil(() => cup.name == "Main Beverage" && cup.GetComponent<BoxCollider>().enabled, 15f), "the smoothie poured");
+					Assert.True(Boot.RunUntil(noneWalking, 10f));
 					Play.Drag(cup.position, customer.position);
 				}
 				GameObject coin = null;
 				Assert.True(Boot.RunUntil(() => (coin = CustomerSpawnHandler.instance.coinObj.FirstOrDefault(g => g.activeSelf)) != null, 10f), "the bill's coin");
 				Play.Drag(coin.transform.position, coin.transform.position);
-				// The served customer walks out past the others: a drop on it would be no delivery.
-				Assert.True(Boot.RunUntil(() => !CustomerHandler.instance.Customers.Any(t => t.gameObject.activeSelf && t.GetComponent<MoveCustomer>().isGoing), 10f), "the customer left");
 			}
 			Assert.True(Boot.RunUntil(() => Play.Screen() == StateID.LevelResultState, 60f), "the level ends");
 			Assert.True(GameManager.coinsCollected >= LevelData.levelTarget[0]);
