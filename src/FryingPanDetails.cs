@@ -93,7 +93,8 @@ public class FryingPanDetails : MonoBehaviour
 	}
 
 	// The appliance that cooks the dish: pasta street red sauce 1, white sauce 5; BBQ street's pork chop pans 0; cod pans 3;
-	// Asian street tofu 1, fish 2, steak 3; breakfast street's egg pans 1, bacon pans 5, sausage pans 7.
+	// Asian street tofu 1, fish 2, steak 3; breakfast street's egg pans 1, bacon pans 5, sausage pans 7; Tex-Mex
+	// quesadilla 1, chicken steak 5, chimichanga 6.
 	ApplianceUpgrade Appliance()
 	{
 		string dish = transform.GetChild(0).name;
@@ -101,6 +102,10 @@ public class FryingPanDetails : MonoBehaviour
 		if (Global.cityID == 7)
 		{
 			index = dish.StartsWith("Egg") ? 1 : (dish.StartsWith("Bacon") ? 5 : 7);
+		}
+		if (Global.cityID == 2)
+		{
+			index = dish.StartsWith("Quesadilla") ? 1 : (dish.StartsWith("ChickenSteak") ? 5 : 6);
 		}
 		return UpgradeManager.applianceUpgradePerCity[Global.cityID].applianceUpgrade[index];
 	}
@@ -170,6 +175,17 @@ public class FryingPanDetails : MonoBehaviour
 			int lvl = ing[kind == "Egg" ? 0 : (kind == "Bacon" ? 3 : 4)].upgradeLevel;
 			dish.name = kind + (burnt ? "_Burnt" : "Cooked");
 			dish.GetComponent<SpriteRenderer>().sprite = combination[lvl].sprite[burnt ? 2 : 1];
+		}
+		else if (Global.cityID == 2)
+		{
+			// Tex-Mex: the dish keeps its row's name ("QuesadillaCooking" becomes "Quesadilla", then
+			// "Quesadilla_Burnt"); sprite 0 raw, 1 cooked, 2 burnt of that ingredient's level.
+			string name = dish.name.Replace("Cooking", "");
+			int row = name == "Quesadilla" ? 0 : (name == "ChickenSteak" ? 1 : 2);
+			MaxiconKitchenManager km = MaxiconKitchenManager.instance;
+			FryingPanIngredientsCombinations[] combination = row == 0 ? km.fryingPanQuesadillaCombination : (row == 1 ? km.fryingPanChickenSteakCombination : km.fryingPanChickenChimichangaCombination);
+			dish.name = burnt ? name + "_Burnt" : name;
+			dish.GetComponent<SpriteRenderer>().sprite = combination[ing[row].upgradeLevel].sprite[burnt ? 2 : 1];
 		}
 		else
 		{

@@ -195,13 +195,14 @@ public enum Apliances
 }
 
 /// <summary>
-/// Product ids of the appetizers made by PotatoWedgesManager (the Asian dumpling is the id its customers order, 214).
+/// Product ids of the appetizers made by PotatoWedgesManager (the ids their customers order: the Asian dumpling 214, the
+/// Tex-Mex corn 64).
 /// </summary>
 public enum ProductListID
 {
 	frenchFries = 500,
-	corn,
-	space_spaceKabab,
+	corn = 64,
+	space_spaceKabab = 502,
 	breakfast_pancake = 251,
 	waffle = 131,
 	sandwichSoup = 505,

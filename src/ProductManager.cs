@@ -132,6 +132,13 @@ public class ProductManager : MonoBehaviour
 		productID = dish >= 0 && place >= 0 ? asianPlaces[place] + dish * (place == 0 || place == 7 ? 1 : 3) : -1;
 	}
 
+	public void SetPlateItemsForMaxicon(int ingredientID)
+	{
+		AddIngredient(ingredientID, null);
+		productID = ProductOf(texMexRows, texMexSides);
+		ShowLayers();
+	}
+
 	public void SetPlateItemsForFishAndChips(int ingredientID)
 	{
 		AddIngredient(ingredientID, null);
@@ -189,6 +196,14 @@ public class ProductManager : MonoBehaviour
 	void ShowWaffleLayers()
 	{
 		productID = ProductOf(waffleRows, waffleFruits);
+		ShowLayers();
+	}
+
+	/// <summary>
+	/// The dish shows the layers (children with IngredientDetails) of the ingredients it holds.
+	/// </summary>
+	void ShowLayers()
+	{
 		foreach (Transform layer in transform)
 		{
 			IngredientDetails details = layer.GetComponent<IngredientDetails>();
@@ -220,6 +235,17 @@ public class ProductManager : MonoBehaviour
 	/// </summary>
 	static readonly string[] asianSides = { "", "38,", "40,", "39,", "38,39,", "38,40,", "39,40,", "38,39,40," };
 	static readonly int[] asianPlaces = { 189, 192, 193, 194, 201, 202, 203, 210 };
+
+	/// <summary>
+	/// The Tex-Mex plates, 8 ids a row from 39 (the ids MaxiconKitchenManager's CheckProduct takes for plates): the
+	/// dish (quesadilla 14, chicken steak 15, chimichanga 16) picks the row, the sides (sour cream 17, salad 18, rice
+	/// 19: none, one, two or all) the place in it. Level 1's dish, the quesadilla alone, is 39.
+	/// </summary>
+	static readonly Dictionary<string, int> texMexRows = new Dictionary<string, int>()
+	{
+		{ "14,", 39 }, { "15,", 47 }, { "16,", 55 }
+	};
+	static readonly string[] texMexSides = { "", "17,", "18,", "19,", "17,18,", "17,19,", "18,19,", "17,18,19," };
 
 	/// <summary>
 	/// The bubble teas, 8 ids a row from 476 (the ids BubbleTeaKitchenManager's CheckProduct takes for teas): the

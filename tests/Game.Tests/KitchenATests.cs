@@ -8,7 +8,7 @@ namespace Game.Tests
 {
 	/// <summary>
 	/// Level 1 of the cities 2-5 (Global.cityID 1-4) from a fresh data folder, on the kitchens the host lays out
-	/// (Host.CityKitchens.A): the pizza and bakery cities played with their touch code; the others (whose managers have
+	/// (Host.CityKitchens.A): the pizza, bakery and Maxicon cities played with their touch code; the others (whose managers have
 	/// no tap handlers) started, their customers coming in.
 	/// </summary>
 	public class KitchenATests : EngineTest
@@ -109,9 +109,49 @@ namespace Game.Tests
 			Play.Drag(coin.transform.position, coin.transform.position);
 		}
 
-		/// Maxicon, sandwich: the kitchen wakes and runs, and the first customer comes in and orders.
+		/// Maxicon, a fresh player: level 1's customers order a quesadilla alone (39) or a smoothie (63), and each is served
+		/// as it waits: the quesadilla tapped into a pan, a plate from the stack, the cooked quesadilla dragged onto it and
+		/// the plate onto the customer; the smoothie from its machine; then the bill's coin. The level is won with stars.
+		[Fact]
+		public void Maxicon_Level1_QuesadillasAndSmoothiesServed_TheLevelIsWonWithStars()
+		{
+			Play.ToLevel1(DataFolder, 2);
+			MaxiconKitchenManager km = MaxiconKitchenManager.instance;
+			for (int served = 0; served < 4; served++)
+			{
+				Transform customer = null;
+				Assert.True(Boot.RunUntil(() => (customer = Play.Ordering(39) ?? Play.Ordering(63)) != null, 40f), "customer " + served + " orders");
+				// Figures walking in or out pass over the others: a drop on one of them is no delivery.
+				Func<bool> noneWalking = () => !CustomerHandler.instance.Customers.Any(t => t.gameObject.activeSelf && t != customer
+					&& (t.GetComponent<MoveCustomer>().isComing || t.GetComponent<MoveCustomer>().isGoing));
+				if (customer.Cast<Transform>().Any(c => c.name == "39"))
+				{
+					Assert.StartsWith("= ", Boot.Command("tap QuesadillaChunk_0"));
+					Assert.True(Boot.RunUntil(() => km.fryingPan[0].GetChild(0).name == "Quesadilla", 15f), "the quesadilla cooked");
+					Assert.StartsWith("= ", Boot.Command("tap PlateChunk_0"));
+					Assert.StartsWith("= ", Boot.Command("drag Quesadilla Plate1"));
+					Assert.Equal(39, km.slab[0].GetChild(0).GetComponent<ProductManager>().productID);
+					Assert.True(Boot.RunUntil(noneWalking, 10f));
+					Play.Drag(km.slab[0].position, customer.position);
+				}
+				else
+				{
+					Transform cup = BeverageManager.instance.colaTransform[0];
+					Assert.True(Boot.RunUntil(() => cup.name == "Main Beverage" && cup.GetComponent<BoxCollider>().enabled, 15f), "the smoothie poured");
+					Assert.True(Boot.RunUntil(noneWalking, 10f));
+					Play.Drag(cup.position, customer.position);
+				}
+				GameObject coin = null;
+				Assert.True(Boot.RunUntil(() => (coin = CustomerSpawnHandler.instance.coinObj.FirstOrDefault(g => g.activeSelf)) != null, 10f), "the bill's coin");
+				Play.Drag(coin.transform.position, coin.transform.position);
+			}
+			Assert.True(Boot.RunUntil(() => Play.Screen() == StateID.LevelResultState, 60f), "the level ends");
+			Assert.True(GameManager.coinsCollected >= LevelData.levelTarget[0]);
+			Assert.True(Global.starsAchievedPerLevel[GameManager.levelNumber] > 0);
+		}
+
+		/// Sandwich: the kitchen wakes and runs, and the first customer comes in and orders.
 		[Theory]
-		[InlineData(2)]
 		[InlineData(4)]
 		public void Level1_KitchenStartsAndCustomersOrder(int city)
 		{
