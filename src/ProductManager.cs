@@ -123,6 +123,14 @@ public class ProductManager : MonoBehaviour
 	void ShowWaffleLayers()
 	{
 		productID = ProductOf(waffleRows, waffleFruits);
+		ShowLayers();
+	}
+
+	/// <summary>
+	/// The dish's layers (children with IngredientDetails) show the ingredients it holds.
+	/// </summary>
+	void ShowLayers()
+	{
 		foreach (Transform layer in transform)
 		{
 			IngredientDetails details = layer.GetComponent<IngredientDetails>();
@@ -158,6 +166,38 @@ public class ProductManager : MonoBehaviour
 		{ "77,", 476 }, { "78,", 484 }, { "79,", 492 }, { "80,", 500 }, { "82,", 508 }, { "83,", 516 }
 	};
 	static readonly string[] teaToppings = { "", "84,", "76,", "81,", "76,84,", "81,84,", "76,81,", "76,81,84," };
+
+	/// <summary>
+	/// An ice cream takes an ingredient (the candy floss cone, a flavour from the maker, a topping) and shows it;
+	/// one the maker let overflow takes none and stays no product.
+	/// </summary>
+	public void SetPlateItemsForIcecream(int ingredientID)
+	{
+		if (AddIngredient(ingredientID, null))
+		{
+			int id;
+			productID = icecreams.TryGetValue(spriteName, out id) ? id : -1;
+			ShowLayers();
+		}
+	}
+
+	/// <summary>
+	/// The ice creams the ice cream city's customers order (IcecreamKitchenManager's CheckProduct takes them): a
+	/// flavour (lavender 67, raspberry 69, caramel 71, matcha 73) in a cup (no ingredient) or a candy floss cone (66),
+	/// with no topping or one (sour patch 68, toffee popcorn 70, wafer cigar 72, chocolate candy 74, crystalized
+	/// flower 75). Each takes only what is unlocked by the first level that orders it: the eight of lavender and
+	/// raspberry with or without the sour patch from level 1 (level 1's tutorial ice cream, the cone of lavender with
+	/// sour patch, is 372), then the toppings and flavours as their levels come.
+	/// </summary>
+	static readonly Dictionary<string, int> icecreams = new Dictionary<string, int>()
+	{
+		{ "66,67,68,", 372 }, { "66,69,", 373 }, { "67,", 374 }, { "67,68,", 375 }, { "66,67,", 377 }, { "66,68,69,", 378 },
+		{ "69,", 379 }, { "68,69,", 382 },
+		{ "66,69,70,", 380 }, { "66,67,70,", 381 },
+		{ "66,69,72,", 383 }, { "66,71,72,", 384 }, { "66,71,", 385 }, { "66,67,72,", 386 }, { "66,68,71,", 387 },
+		{ "66,72,73,", 388 }, { "66,73,", 389 }, { "66,67,74,", 390 }, { "66,68,73,", 391 }, { "66,70,73,", 392 },
+		{ "66,69,74,", 393 }, { "66,71,74,", 394 }, { "66,73,74,", 395 }, { "66,67,75,", 397 }, { "66,73,75,", 398 }
+	};
 
 	/// <summary>
 	/// The product of the ingredients: the row whose key is the ingredients not among the extras, and the place of
