@@ -116,12 +116,12 @@ public class MoveCustomer : MonoBehaviour
 				KitchenManager.instance.StartPreparingMainBeverage();
 			}
 		}
-		// The waffle, bubble tea and fish and chips tutorials (level 1) start with their first customer in the same way.
-		else if ((Global.cityID == 8 || Global.cityID == 10 || Global.cityID == 11) && Global.levelNumber == 1 && OnBoarding.instance.onBoardingPlaying && OnBoarding.instance.currentBoardingID == InGameBoardingIDs.defaultID)
+		// The waffle, ice cream, bubble tea and fish and chips tutorials (level 1) start with their first customer in the same way.
+		else if ((Global.cityID == 8 || Global.cityID == 9 || Global.cityID == 10 || Global.cityID == 11) && Global.levelNumber == 1 && OnBoarding.instance.onBoardingPlaying && OnBoarding.instance.currentBoardingID == InGameBoardingIDs.defaultID)
 		{
 			OnBoarding.instance.disableTimer = true;
 			OnBoarding.instance.timeBeforeOnBoarding = Time.time;
-			OnBoarding.instance.DisplayInGameOnBoarding(Global.cityID == 8 ? InGameBoardingIDs.FirstCustomerInWaffleStreet : Global.cityID == 10 ? InGameBoardingIDs.LetsmakeBubbleTea : InGameBoardingIDs.FirstCustomerFishAndChips);
+			OnBoarding.instance.DisplayInGameOnBoarding(Global.cityID == 8 ? InGameBoardingIDs.FirstCustomerInWaffleStreet : Global.cityID == 9 ? InGameBoardingIDs.WelcomeToTheFloatingIslands : Global.cityID == 10 ? InGameBoardingIDs.LetsmakeBubbleTea : InGameBoardingIDs.FirstCustomerFishAndChips);
 		}
 		// The first pizza order (level 1) starts the pizza tutorial; the second customer, sent for by it, its last hint.
 		else if (Global.cityID == 1 && Global.levelNumber == 1 && OnBoarding.instance.onBoardingPlaying && !Global.isPizzaFirstOrderOnBoardingDone && (!OnBoarding.instance.pizzaOrderedFirstTime || OnBoarding.instance.spawnSecondCustomerForOnBoarding))
@@ -311,6 +311,7 @@ public class MoveCustomer : MonoBehaviour
 	public void InstantiateKeyLimePie() { InstantiateSpecialItem(); }
 	public void InstantiateDanishPastry() { InstantiateSpecialItem(); }
 	public void InstantiateCupCake() { InstantiateSpecialItem(); }
+	public void InstantiateCakePop() { InstantiateSpecialItem(); }
 	public void InstantiateFortuneCookies() { InstantiateSpecialItem(); }
 	public void InstantiateCherryTart() { InstantiateSpecialItem(); }
 	public void InstantiateBlackForest() { InstantiateSpecialItem(); }
