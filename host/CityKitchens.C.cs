@@ -171,11 +171,106 @@ namespace Host
 			RestC(km);
 		}
 
-		/// City 10 (cityID 9): IcecreamKitchenManager has no serving code (no taps, no CheckProduct), so only what the
-		/// level's own code reaches is laid out: the bin whose collider the level switches; customers come and wait.
+		/// City 10 (cityID 9): ice creams made in the slots of the ice cream maker (a cup from the stack or a candy floss
+		/// cone from the CandyFlossMaker, a flavour poured by the slot's nozzle, a topping dragged on), kept in the
+		/// fridge; smoothies from the dispensers (BeverageManager), cake pops (SpecialItem2), the bin.
 		static partial void Icecream(GameObject k, GameObject level, CustomerHandler ch)
 		{
-			k.GetComponent<IcecreamKitchenManager>().dustbin = BinC(k, 1850f, 520f);
+			IcecreamKitchenManager km = k.GetComponent<IcecreamKitchenManager>();
+			km.inputType = InputType.SelectAndPut;
+			km.resultScreen = Wiring.Get<LevelResultState>().resultScreen;
+			km.scaleCustomers = ScalesC(ch);
+			km.deliveryItemOrignalScale = new[] { 0.5f, 0.5f, 0.5f, 0.5f, 0.5f };
+			km.dustbin = BinC(k, 1800f, 240f);
+			CityScene.Size(km, "icecreamAudio", 1);
+
+			// The maker's four slots (lavender, raspberry, caramel, matcha), each with its ice cream "Item" and its button.
+			km.icecreamMaker = Wiring.Child(k, "IcecreamMaker", typeof(SpriteRenderer)).GetComponent<SpriteRenderer>();
+			km.icecreamSlot = Enumerable.Range(0, 4).Select(i => IcecreamSlotC(km.icecreamMaker.gameObject, "IcecreamSlot_" + i, i, 250f + 180f * i, 420f)).ToArray();
+			km.icecreamMakerButton = Enumerable.Range(0, 4).Select(i => CityScene.Tappable(km.icecreamMaker.gameObject, "IcecreamMakerButton_" + i, 250f + 180f * i, 240f)).ToArray();
+			km.ingredientlockobj = Enumerable.Range(0, 10).Select(i => Wiring.Child(k, "IngredientLock" + i)).ToArray();
+			km.cupStack = CityScene.Tappable(k, "CupStack", 80f, 100f);
+			// The toppings by upgrade level, each with its ingredient id.
+			km.sourPatchChunk = CityScene.Levels(k, "SourPatch_", 68, 250f, 100f);
+			km.toffeePopcornChunk = CityScene.Levels(k, "ToffeePopcorn_", 70, 410f, 100f);
+			km.waferCigarChunk = CityScene.Levels(k, "WaferCigar_", 72, 570f, 100f);
+			km.chocolateCandyChunk = CityScene.Levels(k, "ChocolateCandy_", 74, 730f, 100f);
+			km.crystalizedFlowerChunk = CityScene.Levels(k, "CrystalizedFlower_", 75, 890f, 100f);
+			// The fridge's slots.
+			km.fridge = Wiring.Child(k, "Fridge", typeof(SpriteRenderer));
+			km.fridgeSlot = Enumerable.Range(0, 3).Select(i => IcecreamSlotC(km.fridge, "FridgeSlot_" + i, i, 1500f + 180f * i, 420f)).ToArray();
+
+			// The candy floss maker, tapped to start a batch: its cones (ingredient 66) are tapped by their child 0.
+			CandyFlossMaker cfm = CityScene.Tappable(k, "CandyFlossMaker", 1000f, 100f, typeof(CandyFlossMaker), typeof(Animator)).GetComponent<CandyFlossMaker>();
+			CityScene.Tables(cfm, 8);
+			cfm.candyFlossMakerBase = Wiring.Child(cfm.gameObject, "Base", typeof(SpriteRenderer));
+			cfm.candyFlossConeparent = Wiring.Child(k, "CandyFlossCones");
+			cfm.candyFlossCone = Enumerable.Range(0, 3).Select(i =>
+			{
+				GameObject cone = Wiring.Child(cfm.candyFlossConeparent, "CandyFlossCone_" + i, typeof(SpriteRenderer), typeof(IngredientDetails));
+				CityScene.Tappable(cone, "Cone_" + i, 1130f + 130f * i, 100f);
+				cone.SetActive(false);
+				return cone;
+			}).ToArray();
+			cfm.fryerParticle = Wiring.Child(cfm.gameObject, "Floss", typeof(ParticleSystem)).GetComponent<ParticleSystem>();
+			cfm.fryerParticle.gameObject.SetActive(false);
+
+			// The smoothie dispensers (spearmint, rose, forest berry), tapped to start one: BeverageManager walks its
+			// children as its dispensers, so nothing else stays under it. Each has its lights; its cup fills below it.
+			Drinks(3, 1000f, 420f);
+			BeverageManager bm = Wiring.Get<BeverageManager>();
+			foreach (Transform t in bm.transform.Cast<Transform>().Where(t => t.GetComponent<DispenserDetails>() == null).ToList())
+				t.SetParent(k.transform, false);
+			bm.redLight = Wiring.Child(k, "SmoothieRedLight");
+			bm.greenLight = Wiring.Child(k, "SmoothieGreenLight");
+			for (int i = 0; i < 3; i++)
+			{
+				GameObject dispenser = bm.transform.GetChild(i).gameObject;
+				dispenser.transform.position = new Vector3(1000f + 160f * i, 240f, 0f);
+				dispenser.AddComponent<SpriteRenderer>();
+				dispenser.AddComponent<BoxCollider>().size = new Vector3(120f, 120f, 1f);
+				bm.colaTransform[i].position = new Vector3(1000f + 160f * i, 420f, 0f);
+				bm.pos[i] = bm.colaTransform[i].localPosition;
+				bm.redLightBakery[i] = Wiring.Child(dispenser, "RedLight");
+				bm.greenLightBakery[i] = Wiring.Child(dispenser, "GreenLight");
+			}
+			// The cups' looks: spearmint's levels, then rose's (from 4), then forest berry's (from 8).
+			bm.colaSprites = Enumerable.Range(0, 12).Select(l => new ColaSprites { sprites = new Sprite[2], spriteName = new[] { "Smoothie" + l + "_0", "Smoothie" + l + "_1" } }).ToArray();
+
+			// The cake pop tray: its pieces are served as product 475 at the cake pop's price.
+			SpecialItem2C(k, 1700f, 100f);
+			ProductUpgrade cakePop = UpgradeManager.productUpgradePerCity[Global.cityID].productUpgrade[3];
+			foreach (SpriteRenderer piece in Wiring.Get<SpecialItem2>().specialItem2SpriteRenderer)
+			{
+				ProductDetails pd = piece.gameObject.AddComponent<ProductDetails>();
+				pd.ID = 475;
+				pd.price = cakePop.price[cakePop.upgradeLevel];
+			}
+			BSprites(9, km);
+		}
+
+		/// A slot an ice cream is made or kept on (PlateDetails, empty): child 0 "Item" is the ice cream, with a layer per
+		/// ingredient (shown as it holds it), the cup and the overflow.
+		static Transform IcecreamSlotC(GameObject parent, string name, int id, float x, float y)
+		{
+			GameObject slot = CityScene.Tappable(parent, name, x, y, typeof(PlateDetails));
+			slot.GetComponent<PlateDetails>().ID = id;
+			slot.GetComponent<PlateDetails>().isEmpty = true;
+			slot.GetComponent<PlateDetails>().isUnlocked = true;
+			// Drop target: what is carried is held offsetY (7% of the screen) above the pointer.
+			slot.GetComponent<BoxCollider>().size = new Vector3(180f, 240f, 1f);
+			GameObject item = Wiring.Child(slot, "Item", typeof(SpriteRenderer), typeof(ProductManager));
+			string[] layers = { "Cone", "Lavender", "SourPatch", "Raspberry", "ToffeePopcorn", "Caramel", "WaferCigar", "Matcha", "ChocolateCandy", "CrystalizedFlower" };
+			for (int i = 0; i < layers.Length; i++)
+			{
+				GameObject layer = Wiring.Child(item, layers[i], typeof(SpriteRenderer), typeof(IngredientDetails));
+				layer.GetComponent<IngredientDetails>().ID = 66 + i;
+				layer.SetActive(false);
+			}
+			Wiring.Child(item, "Cup", typeof(SpriteRenderer)).SetActive(false);
+			Wiring.Child(item, "Overflow", typeof(SpriteRenderer)).SetActive(false);
+			item.SetActive(false);
+			return slot.transform;
 		}
 
 		/// The layers of a dressed waffle, by ingredient id (the kitchen shows a layer when its ingredient is on): the
