@@ -300,6 +300,11 @@ public class GameManager : MonoBehaviour
                 else if (phase == 1) WaffleKitchenManager.instance.OnMouseDragCustom();
                 else WaffleKitchenManager.instance.OnMouseUpCustom();
                 break;
+            case 9:
+                if (phase == 0) IcecreamKitchenManager.instance.OnMouseDownCustom();
+                else if (phase == 1) IcecreamKitchenManager.instance.OnMouseDragCustom();
+                else IcecreamKitchenManager.instance.OnMouseUpCustom();
+                break;
             case 10:
                 if (phase == 0) BubbleTeaKitchenManager.instance.OnMouseDownCustom();
                 else if (phase == 1) BubbleTeaKitchenManager.instance.OnMouseDragCustom();

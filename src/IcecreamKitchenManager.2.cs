@@ -201,7 +201,7 @@ public partial class IcecreamKitchenManager : MonoBehaviour
 	/// <summary>
 	/// A nozzle pours for the maker's preparation time (appliance 0 at its upgrade level), then the flavour is in;
 	/// left running as long again, the ice cream overflows: it is spoiled (no product, takes nothing more) and can
-	/// only go in the bin.
+	/// only go in the bin. The tutorial's ice cream never overflows (its bin is closed).
 	/// </summary>
 	void PourIcecream()
 	{
@@ -218,7 +218,7 @@ public partial class IcecreamKitchenManager : MonoBehaviour
 					icecream.SetPlateItemsForIcecream(icecreamFlavourID[i]);
 					SoundManager.instance.PlaySFX(SoundState.SFX_ITEM_READY);
 				}
-				else if (icecreamPouringTime[i] >= 2 * pourTime && icecream.canPutIngredients)
+				else if (icecreamPouringTime[i] >= 2 * pourTime && icecream.canPutIngredients && !OnBoarding.instance.onBoardingPlaying)
 				{
 					icecream.productID = -1;
 					icecream.canPutIngredients = false;
