@@ -181,34 +181,39 @@ namespace Host
 			km.resultScreen = Wiring.Get<LevelResultState>().resultScreen;
 			km.scaleCustomers = ScalesC(ch);
 			km.deliveryItemOrignalScale = new[] { 0.5f, 0.5f, 0.5f, 0.5f, 0.5f };
-			km.dustbin = BinC(k, 1800f, 240f);
+			// Rows clear of the bill coins (y 420-540) and the customers: the stack, toppings, candy floss and cake pops
+			// at the bottom, the buttons and dispensers above, then the maker's and fridge's slots and the smoothie cups.
+			km.dustbin = BinC(k, 80f, 250f);
+			// Drop target: what is carried is held offsetY (7% of the screen) above the pointer.
+			km.dustbin.GetComponent<BoxCollider>().size = new Vector3(140f, 220f, 1f);
 			CityScene.Size(km, "icecreamAudio", 1);
 
 			// The maker's four slots (lavender, raspberry, caramel, matcha), each with its ice cream "Item" and its button.
 			km.icecreamMaker = Wiring.Child(k, "IcecreamMaker", typeof(SpriteRenderer)).GetComponent<SpriteRenderer>();
-			km.icecreamSlot = Enumerable.Range(0, 4).Select(i => IcecreamSlotC(km.icecreamMaker.gameObject, "IcecreamSlot_" + i, i, 250f + 180f * i, 420f)).ToArray();
-			km.icecreamMakerButton = Enumerable.Range(0, 4).Select(i => CityScene.Tappable(km.icecreamMaker.gameObject, "IcecreamMakerButton_" + i, 250f + 180f * i, 240f)).ToArray();
+			km.icecreamSlot = Enumerable.Range(0, 4).Select(i => IcecreamSlotC(km.icecreamMaker.gameObject, "IcecreamSlot_" + i, i, 250f + 180f * i, 330f)).ToArray();
+			km.icecreamMakerButton = Enumerable.Range(0, 4).Select(i => CityScene.Tappable(km.icecreamMaker.gameObject, "IcecreamMakerButton_" + i, 250f + 180f * i, 170f)).ToArray();
 			km.ingredientlockobj = Enumerable.Range(0, 10).Select(i => Wiring.Child(k, "IngredientLock" + i)).ToArray();
-			km.cupStack = CityScene.Tappable(k, "CupStack", 80f, 100f);
+			km.cupStack = CityScene.Tappable(k, "CupStack", 80f, 50f);
 			// The toppings by upgrade level, each with its ingredient id.
-			km.sourPatchChunk = CityScene.Levels(k, "SourPatch_", 68, 250f, 100f);
-			km.toffeePopcornChunk = CityScene.Levels(k, "ToffeePopcorn_", 70, 410f, 100f);
-			km.waferCigarChunk = CityScene.Levels(k, "WaferCigar_", 72, 570f, 100f);
-			km.chocolateCandyChunk = CityScene.Levels(k, "ChocolateCandy_", 74, 730f, 100f);
-			km.crystalizedFlowerChunk = CityScene.Levels(k, "CrystalizedFlower_", 75, 890f, 100f);
+			km.sourPatchChunk = CityScene.Levels(k, "SourPatch_", 68, 250f, 50f);
+			km.toffeePopcornChunk = CityScene.Levels(k, "ToffeePopcorn_", 70, 410f, 50f);
+			km.waferCigarChunk = CityScene.Levels(k, "WaferCigar_", 72, 570f, 50f);
+			km.chocolateCandyChunk = CityScene.Levels(k, "ChocolateCandy_", 74, 730f, 50f);
+			km.crystalizedFlowerChunk = CityScene.Levels(k, "CrystalizedFlower_", 75, 890f, 50f);
 			// The fridge's slots.
 			km.fridge = Wiring.Child(k, "Fridge", typeof(SpriteRenderer));
-			km.fridgeSlot = Enumerable.Range(0, 3).Select(i => IcecreamSlotC(km.fridge, "FridgeSlot_" + i, i, 1500f + 180f * i, 420f)).ToArray();
+			km.fridgeSlot = Enumerable.Range(0, 3).Select(i => IcecreamSlotC(km.fridge, "FridgeSlot_" + i, i, 1500f + 180f * i, 330f)).ToArray();
 
 			// The candy floss maker, tapped to start a batch: its cones (ingredient 66) are tapped by their child 0.
-			CandyFlossMaker cfm = CityScene.Tappable(k, "CandyFlossMaker", 1000f, 100f, typeof(CandyFlossMaker), typeof(Animator)).GetComponent<CandyFlossMaker>();
+			CandyFlossMaker cfm = CityScene.Tappable(k, "CandyFlossMaker", 1000f, 50f, typeof(CandyFlossMaker), typeof(Animator)).GetComponent<CandyFlossMaker>();
 			CityScene.Tables(cfm, 8);
 			cfm.candyFlossMakerBase = Wiring.Child(cfm.gameObject, "Base", typeof(SpriteRenderer));
 			cfm.candyFlossConeparent = Wiring.Child(k, "CandyFlossCones");
 			cfm.candyFlossCone = Enumerable.Range(0, 3).Select(i =>
 			{
 				GameObject cone = Wiring.Child(cfm.candyFlossConeparent, "CandyFlossCone_" + i, typeof(SpriteRenderer), typeof(IngredientDetails));
-				CityScene.Tappable(cone, "Cone_" + i, 1130f + 130f * i, 100f);
+				cone.transform.position = new Vector3(1130f + 130f * i, 50f, 0f);
+				CityScene.Tappable(cone, "Cone_" + i, 1130f + 130f * i, 50f);
 				cone.SetActive(false);
 				return cone;
 			}).ToArray();
@@ -217,7 +222,7 @@ namespace Host
 
 			// The smoothie dispensers (spearmint, rose, forest berry), tapped to start one: BeverageManager walks its
 			// children as its dispensers, so nothing else stays under it. Each has its lights; its cup fills below it.
-			Drinks(3, 1000f, 420f);
+			Drinks(3, 1000f, 330f);
 			BeverageManager bm = Wiring.Get<BeverageManager>();
 			foreach (Transform t in bm.transform.Cast<Transform>().Where(t => t.GetComponent<DispenserDetails>() == null).ToList())
 				t.SetParent(k.transform, false);
@@ -226,10 +231,10 @@ namespace Host
 			for (int i = 0; i < 3; i++)
 			{
 				GameObject dispenser = bm.transform.GetChild(i).gameObject;
-				dispenser.transform.position = new Vector3(1000f + 160f * i, 240f, 0f);
+				dispenser.transform.position = new Vector3(1000f + 160f * i, 170f, 0f);
 				dispenser.AddComponent<SpriteRenderer>();
 				dispenser.AddComponent<BoxCollider>().size = new Vector3(120f, 120f, 1f);
-				bm.colaTransform[i].position = new Vector3(1000f + 160f * i, 420f, 0f);
+				bm.colaTransform[i].position = new Vector3(1000f + 160f * i, 330f, 0f);
 				bm.pos[i] = bm.colaTransform[i].localPosition;
 				bm.redLightBakery[i] = Wiring.Child(dispenser, "RedLight");
 				bm.greenLightBakery[i] = Wiring.Child(dispenser, "GreenLight");
@@ -238,7 +243,7 @@ namespace Host
 			bm.colaSprites = Enumerable.Range(0, 12).Select(l => new ColaSprites { sprites = new Sprite[2], spriteName = new[] { "Smoothie" + l + "_0", "Smoothie" + l + "_1" } }).ToArray();
 
 			// The cake pop tray: its pieces are served as product 475 at the cake pop's price.
-			SpecialItem2C(k, 1700f, 100f);
+			SpecialItem2C(k, 1700f, 50f);
 			ProductUpgrade cakePop = UpgradeManager.productUpgradePerCity[Global.cityID].productUpgrade[3];
 			foreach (SpriteRenderer piece in Wiring.Get<SpecialItem2>().specialItem2SpriteRenderer)
 			{
@@ -246,6 +251,10 @@ namespace Host
 				pd.ID = 475;
 				pd.price = cakePop.price[cakePop.upgradeLevel];
 			}
+			// Its order bubble, offered to a served customer (the levels' orders don't name it).
+			GameObject bubble = Wiring.Child(ch.item[0].transform.parent.gameObject, "475", typeof(SpriteRenderer), typeof(ProductDetails));
+			bubble.GetComponent<ProductDetails>().ID = 475;
+			ch.item = ch.item.Concat(new[] { bubble }).ToArray();
 			BSprites(9, km);
 		}
 
@@ -258,7 +267,7 @@ namespace Host
 			slot.GetComponent<PlateDetails>().isEmpty = true;
 			slot.GetComponent<PlateDetails>().isUnlocked = true;
 			// Drop target: what is carried is held offsetY (7% of the screen) above the pointer.
-			slot.GetComponent<BoxCollider>().size = new Vector3(180f, 240f, 1f);
+			slot.GetComponent<BoxCollider>().size = new Vector3(180f, 180f, 1f);
 			GameObject item = Wiring.Child(slot, "Item", typeof(SpriteRenderer), typeof(ProductManager));
 			string[] layers = { "Cone", "Lavender", "SourPatch", "Raspberry", "ToffeePopcorn", "Caramel", "WaferCigar", "Matcha", "ChocolateCandy", "CrystalizedFlower" };
 			for (int i = 0; i < layers.Length; i++)
