@@ -81,13 +81,73 @@ namespace Game.Tests
 			Assert.Contains(CustomerHandler.instance.customerDetails, c => c.IsServed && c.IsCoinCollected);
 		}
 
-		/// The ice cream city, whose manager has no serving code: the kitchen wakes and the first customer comes and orders.
-		[Theory]
-		[InlineData(9, 372)]
-		public void Level1_TheKitchenWakes_AndTheFirstCustomerOrders(int city, int product)
+		/// The ice cream city, a fresh player: level 1's own tutorial is followed (the candy floss maker tapped, its cone
+		/// dragged onto the lavender slot, the nozzle started and stopped once the lavender is in, the sour patch dragged
+		/// on, the ice cream served to the customer ordering it, 372); then the spearmint smoothie and two lavender cones
+		/// are made and served, each bill's coin tapped, and the level is won with stars.
+		[Fact]
+		public void Icecream_Level1_TheTutorialIceCreamAndTheOtherOrdersAreServed_TheLevelIsWon()
 		{
-			ToLevel1(city);
-			Assert.True(Boot.RunUntil(() => Ordering(product) != null, 30f), "the first customer orders " + product);
+			Play.ToLevel1(DataFolder, 9);
+			Transform customer = null;
+			ProductManager icecream = GameObject.Find("IcecreamSlot_0").transform.GetChild(0).GetComponent<ProductManager>();
+			GameObject[] cones = CandyFlossMaker.instance.candyFlossCone;
+			Assert.True(Boot.RunUntil(() => (customer = Play.Ordering(372)) != null, 40f), "the customer ordering 372 waits");
+			Assert.True(Step(InGameBoardingIDs.TapOnTheCandyFlossIceCreamMaker, 10f), "the tutorial asks for the candy floss maker");
+			Boot.Command("tap CandyFlossMaker");
+			Assert.Equal(InGameBoardingIDs.WaitForCandyFloss, OnBoarding.instance.currentBoardingID);
+			Assert.True(Boot.RunUntil(() => cones[0].activeSelf, 15f), "a cone is ready");
+			Assert.Equal(InGameBoardingIDs.TapOnCandyFlossWafer, OnBoarding.instance.currentBoardingID);
+			Boot.Command("drag Cone_0 IcecreamSlot_0");
+			Assert.Equal(InGameBoardingIDs.TapOnTheIceCreamMakerButtonStart, OnBoarding.instance.currentBoardingID);
+			Boot.Command("tap IcecreamMakerButton_0");
+			Assert.Equal(InGameBoardingIDs.TapOnTheIceCreamMakerButtonStop, OnBoarding.instance.currentBoardingID);
+			Assert.True(Boot.RunUntil(() => icecream.ingredientIDs.Contains(67), 15f), "the lavender is in");
+			Boot.Command("tap IcecreamMakerButton_0");
+			// The hints on overflowing and melting go on with a tap (the bin, closed during the tutorial, takes none).
+			for (int i = 0; i < 6 && OnBoarding.instance.currentBoardingID != InGameBoardingIDs.PickTheSourPatch; i++)
+			{
+				Boot.Command("wait 1.1");
+				Boot.Command("tap DustBin");
+			}
+			Assert.Equal(InGameBoardingIDs.PickTheSourPatch, OnBoarding.instance.currentBoardingID);
+			Boot.Command("drag SourPatch_0 IcecreamSlot_0");
+			Assert.Equal(InGameBoardingIDs.ServeIceCreamToCustomer, OnBoarding.instance.currentBoardingID);
+			Assert.Equal(372, icecream.productID);
+			Boot.Command("drag IcecreamSlot_0 " + customer.name);
+			Assert.True(Global.IsLevel1_IceCreamStreetOnboardinDone, "the tutorial ends with the serve");
+			Pay();
+
+			// The next cone cooks while the smoothie fills.
+			Boot.Command("tap CandyFlossMaker");
+			Boot.Command("tap DrinkMachine1");
+			Assert.True(Boot.RunUntil(() => (customer = Play.Ordering(376)) != null && BeverageManager.instance.productDetails[0].ID == 376, 30f), "the smoothie is ready for its customer");
+			Play.Drag(BeverageManager.instance.colaTransform[0].position, customer.position);
+			Pay();
+			for (int n = 0; n < 2; n++)
+			{
+				Assert.True(Boot.RunUntil(() => cones[0].activeSelf, 15f), "a cone is ready");
+				Boot.Command("drag Cone_0 IcecreamSlot_0");
+				Boot.Command("tap CandyFlossMaker");
+				Boot.Command("tap IcecreamMakerButton_0");
+				Assert.True(Boot.RunUntil(() => icecream.ingredientIDs.Contains(67), 15f), "the lavender is in");
+				Boot.Command("tap IcecreamMakerButton_0");
+				Assert.Equal(377, icecream.productID);
+				Assert.True(Boot.RunUntil(() => (customer = Play.Ordering(377)) != null, 30f), "a customer orders 377");
+				Boot.Command("drag IcecreamSlot_0 " + customer.name);
+				Pay();
+			}
+			Assert.True(Boot.RunUntil(() => Play.Screen() == StateID.LevelResultState, 30f), "the level ends");
+			Assert.All(CustomerHandler.instance.customerDetails, c => Assert.True(c.IsServed));
+			Assert.True(Global.starsAchievedPerLevel[9 * Global.totalLevelsPerCity[9]] > 0, "won with stars");
+		}
+
+		/// Taps the coin a served customer's bill leaves on the counter.
+		static void Pay()
+		{
+			GameObject coin = null;
+			Assert.True(Boot.RunUntil(() => (coin = CustomerSpawnHandler.instance.coinObj.FirstOrDefault(g => g.activeSelf)) != null, 10f), "the bill's coin");
+			Play.Drag(coin.transform.position, coin.transform.position);
 		}
 
 		static bool Step(InGameBoardingIDs id, float seconds)
