@@ -118,18 +118,18 @@ public class MoveCustomer : MonoBehaviour
 				KitchenManager.instance.StartPreparingMainBeverage();
 			}
 		}
-		// The waffle, bubble tea and fish and chips tutorials (level 1) start with their first customer in the same way.
-		else if ((Global.cityID == 8 || Global.cityID == 10 || Global.cityID == 11) && Global.levelNumber == 1 && OnBoarding.instance.onBoardingPlaying && OnBoarding.instance.currentBoardingID == InGameBoardingIDs.defaultID)
+		// The waffle, ice cream, bubble tea and fish and chips tutorials (level 1) start with their first customer in the same way.
+		else if ((Global.cityID == 8 || Global.cityID == 9 || Global.cityID == 10 || Global.cityID == 11) && Global.levelNumber == 1 && OnBoarding.instance.onBoardingPlaying && OnBoarding.instance.currentBoardingID == InGameBoardingIDs.defaultID)
 		{
 			OnBoarding.instance.disableTimer = true;
 			OnBoarding.instance.timeBeforeOnBoarding = Time.time - CustomerHandler.instance.startTime;
-			OnBoarding.instance.DisplayInGameOnBoarding(Global.cityID == 8 ? InGameBoardingIDs.FirstCustomerInWaffleStreet : Global.cityID == 10 ? InGameBoardingIDs.LetsmakeBubbleTea : InGameBoardingIDs.FirstCustomerFishAndChips);
+			OnBoarding.instance.DisplayInGameOnBoarding(Global.cityID == 8 ? InGameBoardingIDs.FirstCustomerInWaffleStreet : Global.cityID == 9 ? InGameBoardingIDs.WelcomeToTheFloatingIslands : Global.cityID == 10 ? InGameBoardingIDs.LetsmakeBubbleTea : InGameBoardingIDs.FirstCustomerFishAndChips);
 		}
 		// The bakery's first cake (level 1) starts its tutorial with the first customer in the same way.
 		else if (Global.cityID == 3 && Global.levelNumber == 1 && OnBoarding.instance.onBoardingPlaying && !Global.isBakerFirstOrderOnBoardingDone && OnBoarding.instance.currentBoardingID == InGameBoardingIDs.defaultID)
 		{
 			OnBoarding.instance.disableTimer = true;
-			OnBoarding.instance.timeBeforeOnBoarding = Time.time;
+			OnBoarding.instance.timeBeforeOnBoarding = Time.time - CustomerHandler.instance.startTime;
 			OnBoarding.instance.DisplayInGameOnBoarding(InGameBoardingIDs.TapOnSquareBaseCake);
 		}
 		// The first pizza order (level 1) starts the pizza tutorial; the second customer, sent for by it, its last hint.
@@ -151,7 +151,7 @@ public class MoveCustomer : MonoBehaviour
 			if (!OnBoarding.instance.spawnSecondCustomerForOnBoarding)
 			{
 				OnBoarding.instance.disableTimer = true;
-				OnBoarding.instance.timeBeforeOnBoarding = Time.time;
+				OnBoarding.instance.timeBeforeOnBoarding = Time.time - CustomerHandler.instance.startTime;
 			}
 			OnBoarding.instance.DisplayInGameOnBoarding(FirstBBQHint());
 		}
@@ -354,6 +354,7 @@ public class MoveCustomer : MonoBehaviour
 	public void InstantiateKeyLimePie() { InstantiateSpecialItem(); }
 	public void InstantiateDanishPastry() { InstantiateSpecialItem(); }
 	public void InstantiateCupCake() { InstantiateSpecialItem(); }
+	public void InstantiateCakePop() { InstantiateSpecialItem(); }
 	public void InstantiateFortuneCookies() { InstantiateSpecialItem(); }
 	public void InstantiateCherryTart() { InstantiateSpecialItem(); }
 	public void InstantiateBlackForest() { InstantiateSpecialItem(); }
