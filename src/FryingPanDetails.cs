@@ -92,11 +92,23 @@ public class FryingPanDetails : MonoBehaviour
 		}
 	}
 
-	// The appliance that cooks the dish: pasta street red sauce 1, white sauce 5; BBQ street's pork chop pans 0; cod pans 3.
+	// Tapas street's tapas: the appliance that cooks each (its pans) and its ingredient.
+	static readonly string[] tapas = { "Calamari", "PatatasBravas", "Chorizo", "PadronPepper" };
+	static readonly int[] tapasAppliance = { 0, 1, 7, 10 };
+	static readonly int[] tapasIngredient = { 0, 1, 4, 5 };
+
+	static int Tapa(string dish)
+	{
+		return System.Array.FindIndex(tapas, t => dish.StartsWith(t));
+	}
+
+	// The appliance that cooks the dish: pasta street red sauce 1, white sauce 5; BBQ street's pork chop pans 0; tapas
+	// street's as above; cod pans 3.
 	ApplianceUpgrade Appliance()
 	{
 		string dish = transform.GetChild(0).name;
 		int index = dish.StartsWith("Ingredient5") ? 5 : (dish.StartsWith("Ingredient1") ? 1 : (dish.StartsWith("PorkChop") ? 0 : 3));
+		if (Tapa(dish) >= 0) index = tapasAppliance[Tapa(dish)];
 		return UpgradeManager.applianceUpgradePerCity[Global.cityID].applianceUpgrade[index];
 	}
 
@@ -143,6 +155,16 @@ public class FryingPanDetails : MonoBehaviour
 				OnBoarding.instance.HideInGameOnBoarding(InGameBoardingIDs.porkChopCooking);
 				OnBoarding.instance.DisplayInGameOnBoarding(InGameBoardingIDs.tapOnPlate);
 			}
+		}
+		else if (Tapa(dish.name) >= 0)
+		{
+			// A tapa: sprite 0 raw, 1 cooked, 2 burnt of its ingredient's level.
+			int t = Tapa(dish.name);
+			TapasKitchenManager km = TapasKitchenManager.instance;
+			FryingPanIngredientsCombinations[] sprites = t == 0 ? km.fryingPanCalamariCombination : (t == 1 ? km.fryingPanPatatasBravasCombination
+				: (t == 2 ? km.fryingPanChickenChorizoCombination : km.fryingPanPadronPepperCombination));
+			dish.name = tapas[t] + (burnt ? "_Burnt" : "Cooked");
+			dish.GetComponent<SpriteRenderer>().sprite = sprites[ing[tapasIngredient[t]].upgradeLevel].sprite[burnt ? 2 : 1];
 		}
 		else
 		{

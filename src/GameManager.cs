@@ -320,6 +320,11 @@ public class GameManager : MonoBehaviour
                 else if (phase == 1) FishAndChipsKitchenManager.instance.OnMouseDragCustom();
                 else FishAndChipsKitchenManager.instance.OnMouseUpCustom();
                 break;
+            case 13:
+                if (phase == 0) TapasKitchenManager.instance.OnMouseDownCustom();
+                else if (phase == 1) TapasKitchenManager.instance.OnMouseDragCustom();
+                else TapasKitchenManager.instance.OnMouseUpCustom();
+                break;
         }
     }
 

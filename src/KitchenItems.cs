@@ -317,14 +317,14 @@ public class FoodCategoryAndIDs
 }
 
 /// <summary>
-/// Tapas street product ids, as customers order them.
+/// Tapas street product ids, as customers order them. The plates are 604-637 (the levels order up to 637).
 /// </summary>
 public enum TapasTypes
 {
 	PotatoWedges = 600,
 	Croquette,
 	CroquetteWithBechamelSauce,
-	AAglioOlioPasta,
+	AAglioOlioPasta = 604,
 	AArrabiataMacaroni,
 	ABeefLasagna,
 	ACarbonaraPasta,

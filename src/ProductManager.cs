@@ -253,12 +253,46 @@ public class ProductManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Appliance-made products are whole dishes: the plate takes the product id, and the price of
-	/// the city's product with that id.
+	/// Tapas street: a plate takes a tapa from the pans and its sides, the croquette fryer's plate its
+	/// croquette and the bechamel sauce; the layer of each ingredient on it (a child with that
+	/// ingredient id) shows. The dish is the product of tapasDishes, or -1 if none.
+	/// </summary>
+	public void SetPlateItemsForTapas(int ingredientID)
+	{
+		if (AddIngredient(ingredientID, null))
+		{
+			int dish;
+			productID = tapasDishes.TryGetValue(spriteName, out dish) ? dish : -1;
+			foreach (Transform layer in transform)
+			{
+				IngredientDetails details = layer.GetComponent<IngredientDetails>();
+				if (details != null && details.ID == ingredientID) layer.gameObject.SetActive(true);
+			}
+		}
+	}
+
+	/// <summary>
+	/// Tapas street's dishes, of its ingredients (calamari 97, patatas bravas 98, marinated olive 99,
+	/// lemon slice 100, chorizo 101, padron pepper 102, chilli aioli 103, bechamel sauce 104,
+	/// croquette 105), each first ordered at a level that has its ingredients: level 1's calamari
+	/// with marinated olives 630, the calamari 632, the patatas bravas 633, the patatas bravas with
+	/// chilli aioli 634, the chorizo with lemon slice 636, the padron peppers 637; the croquette 601,
+	/// with bechamel sauce 602.
+	/// </summary>
+	static readonly Dictionary<string, int> tapasDishes = new Dictionary<string, int>()
+	{
+		{ "97,99,", 630 }, { "97,", 632 }, { "98,", 633 }, { "98,103,", 634 }, { "100,101,", 636 }, { "102,", 637 },
+		{ "105,", (int)TapasTypes.Croquette }, { "104,105,", (int)TapasTypes.CroquetteWithBechamelSauce }
+	};
+
+	/// <summary>
+	/// Tapas street's croquette fryer: its plate takes the croquette (ingredient 105) it fried.
 	/// </summary>
 	public void SetPlateItemsForTapasStreet(int productId)
 	{
-		SetProduct(productId);
+		Reset();
+		SetPlateItemsForTapas(105);
+		isItemPrepared = true;
 	}
 
 	public void SetPlateItemsForAlpineStreet(int productId)

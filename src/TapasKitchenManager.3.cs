@@ -54,11 +54,13 @@ public partial class TapasKitchenManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Counts the city's ingredients, products and appliances that unlock up to this level, each
-    /// once (the highest level counted is kept per city).
+    /// Unlocks the city's items up to this level (CustSupport's tapas unlocks set the flags
+    /// StartGameplay reads), and counts its ingredients, products and appliances that unlock up to
+    /// it, each once (the highest level counted is kept per city).
     /// </summary>
     public void CheckForItemUnlocking(int levelNo)
     {
+        CustSupport.CheckForItemUnlockingTapasStreet(Global.cityID, levelNo);
         Global.totalNumberOfItemsUnlocked += KitchenUnlocks.CountNewUnlocks(levelNo);
     }
 
