@@ -195,8 +195,12 @@ namespace Host
 			km.dustbin = CityScene.Tappable(k, "DustBin", 1850f, 520f);
 		}
 
-		/// City 14 (cityID 13): calamari, patatas bravas and more in pans, frescas from the taps. Like Alpine, its
-		/// manager has no touch handlers in the game's code: the level loads and customers order.
+		/// City 14 (cityID 13): tapas fried in pans (calamari, patatas bravas, chorizo, padron peppers) put on plates with
+		/// their sides, the food warmer, croquettes from the croquette fryer with bechamel sauce, frescas from four taps,
+		/// the tres leches tray, the bin. The rows from the bottom: the counter, the pans, the plates and the fryer's
+		/// croquettes, below the bills' coins (y 420-540); the warmer's slots at the left, the taps at the right, where the
+		/// customers do not stand (x 210-1710 from y 570 up). A drop is found under the held item, which is above the
+		/// finger: drop boxes reach up.
 		static partial void Tapas(GameObject kitchen, GameObject level, CustomerHandler ch)
 		{
 			GameObject k = kitchen;
@@ -204,16 +208,144 @@ namespace Host
 			km.inputType = InputType.SelectAndPut;
 			km.resultScreen = Wiring.Get<LevelResultState>().resultScreen;
 			km.scaleCustomers = Scales(ch);
+			km.deliveryItemOrignalScale = new[] { 0.5f, 0.4f, 0.4f };
 			GameObject[] particles;
-			km.slab = Plates(k, 4, 300f, out km.slabLock, out particles);
+			km.slab = Plates(k, 4, 320f, out km.slabLock, out particles);
 			km.plateParticleObject = particles;
-			// Pans 0-2, 3-5, 6-8 and 9-11 cook one dish each.
-			km.fryingPan = Pans(k, 12, 520f, out km.fryingPanParentObj);
-			Drinks(1, 1300f, 660f);
+			// A plate's "Item" has a layer for each of the tapas and sides, shown once it is on.
+			int[] onPlates = { 97, 98, 99, 100, 101, 102, 103 };
+			foreach (Transform plate in km.slab)
+			{
+				plate.GetComponent<BoxCollider>().size = new Vector3(200f, 160f, 1f);
+				plate.GetComponent<BoxCollider>().center = new Vector3(0f, 20f, 0f);
+				foreach (int id in onPlates)
+				{
+					GameObject layer = Wiring.Child(plate.GetChild(0).gameObject, "Layer" + id, typeof(SpriteRenderer), typeof(IngredientDetails));
+					layer.GetComponent<IngredientDetails>().ID = id;
+					layer.SetActive(false);
+				}
+			}
+			// Pans 0-2 calamari (97), 3-5 patatas bravas (98), 6-8 chorizo (101), 9-11 padron peppers (102); four
+			// sprites a block by pan level.
+			km.fryingPan = Pans(k, 12, 170f, out km.fryingPanParentObj);
+			int[] tapas = { 97, 98, 101, 102 };
+			for (int i = 0; i < 12; i++)
+			{
+				km.fryingPan[i].position = km.fryingPan[i].GetChild(0).position = new Vector3(300f + 125f * i, 170f, 0f);
+				km.fryingPan[i].GetChild(0).GetComponent<IngredientDetails>().ID = tapas[i / 3];
+			}
+			km.fryingPanSprites = new Sprite[16];
+			// The counter: plate stack, the tapas' stocks, the sides and the bechamel sauce (each its ingredient).
+			km.plateChunk = Chunks(k, "PlateChunk_", 1, 100f, 40f);
+			string[] counter = { "CalamariChunk_", "PatatasBravasChunk_", "ChorizoChunk_", "PadronPepperChunk_", "MarinatedOlive_", "LemonSlice_", "ChilliAioli_", "BechamelSauce_" };
+			IngredientChunk[][] chunks = counter.Select((n, i) => Chunks(k, n, 1, 240f + 140f * i, 40f)).ToArray();
+			int[] sides = { 99, 100, 103, 104 };
+			for (int i = 0; i < 4; i++)
+				foreach (IngredientChunk c in chunks[4 + i]) c.obj[0].AddComponent<IngredientDetails>().ID = sides[i];
+			km.calamariChunk = chunks[0];
+			km.patatasBravasChunk = chunks[1];
+			km.chorizoChunk = chunks[2];
+			km.padronPepperChunk = chunks[3];
+			km.marinatedOliveChunk = chunks[4];
+			km.lemonSliceChunk = chunks[5];
+			km.chilliAioliChunk = chunks[6];
+			km.bechamelSauceChunk = chunks[7];
+			km.dustbin = CityScene.Tappable(k, "DustBin", 1850f, 40f);
+			km.dustbin.GetComponent<BoxCollider>().size = new Vector3(120f, 200f, 1f);
+			km.dustbin.GetComponent<BoxCollider>().center = new Vector3(0f, 40f, 0f);
+			Wiring.Child(km.dustbin, "open").SetActive(false);
+			Wiring.Child(km.dustbin, "close");
+			// The food warmer's slots, each holding a fried tapa (child 0, what is taken), with its shadow.
+			km.storage = Enumerable.Range(0, 3).Select(i =>
+			{
+				GameObject st = CityScene.Tappable(k, "Storage" + (i + 1), 100f, 170f + 130f * i, typeof(StorageDetails));
+				st.GetComponent<BoxCollider>().center = new Vector3(0f, 60f, 0f);
+				CityScene.Tappable(st, "Cooked Ingredients", 100f, 170f + 130f * i, typeof(IngredientDetails)).SetActive(false);
+				Wiring.Child(st, "Shadow");
+				st.SetActive(false);
+				return st.transform;
+			}).ToArray();
+			km.foodWarmerSpriteRendrer = Wiring.Child(k, "FoodWarmer", typeof(SpriteRenderer)).GetComponent<SpriteRenderer>();
+			// The level's sprites, named before the kitchen's own drink and fryer managers are added (the level's are the
+			// ones it loads them into).
+			BSprites(13, km);
+			// The croquette fryer (a PotatoWedgesManager): its raw croquettes tapped to start it, and the plates it fills,
+			// each holding a croquette ("Croquette_<i>") that takes the bechamel sauce (its child 0).
+			km.croquetteFryer = Wiring.Child(k, "CroquetteFryer", typeof(SpriteRenderer));
+			km.croquetteFyerManager = Wiring.Child(k, "CroquetteFryerManager", typeof(PotatoWedgesManager)).GetComponent<PotatoWedgesManager>();
+			PotatoWedgesManager fryer = km.croquetteFyerManager;
+			fryer.raw = new[] { CityScene.Tappable(km.croquetteFryer, "RawCroquette", 1360f, 40f).GetComponent<SpriteRenderer>() };
+			fryer.potatoWedges = Enumerable.Range(0, 3).Select(i =>
+			{
+				GameObject holder = Wiring.Child(fryer.gameObject, "CroquettePlate" + i, typeof(SpriteRenderer));
+				GameObject croquette = CityScene.Tappable(holder, "Croquette_" + i, 1150f + 140f * i, 320f, typeof(ProductManager));
+				croquette.GetComponent<BoxCollider>().size = new Vector3(120f, 160f, 1f);
+				croquette.GetComponent<BoxCollider>().center = new Vector3(0f, 20f, 0f);
+				GameObject sauce = Wiring.Child(croquette, "Bechamel", typeof(SpriteRenderer), typeof(IngredientDetails));
+				sauce.GetComponent<IngredientDetails>().ID = 104;
+				sauce.SetActive(false);
+				croquette.SetActive(false);
+				return croquette;
+			}).ToArray();
+			fryer.rawAppetizer = new[] { Wiring.Child(fryer.gameObject, "Frying") };
+			fryer.fryer = km.croquetteFryer.GetComponent<SpriteRenderer>();
+			CityScene.Tables(fryer, 8);
+			// The four fresca taps, one BeverageManager each (cucumber, pineapple, tamarind, watermelon). A tap's code
+			// reads its arrays at slot 0 and at the fresca's own index, so every slot is the tap's one glass.
+			BeverageManager[] frescas = Enumerable.Range(0, 4).Select(i => Fresca(k, i, 1810f, 230f + 130f * i)).ToArray();
+			km.cucumberFrescaManager = frescas[0];
+			km.pineappleFrescaManager = frescas[1];
+			km.tamarindFrescaManager = frescas[2];
+			km.watermelonFrescaManager = frescas[3];
+			foreach (string name in frescas.SelectMany(f => f.colaSprites.SelectMany(c => c.spriteName)))
+				Game.spriteDict[13][name] = (Sprite)Wiring.Placeholder(typeof(Sprite), name, null, false);
 			// A fresca's order bubble shows the glass on itself and on its child 0.
 			foreach (GameObject b in ch.item.Where(b => b.GetComponent<ProductDetails>().ID >= 643 && b.GetComponent<ProductDetails>().ID <= 646))
 				Wiring.Child(b, "Glass", typeof(SpriteRenderer));
-			km.dustbin = CityScene.Tappable(k, "DustBin", 1850f, 520f);
+			// The tres leches tray is the dessert's own object (SpecialItem2): its children are the pieces, each a cake at
+			// its first price; the refill button beside it.
+			SpecialItem2 cakes = Wiring.Get<SpecialItem2>();
+			cakes.transform.position = new Vector3(1500f, 40f, 0f);
+			km.tresLechesCakeTray = cakes.gameObject.AddComponent<BoxCollider>();
+			km.tresLechesCakeTray.size = new Vector3(120f, 120f, 1f);
+			foreach (ProductDetails cake in Enumerable.Range(0, 6).Select(i => Wiring.Child(cakes.gameObject, "TresLeches" + i, typeof(SpriteRenderer), typeof(ProductDetails)).GetComponent<ProductDetails>()))
+			{
+				cake.ID = 647;
+				cake.price = 10;
+			}
+			cakes.shadowObj = Enumerable.Range(0, 6).Select(i => Wiring.Child(k, "TresLechesShadow" + i)).ToArray();
+			km.refillSpecialItem = CityScene.Tappable(k, "TresLechesRefill", 1640f, 40f);
+			km.refillSpecialItem.SetActive(false);
+			// The cake's order bubble, offered to a customer once served (the levels' orders do not name it).
+			GameObject cakeBubble = Wiring.Child(ch.item[0].transform.parent.gameObject, "647", typeof(SpriteRenderer), typeof(ProductDetails));
+			cakeBubble.GetComponent<ProductDetails>().ID = 647;
+			ch.item = ch.item.Concat(new[] { cakeBubble }).ToArray();
+		}
+
+		/// A fresca tap: its BeverageManager with the tap (child 0) holding the glass "Main Beverage" (its index the
+		/// fresca's), the drop and the shadow; the tap hidden until StartGameplay shows it.
+		static BeverageManager Fresca(GameObject k, int index, float x, float y)
+		{
+			BeverageManager bm = Wiring.Child(k, "Fresca" + index, typeof(BeverageManager)).GetComponent<BeverageManager>();
+			GameObject tap = Wiring.Child(bm.gameObject, "Tap", typeof(SpriteRenderer));
+			GameObject glass = CityScene.Tappable(tap, "Main Beverage", x, y, typeof(BeverageDispenser), typeof(ProductDetails));
+			glass.GetComponent<BeverageDispenser>().ID = index;
+			GameObject drop = Wiring.Child(tap, "Drop", typeof(ParticleSystem));
+			drop.SetActive(false);
+			GameObject shadow = Wiring.Child(tap, "Shadow");
+			tap.SetActive(false);
+			bm.colaDispencer = Enumerable.Repeat(glass.GetComponent<BeverageDispenser>(), 4).ToArray();
+			bm.productDetails = Enumerable.Repeat(glass.GetComponent<ProductDetails>(), 4).ToArray();
+			bm.spriteRanderer = Enumerable.Repeat(glass.GetComponent<SpriteRenderer>(), 4).ToArray();
+			bm.colaTransform = Enumerable.Repeat(glass.transform, 4).ToArray();
+			bm.colaDrop = Enumerable.Repeat(drop.GetComponent<ParticleSystem>(), 4).ToArray();
+			bm.shadow = Enumerable.Repeat(shadow, 4).ToArray();
+			bm.pos = Enumerable.Repeat(glass.transform.localPosition, 4).ToArray();
+			bm.colaDropPos = new Vector3[4];
+			// The glass's sprites (empty, filled) of each fresca level, named in the city's atlas.
+			bm.colaSprites = Enumerable.Range(0, 4).Select(l => new ColaSprites { sprites = new Sprite[2],
+				spriteName = new[] { "Fresca" + index + "_" + l + "_0", "Fresca" + index + "_" + l + "_1" } }).ToArray();
+			return bm;
 		}
 
 		/// City 15 (cityID 14): star steak and more in pans, drinks from the taps. Like Alpine, its manager has no
