@@ -85,7 +85,6 @@ namespace Game.Tests
 		/// served; the kitchen wakes (the plates of the level's capacity out) and the first customer comes and orders.
 		[Theory]
 		[InlineData(12)]
-		[InlineData(13)]
 		[InlineData(14)]
 		public void KitchenWithoutTouchCode_Level1_LoadsAndTheFirstCustomerOrders(int city)
 		{
@@ -94,6 +93,43 @@ namespace Game.Tests
 			Assert.True(slabs[0].gameObject.activeSelf, "StartGameplay laid out the plates");
 			Assert.True(Boot.RunUntil(() => CustomerHandler.instance.Customers.Any(t => t.gameObject.activeSelf
 				&& t.childCount > CustomerHandler.customerDefaultChildCount), 20f), "a customer with an order bubble");
+		}
+
+		/// Tapas street, level 1 played to its end: twice a calamari fried in a pan, a plate from the stack, the calamari
+		/// and the marinated olives dragged onto it and the plate onto the customer ordering it (630); the cucumber fresca
+		/// from its tap (643) to the other two. Each bill's coin is taken: the level ends won with stars.
+		[Fact]
+		public void Tapas_Level1_TheCalamariPlatesAndTheFrescasAreServed_AndTheLevelIsWonWithStars()
+		{
+			// The product dragged from where it stands to the customer ordering it once it waits, then the bill's coin.
+			void Serve(int product, Transform from)
+			{
+				Transform customer = null;
+				Assert.True(Boot.RunUntil(() => (customer = Play.Ordering(product)) != null, 40f), "the customer ordering " + product + " waits");
+				int coins = GameManager.coinsCollected;
+				Play.Drag(from.position, customer.position);
+				GameObject coin = null;
+				Assert.True(Boot.RunUntil(() => (coin = CustomerSpawnHandler.instance.coinObj.FirstOrDefault(g => g.activeSelf)) != null, 10f), "the bill's coin");
+				Play.Drag(coin.transform.position, coin.transform.position);
+				Assert.True(GameManager.coinsCollected > coins, "paid for " + product);
+			}
+
+			Play.ToLevel1(DataFolder, 13);
+			TapasKitchenManager km = TapasKitchenManager.instance;
+			for (int i = 0; i < 2; i++)
+			{
+				Tap("CalamariChunk_0");
+				Assert.True(Boot.RunUntil(() => GameObject.Find("CalamariCooked") != null, 20f), "the calamari fried");
+				Tap("PlateChunk_0");
+				Assert.StartsWith("= ", Boot.Command("drag CalamariCooked Plate1"));
+				Assert.StartsWith("= ", Boot.Command("drag MarinatedOlive_0 Plate1"));
+				Assert.Equal(630, km.slab[0].GetChild(0).GetComponent<ProductManager>().productID);
+				Serve(630, km.slab[0]);
+				Assert.True(Boot.RunUntil(() => km.cucumberFrescaManager.productDetails[0].ID == 643, 20f), "the fresca poured");
+				Serve(643, km.cucumberFrescaManager.colaTransform[0]);
+			}
+			Assert.True(Boot.RunUntil(() => Play.Screen() == StateID.LevelResultState, 30f), "the level ends");
+			Assert.True(Global.starsAchievedPerLevel[GameManager.levelNumber] > 0, "won with stars");
 		}
 	}
 }
