@@ -198,9 +198,9 @@ namespace Host
 		/// City 14 (cityID 13): tapas fried in pans (calamari, patatas bravas, chorizo, padron peppers) put on plates with
 		/// their sides, the food warmer, croquettes from the croquette fryer with bechamel sauce, frescas from four taps,
 		/// the tres leches tray, the bin. The rows from the bottom: the counter, the pans, the plates and the fryer's
-		/// croquettes, below the bills' coins (y 420-540); the warmer's slots at the left, the taps at the right, where the
-		/// customers do not stand (x 210-1710 from y 570 up). A drop is found under the held item, which is above the
-		/// finger: drop boxes reach up.
+		/// croquettes, the taps between the bills' coins (y 420-540), the warmer's slots at the left; none where the
+		/// customers stand and walk (from y 570 up). A drop is found under the held item, which is above the finger: drop
+		/// boxes reach up.
 		static partial void Tapas(GameObject kitchen, GameObject level, CustomerHandler ch)
 		{
 			GameObject k = kitchen;
@@ -292,7 +292,7 @@ namespace Host
 			CityScene.Tables(fryer, 8);
 			// The four fresca taps, one BeverageManager each (cucumber, pineapple, tamarind, watermelon). A tap's code
 			// reads its arrays at slot 0 and at the fresca's own index, so every slot is the tap's one glass.
-			BeverageManager[] frescas = Enumerable.Range(0, 4).Select(i => Fresca(k, i, 1810f, 230f + 130f * i)).ToArray();
+			BeverageManager[] frescas = Enumerable.Range(0, 4).Select(i => Fresca(k, i, 560f + 400f * i, 480f)).ToArray();
 			km.cucumberFrescaManager = frescas[0];
 			km.pineappleFrescaManager = frescas[1];
 			km.tamarindFrescaManager = frescas[2];
