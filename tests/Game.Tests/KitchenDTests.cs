@@ -101,11 +101,13 @@ namespace Game.Tests
 		[Fact]
 		public void Tapas_Level1_TheCalamariPlatesAndTheFrescasAreServed_AndTheLevelIsWonWithStars()
 		{
-			// The product dragged from where it stands to the customer ordering it once it waits, then the bill's coin.
+			// The product dragged from where it stands to the customer ordering it once it waits (no one walking past),
+			// then the bill's coin.
 			void Serve(int product, Transform from)
 			{
 				Transform customer = null;
 				Assert.True(Boot.RunUntil(() => (customer = Play.Ordering(product)) != null, 40f), "the customer ordering " + product + " waits");
+				OutOfTheWay();
 				int coins = GameManager.coinsCollected;
 				Play.Drag(from.position, customer.position);
 				GameObject coin = null;
