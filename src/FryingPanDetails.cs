@@ -92,9 +92,19 @@ public class FryingPanDetails : MonoBehaviour
 		}
 	}
 
+	// Tapas street's tapas: the appliance that cooks each (its pans) and its ingredient.
+	static readonly string[] tapas = { "Calamari", "PatatasBravas", "Chorizo", "PadronPepper" };
+	static readonly int[] tapasAppliance = { 0, 1, 7, 10 };
+	static readonly int[] tapasIngredient = { 0, 1, 4, 5 };
+
+	static int Tapa(string dish)
+	{
+		return System.Array.FindIndex(tapas, t => dish.StartsWith(t));
+	}
+
 	// The appliance that cooks the dish: pasta street red sauce 1, white sauce 5; BBQ street's pork chop pans 0; cod pans 3;
 	// Asian street tofu 1, fish 2, steak 3; breakfast street's egg pans 1, bacon pans 5, sausage pans 7; Tex-Mex
-	// quesadilla 1, chicken steak 5, chimichanga 6.
+	// quesadilla 1, chicken steak 5, chimichanga 6; tapas street's as above.
 	ApplianceUpgrade Appliance()
 	{
 		string dish = transform.GetChild(0).name;
@@ -107,6 +117,7 @@ public class FryingPanDetails : MonoBehaviour
 		{
 			index = dish.StartsWith("Quesadilla") ? 1 : (dish.StartsWith("ChickenSteak") ? 5 : 6);
 		}
+		if (Tapa(dish) >= 0) index = tapasAppliance[Tapa(dish)];
 		return UpgradeManager.applianceUpgradePerCity[Global.cityID].applianceUpgrade[index];
 	}
 
@@ -186,6 +197,16 @@ public class FryingPanDetails : MonoBehaviour
 			FryingPanIngredientsCombinations[] combination = row == 0 ? km.fryingPanQuesadillaCombination : (row == 1 ? km.fryingPanChickenSteakCombination : km.fryingPanChickenChimichangaCombination);
 			dish.name = burnt ? name + "_Burnt" : name;
 			dish.GetComponent<SpriteRenderer>().sprite = combination[ing[row].upgradeLevel].sprite[burnt ? 2 : 1];
+		}
+		else if (Tapa(dish.name) >= 0)
+		{
+			// A tapa: sprite 0 raw, 1 cooked, 2 burnt of its ingredient's level.
+			int t = Tapa(dish.name);
+			TapasKitchenManager km = TapasKitchenManager.instance;
+			FryingPanIngredientsCombinations[] sprites = t == 0 ? km.fryingPanCalamariCombination : (t == 1 ? km.fryingPanPatatasBravasCombination
+				: (t == 2 ? km.fryingPanChickenChorizoCombination : km.fryingPanPadronPepperCombination));
+			dish.name = tapas[t] + (burnt ? "_Burnt" : "Cooked");
+			dish.GetComponent<SpriteRenderer>().sprite = sprites[ing[tapasIngredient[t]].upgradeLevel].sprite[burnt ? 2 : 1];
 		}
 		else
 		{
