@@ -98,6 +98,11 @@ public class FryingPanDetails : MonoBehaviour
 	{
 		string dish = transform.GetChild(0).name;
 		int index = dish.StartsWith("Ingredient5") ? 5 : (dish.StartsWith("Ingredient1") || dish.StartsWith("Tofu") ? 1 : (dish.StartsWith("Fish") ? 2 : (dish.StartsWith("PorkChop") ? 0 : 3)));
+		// Space street: star steak 1, grilled space crab 5, astro burrito 6 (the pans StartGameplay opens for them).
+		if (Global.cityID == 14)
+		{
+			index = dish.StartsWith("StarSteak") ? 1 : (dish.StartsWith("GrilledSpaceCrab") ? 5 : 6);
+		}
 		return UpgradeManager.applianceUpgradePerCity[Global.cityID].applianceUpgrade[index];
 	}
 
@@ -155,6 +160,27 @@ public class FryingPanDetails : MonoBehaviour
 			FryingPanIngredientsCombinations[] combination = row == 0 ? km.fryingPanTofuCombination : (row == 1 ? km.fryingPanFishCombination : km.fryingPanSteakCombination);
 			dish.name = burnt ? name + "_Burnt" : name;
 			dish.GetComponent<SpriteRenderer>().sprite = combination[ing[row].upgradeLevel].sprite[burnt ? 2 : 1];
+		}
+		else if (Global.cityID == 14)
+		{
+			// Space street: "StarSteakCooking" becomes "StarSteak" and the star steak's level ("StarSteak0"), then
+			// "StarSteak0_Burnt"; so do "GrilledSpaceCrab" and "AstroBurrito". Sprite 0 raw, 1 cooked, 2 burnt.
+			string name = dish.name.Replace("Cooking", "");
+			int row = name.StartsWith("StarSteak") ? 0 : (name.StartsWith("GrilledSpaceCrab") ? 1 : 2);
+			SpaceStreetKitchenManager km = SpaceStreetKitchenManager.instance;
+			FryingPanIngredientsCombinations[] combination = row == 0 ? km.fryingPanStarSteakCombination : (row == 1 ? km.fryingPanGrilledSpaceCrabCombination : km.fryingPanAstroBurritoCombination);
+			if (!burnt)
+			{
+				name += ing[row].upgradeLevel;
+			}
+			dish.name = burnt ? name + "_Burnt" : name;
+			dish.GetComponent<SpriteRenderer>().sprite = combination[ing[row].upgradeLevel].sprite[burnt ? 2 : 1];
+			// The tutorial's wait for the star steak ends when it is cooked: the next hint asks for a plate.
+			if (!burnt && row == 0 && OnBoarding.instance.onBoardingPlaying && OnBoarding.instance.currentBoardingID == InGameBoardingIDs.waitForStarSteakToCook)
+			{
+				OnBoarding.instance.HideInGameOnBoarding(InGameBoardingIDs.waitForStarSteakToCook);
+				OnBoarding.instance.DisplayInGameOnBoarding(InGameBoardingIDs.tapOnSpacePlate);
+			}
 		}
 		else
 		{

@@ -325,6 +325,11 @@ public class GameManager : MonoBehaviour
                 else if (phase == 1) FishAndChipsKitchenManager.instance.OnMouseDragCustom();
                 else FishAndChipsKitchenManager.instance.OnMouseUpCustom();
                 break;
+            case 14:
+                if (phase == 0) SpaceStreetKitchenManager.instance.OnMouseDownCustom();
+                else if (phase == 1) SpaceStreetKitchenManager.instance.OnMouseDragCustom();
+                else SpaceStreetKitchenManager.instance.OnMouseUpCustom();
+                break;
         }
     }
 

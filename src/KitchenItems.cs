@@ -195,14 +195,15 @@ public enum Apliances
 }
 
 /// <summary>
-/// Product ids of the appetizers made by PotatoWedgesManager (the Asian dumpling is the id its customers order, 214).
+/// Product ids of the appetizers made by PotatoWedgesManager (the Asian dumpling and the space kebab are the ids their
+/// customers order, 214 and 648).
 /// </summary>
 public enum ProductListID
 {
 	frenchFries = 500,
 	corn,
-	space_spaceKabab,
-	breakfast_pancake,
+	space_spaceKabab = 648,
+	breakfast_pancake = 503,
 	waffle = 131,
 	sandwichSoup = 505,
 	asian_dumpling = 214,

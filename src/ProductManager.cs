@@ -118,6 +118,29 @@ public class ProductManager : MonoBehaviour
 		productID = dish >= 0 && place >= 0 ? asianPlaces[place] + dish * (place == 0 || place == 7 ? 1 : 3) : -1;
 	}
 
+	/// <summary>
+	/// Space street's plates (the ids SpaceStreetKitchenManager's CheckProduct takes for plates, 650-673): the dish
+	/// (star steak 106, grilled space crab 107, astro burrito 108), one a plate, is the block of eight from 650, 658
+	/// or 666; the sides (rance sauce 109, space salad 110, white rice 111) are the place in it, as bits (rance sauce
+	/// 1, space salad 2, white rice 4). The star steak alone, level 1's tutorial dish, is 650.
+	/// </summary>
+	public void SetPlateItemsForSpaceStreet(int ingredientID)
+	{
+		if (ingredientID <= 108 && ingredientIDs.Exists(id => id <= 108))
+		{
+			matched = false;
+			added = false;
+			return;
+		}
+		AddIngredient(ingredientID, null);
+		int dish = ingredientIDs.Count > 0 && ingredientIDs[0] <= 108 ? ingredientIDs[0] - 106 : -1;
+		productID = dish >= 0 ? 650 + dish * 8 : -1;
+		foreach (int id in ingredientIDs)
+		{
+			if (dish >= 0 && id > 108) productID += 1 << (id - 109);
+		}
+	}
+
 	public void SetPlateItemsForFishAndChips(int ingredientID)
 	{
 		AddIngredient(ingredientID, null);
