@@ -85,7 +85,7 @@ public partial class SpaceStreetKitchenManager : MonoBehaviour {
             if (Global.GrilledSpaceCrabUnlocked != 0) {
                 applianceTemp = UpgradeManager.applianceUpgradePerCity[Global.cityID].applianceUpgrade[5];
                 temp = applianceTemp.capacity[applianceTemp.upgradeLevel];
-                for (int i = 4; i < temp; i++) {
+                for (int i = 4; i < 4 + temp; i++) {
                     fryingPan[i].gameObject.SetActive(true);
                     fryingPan[i].gameObject.GetComponent<SpriteRenderer>().sprite = fryingPanSprites[4 + UpgradeManager.applianceUpgradePerCity[Global.cityID].applianceUpgrade[5].upgradeLevel];
                    
@@ -95,7 +95,7 @@ public partial class SpaceStreetKitchenManager : MonoBehaviour {
             if (Global.AstroBurritoUnlocked != 0) {
                 applianceTemp = UpgradeManager.applianceUpgradePerCity[Global.cityID].applianceUpgrade[6];
                 temp = applianceTemp.capacity[applianceTemp.upgradeLevel];
-                for (int i = 8; i < temp; i++) {
+                for (int i = 8; i < 8 + temp; i++) {
                     fryingPan[i].gameObject.SetActive(true);
                     fryingPan[i].gameObject.GetComponent<SpriteRenderer>().sprite = fryingPanSprites[8 + UpgradeManager.applianceUpgradePerCity[Global.cityID].applianceUpgrade[6].upgradeLevel];
                 }
