@@ -155,6 +155,13 @@ public class MoveCustomer : MonoBehaviour
 			}
 			OnBoarding.instance.DisplayInGameOnBoarding(FirstBBQHint());
 		}
+		// Space street's level-1 tutorial starts with its first customer in the same way: the star steak is tapped first.
+		else if (Global.cityID == 14 && Global.levelNumber == 1 && OnBoarding.instance.onBoardingPlaying && !Global.IsSpaceStreetGamePlayBoardingDone && OnBoarding.instance.currentBoardingID == InGameBoardingIDs.defaultID)
+		{
+			OnBoarding.instance.disableTimer = true;
+			OnBoarding.instance.timeBeforeOnBoarding = Time.time - CustomerHandler.instance.startTime;
+			OnBoarding.instance.DisplayInGameOnBoarding(InGameBoardingIDs.tapOnStarSteak);
+		}
 	}
 
 	/// <summary>
