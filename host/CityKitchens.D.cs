@@ -216,21 +216,83 @@ namespace Host
 			km.dustbin = CityScene.Tappable(k, "DustBin", 1850f, 520f);
 		}
 
-		/// City 15 (cityID 14): star steak and more in pans, drinks from the taps. Like Alpine, its manager has no
-		/// touch handlers in the game's code: the level loads and customers order.
-		static partial void SpaceStreet(GameObject kitchen, GameObject level, CustomerHandler ch)
+		/// City 15 (cityID 14): star steak, grilled space crab and astro burrito cooked in pans (rows of four, the dish
+		/// tapped on its chunk), plates from the plate chunk, the dish and the sides (rance sauce, space salad, white
+		/// rice scooped from their bowls) dragged onto a plate, the food warmer; the neutron zing from the drink
+		/// machines, the space kebab from the fryer (PotatoWedgesManager), the churros from the tray (SpecialItem2), the
+		/// bin. Laid out as Asian street's (CityKitchens.B): nothing overlaps the customers (y 570 up) or their bill
+		/// coins (y 420-540 at x 360, 760, 1160, 1560).
+		static partial void SpaceStreet(GameObject k, GameObject level, CustomerHandler ch)
 		{
-			GameObject k = kitchen;
 			SpaceStreetKitchenManager km = k.GetComponent<SpaceStreetKitchenManager>();
-			km.inputType = InputType.SelectAndPut;
-			km.resultScreen = Wiring.Get<LevelResultState>().resultScreen;
-			km.scaleCustomers = Scales(ch);
-			GameObject[] particles;
-			km.slab = Plates(k, 4, 300f, out km.slabLock, out particles);
-			km.plateParticleObject = particles;
-			km.fryingPan = Pans(k, 12, 520f, out km.fryingPanParentObj);
-			Drinks(3, 1300f, 660f);
-			km.dustbin = CityScene.Tappable(k, "DustBin", 1850f, 520f);
+			BCommon(k, ch, out km.inputType, out km.resultScreen, out km.scaleCustomers, out km.deliveryItemOrignalScale, out km.dustbin);
+			km.dustbin.transform.position = new Vector3(100f, 500f, 0f);
+			BTaller(km.dustbin);
+			km.slab = BPlates(k, "Plate", 3, 300f, out km.slabLock);
+			foreach (Transform plate in km.slab) plate.GetComponent<BoxCollider>().size = new Vector3(200f, 240f, 1f);
+			// Pans 0-3 star steak, 4-7 grilled space crab, 8-11 astro burrito (a row each, right of the plates); each
+			// sprite block follows the same four-wide layout. The dish in each pan (child 0) is that row's ingredient
+			// (106-108).
+			GameObject pans = Wiring.Child(k, "FryingPans");
+			km.fryingPanParentObj = pans.transform;
+			km.fryingPan = BPans(pans, 12);
+			for (int i = 0; i < 12; i++)
+			{
+				km.fryingPan[i].position = new Vector3(1000f + 130f * (i % 4), 360f - 130f * (i / 4), 0f);
+				km.fryingPan[i].GetChild(0).gameObject.AddComponent<IngredientDetails>().ID = 106 + i / 4;
+			}
+			km.fryingPanSprites = new Sprite[12];
+			km.fryingPanSpritesNames = Enumerable.Range(0, 12).Select(i => "SpacePan" + i).ToArray();
+			// The counter: the three dishes, the sides' bowls with their scoops (rance sauce 109, space salad 110, white
+			// rice 111), the plate stack; each by upgrade level.
+			IngredientChunk1[] Chunks1(IngredientChunk[] chunks) { return chunks.Select(c => new IngredientChunk1 { obj = c.obj }).ToArray(); }
+			km.starSteakChunk = Chunks1(Chunks(k, "StarSteakChunk_", 1, 100f, 100f));
+			km.GrilledSpaceCrabChunk = Chunks1(Chunks(k, "GrilledSpaceCrabChunk_", 1, 230f, 100f));
+			km.astroBurritoChunk = Chunks1(Chunks(k, "AstroBurritoChunk_", 1, 360f, 100f));
+			km.ranceSauceChunk = Chunks1(BSides(k, "RanceSauce_", 109, 490f));
+			km.spaceSaladChunk = Chunks1(BSides(k, "SpaceSalad_", 110, 620f));
+			km.whiteRiceChunk = Chunks1(BSides(k, "WhiteRiceWithChopStick_", 111, 750f));
+			km.spacePlateChunk = Chunks1(Chunks(k, "PlateChunk_", 1, 880f, 100f));
+			// The food warmer's slots, each holding a dish (child 0; the "Storage" is what the dish is dropped on).
+			km.storage = Enumerable.Range(0, 3).Select(i =>
+			{
+				GameObject st = CityScene.Tappable(k, "Storage" + (i + 1), 1680f + 110f * i, 360f, typeof(StorageDetails));
+				BTaller(st).GetComponent<BoxCollider>().size = new Vector3(100f, 240f, 1f);
+				CityScene.Tappable(st, "Cooked Ingredients", 1680f + 110f * i, 360f, typeof(IngredientDetails)).SetActive(false);
+				Wiring.Child(st, "Shadow");
+				st.SetActive(false);
+				return st.transform;
+			}).ToArray();
+			// The kebab fryer (PotatoWedgesManager): the raw kebabs of each upgrade level tapped start it, the kebabs
+			// come out onto its trays (children of the fryer, as many as its capacity).
+			PotatoWedgesManager pw = Wiring.Get<PotatoWedgesManager>();
+			km.stewPot = Wiring.Child(k, "KebabFryer", typeof(SpriteRenderer));
+			km.stewPot.SetActive(false);
+			km.appetizerRaw = Enumerable.Range(0, 4).Select(l => CityScene.Tappable(k, "Appetizer_Raw", 1550f, 100f)).ToArray();
+			foreach (GameObject raw in km.appetizerRaw) raw.SetActive(false);
+			km.appetizerPlates = Enumerable.Range(0, 3).Select(i => Wiring.Child(pw.gameObject, "KebabTray" + (i + 1), typeof(SpriteRenderer))).ToArray();
+			pw.raw = km.appetizerRaw.Select(a => a.GetComponent<SpriteRenderer>()).ToArray();
+			pw.potatoWedges = km.appetizerPlates.Select((p, i) => CityScene.Tappable(p, "Appetizer" + (i + 1), 1550f + 150f * i, 230f, typeof(ProductDetails))).ToArray();
+			foreach (GameObject plate in km.appetizerPlates) plate.SetActive(false);
+			foreach (GameObject kebab in pw.potatoWedges) kebab.SetActive(false);
+			// The churros tray (SpecialItem2): its pieces with a shadow each.
+			SpecialItem2 tray = Wiring.Get<SpecialItem2>();
+			tray.name = "SpecialItem Parent";
+			tray.transform.position = new Vector3(1700f, 100f, 0f);
+			km.tessaractChurrosTray = tray.gameObject.AddComponent<BoxCollider>();
+			km.tessaractChurrosTray.size = new Vector3(120f, 120f, 1f);
+			tray.specialItem2SpriteRenderer = Enumerable.Range(0, Global.totalCakeSlices).Select(i =>
+				Wiring.Child(tray.gameObject, "TessaractChurros" + i, typeof(SpriteRenderer), typeof(ProductDetails)).GetComponent<SpriteRenderer>()).ToArray();
+			tray.shadowObj = Enumerable.Range(0, Global.totalCakeSlices).Select(i => Wiring.Child(k, "ChurrosShadow" + i)).ToArray();
+			// The churros' order bubble, offered to a customer once served (the levels' orders do not name it).
+			GameObject churrosBubble = Wiring.Child(ch.item[0].transform.parent.gameObject, "674", typeof(SpriteRenderer), typeof(ProductDetails));
+			churrosBubble.GetComponent<ProductDetails>().ID = 674;
+			ch.item = ch.item.Concat(new[] { churrosBubble }).ToArray();
+			// The neutron zing machines; the glasses between the bill coins.
+			BDrinks(3, 1300f, 420f);
+			BeverageManager bm = Wiring.Get<BeverageManager>();
+			for (int i = 0; i < 3; i++) bm.colaTransform[i].parent.position = new Vector3(560f + 400f * i, 480f, 0f);
+			BSprites(14, km);
 		}
 	}
 }
