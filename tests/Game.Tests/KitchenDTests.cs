@@ -62,6 +62,54 @@ namespace Game.Tests
 			Assert.Equal(2, Global.latestLevelUnlocked[11]);
 		}
 
+		/// Space street, a first visit, level 1 played to its end. The tutorial leads through the first order (650), the
+		/// star steak alone: the star steak tapped into a pan; once cooked a plate from the stack, the star steak dragged
+		/// onto it, the plate onto the customer; the bill's coin. Then the neutron zings (649) and the other star steak
+		/// are served as their customers wait, each bill's coin taken: the level is won with stars.
+		[Fact]
+		public void SpaceStreet_Level1_TheTutorialsStarSteakAndTheLevelsOtherOrdersAreServed_AndTheLevelIsWonWithStars()
+		{
+			Play.ToLevel1(DataFolder, 14);
+			SpaceStreetKitchenManager km = SpaceStreetKitchenManager.instance;
+			Assert.True(Boot.RunUntil(() => OnBoarding.instance.currentBoardingID == InGameBoardingIDs.tapOnStarSteak, 30f), "the tutorial asks for the star steak");
+			for (int served = 0; served < 4; served++)
+			{
+				Transform customer = null;
+				Assert.True(Boot.RunUntil(() => (customer = Play.Ordering(650) ?? Play.Ordering(649)) != null, 40f), "customer " + served + " orders");
+				Transform from;
+				if (customer.Cast<Transform>().Any(c => c.name == "650"))
+				{
+					// The tutorial's hints (on the first) follow the player's steps.
+					Tap("StarSteakChunk_0");
+					Assert.True(served > 0 || OnBoarding.instance.currentBoardingID == InGameBoardingIDs.waitForStarSteakToCook);
+					Assert.True(Boot.RunUntil(() => km.fryingPan[0].GetChild(0).name == "StarSteak0", 15f), "the star steak cooked");
+					Assert.True(served > 0 || OnBoarding.instance.currentBoardingID == InGameBoardingIDs.tapOnSpacePlate);
+					Tap("PlateChunk_0");
+					Assert.True(served > 0 || OnBoarding.instance.currentBoardingID == InGameBoardingIDs.dragStarSteakOnPlate);
+					Assert.StartsWith("= ", Boot.Command("drag StarSteak0 Plate1"));
+					Assert.True(served > 0 || OnBoarding.instance.currentBoardingID == InGameBoardingIDs.dragStarSteakToCustomer);
+					Assert.Equal(650, km.slab[0].GetChild(0).GetComponent<ProductManager>().productID);
+					from = km.slab[0];
+				}
+				else
+				{
+					from = BeverageManager.instance.colaTransform[0];
+					Assert.True(Boot.RunUntil(() => from.GetComponent<ProductDetails>().ID == 649 && from.GetComponent<BoxCollider>().enabled, 15f), "the neutron zing poured");
+				}
+				// Dropped once no customer walks in past the one served (a drop on the one walking would be no delivery).
+				Assert.True(Boot.RunUntil(() => !CustomerHandler.instance.Customers.Any(t => t.gameObject.activeSelf && t.GetComponent<MoveCustomer>().isComing), 10f), "the others seated");
+				Play.Drag(from.position, customer.position);
+				Assert.True(Global.IsSpaceStreetGamePlayBoardingDone, "the tutorial ends with its star steak served");
+				GameObject coin = null;
+				Assert.True(Boot.RunUntil(() => (coin = CustomerSpawnHandler.instance.coinObj.FirstOrDefault(g => g.activeSelf)) != null, 10f), "the bill's coin");
+				Play.Drag(coin.transform.position, coin.transform.position);
+				OutOfTheWay();
+			}
+			Assert.True(Boot.RunUntil(() => Play.Screen() == StateID.LevelResultState, 60f), "the level ends");
+			Assert.True(GameManager.coinsCollected >= LevelData.levelTarget[0], GameManager.coinsCollected + " coins");
+			Assert.True(Global.starsAchievedPerLevel[GameManager.levelNumber] > 0);
+		}
+
 		/// The dish on the level's plate served to the customer ordering it, once it waits; then the bill's coin.
 		static void Serve(int product)
 		{
@@ -86,7 +134,6 @@ namespace Game.Tests
 		[Theory]
 		[InlineData(12)]
 		[InlineData(13)]
-		[InlineData(14)]
 		public void KitchenWithoutTouchCode_Level1_LoadsAndTheFirstCustomerOrders(int city)
 		{
 			Play.ToLevel1(DataFolder, city);
