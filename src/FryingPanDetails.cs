@@ -118,6 +118,11 @@ public class FryingPanDetails : MonoBehaviour
 			index = dish.StartsWith("Quesadilla") ? 1 : (dish.StartsWith("ChickenSteak") ? 5 : 6);
 		}
 		if (Tapa(dish) >= 0) index = tapasAppliance[Tapa(dish)];
+		// Space street: star steak 1, grilled space crab 5, astro burrito 6 (the pans StartGameplay opens for them).
+		if (Global.cityID == 14)
+		{
+			index = dish.StartsWith("StarSteak") ? 1 : (dish.StartsWith("GrilledSpaceCrab") ? 5 : 6);
+		}
 		return UpgradeManager.applianceUpgradePerCity[Global.cityID].applianceUpgrade[index];
 	}
 
@@ -207,6 +212,27 @@ public class FryingPanDetails : MonoBehaviour
 				: (t == 2 ? km.fryingPanChickenChorizoCombination : km.fryingPanPadronPepperCombination));
 			dish.name = tapas[t] + (burnt ? "_Burnt" : "Cooked");
 			dish.GetComponent<SpriteRenderer>().sprite = sprites[ing[tapasIngredient[t]].upgradeLevel].sprite[burnt ? 2 : 1];
+		}
+		else if (Global.cityID == 14)
+		{
+			// Space street: "StarSteakCooking" becomes "StarSteak" and the star steak's level ("StarSteak0"), then
+			// "StarSteak0_Burnt"; so do "GrilledSpaceCrab" and "AstroBurrito". Sprite 0 raw, 1 cooked, 2 burnt.
+			string name = dish.name.Replace("Cooking", "");
+			int row = name.StartsWith("StarSteak") ? 0 : (name.StartsWith("GrilledSpaceCrab") ? 1 : 2);
+			SpaceStreetKitchenManager km = SpaceStreetKitchenManager.instance;
+			FryingPanIngredientsCombinations[] combination = row == 0 ? km.fryingPanStarSteakCombination : (row == 1 ? km.fryingPanGrilledSpaceCrabCombination : km.fryingPanAstroBurritoCombination);
+			if (!burnt)
+			{
+				name += ing[row].upgradeLevel;
+			}
+			dish.name = burnt ? name + "_Burnt" : name;
+			dish.GetComponent<SpriteRenderer>().sprite = combination[ing[row].upgradeLevel].sprite[burnt ? 2 : 1];
+			// The tutorial's wait for the star steak ends when it is cooked: the next hint asks for a plate.
+			if (!burnt && row == 0 && OnBoarding.instance.onBoardingPlaying && OnBoarding.instance.currentBoardingID == InGameBoardingIDs.waitForStarSteakToCook)
+			{
+				OnBoarding.instance.HideInGameOnBoarding(InGameBoardingIDs.waitForStarSteakToCook);
+				OnBoarding.instance.DisplayInGameOnBoarding(InGameBoardingIDs.tapOnSpacePlate);
+			}
 		}
 		else
 		{

@@ -196,13 +196,13 @@ public enum Apliances
 
 /// <summary>
 /// Product ids of the appetizers made by PotatoWedgesManager (the ids their customers order: the Asian dumpling 214, the
-/// Tex-Mex corn 64).
+/// Tex-Mex corn 64, the space kebab 648).
 /// </summary>
 public enum ProductListID
 {
 	frenchFries = 500,
 	corn = 64,
-	space_spaceKabab = 502,
+	space_spaceKabab = 648,
 	breakfast_pancake = 251,
 	waffle = 131,
 	sandwichSoup = 505,
