@@ -204,8 +204,8 @@ public enum ProductListID
 	space_spaceKabab,
 	breakfast_pancake,
 	waffle = 131,
-	sandwichSoup = 505,
-	asian_dumpling,
+	sandwichSoup = 187,
+	asian_dumpling = 506,
 	cornDogs,
 	MacNCheese,
 	croquette_crab
@@ -396,10 +396,15 @@ public enum SpecialItemName
 	REELBASEDGAME = 271
 }
 
+/// <summary>
+/// Sandwich street's soup and cola as customers order them. The street's products are 186 plus
+/// their slot, as DailyQuestManager reads them: the cola 186 (as BeverageManager fills it), the
+/// soup 187, the cookies 188.
+/// </summary>
 public enum CustomerOrder
 {
-	Soup = 170,
-	Soda = 171
+	Soup = 187,
+	Soda = 186
 }
 
 public enum e_SandwichKitchen

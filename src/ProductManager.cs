@@ -92,6 +92,26 @@ public class ProductManager : MonoBehaviour
 		}
 	}
 
+	/// <summary>
+	/// Sandwich street: the bread (28) first, then its fillings (cheese 29 to onion 34), while the sandwich is open
+	/// (canPutIngredients: it closes on the grill). The sandwich is the product of SandwichKitchenManager's table, or
+	/// -1 for bread alone or fillings the table lacks.
+	/// </summary>
+	public void SetPlateItemsForSandwich(int ingredientID)
+	{
+		if ((ingredientID == 28) != (ingredientIDs.Count == 0) || isItemPrepared)
+		{
+			matched = false;
+			added = false;
+			return;
+		}
+		if (AddIngredient(ingredientID, null))
+		{
+			int product;
+			productID = SandwichKitchenManager.instance.productIDsDictionary.TryGetValue(spriteName, out product) ? product : -1;
+		}
+	}
+
 	public void SetPlateItemsForBreakfastStreet(int ingredientID)
 	{
 		AddIngredient(ingredientID, BreakfastKitchenManager.instance.productIDsDictionary);
