@@ -92,11 +92,11 @@ public class FryingPanDetails : MonoBehaviour
 		}
 	}
 
-	// The appliance that cooks the dish: pasta street red sauce 1, white sauce 5; BBQ street's pork chop pans 0; cod pans 3.
+	// The appliance that cooks the dish: pasta street red sauce 1, white sauce 5; BBQ street's pork chop pans 0; sandwich street's grills ("Item") 1; cod pans 3.
 	ApplianceUpgrade Appliance()
 	{
 		string dish = transform.GetChild(0).name;
-		int index = dish.StartsWith("Ingredient5") ? 5 : (dish.StartsWith("Ingredient1") ? 1 : (dish.StartsWith("PorkChop") ? 0 : 3));
+		int index = dish.StartsWith("Ingredient5") ? 5 : (dish.StartsWith("Ingredient1") || dish.Equals("Item") ? 1 : (dish.StartsWith("PorkChop") ? 0 : 3));
 		return UpgradeManager.applianceUpgradePerCity[Global.cityID].applianceUpgrade[index];
 	}
 
@@ -143,6 +143,12 @@ public class FryingPanDetails : MonoBehaviour
 				OnBoarding.instance.HideInGameOnBoarding(InGameBoardingIDs.porkChopCooking);
 				OnBoarding.instance.DisplayInGameOnBoarding(InGameBoardingIDs.tapOnPlate);
 			}
+		}
+		else if (dish.name.Equals("Item"))
+		{
+			// A sandwich on the grill: toasted it is ready to serve, burnt it is served to no one.
+			dish.GetComponent<ProductManager>().isItemPrepared = !burnt;
+			SandwichKitchenManager.instance.ShowSandwichLayers(dish, burnt);
 		}
 		else
 		{

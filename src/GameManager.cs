@@ -300,6 +300,11 @@ public class GameManager : MonoBehaviour
                 else if (phase == 1) BakeryKitchenManager.instance.OnMouseDragCustom();
                 else BakeryKitchenManager.instance.OnMouseUpCustom();
                 break;
+            case 4:
+                if (phase == 0) SandwichKitchenManager.instance.OnMouseDownCustom();
+                else if (phase == 1) SandwichKitchenManager.instance.OnMouseDragCustom();
+                else SandwichKitchenManager.instance.OnMouseUpCustom();
+                break;
             case 6:
                 if (phase == 0) BBQKitchenManager.instance.OnMouseDownCustom();
                 else if (phase == 1) BBQKitchenManager.instance.OnMouseDragCustom();

@@ -65,12 +65,23 @@ public partial class SandwichKitchenManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Counts the city's ingredients, products and appliances that unlock up to this level, each
-    /// once (the highest level counted is kept per city).
+    /// Unlocks the sandwich street's items up to this level (CustSupport's sandwich unlocks set the
+    /// flags StartGameplay reads and count each item once), then lays out what they open: the soup
+    /// pot with its raw soup at the soup's upgrade level and its bowls' plates.
     /// </summary>
     public void CheckForItemUnlocking(int levelNo)
     {
-        Global.totalNumberOfItemsUnlocked += KitchenUnlocks.CountNewUnlocks(levelNo);
+        CustSupport.CheckForItemUnlockingSandwich(Global.cityID, levelNo);
+
+        if (Global.SoupUnlocked != 0)
+        {
+            soupPot.SetActive(true);
+            appetizerRaw[UpgradeManager.productUpgradePerCity[Global.cityID].productUpgrade[1].upgradeLevel].SetActive(true);
+            for (int i = 0; i < appetizerPlates.Length; i++)
+            {
+                appetizerPlates[i].SetActive(true);
+            }
+        }
     }
 
     public void StartPreparingMainBeverage()
