@@ -75,11 +75,10 @@ namespace Host
 			PartsDrinks(23, 1700f, 330f);
 		}
 
-		/// Cities 3 and 5 (cityID 2 and 4): their managers have no tap handlers yet (no OnMouse* code, GameManager hands
-		/// them no taps), so their kitchens only get what Awake/Start/StartGameplay need: every list of kitchen objects filled
-		/// with blank sprites (each with an "Item" for its dish), the bin and the drink machines.
+		/// City 3 (cityID 2): its manager has no tap handlers yet (no OnMouse* code, GameManager hands it no taps), so its
+		/// kitchen only gets what Awake/Start/StartGameplay need: every list of kitchen objects filled with blank sprites
+		/// (each with an "Item" for its dish), the bin and the drink machines.
 		static partial void Maxicon(GameObject kitchen, GameObject level, CustomerHandler ch) { PartsBlank(kitchen, ch, 63); }
-		static partial void Sandwich(GameObject kitchen, GameObject level, CustomerHandler ch) { PartsBlank(kitchen, ch, 171); }
 
 		/// City 4 (cityID 3): cake bases tapped onto plates (square cakes on plates 1-3, round on 4-6), butter cream,
 		/// glaze and fruit dragged onto them, the plate dragged into an oven; once baked, the cake dragged from the oven
@@ -189,6 +188,112 @@ namespace Host
 				b.GetComponent<ProductDetails>().ID = id;
 				return b;
 			})).ToArray();
+		}
+
+		/// City 5 (cityID 4): the bread tapped onto a plate, the fillings dragged onto it, the plate dragged onto a grill;
+		/// once toasted, the sandwich dragged from the grill (or a plate it was moved to) to the customer. Cola from the
+		/// machines, soup from the soup pot (PotatoWedgesManager), cookies from the tray (SpecialItem2).
+		static partial void Sandwich(GameObject kitchen, GameObject level, CustomerHandler ch)
+		{
+			SandwichKitchenManager km = kitchen.GetComponent<SandwichKitchenManager>();
+			km.inputType = InputType.SelectAndPut;
+			km.resultScreen = Wiring.Get<LevelResultState>().resultScreen;
+			km.scaleCustomers = Scales(ch);
+			km.deliveryItemOrignalScale = Enumerable.Repeat(1f, 8).ToArray();
+			PartsBin(kitchen, out km.dustbin);
+
+			// Four plates, opened by the upgrade; the sandwich ("Item") draws its bottom bread, a layer a filling.
+			km.slab = Plates(kitchen, 4, 150f, out km.slabLock, out km.plateParticleObject);
+			foreach (Transform plate in km.slab)
+				PartsSandwich(plate.GetChild(0).gameObject);
+
+			// Three grills (FryingPanDetails) on their stand, locked until the upgrade opens them; the sandwich on one is
+			// tapped (in front of the grill).
+			GameObject stand = Wiring.Child(kitchen, "GrillStand", typeof(SpriteRenderer));
+			km.fryingPanParentObj = stand.transform;
+			km.fryingPan = new Transform[3];
+			km.fryingPanLock = new Transform[3];
+			for (int i = 0; i < 3; i++)
+			{
+				float x = 160f + 400f * i;
+				GameObject grill = PartsTarget(stand, "Grill" + (i + 1), x, 400f, typeof(FryingPanDetails));
+				grill.GetComponent<FryingPanDetails>().enabled = false;
+				GameObject item = Wiring.Child(grill, "Item", typeof(SpriteRenderer), typeof(ProductManager));
+				item.AddComponent<BoxCollider>().size = new Vector3(120f, 120f, 1f);
+				item.transform.position = new Vector3(x, 400f, -1f);
+				PartsSandwich(item);
+				grill.SetActive(false);
+				km.fryingPan[i] = grill.transform;
+				km.fryingPanLock[i] = Wiring.Child(stand, "GrillLock" + (i + 1)).transform;
+			}
+
+			// The bread and the fillings on the counter, one per upgrade level, named with it; StartGameplay shows the
+			// bread, the cheese and the fillings unlocked.
+			GameObject[][] chunks;
+			PartsChunks(kitchen, "Bread_", 28, 1150f, 80f, 1, out chunks);
+			km.breadChunk = chunks.Select(o => new IngredientChunk { obj = o }).ToArray();
+			km.cheese = PartsChunks(kitchen, "Cheese_", 29, 1290f, 80f, 1, out chunks);
+			km.cheeseChunk = chunks.Select(o => new IngredientChunk { obj = o }).ToArray();
+			km.avocado = PartsChunks(kitchen, "Avocado_", 30, 1430f, 80f, 1, out chunks);
+			km.avocadoChunk = chunks.Select(o => new IngredientChunk { obj = o }).ToArray();
+			km.tomato = PartsChunks(kitchen, "Tomato_", 31, 1150f, 210f, 1, out chunks);
+			km.tomatoChunk = chunks.Select(o => new IngredientChunk { obj = o }).ToArray();
+			km.lettuce = PartsChunks(kitchen, "Lettuce_", 32, 1290f, 210f, 1, out chunks);
+			km.lettuceChunk = chunks.Select(o => new IngredientChunk { obj = o }).ToArray();
+			km.ham = PartsChunks(kitchen, "Ham_", 33, 1430f, 210f, 1, out chunks);
+			km.hamChunk = chunks.Select(o => new IngredientChunk { obj = o }).ToArray();
+			km.onion = PartsChunks(kitchen, "Onion_", 34, 1150f, 340f, 1, out chunks);
+			km.onionChunk = chunks.Select(o => new IngredientChunk { obj = o }).ToArray();
+
+			// The soup pot (PotatoWedgesManager), shown once the soup is unlocked: the raw soup tapped starts it, the soups
+			// ("Appetizer") come out into their bowls (as many as its capacity).
+			PotatoWedgesManager pw = Wiring.Get<PotatoWedgesManager>();
+			km.soupPot = PartsInactive(Wiring.Child(pw.gameObject, "SoupPot", typeof(SpriteRenderer)));
+			km.appetizerRaw = Enumerable.Range(0, 8).Select(l => PartsInactive(CityScene.Tappable(kitchen, "Appetizer_Raw", 1850f, 400f))).ToArray();
+			km.appetizerPlates = Enumerable.Range(0, 3).Select(i => PartsInactive(Wiring.Child(pw.gameObject, "SoupBowl" + (i + 1), typeof(SpriteRenderer)))).ToArray();
+			pw.raw = km.appetizerRaw.Select(a => a.GetComponent<SpriteRenderer>()).ToArray();
+			pw.potatoWedges = km.appetizerPlates.Select((p, i) => PartsInactive(CityScene.Tappable(p, "Appetizer", 1560f, 330f - 130f * i, typeof(ProductDetails)))).ToArray();
+
+			// The cookies tray (SpecialItem2) is tapped as "SpecialItem Parent"; its children are the cookies (ProductDetails
+			// 188), the shadows lie beside it.
+			SpecialItem2 si = Wiring.Get<SpecialItem2>();
+			si.gameObject.name = "SpecialItem Parent";
+			si.transform.position = new Vector3(1850f, 650f, 0f);
+			km.cookiesTray = si.gameObject.AddComponent<BoxCollider>();
+			km.cookiesTray.size = new Vector3(150f, 150f, 1f);
+			si.specialItem2SpriteRenderer = Enumerable.Range(0, 8).Select(i =>
+			{
+				GameObject cookies = Wiring.Child(si.gameObject, "Cookies" + i, typeof(SpriteRenderer), typeof(ProductDetails));
+				cookies.transform.position = si.transform.position;
+				cookies.GetComponent<ProductDetails>().ID = 188;
+				cookies.GetComponent<ProductDetails>().price = Products.sandwichCookiesBasePrice;
+				return cookies.GetComponent<SpriteRenderer>();
+			}).ToArray();
+			si.shadowObj = Enumerable.Range(0, 8).Select(i => Wiring.Child(kitchen, "CookiesShadow" + i)).ToArray();
+			// The piece taken is None in the scene (InspectorNone clears it); set, it gets no placeholder among the cookies.
+			si.selectedPeace = si.transform;
+
+			PartsDrinks(186, 1700f, 330f);
+			// The cookies' order bubble, beside those of the levels' orders.
+			GameObject bubbles = ch.item[0].transform.parent.gameObject;
+			GameObject bubble = Wiring.Child(bubbles, "188", typeof(SpriteRenderer), typeof(ProductDetails));
+			bubble.GetComponent<ProductDetails>().ID = 188;
+			ch.item = ch.item.Concat(new[] { bubble }).ToArray();
+		}
+
+		/// A sandwich's holder's "Item" (inactive until the bread is put on it): it draws the bottom bread, and has a layer
+		/// (IngredientDetails) a filling: cheese 29, avocado 30, tomato 31, lettuce 32, ham 33, onion 34, and the top bread
+		/// 28 it is closed with on the grill.
+		static void PartsSandwich(GameObject item)
+		{
+			string[] layers = { "Cheese", "Avocado", "Tomato", "Lettuce", "Ham", "Onion", "Bread" };
+			for (int l = 0; l < layers.Length; l++)
+			{
+				GameObject layer = Wiring.Child(item, layers[l], typeof(SpriteRenderer), typeof(IngredientDetails));
+				layer.GetComponent<IngredientDetails>().ID = l < 6 ? 29 + l : 28;
+				layer.SetActive(false);
+			}
+			item.SetActive(false);
 		}
 
 		/// A cake's holder (plate or oven): its "Item" (inactive until a base is put on it) draws the base, and has a

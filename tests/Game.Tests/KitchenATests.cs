@@ -8,8 +8,8 @@ namespace Game.Tests
 {
 	/// <summary>
 	/// Level 1 of the cities 2-5 (Global.cityID 1-4) from a fresh data folder, on the kitchens the host lays out
-	/// (Host.CityKitchens.A): the pizza and bakery cities played with their touch code; the others (whose managers have
-	/// no tap handlers) started, their customers coming in.
+	/// (Host.CityKitchens.A): the pizza, bakery and sandwich cities played with their touch code; the other (whose
+	/// manager has no tap handlers) started, its customers coming in.
 	/// </summary>
 	public class KitchenATests : EngineTest
 	{
@@ -109,10 +109,56 @@ namespace Game.Tests
 			Play.Drag(coin.transform.position, coin.transform.position);
 		}
 
-		/// Maxicon, sandwich: the kitchen wakes and runs, and the first customer comes in and orders.
+		/// Sandwich, a fresh player serving level 1's orders as they come: the bread tapped onto a plate, the cheese (and
+		/// for 140 the avocado) dragged onto it, the plate onto the grill; once toasted, the sandwich dragged from the grill
+		/// to the customer. The cola (186) from a machine. Every bill's coin is tapped, and the level ends won, with stars.
+		[Fact]
+		public void Sandwich_Level1_TheSandwichesAndTheColaAreServed_TheLevelIsWon()
+		{
+			Play.ToLevel1(DataFolder, 4);
+			ToastAndServe(133, "Cheese_0");
+			Transform customer = null;
+			GameObject cup = null;
+			Assert.True(Boot.RunUntil(() => (customer = Play.Ordering(186)) != null
+				&& (cup = BeverageManager.instance.colaDispencer.Select(d => d.gameObject).FirstOrDefault(g => g.activeInHierarchy && g.GetComponent<BoxCollider>().enabled)) != null, 40f), "the cola's customer waits, a cola ready");
+			ServeTo(cup.transform.position, customer);
+			ToastAndServe(140, "Cheese_0", "Avocado_0");
+			ToastAndServe(140, "Cheese_0", "Avocado_0");
+			Assert.True(Boot.RunUntil(() => Play.Screen() == StateID.LevelResultState, 20f), "the result screen");
+			Assert.True(CustomerHandler.instance.customerDetails.All(c => c.IsServed));
+			Assert.True(Global.starsAchievedPerLevel[GameManager.levelNumber] > 0, "won with stars");
+		}
+
+		/// Once the customer ordering it waits: the bread tapped onto the first plate, the fillings dragged onto it, the
+		/// plate onto the first grill; the toasted sandwich dragged from the grill to the customer, then the bill's coin.
+		static void ToastAndServe(int order, params string[] fillings)
+		{
+			Transform customer = null;
+			Assert.True(Boot.RunUntil(() => (customer = Play.Ordering(order)) != null, 40f), "the customer ordering " + order + " waits");
+			Assert.StartsWith("= ", Boot.Command("tap Bread_0"));
+			foreach (string filling in fillings)
+				Assert.StartsWith("= ", Boot.Command("drag " + filling + " Plate1"));
+			Assert.Equal(order, SandwichKitchenManager.instance.slab[0].GetChild(0).GetComponent<ProductManager>().productID);
+			Assert.StartsWith("= ", Boot.Command("drag Plate1 Grill1"));
+			Transform grill = SandwichKitchenManager.instance.fryingPan[0];
+			Assert.True(Boot.RunUntil(() => grill.GetChild(0).GetComponent<ProductManager>().isItemPrepared, 20f), "the sandwich toasted");
+			ServeTo(grill.position, customer);
+		}
+
+		/// Dragged from there to the customer, once no other customer walks by (in front of the counter), then the bill's
+		/// coin tapped.
+		static void ServeTo(Vector3 from, Transform customer)
+		{
+			Boot.RunUntil(() => CustomerHandler.instance.Customers.All(t => !t.gameObject.activeSelf || (!t.GetComponent<MoveCustomer>().isComing && !t.GetComponent<MoveCustomer>().isGoing)), 10f);
+			Play.Drag(from, customer.position);
+			GameObject coin = null;
+			Assert.True(Boot.RunUntil(() => (coin = CustomerSpawnHandler.instance.coinObj.FirstOrDefault(g => g.activeSelf)) != null, 10f), "the bill's coin");
+			Play.Drag(coin.transform.position, coin.transform.position);
+		}
+
+		/// Maxicon: the kitchen wakes and runs, and the first customer comes in and orders.
 		[Theory]
 		[InlineData(2)]
-		[InlineData(4)]
 		public void Level1_KitchenStartsAndCustomersOrder(int city)
 		{
 			Play.ToLevel1(DataFolder, city);
