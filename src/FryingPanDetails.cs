@@ -102,13 +102,14 @@ public class FryingPanDetails : MonoBehaviour
 		return System.Array.FindIndex(tapas, t => dish.StartsWith(t));
 	}
 
-	// The appliance that cooks the dish: pasta street red sauce 1, white sauce 5; BBQ street's pork chop pans 0; cod pans 3;
+	// The appliance that cooks the dish: pasta street red sauce 1, white sauce 5; BBQ street's pork chop pans 0; sandwich
+	// street's grills ("Item") 1; cod pans 3;
 	// Asian street tofu 1, fish 2, steak 3; breakfast street's egg pans 1, bacon pans 5, sausage pans 7; Tex-Mex
 	// quesadilla 1, chicken steak 5, chimichanga 6; tapas street's as above.
 	ApplianceUpgrade Appliance()
 	{
 		string dish = transform.GetChild(0).name;
-		int index = dish.StartsWith("Ingredient5") ? 5 : (dish.StartsWith("Ingredient1") || dish.StartsWith("Tofu") ? 1 : (dish.StartsWith("Fish") ? 2 : (dish.StartsWith("PorkChop") ? 0 : 3)));
+		int index = dish.StartsWith("Ingredient5") ? 5 : (dish.StartsWith("Ingredient1") || dish.StartsWith("Tofu") || dish.Equals("Item") ? 1 : (dish.StartsWith("Fish") ? 2 : (dish.StartsWith("PorkChop") ? 0 : 3)));
 		if (Global.cityID == 7)
 		{
 			index = dish.StartsWith("Egg") ? 1 : (dish.StartsWith("Bacon") ? 5 : 7);
@@ -233,6 +234,12 @@ public class FryingPanDetails : MonoBehaviour
 				OnBoarding.instance.HideInGameOnBoarding(InGameBoardingIDs.waitForStarSteakToCook);
 				OnBoarding.instance.DisplayInGameOnBoarding(InGameBoardingIDs.tapOnSpacePlate);
 			}
+		}
+		else if (dish.name.Equals("Item"))
+		{
+			// A sandwich on the grill: toasted it is ready to serve, burnt it is served to no one.
+			dish.GetComponent<ProductManager>().isItemPrepared = !burnt;
+			SandwichKitchenManager.instance.ShowSandwichLayers(dish, burnt);
 		}
 		else
 		{

@@ -205,7 +205,7 @@ public enum ProductListID
 	space_spaceKabab = 648,
 	breakfast_pancake = 251,
 	waffle = 131,
-	sandwichSoup = 505,
+	sandwichSoup = 187,
 	asian_dumpling = 214,
 	cornDogs = 507,
 	MacNCheese,
@@ -397,10 +397,15 @@ public enum SpecialItemName
 	REELBASEDGAME = 271
 }
 
+/// <summary>
+/// Sandwich street's soup and cola as customers order them. The street's products are 186 plus
+/// their slot, as DailyQuestManager reads them: the cola 186 (as BeverageManager fills it), the
+/// soup 187, the cookies 188.
+/// </summary>
 public enum CustomerOrder
 {
-	Soup = 170,
-	Soda = 171
+	Soup = 187,
+	Soda = 186
 }
 
 public enum e_SandwichKitchen

@@ -93,6 +93,26 @@ public class ProductManager : MonoBehaviour
 	}
 
 	/// <summary>
+	/// Sandwich street: the bread (28) first, then its fillings (cheese 29 to onion 34), while the sandwich is open
+	/// (canPutIngredients: it closes on the grill). The sandwich is the product of SandwichKitchenManager's table, or
+	/// -1 for bread alone or fillings the table lacks.
+	/// </summary>
+	public void SetPlateItemsForSandwich(int ingredientID)
+	{
+		if ((ingredientID == 28) != (ingredientIDs.Count == 0) || isItemPrepared)
+		{
+			matched = false;
+			added = false;
+			return;
+		}
+		if (AddIngredient(ingredientID, null))
+		{
+			int product;
+			productID = SandwichKitchenManager.instance.productIDsDictionary.TryGetValue(spriteName, out product) ? product : -1;
+		}
+	}
+
+	/// <summary>
 	/// Breakfast street: a plate takes each of the egg (51), fried tomatoes (52), toast (53), bacon (54), sausage (55)
 	/// and baked beans (56) once, in any order, and shows its layer (the child with that ingredient id, if any); the
 	/// dish is the product of BreakfastKitchenManager's table, or -1 if none.
