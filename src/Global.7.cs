@@ -198,7 +198,9 @@ public partial class Global
     public static bool isCollectTipFromEveryCustomer;
     public static string getAccountPermissionStatus;
     public static int gemValueForDataLossReward;
-    public static float traverseBackSpeed = 20f;
+    // Units a second at which a dropped item slides back; the scenes measure in screen pixels, so it crosses the
+    // counter in under a second.
+    public static float traverseBackSpeed = 2000f;
     public static bool skipMaintenance;
     public static int upgradeCostForMission;
     public static double udidForAmazonaPart4;
