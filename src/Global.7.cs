@@ -23,8 +23,8 @@ public partial class Global
     public const int currySauceID = 586;
     public const int mustardSauceID = 587;
     public const int schorleID = 588;
-    public const int blackForestWithCherryID = 589;
-    public const int fonduePlateWithChocolateID = 592;
+    public const int blackForestWithCherryID = 592;
+    public const int fonduePlateWithChocolateID = 589;
     public const int croquetteID = 630;
     public const int bechamelSauceID = 631;
     public const int calamariID = 632;

@@ -288,14 +288,16 @@ public enum BubbleTeaDeliveryItems
 }
 
 /// <summary>
-/// Alpine street product ids and its serve buttons.
+/// Alpine street product ids and its serve buttons. The potato skins alone are 582 (as the levels order them), with
+/// their dipping sauces 593-599 (ProductManager's alpineDishes); the schorle 588 (the levels' drink), the fondue 589
+/// and the black forest cake 592 (the dessert CustomerHandler offers).
 /// </summary>
 public class FoodCategoryAndIDs
 {
 	public enum FoodIDs
 	{
-		DippingPlatter = 300,
-		DippingPlatter2,
+		DippingPlatter = 582,
+		DippingPlatter2 = 593,
 		DippingPlatter3,
 		DippingPlatter4,
 		DippingPlatter5,
@@ -303,9 +305,9 @@ public class FoodCategoryAndIDs
 		DippingPlatter7,
 		DippingPlatter8,
 		PremiumDippingPlatter,
-		Gespritzter,
-		Cocktail,
-		BlackForestCake
+		Gespritzter = 588,
+		Cocktail = 589,
+		BlackForestCake = 592
 	}
 
 	public enum ServeButtons
