@@ -75,12 +75,13 @@ public partial class AlpineKitchenManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Counts the city's ingredients, products and appliances that unlock up to this level, each
-    /// once (the highest level counted is kept per city).
+    /// Unlocks the city's items this level reaches, each once (the schorle, the fondue, the black
+    /// forest cake, mustard, sauerkraut, rosti, cheese and curry sauce, as
+    /// CustSupport.CheckForItemUnlockingAlpineStreet sets their flags), which StartGameplay lays out.
     /// </summary>
     public void CheckForItemUnlocking(int levelNo)
     {
-        Global.totalNumberOfItemsUnlocked += KitchenUnlocks.CountNewUnlocks(levelNo);
+        CustSupport.CheckForItemUnlockingAlpineStreet(Global.cityID, levelNo);
     }
 
     /// <summary>

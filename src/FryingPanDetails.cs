@@ -93,7 +93,8 @@ public class FryingPanDetails : MonoBehaviour
 	}
 
 	// The appliance that cooks the dish: pasta street red sauce 1, white sauce 5; BBQ street's pork chop pans 0; cod pans 3;
-	// Asian street tofu 1, fish 2, steak 3; breakfast street's egg pans 1, bacon pans 5, sausage pans 7.
+	// Asian street tofu 1, fish 2, steak 3; breakfast street's egg pans 1, bacon pans 5, sausage pans 7; alpine street's
+	// sausage pans 0, rosti pans 5.
 	ApplianceUpgrade Appliance()
 	{
 		string dish = transform.GetChild(0).name;
@@ -101,6 +102,10 @@ public class FryingPanDetails : MonoBehaviour
 		if (Global.cityID == 7)
 		{
 			index = dish.StartsWith("Egg") ? 1 : (dish.StartsWith("Bacon") ? 5 : 7);
+		}
+		else if (Global.cityID == 12)
+		{
+			index = dish.StartsWith("Rosti") ? 5 : 0;
 		}
 		return UpgradeManager.applianceUpgradePerCity[Global.cityID].applianceUpgrade[index];
 	}
@@ -170,6 +175,22 @@ public class FryingPanDetails : MonoBehaviour
 			int lvl = ing[kind == "Egg" ? 0 : (kind == "Bacon" ? 3 : 4)].upgradeLevel;
 			dish.name = kind + (burnt ? "_Burnt" : "Cooked");
 			dish.GetComponent<SpriteRenderer>().sprite = combination[lvl].sprite[burnt ? 2 : 1];
+		}
+		else if (Global.cityID == 12)
+		{
+			// Alpine street: sprite 0 raw, 1 cooked, 2 burnt of the sausage's or rosti's combination at its ingredient's
+			// level (ingredients 0 and 6).
+			AlpineKitchenManager km = AlpineKitchenManager.instance;
+			string kind = dish.name.StartsWith("Rosti") ? "Rosti" : "Sausage";
+			FryingPanIngredientsCombinations[] combination = kind == "Rosti" ? km.fryingPanRostiCombination : km.fryingPanSausageCombination;
+			dish.name = kind + (burnt ? "_Burnt" : "Cooked");
+			dish.GetComponent<SpriteRenderer>().sprite = combination[ing[kind == "Rosti" ? 6 : 0].upgradeLevel].sprite[burnt ? 2 : 1];
+			// The bratwurst tutorial's wait for the sausage ends when it is roasted: the next hint asks for a plate.
+			if (!burnt && OnBoarding.instance.onBoardingPlaying && OnBoarding.instance.currentBoardingID == InGameBoardingIDs.WaitUntilItIsRoasted)
+			{
+				OnBoarding.instance.HideInGameOnBoarding(InGameBoardingIDs.WaitUntilItIsRoasted);
+				OnBoarding.instance.DisplayInGameOnBoarding(InGameBoardingIDs.TapHereOnPlate);
+			}
 		}
 		else
 		{

@@ -330,6 +330,11 @@ public class GameManager : MonoBehaviour
                 else if (phase == 1) FishAndChipsKitchenManager.instance.OnMouseDragCustom();
                 else FishAndChipsKitchenManager.instance.OnMouseUpCustom();
                 break;
+            case 12:
+                if (phase == 0) AlpineKitchenManager.instance.OnMouseDownCustom();
+                else if (phase == 1) AlpineKitchenManager.instance.OnMouseDragCustom();
+                else AlpineKitchenManager.instance.OnMouseUpCustom();
+                break;
         }
     }
 

@@ -299,10 +299,50 @@ public class ProductManager : MonoBehaviour
 		SetProduct(productId);
 	}
 
+	/// <summary>
+	/// Alpine street's potato oven fills its plates (PotatoOven passes 92) with potato skins, ingredient 90: the dipping
+	/// platter, which takes the sauces after it.
+	/// </summary>
 	public void SetPlateItemsForAlpineStreet(int productId)
 	{
-		SetProduct(productId);
+		Reset();
+		SetPlateItemsForAlpine(90);
+		isItemPrepared = true;
 	}
+
+	/// <summary>
+	/// Alpine street: a plate takes each ingredient once and shows its layer (the child with that ingredient id, if any);
+	/// the dish is the product of alpineDishes, or -1 if none.
+	/// </summary>
+	public void SetPlateItemsForAlpine(int ingredientID)
+	{
+		if (AddIngredient(ingredientID, null))
+		{
+			foreach (Transform layer in transform)
+			{
+				IngredientDetails details = layer.GetComponent<IngredientDetails>();
+				if (details != null && details.ID == ingredientID) layer.gameObject.SetActive(true);
+			}
+			int product;
+			productID = alpineDishes.TryGetValue(spriteName, out product) ? product : -1;
+		}
+	}
+
+	/// <summary>
+	/// Alpine street's dishes (the ids AlpineKitchenManager's CheckProduct takes for plates), of its ingredients (sausage
+	/// 88, pretzel bun 89, potato skins 90, ketchup 91, mustard 92, sauerkraut 93, rosti 94, cheese 95, curry sauce 96):
+	/// the bratwurst, a sausage in a pretzel bun, is 581, with ketchup 580 (level 1's tutorial dish), with sauerkraut
+	/// 584; the rosti with cheese 583; the potato skins alone the first dipping platter (582), with the dipping sauces
+	/// the next seven.
+	/// </summary>
+	static readonly Dictionary<string, int> alpineDishes = new Dictionary<string, int>()
+	{
+		{ "88,89,", 581 }, { "88,89,91,", 580 }, { "88,89,93,", 584 }, { "94,95,", 583 },
+		{ "90,", (int)FoodCategoryAndIDs.FoodIDs.DippingPlatter }, { "90,91,", (int)FoodCategoryAndIDs.FoodIDs.DippingPlatter2 },
+		{ "90,92,", (int)FoodCategoryAndIDs.FoodIDs.DippingPlatter3 }, { "90,96,", (int)FoodCategoryAndIDs.FoodIDs.DippingPlatter4 },
+		{ "90,91,92,", (int)FoodCategoryAndIDs.FoodIDs.DippingPlatter5 }, { "90,91,96,", (int)FoodCategoryAndIDs.FoodIDs.DippingPlatter6 },
+		{ "90,92,96,", (int)FoodCategoryAndIDs.FoodIDs.DippingPlatter7 }, { "90,91,92,96,", (int)FoodCategoryAndIDs.FoodIDs.DippingPlatter8 }
+	};
 
 	void SetProduct(int productId)
 	{
