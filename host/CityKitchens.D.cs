@@ -171,9 +171,12 @@ namespace Host
 			}).ToArray();
 		}
 
-		/// City 13 (cityID 12): sausages and rosti in pans, pretzel buns and sauces on plates. Its manager has no
-		/// touch handlers in the game's code (only StartGameplay and CheckProduct), so the level loads and its
-		/// customers come and order, but nothing can be made or served.
+		/// City 13 (cityID 12): the sausage maker's raw sausages roasted in pans, grated potato fried into rosti in the
+		/// rosti pans; plates from the stack take the pretzel bun, the sausage or rosti, the sauces (ketchup, mustard,
+		/// curry), sauerkraut and cheese (the layers under "Item" by ingredient: sausage 88, bun 89, ketchup 91, mustard
+		/// 92, sauerkraut 93, rosti 94, cheese 95, curry 96). The potato oven fills its own plates with potato skins (90),
+		/// which take the dipping sauces; the schorle, the fondue and the black forest cake (SpecialItem2) are handed over.
+		/// The rows from the bottom: the counter, the pans and raw sausages, the plates; the bin right of the coins.
 		static partial void Alpine(GameObject kitchen, GameObject level, CustomerHandler ch)
 		{
 			GameObject k = kitchen;
@@ -181,18 +184,127 @@ namespace Host
 			km.inputType = InputType.SelectAndPut;
 			km.resultScreen = Wiring.Get<LevelResultState>().resultScreen;
 			km.scaleCustomers = Scales(ch);
+			km.deliveryItemOrignalScale = new[] { 0.5f, 0.4f, 0.4f, 0.4f };
 			GameObject[] particles;
-			km.slab = Plates(k, 4, 300f, out km.slabLock, out particles);
+			km.slab = Plates(k, 4, 370f, out km.slabLock, out particles);
 			km.plateParticleObject = particles;
-			km.fryingPan = Pans(k, 4, 520f, out km.fryingPanParentObj);
+			string[] layers = { "Sausage", "PretzelBun", "Ketchup", "Mustard", "Sauerkraut", "Rosti", "Cheese", "Curry" };
+			int[] layerIDs = { 88, 89, 91, 92, 93, 94, 95, 96 };
+			foreach (Transform plate in km.slab)
+			{
+				// The drop box reaches up over the held item, clear of the pans below and the coins above.
+				plate.GetComponent<BoxCollider>().size = new Vector3(200f, 150f, 1f);
+				plate.GetComponent<BoxCollider>().center = new Vector3(0f, 25f, 0f);
+				for (int i = 0; i < layers.Length; i++)
+				{
+					GameObject layer = Wiring.Child(plate.GetChild(0).gameObject, layers[i], typeof(SpriteRenderer), typeof(IngredientDetails));
+					layer.GetComponent<IngredientDetails>().ID = layerIDs[i];
+					layer.SetActive(false);
+				}
+			}
+			// Sausage pans (their dish the sausage, 88) and rosti pans (94), each dish child 0 of its pan.
+			km.fryingPan = AlpinePans(k, "FryingPans", 4, 300f, 88, out km.fryingPanParentObj);
+			km.rostiPan = AlpinePans(k, "RostiPans", 3, 900f, 94, out km.rostiPanParentObj);
+			km.sausageRaw = Enumerable.Range(0, 3).Select(i => CityScene.Tappable(k, "SausageRaw" + i, 1300f + 130f * i, 210f)).ToArray();
+			foreach (GameObject raw in km.sausageRaw) raw.SetActive(false);
 			km.autoCookerImage = Wiring.Child(k, "AutoCookerImage", typeof(SpriteRenderer));
-			// Sauces and buns: the bottle or bun on the tray (obj 0) and the one picked up (obj 1) of each level.
-			km.ketchupChunk = Chunks(k, "Ketchup_", 2, 1700f, 300f);
-			km.mustardChunk = Chunks(k, "Mustard_", 2, 1850f, 300f);
-			km.curryChunk = Chunks(k, "Curry_", 2, 1700f, 160f);
-			km.pretzelBunChunk = Chunks(k, "PretzelBun_", 2, 100f, 160f);
-			km.plateChunk = Chunks(k, "PlateChunk_", 1, 100f, 300f);
+			// The counter: plate stack, pretzel buns, the sauces (the bottle on the tray, obj 0, and the one poured, obj 1),
+			// cheese, sauerkraut (its tray and the spoonful, obj 1), grated potato, one object (or pair) per upgrade level.
+			km.plateChunk = Chunks(k, "PlateChunk_", 1, 100f, 80f);
+			km.pretzelBunChunk = Chunks(k, "PretzelBun_", 2, 230f, 80f);
+			foreach (IngredientChunk c in km.pretzelBunChunk) foreach (GameObject bun in c.obj) bun.AddComponent<IngredientDetails>().ID = 89;
+			km.ketchupChunk = Chunks(k, "Ketchup_", 2, 360f, 80f, 91);
+			km.mustardChunk = Chunks(k, "Mustard_", 2, 490f, 80f, 92);
+			km.curryChunk = Chunks(k, "Curry_", 2, 620f, 80f, 96);
+			km.cheeseChunk = Chunks(k, "Cheese_", 1, 750f, 80f, 95);
+			foreach (IngredientChunk c in km.cheeseChunk) c.obj[0].AddComponent<IngredientDetails>().ID = 95;
+			km.sauerkrautChunk = Chunks(k, "Sauerkraut_", 2, 880f, 80f, 93);
+			km.rostiChunk = Chunks(k, "Rosti_", 1, 1010f, 80f);
+			// The schorle of each upgrade level on its own tray (the tray is what StartGameplay shows); the fondue plates,
+			// the chocolate their child.
+			km.schorleChunk = Enumerable.Range(0, 4).Select(l =>
+			{
+				GameObject tray = Wiring.Child(k, "SchorleTray" + l);
+				tray.SetActive(false);
+				return CityScene.Tappable(tray, "Schorle_" + l, 1140f, 80f, typeof(ProductDetails));
+			}).ToArray();
+			km.chocolateFondueChunk = Enumerable.Range(0, 4).Select(l =>
+			{
+				GameObject fondue = CityScene.Tappable(k, "Fondue_" + l, 1270f, 80f, typeof(ProductDetails));
+				Wiring.Child(fondue, "Chocolate", typeof(SpriteRenderer));
+				fondue.SetActive(false);
+				return fondue;
+			}).ToArray();
+			// A schorle's order bubble shows the glass on itself and on its child 0.
+			foreach (GameObject b in ch.item.Where(b => b.GetComponent<ProductDetails>().ID == 588))
+				Wiring.Child(b, "Glass", typeof(SpriteRenderer));
+			km.sausageMaker = CityScene.Tappable(k, "SausageMaker", 1400f, 80f);
+			// The potato oven (tapped to bake) and its plates, each holding the potato skins (child 0 "PotatoSkins", the
+			// dipping sauces its children 0-2, the potato skins child 3).
+			GameObject oven = CityScene.Tappable(k, "PotatoOven", 1530f, 80f, typeof(PotatoOven));
+			PotatoOven po = oven.GetComponent<PotatoOven>();
+			po.ovenGlow = Wiring.Child(oven, "Glow", typeof(SpriteRenderer));
+			po.ovenLights = Enumerable.Range(0, 3).Select(i => Wiring.Child(oven, "Light" + i)).ToArray();
+			po.potatoOvenUpgrade = Enumerable.Range(0, 3).Select(i => Wiring.Child(oven, "Tray" + i)).ToArray();
+			foreach (GameObject tray in po.potatoOvenUpgrade) Wiring.Child(tray, "Raw_Potato").SetActive(false);
+			foreach (string part in new[] { "Open", "Close", "SwitchOn", "SwitchOff" }) Wiring.Child(oven, part);
+			po.potatoOvenOpen = oven.transform.Find("Open").gameObject;
+			po.potatoOvenClose = oven.transform.Find("Close").gameObject;
+			po.potatoSwitchOn = oven.transform.Find("SwitchOn").gameObject;
+			po.potatoSwitchOff = oven.transform.Find("SwitchOff").gameObject;
+			string[] dips = { "Ketchup", "Mustard", "Curry", "Potato" };
+			int[] dipIDs = { 91, 92, 96, 90 };
+			po.potatoPlate = Enumerable.Range(0, 3).Select(i =>
+			{
+				GameObject holder = Wiring.Child(oven, "PotatoPlate" + i, typeof(SpriteRenderer), typeof(PlateDetails));
+				GameObject skins = CityScene.Tappable(holder, "PotatoSkins", 1300f + 130f * i, 360f, typeof(ProductManager));
+				for (int d = 0; d < dips.Length; d++)
+				{
+					GameObject dip = Wiring.Child(skins, dips[d], typeof(SpriteRenderer), typeof(IngredientDetails));
+					dip.GetComponent<IngredientDetails>().ID = dipIDs[d];
+					dip.SetActive(false);
+				}
+				return holder;
+			}).ToArray();
+			po.potato = po.potatoPlate.Select(p => p.transform.GetChild(0).GetChild(3).gameObject).ToArray();
+			// The black forest cake tray is the dessert's own object (SpecialItem2): its children are the pieces.
+			SpecialItem2 cakes = Wiring.Get<SpecialItem2>();
+			cakes.name = "SpecialItem Parent";
+			cakes.transform.position = new Vector3(1660f, 80f, 0f);
+			cakes.gameObject.AddComponent<BoxCollider>().size = new Vector3(120f, 120f, 1f);
+			cakes.specialItem2SpriteRenderer = Enumerable.Range(0, Global.totalCakeSlices).Select(i =>
+				Wiring.Child(cakes.gameObject, "BlackForest" + i, typeof(SpriteRenderer), typeof(ProductDetails)).GetComponent<SpriteRenderer>()).ToArray();
+			cakes.shadowObj = Enumerable.Range(0, Global.totalCakeSlices).Select(i => Wiring.Child(k, "BlackForestShadow" + i)).ToArray();
+			// The cake's order bubble, offered to a customer once served (the levels' orders do not name it).
+			GameObject cakeBubble = Wiring.Child(ch.item[0].transform.parent.gameObject, "592", typeof(SpriteRenderer), typeof(ProductDetails));
+			cakeBubble.GetComponent<ProductDetails>().ID = 592;
+			ch.item = ch.item.Concat(new[] { cakeBubble }).ToArray();
 			km.dustbin = CityScene.Tappable(k, "DustBin", 1850f, 520f);
+			Wiring.Child(km.dustbin, "open").SetActive(false);
+			Wiring.Child(km.dustbin, "close");
+			BSprites(12, km);
+			// The level screen draws the cake's pieces by its level's name followed by the piece's index.
+			foreach (string cake in AlpineKitchenManager.blackForestCakeSpriteName)
+				for (int i = 0; i < Global.totalCakeSlices; i++)
+					if (!Game.spriteDict[12].ContainsKey(cake + i)) Game.spriteDict[12].Add(cake + i, (Sprite)Wiring.Placeholder(typeof(Sprite), cake + i, null, false));
+		}
+
+		/// A row of n pans under their parent at height 210 from x, hidden until StartGameplay shows them; child 0 of each
+		/// is its dish (the ingredient id given).
+		static Transform[] AlpinePans(GameObject k, string name, int n, float x, int id, out Transform parent)
+		{
+			GameObject pans = Wiring.Child(k, name);
+			parent = pans.transform;
+			return Enumerable.Range(0, n).Select(i =>
+			{
+				GameObject pan = Wiring.Child(pans, name + (i + 1), typeof(SpriteRenderer), typeof(FryingPanDetails));
+				pan.transform.position = new Vector3(x + 130f * i, 210f, 0f);
+				CityScene.Tappable(pan, "Dish", x + 130f * i, 210f, typeof(IngredientDetails)).GetComponent<IngredientDetails>().ID = id;
+				pan.transform.GetChild(0).gameObject.SetActive(false);
+				pan.GetComponent<FryingPanDetails>().enabled = false;
+				pan.SetActive(false);
+				return pan.transform;
+			}).ToArray();
 		}
 
 		/// City 14 (cityID 13): calamari, patatas bravas and more in pans, frescas from the taps. Like Alpine, its

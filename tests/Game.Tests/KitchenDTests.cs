@@ -81,16 +81,70 @@ namespace Game.Tests
 			Assert.True(Boot.RunUntil(() => !CustomerHandler.instance.Customers.Any(t => t.GetComponent<MoveCustomer>().isGoing), 5f), "the customer gone");
 		}
 
-		/// Alpine, tapas and space street: their managers have no touch handlers in the game's code, so nothing can be
+		/// Alpine street, level 1 played to its end. The bratwurst tutorial leads through the first order (580): the
+		/// sausage maker's raw sausage roasted in a pan, a plate from the stack, the pretzel bun, the sausage and the
+		/// ketchup dragged onto it, served. Then the schorle (588), another bratwurst with ketchup (580) and one without
+		/// (581), each with its bill's coin: the level ends won with stars.
+		[Fact]
+		public void Alpine_Level1_TheTutorialsBratwurstAndTheLevelsOtherOrdersAreServed_AndTheLevelIsWon()
+		{
+			// The item dragged to the customer ordering product once it waits, then the bill's coin taken.
+			void Serve(int product, Func<GameObject> item)
+			{
+				Transform customer = null;
+				GameObject held = null;
+				Assert.True(Boot.RunUntil(() => (customer = Play.Ordering(product)) != null && (held = item()) != null, 60f), "the customer ordering " + product + " waits, its item ready");
+				int coins = GameManager.coinsCollected;
+				Play.Drag(held.transform.position, customer.position);
+				GameObject coin = null;
+				Assert.True(Boot.RunUntil(() => (coin = CustomerSpawnHandler.instance.coinObj.FirstOrDefault(g => g.activeSelf)) != null, 10f), "the bill's coin");
+				Play.Drag(coin.transform.position, coin.transform.position);
+				Assert.True(GameManager.coinsCollected > coins, "paid for " + product);
+			}
+			// A sausage made, roasted and put in a pretzel bun on the plate (with ketchup if asked), served.
+			void Bratwurst(int product, bool ketchup)
+			{
+				Tap("SausageMaker");
+				Assert.True(Boot.RunUntil(() => GameObject.Find("SausageRaw0") != null, 20f), "a raw sausage");
+				Tap("SausageRaw0");
+				Assert.True(Boot.RunUntil(() => GameObject.Find("SausageCooked") != null, 20f), "the sausage roasted");
+				Tap("PlateChunk_0");
+				Assert.StartsWith("= ", Boot.Command("drag PretzelBun_0 Plate1"));
+				Assert.StartsWith("= ", Boot.Command("drag SausageCooked Plate1"));
+				if (ketchup) Assert.StartsWith("= ", Boot.Command("drag Ketchup_0 Plate1"));
+				Serve(product, () => AlpineKitchenManager.instance.slab[0].GetChild(0).GetComponent<ProductManager>().productID == product ? AlpineKitchenManager.instance.slab[0].gameObject : null);
+			}
+
+			Play.ToLevel1(DataFolder, 12);
+			Assert.True(Boot.RunUntil(() => OnBoarding.instance.currentBoardingID == InGameBoardingIDs.WeWillNeedToPrepareSausage, 30f), "the tutorial asks for a sausage");
+			Tap("SausageMaker");
+			Assert.True(Boot.RunUntil(() => OnBoarding.instance.currentBoardingID == InGameBoardingIDs.SausageIsNowReadyTapToCook, 20f), "the raw sausage made");
+			Tap("SausageRaw0");
+			Assert.True(Boot.RunUntil(() => OnBoarding.instance.currentBoardingID == InGameBoardingIDs.TapHereOnPlate, 20f), "the sausage roasted");
+			Tap("PlateChunk_0");
+			Assert.StartsWith("= ", Boot.Command("drag PretzelBun_0 Plate1"));
+			Assert.StartsWith("= ", Boot.Command("drag SausageCooked Plate1"));
+			Assert.StartsWith("= ", Boot.Command("drag Ketchup_0 Plate1"));
+			Assert.Equal(InGameBoardingIDs.BratwurstIsReadyToServe, OnBoarding.instance.currentBoardingID);
+			Assert.True(Boot.RunUntil(() => Global.TeachBratwurstDone && !OnBoarding.instance.onBoardingPlaying, 10f), "the tutorial ends");
+			Serve(580, () => AlpineKitchenManager.instance.slab[0].gameObject);
+
+			Serve(588, () => GameObject.Find("Schorle_0"));
+			Bratwurst(580, true);
+			Bratwurst(581, false);
+			Assert.True(Boot.RunUntil(() => Play.Screen() == StateID.LevelResultState, 60f), "the level ends");
+			Assert.True(Global.starsAchievedPerLevel[GameManager.levelNumber] > 0, "won with stars");
+		}
+
+		/// Tapas and space street: their managers have no touch handlers in the game's code, so nothing can be
 		/// served; the kitchen wakes (the plates of the level's capacity out) and the first customer comes and orders.
 		[Theory]
-		[InlineData(12)]
 		[InlineData(13)]
 		[InlineData(14)]
 		public void KitchenWithoutTouchCode_Level1_LoadsAndTheFirstCustomerOrders(int city)
 		{
 			Play.ToLevel1(DataFolder, city);
-			Transform[] slabs = city == 12 ? AlpineKitchenManager.instance.slab : city == 13 ? TapasKitchenManager.instance.slab : SpaceStreetKitchenManager.instance.slab;
+			Transform[] slabs = city == 13 ? TapasKitchenManager.instance.slab : SpaceStreetKitchenManager.instance.slab;
 			Assert.True(slabs[0].gameObject.activeSelf, "StartGameplay laid out the plates");
 			Assert.True(Boot.RunUntil(() => CustomerHandler.instance.Customers.Any(t => t.gameObject.activeSelf
 				&& t.childCount > CustomerHandler.customerDefaultChildCount), 20f), "a customer with an order bubble");
