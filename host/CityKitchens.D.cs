@@ -174,7 +174,7 @@ namespace Host
 		/// City 13 (cityID 12): the sausage maker's raw sausages roasted in pans, grated potato fried into rosti in the
 		/// rosti pans; plates from the stack take the pretzel bun, the sausage or rosti, the sauces (ketchup, mustard,
 		/// curry), sauerkraut and cheese (the layers under "Item" by ingredient: sausage 88, bun 89, ketchup 91, mustard
-		/// 92, sauerkraut 93, rosti 94, cheese 95, curry 96). The potato oven fills its own plates with potato skins (90),
+		/// 92, sauerkraut 93, rosti 94, cheese 95, curry 96; cheese can also melt on a rosti in its pan). The potato oven fills its own plates with potato skins (90),
 		/// which take the dipping sauces; the schorle, the fondue and the black forest cake (SpecialItem2) are handed over.
 		/// The rows from the bottom: the counter, the pans and raw sausages, the plates; the bin right of the coins.
 		static partial void Alpine(GameObject kitchen, GameObject level, CustomerHandler ch)
@@ -205,6 +205,8 @@ namespace Host
 			// Sausage pans (their dish the sausage, 88) and rosti pans (94), each dish child 0 of its pan.
 			km.fryingPan = AlpinePans(k, "FryingPans", 4, 300f, 88, out km.fryingPanParentObj);
 			km.rostiPan = AlpinePans(k, "RostiPans", 3, 900f, 94, out km.rostiPanParentObj);
+			// The cheese put on a rosti in its pan.
+			foreach (Transform pan in km.rostiPan) Wiring.Child(pan.GetChild(0).gameObject, "Cheese", typeof(SpriteRenderer)).SetActive(false);
 			km.sausageRaw = Enumerable.Range(0, 3).Select(i => CityScene.Tappable(k, "SausageRaw" + i, 1300f + 130f * i, 210f)).ToArray();
 			foreach (GameObject raw in km.sausageRaw) raw.SetActive(false);
 			km.autoCookerImage = Wiring.Child(k, "AutoCookerImage", typeof(SpriteRenderer));

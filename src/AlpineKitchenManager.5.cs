@@ -8,8 +8,8 @@ using UnityEngine;
 /// take the pretzel bun, the sausage or rosti, the sauces, sauerkraut and cheese. The potato oven
 /// fills its own plates with potato skins, which take the dipping sauces; the schorle, the fondue
 /// and the black forest cake are handed over as they are. Deliveries are settled by CheckProduct.
-/// Level 1 leads through the bratwurst (TeachBratwurst): each hint moves on as the player does
-/// what it asks.
+/// Level 1 leads through the bratwurst (TeachBratwurst), level 12 through the rosti (TeachRosti,
+/// the cheese put on it in its pan): each hint moves on as the player does what it asks.
 /// </summary>
 public partial class AlpineKitchenManager : MonoBehaviour
 {
@@ -87,9 +87,12 @@ public partial class AlpineKitchenManager : MonoBehaviour
                 else if (rhit.collider.gameObject.name.Equals("Rosti_" + UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[6].upgradeLevel))
                 {
                     // The grated potato: each tap puts one into the first empty rosti pan.
-                    if (!OnBoarding.instance.onBoardingPlaying)
+                    if (TutorialAllows(InGameBoardingIDs.TapaOnGratedPotatoToStartCooking))
                     {
-                        PutInPan(rostiPan, 5, "RostiCooking", fryingPanRostiCombination[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[6].upgradeLevel]);
+                        if (PutInPan(rostiPan, 5, "RostiCooking", fryingPanRostiCombination[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[6].upgradeLevel]))
+                        {
+                            NextHint(InGameBoardingIDs.TapaOnGratedPotatoToStartCooking, InGameBoardingIDs.ItWillBeCookedInFewSeconds);
+                        }
                     }
                 }
                 else if (rhit.collider.gameObject.name.Equals("PotatoOven"))
@@ -198,7 +201,7 @@ public partial class AlpineKitchenManager : MonoBehaviour
                     }
                     else if (rhit.collider.gameObject.name.Equals("PlateChunk_" + UpgradeManager.applianceUpgradePerCity[Global.cityID].applianceUpgrade[3].upgradeLevel))
                     {
-                        if (TutorialAllows(InGameBoardingIDs.TapHereOnPlate))
+                        if (TutorialAllows(InGameBoardingIDs.TapHereOnPlate, InGameBoardingIDs.PlacePlateHere))
                         {
                             ApplianceUpgrade applianceUpgrade = UpgradeManager.applianceUpgradePerCity[Global.cityID].applianceUpgrade[2];
                             int slabCapacity = applianceUpgrade.capacity[applianceUpgrade.upgradeLevel];
@@ -259,9 +262,10 @@ public partial class AlpineKitchenManager : MonoBehaviour
                     else if (rhit.collider.gameObject.name.Equals("Cheese_" + UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[7].upgradeLevel))
                     {
                         // Cheese: picked up as a copy, the cheese on the board stays.
-                        if (selectedObject == null && !OnBoarding.instance.onBoardingPlaying)
+                        if (selectedObject == null && TutorialAllows(InGameBoardingIDs.GratedPotatoIsReadyNowWeCanPutCheese, InGameBoardingIDs.PlaceCheeseHere))
                         {
                             SelectCopy(rhit.collider.gameObject);
+                            NextHint(InGameBoardingIDs.GratedPotatoIsReadyNowWeCanPutCheese, InGameBoardingIDs.PlaceCheeseHere);
                         }
                     }
                     else if (rhit.collider.gameObject.name.Equals("Sauerkraut_" + UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[5].upgradeLevel))
@@ -275,7 +279,7 @@ public partial class AlpineKitchenManager : MonoBehaviour
                     else if (IsCooked(rhit.collider.gameObject.name))
                     {
                         // To select a roasted (or burnt) sausage or rosti from its pan
-                        if (selectedObject == null && TutorialAllows(InGameBoardingIDs.TakeSausageFromPan, InGameBoardingIDs.PlaceSausageHere))
+                        if (selectedObject == null && TutorialAllows(InGameBoardingIDs.TakeSausageFromPan, InGameBoardingIDs.PlaceSausageHere, InGameBoardingIDs.PlacePlateHere))
                         {
                             mousePositionPressed = new Vector3(Input.mousePosition.x, Input.mousePosition.y, scaleOffset);
                             moved = false;
@@ -519,6 +523,21 @@ public partial class AlpineKitchenManager : MonoBehaviour
     static bool IsCooked(string name)
     {
         return name.Equals("SausageCooked") || name.Equals("RostiCooked") || name.Equals("Sausage_Burnt") || name.Equals("Rosti_Burnt");
+    }
+
+    /// <summary>
+    /// The cheese put on a rosti in its pan (the dish's child "Cheese") comes off with it: true if
+    /// there was some.
+    /// </summary>
+    static bool TakeCheeseOff(GameObject dish)
+    {
+        Transform cheese = dish.transform.Find("Cheese");
+        bool hadCheese = cheese != null && cheese.gameObject.activeSelf;
+        if (hadCheese)
+        {
+            cheese.gameObject.SetActive(false);
+        }
+        return hadCheese;
     }
 
     /// <summary>
@@ -766,6 +785,24 @@ public partial class AlpineKitchenManager : MonoBehaviour
                             if (selectedObject != null)
                             {
                                 shouldMove = true;
+                            }
+                        }
+                        else if (hit1.collider.gameObject.name.Equals("RostiCooked"))
+                        {
+                            // Cheese dropped on a fried rosti melts on it in its pan, and goes on the
+                            // plate with it.
+                            Transform cheese = hit1.collider.transform.Find("Cheese");
+                            if (selectedObject.GetComponent<IngredientDetails>() != null && selectedObject.GetComponent<IngredientDetails>().ID == 95 && !cheese.gameObject.activeSelf)
+                            {
+                                cheese.gameObject.SetActive(true);
+                                DestroySelected();
+                                SoundManager.instance.PlaySFX(SoundState.SFX_ON_PLATE);
+                                NextHint(InGameBoardingIDs.PlaceCheeseHere, InGameBoardingIDs.PlacePlateHere);
+                            }
+                            else
+                            {
+                                checkWithPlate = false;
+                                resetSelected();
                             }
                         }
                         else if (hit1.collider.gameObject.name.Contains("Customer"))
@@ -1056,6 +1093,11 @@ public partial class AlpineKitchenManager : MonoBehaviour
             int ingredientID = selectedObject.GetComponent<IngredientDetails>().ID;
             if (IsCooked(selectedObject.name))
             {
+                // A rosti takes the cheese put on it in its pan along to the plate.
+                if (TakeCheeseOff(selectedObject))
+                {
+                    pm.SetPlateItemsForAlpine(95);
+                }
                 // Taken from a pan, the pan is free again.
                 selectedObject.transform.parent.GetComponent<FryingPanDetails>().ResetAfterPuttingInRightPlace();
                 selectedObject.transform.position = itemPos;
@@ -1074,9 +1116,12 @@ public partial class AlpineKitchenManager : MonoBehaviour
             }
 
             // The bratwurst tutorial moves on as the bun, the sausage and the ketchup go on the
-            // plate.
+            // plate, the rosti tutorial as the rosti does.
             switch (ingredientID)
             {
+                case 94:
+                    NextHint(InGameBoardingIDs.PlacePlateHere, InGameBoardingIDs.RostiIsReadyToServe);
+                    break;
                 case 89:
                     NextHint(InGameBoardingIDs.PlacePretzelBunHere, InGameBoardingIDs.TakeSausageFromPan);
                     break;
@@ -1250,7 +1295,8 @@ public partial class AlpineKitchenManager : MonoBehaviour
                 }
                 if (IsCooked(selectedObject.name))
                 {
-                    // Its pan is free again.
+                    // Its pan is free again, a rosti's cheese gone with it.
+                    TakeCheeseOff(selectedObject);
                     selectedObject.transform.parent.GetComponent<FryingPanDetails>().ResetAfterPuttingInRightPlace();
                     selectedObject.transform.position = itemPos;
                     selectedObject.transform.localScale = new Vector3(scaleX, scaleY, selectedObject.transform.localScale.z);

@@ -185,11 +185,17 @@ public class FryingPanDetails : MonoBehaviour
 			FryingPanIngredientsCombinations[] combination = kind == "Rosti" ? km.fryingPanRostiCombination : km.fryingPanSausageCombination;
 			dish.name = kind + (burnt ? "_Burnt" : "Cooked");
 			dish.GetComponent<SpriteRenderer>().sprite = combination[ing[kind == "Rosti" ? 6 : 0].upgradeLevel].sprite[burnt ? 2 : 1];
-			// The bratwurst tutorial's wait for the sausage ends when it is roasted: the next hint asks for a plate.
-			if (!burnt && OnBoarding.instance.onBoardingPlaying && OnBoarding.instance.currentBoardingID == InGameBoardingIDs.WaitUntilItIsRoasted)
+			// The bratwurst tutorial's wait for the sausage ends when it is roasted: the next hint asks for a plate. The
+			// rosti tutorial's ends when the rosti is fried: the next hint asks for the cheese.
+			if (!burnt && kind == "Sausage" && OnBoarding.instance.onBoardingPlaying && OnBoarding.instance.currentBoardingID == InGameBoardingIDs.WaitUntilItIsRoasted)
 			{
 				OnBoarding.instance.HideInGameOnBoarding(InGameBoardingIDs.WaitUntilItIsRoasted);
 				OnBoarding.instance.DisplayInGameOnBoarding(InGameBoardingIDs.TapHereOnPlate);
+			}
+			else if (!burnt && kind == "Rosti" && OnBoarding.instance.onBoardingPlaying && OnBoarding.instance.currentBoardingID == InGameBoardingIDs.ItWillBeCookedInFewSeconds)
+			{
+				OnBoarding.instance.HideInGameOnBoarding(InGameBoardingIDs.ItWillBeCookedInFewSeconds);
+				OnBoarding.instance.DisplayInGameOnBoarding(InGameBoardingIDs.GratedPotatoIsReadyNowWeCanPutCheese);
 			}
 		}
 		else

@@ -119,13 +119,14 @@ public class MoveCustomer : MonoBehaviour
 			}
 		}
 		// The waffle, bubble tea, fish and chips and alpine (the bratwurst) tutorials (level 1) start with their first
-		// customer in the same way.
-		else if ((Global.cityID == 8 || Global.cityID == 10 || Global.cityID == 11 || Global.cityID == 12) && Global.levelNumber == 1 && OnBoarding.instance.onBoardingPlaying && OnBoarding.instance.currentBoardingID == InGameBoardingIDs.defaultID)
+		// customer in the same way; so does alpine's rosti tutorial (level 12).
+		else if ((Global.cityID == 8 || Global.cityID == 10 || Global.cityID == 11 || Global.cityID == 12) && (Global.levelNumber == 1 || Global.cityID == 12 && Global.levelNumber == 12)
+			&& OnBoarding.instance.onBoardingPlaying && OnBoarding.instance.currentBoardingID == InGameBoardingIDs.defaultID)
 		{
 			OnBoarding.instance.disableTimer = true;
 			OnBoarding.instance.timeBeforeOnBoarding = Time.time - CustomerHandler.instance.startTime;
 			OnBoarding.instance.DisplayInGameOnBoarding(Global.cityID == 8 ? InGameBoardingIDs.FirstCustomerInWaffleStreet : Global.cityID == 10 ? InGameBoardingIDs.LetsmakeBubbleTea
-				: Global.cityID == 11 ? InGameBoardingIDs.FirstCustomerFishAndChips : InGameBoardingIDs.HelloWillTeachHowToMakeBratwurst);
+				: Global.cityID == 11 ? InGameBoardingIDs.FirstCustomerFishAndChips : Global.levelNumber == 1 ? InGameBoardingIDs.HelloWillTeachHowToMakeBratwurst : InGameBoardingIDs.YouHaveUnlockedRosti);
 		}
 		// The bakery's first cake (level 1) starts its tutorial with the first customer in the same way.
 		else if (Global.cityID == 3 && Global.levelNumber == 1 && OnBoarding.instance.onBoardingPlaying && !Global.isBakerFirstOrderOnBoardingDone && OnBoarding.instance.currentBoardingID == InGameBoardingIDs.defaultID)
