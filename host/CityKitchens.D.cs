@@ -172,11 +172,12 @@ namespace Host
 		}
 
 		/// City 13 (cityID 12): the sausage maker's raw sausages roasted in pans, grated potato fried into rosti in the
-		/// rosti pans; plates from the stack take the pretzel bun, the sausage or rosti, the sauces (ketchup, mustard,
-		/// curry), sauerkraut and cheese (the layers under "Item" by ingredient: sausage 88, bun 89, ketchup 91, mustard
-		/// 92, sauerkraut 93, rosti 94, cheese 95, curry 96; cheese can also melt on a rosti in its pan). The potato oven fills its own plates with potato skins (90),
-		/// which take the dipping sauces; the schorle, the fondue and the black forest cake (SpecialItem2) are handed over.
-		/// The rows from the bottom: the counter, the pans and raw sausages, the plates; the bin right of the coins.
+		/// rosti pans (cheese can melt on it there); plates from the stack take the pretzel bun, the sausage or rosti, the
+		/// sauces (ketchup, mustard, curry), sauerkraut and cheese (the layers under "Item" by ingredient: sausage 88, bun
+		/// 89, ketchup 91, mustard 92, sauerkraut 93, rosti 94, cheese 95, curry 96). The potato oven fills its own plates
+		/// with potato skins (90), which take the dipping sauces; the schorle, the fondue and the black forest cake
+		/// (SpecialItem2) are handed over. The rows from the bottom: the counter, the pans and raw sausages, the plates;
+		/// the bin right of the coins.
 		static partial void Alpine(GameObject kitchen, GameObject level, CustomerHandler ch)
 		{
 			GameObject k = kitchen;
@@ -249,11 +250,10 @@ namespace Host
 			po.ovenLights = Enumerable.Range(0, 3).Select(i => Wiring.Child(oven, "Light" + i)).ToArray();
 			po.potatoOvenUpgrade = Enumerable.Range(0, 3).Select(i => Wiring.Child(oven, "Tray" + i)).ToArray();
 			foreach (GameObject tray in po.potatoOvenUpgrade) Wiring.Child(tray, "Raw_Potato").SetActive(false);
-			foreach (string part in new[] { "Open", "Close", "SwitchOn", "SwitchOff" }) Wiring.Child(oven, part);
-			po.potatoOvenOpen = oven.transform.Find("Open").gameObject;
-			po.potatoOvenClose = oven.transform.Find("Close").gameObject;
-			po.potatoSwitchOn = oven.transform.Find("SwitchOn").gameObject;
-			po.potatoSwitchOff = oven.transform.Find("SwitchOff").gameObject;
+			po.potatoOvenOpen = Wiring.Child(oven, "Open");
+			po.potatoOvenClose = Wiring.Child(oven, "Close");
+			po.potatoSwitchOn = Wiring.Child(oven, "SwitchOn");
+			po.potatoSwitchOff = Wiring.Child(oven, "SwitchOff");
 			string[] dips = { "Ketchup", "Mustard", "Curry", "Potato" };
 			int[] dipIDs = { 91, 92, 96, 90 };
 			po.potatoPlate = Enumerable.Range(0, 3).Select(i =>

@@ -792,7 +792,7 @@ public partial class AlpineKitchenManager : MonoBehaviour
                             // Cheese dropped on a fried rosti melts on it in its pan, and goes on the
                             // plate with it.
                             Transform cheese = hit1.collider.transform.Find("Cheese");
-                            if (selectedObject.GetComponent<IngredientDetails>() != null && selectedObject.GetComponent<IngredientDetails>().ID == 95 && !cheese.gameObject.activeSelf)
+                            if (selectedObject.GetComponent<IngredientDetails>() != null && selectedObject.GetComponent<IngredientDetails>().ID == 95 && cheese != null && !cheese.gameObject.activeSelf)
                             {
                                 cheese.gameObject.SetActive(true);
                                 DestroySelected();

@@ -118,15 +118,20 @@ public class MoveCustomer : MonoBehaviour
 				KitchenManager.instance.StartPreparingMainBeverage();
 			}
 		}
-		// The waffle, bubble tea, fish and chips and alpine (the bratwurst) tutorials (level 1) start with their first
-		// customer in the same way; so does alpine's rosti tutorial (level 12).
-		else if ((Global.cityID == 8 || Global.cityID == 10 || Global.cityID == 11 || Global.cityID == 12) && (Global.levelNumber == 1 || Global.cityID == 12 && Global.levelNumber == 12)
-			&& OnBoarding.instance.onBoardingPlaying && OnBoarding.instance.currentBoardingID == InGameBoardingIDs.defaultID)
+		// The waffle, bubble tea and fish and chips tutorials (level 1) start with their first customer in the same way.
+		else if ((Global.cityID == 8 || Global.cityID == 10 || Global.cityID == 11) && Global.levelNumber == 1 && OnBoarding.instance.onBoardingPlaying && OnBoarding.instance.currentBoardingID == InGameBoardingIDs.defaultID)
 		{
 			OnBoarding.instance.disableTimer = true;
 			OnBoarding.instance.timeBeforeOnBoarding = Time.time - CustomerHandler.instance.startTime;
-			OnBoarding.instance.DisplayInGameOnBoarding(Global.cityID == 8 ? InGameBoardingIDs.FirstCustomerInWaffleStreet : Global.cityID == 10 ? InGameBoardingIDs.LetsmakeBubbleTea
-				: Global.cityID == 11 ? InGameBoardingIDs.FirstCustomerFishAndChips : Global.levelNumber == 1 ? InGameBoardingIDs.HelloWillTeachHowToMakeBratwurst : InGameBoardingIDs.YouHaveUnlockedRosti);
+			OnBoarding.instance.DisplayInGameOnBoarding(Global.cityID == 8 ? InGameBoardingIDs.FirstCustomerInWaffleStreet : Global.cityID == 10 ? InGameBoardingIDs.LetsmakeBubbleTea : InGameBoardingIDs.FirstCustomerFishAndChips);
+		}
+		// Alpine street's tutorials (the bratwurst at level 1, the rosti at level 12) start with their first customer in
+		// the same way.
+		else if (Global.cityID == 12 && (Global.levelNumber == 1 || Global.levelNumber == 12) && OnBoarding.instance.onBoardingPlaying && OnBoarding.instance.currentBoardingID == InGameBoardingIDs.defaultID)
+		{
+			OnBoarding.instance.disableTimer = true;
+			OnBoarding.instance.timeBeforeOnBoarding = Time.time - CustomerHandler.instance.startTime;
+			OnBoarding.instance.DisplayInGameOnBoarding(Global.levelNumber == 1 ? InGameBoardingIDs.HelloWillTeachHowToMakeBratwurst : InGameBoardingIDs.YouHaveUnlockedRosti);
 		}
 		// The bakery's first cake (level 1) starts its tutorial with the first customer in the same way.
 		else if (Global.cityID == 3 && Global.levelNumber == 1 && OnBoarding.instance.onBoardingPlaying && !Global.isBakerFirstOrderOnBoardingDone && OnBoarding.instance.currentBoardingID == InGameBoardingIDs.defaultID)
