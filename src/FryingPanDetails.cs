@@ -102,27 +102,25 @@ public class FryingPanDetails : MonoBehaviour
 		return System.Array.FindIndex(tapas, t => dish.StartsWith(t));
 	}
 
-	// The appliance that cooks the dish: pasta street red sauce 1, white sauce 5; BBQ street's pork chop pans 0; sandwich
-	// street's grills ("Item") 1; cod pans 3;
-	// Asian street tofu 1, fish 2, steak 3; breakfast street's egg pans 1, bacon pans 5, sausage pans 7; Tex-Mex
-	// quesadilla 1, chicken steak 5, chimichanga 6; tapas street's as above.
+	// The appliance that cooks the dish, by city: pasta street red sauce 1, white sauce 5; Tex-Mex quesadilla 1, chicken
+	// steak 5, chimichanga 6; sandwich street's grills ("Item") 1; Asian street tofu 1, fish 2, steak 3; BBQ street's
+	// pork chop 0; breakfast street's egg 1, bacon 5, sausage 7; alpine street's sausage 0, rosti 5; tapas street's as
+	// tapasAppliance; space street's star steak 1, grilled space crab 5, astro burrito 6; cod 3.
 	ApplianceUpgrade Appliance()
 	{
 		string dish = transform.GetChild(0).name;
-		int index = dish.StartsWith("Ingredient5") ? 5 : (dish.StartsWith("Ingredient1") || dish.StartsWith("Tofu") || dish.Equals("Item") ? 1 : (dish.StartsWith("Fish") ? 2 : (dish.StartsWith("PorkChop") ? 0 : 3)));
-		if (Global.cityID == 7)
+		int index = 3;
+		switch (Global.cityID)
 		{
-			index = dish.StartsWith("Egg") ? 1 : (dish.StartsWith("Bacon") ? 5 : 7);
-		}
-		if (Global.cityID == 2)
-		{
-			index = dish.StartsWith("Quesadilla") ? 1 : (dish.StartsWith("ChickenSteak") ? 5 : 6);
-		}
-		if (Tapa(dish) >= 0) index = tapasAppliance[Tapa(dish)];
-		// Space street: star steak 1, grilled space crab 5, astro burrito 6 (the pans StartGameplay opens for them).
-		if (Global.cityID == 14)
-		{
-			index = dish.StartsWith("StarSteak") ? 1 : (dish.StartsWith("GrilledSpaceCrab") ? 5 : 6);
+			case 0: index = dish.StartsWith("Ingredient5") ? 5 : (dish.StartsWith("Ingredient1") ? 1 : 3); break;
+			case 2: index = dish.StartsWith("Quesadilla") ? 1 : (dish.StartsWith("ChickenSteak") ? 5 : 6); break;
+			case 4: index = dish.Equals("Item") ? 1 : 3; break;
+			case 5: index = dish.StartsWith("Tofu") ? 1 : (dish.StartsWith("Fish") ? 2 : 3); break;
+			case 6: index = dish.StartsWith("PorkChop") ? 0 : 3; break;
+			case 7: index = dish.StartsWith("Egg") ? 1 : (dish.StartsWith("Bacon") ? 5 : 7); break;
+			case 12: index = dish.StartsWith("Rosti") ? 5 : 0; break;
+			case 13: index = Tapa(dish) >= 0 ? tapasAppliance[Tapa(dish)] : 3; break;
+			case 14: index = dish.StartsWith("StarSteak") ? 1 : (dish.StartsWith("GrilledSpaceCrab") ? 5 : 6); break;
 		}
 		return UpgradeManager.applianceUpgradePerCity[Global.cityID].applianceUpgrade[index];
 	}
@@ -240,6 +238,28 @@ public class FryingPanDetails : MonoBehaviour
 			// A sandwich on the grill: toasted it is ready to serve, burnt it is served to no one.
 			dish.GetComponent<ProductManager>().isItemPrepared = !burnt;
 			SandwichKitchenManager.instance.ShowSandwichLayers(dish, burnt);
+		}
+		else if (Global.cityID == 12)
+		{
+			// Alpine street: sprite 0 raw, 1 cooked, 2 burnt of the sausage's or rosti's combination at its ingredient's
+			// level (ingredients 0 and 6).
+			AlpineKitchenManager km = AlpineKitchenManager.instance;
+			string kind = dish.name.StartsWith("Rosti") ? "Rosti" : "Sausage";
+			FryingPanIngredientsCombinations[] combination = kind == "Rosti" ? km.fryingPanRostiCombination : km.fryingPanSausageCombination;
+			dish.name = kind + (burnt ? "_Burnt" : "Cooked");
+			dish.GetComponent<SpriteRenderer>().sprite = combination[ing[kind == "Rosti" ? 6 : 0].upgradeLevel].sprite[burnt ? 2 : 1];
+			// The bratwurst tutorial's wait for the sausage ends when it is roasted: the next hint asks for a plate. The
+			// rosti tutorial's ends when the rosti is fried: the next hint asks for the cheese.
+			if (!burnt && kind == "Sausage" && OnBoarding.instance.onBoardingPlaying && OnBoarding.instance.currentBoardingID == InGameBoardingIDs.WaitUntilItIsRoasted)
+			{
+				OnBoarding.instance.HideInGameOnBoarding(InGameBoardingIDs.WaitUntilItIsRoasted);
+				OnBoarding.instance.DisplayInGameOnBoarding(InGameBoardingIDs.TapHereOnPlate);
+			}
+			else if (!burnt && kind == "Rosti" && OnBoarding.instance.onBoardingPlaying && OnBoarding.instance.currentBoardingID == InGameBoardingIDs.ItWillBeCookedInFewSeconds)
+			{
+				OnBoarding.instance.HideInGameOnBoarding(InGameBoardingIDs.ItWillBeCookedInFewSeconds);
+				OnBoarding.instance.DisplayInGameOnBoarding(InGameBoardingIDs.GratedPotatoIsReadyNowWeCanPutCheese);
+			}
 		}
 		else
 		{

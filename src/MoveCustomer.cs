@@ -125,6 +125,14 @@ public class MoveCustomer : MonoBehaviour
 			OnBoarding.instance.timeBeforeOnBoarding = Time.time - CustomerHandler.instance.startTime;
 			OnBoarding.instance.DisplayInGameOnBoarding(Global.cityID == 8 ? InGameBoardingIDs.FirstCustomerInWaffleStreet : Global.cityID == 9 ? InGameBoardingIDs.WelcomeToTheFloatingIslands : Global.cityID == 10 ? InGameBoardingIDs.LetsmakeBubbleTea : InGameBoardingIDs.FirstCustomerFishAndChips);
 		}
+		// Alpine street's tutorials (the bratwurst at level 1, the rosti at level 12) start with their first customer in
+		// the same way.
+		else if (Global.cityID == 12 && (Global.levelNumber == 1 || Global.levelNumber == 12) && OnBoarding.instance.onBoardingPlaying && OnBoarding.instance.currentBoardingID == InGameBoardingIDs.defaultID)
+		{
+			OnBoarding.instance.disableTimer = true;
+			OnBoarding.instance.timeBeforeOnBoarding = Time.time - CustomerHandler.instance.startTime;
+			OnBoarding.instance.DisplayInGameOnBoarding(Global.levelNumber == 1 ? InGameBoardingIDs.HelloWillTeachHowToMakeBratwurst : InGameBoardingIDs.YouHaveUnlockedRosti);
+		}
 		// The bakery's first cake (level 1) starts its tutorial with the first customer in the same way.
 		else if (Global.cityID == 3 && Global.levelNumber == 1 && OnBoarding.instance.onBoardingPlaying && !Global.isBakerFirstOrderOnBoardingDone && OnBoarding.instance.currentBoardingID == InGameBoardingIDs.defaultID)
 		{
