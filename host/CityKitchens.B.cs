@@ -1,8 +1,7 @@
 // The kitchens of cities 6-8 (Global.cityID 5-7: Asian street, BBQ street, breakfast street), laid out as
 // CityScene.Pasta does the first city's: the objects each manager's Awake/Start/StartGameplay, the level screen's
 // sprite loading (InGameState.AssignSprites), the drink machines and the level's end find by inspector field, name,
-// path or child index. These three managers hold no touch code of their own (no OnMouse*Custom; GameManager hands
-// taps only to cities 0, 1, 8, 10 and 11), so nothing here is tapped yet; the layout is what their code reads.
+// path or child index, and the objects the player taps (with their colliders) for each manager's touch code.
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -9,10 +9,7 @@ namespace Game.Tests
 {
 	/// <summary>
 	/// Level 1 of the cities 6-8 (Global.cityID 5-7: Asian, BBQ and breakfast street) from a fresh data folder, on the
-	/// kitchens the host lays out (Host.CityKitchens.B). These three managers hold no touch code in the game's sources
-	/// (no OnMouse*Custom; GameManager hands taps only to cities 0, 1, 8, 10 and 11), so no order can be served by taps
-	/// yet. Each test checks what works: the kitchen wakes and lays itself out without an exception, the first customer
-	/// comes and orders, and the city's own setup (drinks brewing, merchandise priced) runs.
+	/// kitchens the host lays out (Host.CityKitchens.B), each played with its touch code to the result screen.
 	/// </summary>
 	public class KitchenBTests : EngineTest
 	{
