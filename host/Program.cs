@@ -58,7 +58,7 @@ namespace Host
 			return culture;
 		}
 
-		/// Steps frames of FrameTime (no real-time wait, but a millisecond's pause a frame for the server's answers)
+		/// Steps frames of FrameTime (no real-time wait, but the server's answers are waited for: Settle)
 		/// until cond holds or maxSeconds of game time have passed; returns cond.
 		public static bool RunUntil(Func<bool> cond, float maxSeconds)
 		{
@@ -66,7 +66,7 @@ namespace Host
 			{
 				if (cond()) return true;
 				Frame();
-				Thread.Sleep(1);
+				Settle();
 			}
 			return cond();
 		}
@@ -76,8 +76,17 @@ namespace Host
 		{
 			var output = new StringWriter();
 			IEnumerator run = Commands.Run(line, output);
-			while (run.MoveNext()) { Frame(); Thread.Sleep(1); }
+			while (run.MoveNext()) { Frame(); Settle(); }
 			return output.ToString();
+		}
+
+		/// Between quick frames: a millisecond's pause, and while a web request is out, a wait for its answer (up to 2 s),
+		/// as the game's real-time frames would give the server the time to answer.
+		static void Settle()
+		{
+			var clock = Stopwatch.StartNew();
+			do Thread.Sleep(1);
+			while (Engine.WebCallsInFlight > 0 && clock.ElapsedMilliseconds < 2000);
 		}
 
 		/// One frame.

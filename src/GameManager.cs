@@ -364,7 +364,8 @@ public class GameManager : MonoBehaviour
     }
 
     /// <summary>
-    /// A customer has left once spawned and its figure is gone (served and paid, or walked out).
+    /// A customer has left once spawned and it has turned to go (its bill on the counter, if any) or its figure is
+    /// gone (served and paid, or walked out).
     /// </summary>
     int CountCustomersLeft()
     {
@@ -380,7 +381,7 @@ public class GameManager : MonoBehaviour
             {
                 inShop |= figure.gameObject.activeSelf && figure.GetComponent<CustomerID>().ID == customer.Id;
             }
-            if (!inShop)
+            if (!inShop || customer.IsLeft)
             {
                 left++;
             }

@@ -16,6 +16,9 @@ namespace UnityEngine
 		public static bool QuitRequested { get; set; }
 		/// Set by Application.OpenURL: the last page or mail opened.
 		public static string OpenedURL { get; set; }
+		internal static int webCallsInFlight;
+		/// Web requests sent and not yet answered.
+		public static int WebCallsInFlight { get { return webCallsInFlight; } }
 		static List<GameObject> all = new List<GameObject>();
 		static List<Object> pendingDestroy = new List<Object>();
 		static List<KeyValuePair<float, Object>> delayedDestroy = new List<KeyValuePair<float, Object>>();

@@ -42,6 +42,7 @@ namespace UnityEngine
 		public WebCall(string url, string method, byte[] body, IEnumerable<KeyValuePair<string, string>> requestHeaders, int timeoutSeconds)
 		{
 			var hdrs = requestHeaders == null ? new List<KeyValuePair<string, string>>() : requestHeaders.ToList();
+			Interlocked.Increment(ref Engine.webCallsInFlight);
 			task = Task.Run(() => Run(url, method, body, hdrs, timeoutSeconds));
 		}
 
@@ -81,7 +82,7 @@ namespace UnityEngine
 			catch (OperationCanceledException) { Fail("Request timeout", true); }
 			catch (HttpRequestException) { Fail("Cannot connect to destination host", true); }
 			catch (Exception e) { Fail(e.Message, true); }
-			finally { done = true; }
+			finally { done = true; Interlocked.Decrement(ref Engine.webCallsInFlight); }
 		}
 		void Fail(string message, bool network) { error = message; networkError = network; status = 0; }
 		public void Wait() { try { task.Wait(); } catch (Exception) { } }
