@@ -155,8 +155,10 @@ namespace Host
 			ob.dragAnimator = Wiring.Path(boarding, "DragHint/Drag", typeof(Animator)).GetComponent<Animator>();
 			ob.hourGlassObject = Wiring.Child(boarding, "HourGlass");
 			ob.hourGlassObject.SetActive(false);
-			// The mini store's panel is its first child (LevelSelection.OnBack checks whether it shows).
+			// The mini store's panel is its first child (LevelSelection.OnBack checks whether it shows); its own Image is the
+			// backdrop it shows and hides with the panel.
 			Wiring.Child(Wiring.Get<MiniStoreScript>().gameObject, "MiniStorePanel").SetActive(false);
+			Wiring.Get<MiniStoreScript>().gameObject.AddComponent<Image>().enabled = false;
 			// The party bus on the city map shows its level's sprite on its first child.
 			var bus = Wiring.Get<CoinToGemConverter>();
 			bus.cityMapTruckObject = Wiring.NewObject("CityMapTruck");

@@ -745,6 +745,8 @@ public class ServerIAPHandler : MonoBehaviour
                 }
             }
         }
+        if (PurchaseComplete != null)
+            PurchaseComplete(node, e, pp);
     }
 
     public MonoBehaviour GetMonoBehaviour()

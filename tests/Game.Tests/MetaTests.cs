@@ -95,6 +95,20 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void MiniStorePack_APaidOneIsCredited()
+		{
+			Play.ToMainMenu(DataFolder);
+			Assert.True(Boot.RunUntil(() => ServerControlPurchaser.serverControlStoreController != null && MiniStoreScript.coinsOne > 0, 5f), "mini store");
+			int coins = MiniStoreScript.coinsOne;
+
+			// The mini store's first offer button, paid at the store.
+			UnityPurchasing.ApproveNextPurchase(Purchaser.Mini_Store_1);
+			MiniStoreScript.instance.firstOffer.onClick.Invoke();
+			Assert.True(Boot.RunUntil(() => GameManager.TC > 0, 10f), "not credited");
+			Assert.Equal(coins, GameManager.TC);
+		}
+
+		[Fact]
 		public void SettingsReset_WipesProgress_ButKeepsPurchasesAndTheAcceptedAgreement()
 		{
 			Play.ToMainMenu(DataFolder);
