@@ -1,8 +1,9 @@
 // Stands in for the ironSource mediation SDK for Unity (IronSource, IronSourceEvents,
-// IronSourcePlacement, IronSourceError). No rewarded video is ever available and no placement is
-// configured (getPlacementInfo answers null), so showRewardedVideo shows nothing. Only a test's own
-// calls change that: SetPlacementForTest configures a placement, MakeRewardedVideoReadyForTest also
-// makes one video ready, and showing it then raises opened, ended, rewarded and closed on the next frame.
+// IronSourcePlacement, IronSourceError). getPlacementInfo answers for the placements the game names,
+// with the rewards of the stand-in's own settings (as an app's ironSource dashboard sets them), and null
+// for any other. No rewarded video is ever available, so showRewardedVideo shows nothing. Only a test's
+// own calls change that: SetPlacementForTest configures a placement, MakeRewardedVideoReadyForTest
+// also makes one video ready, and showing it then raises opened, ended, rewarded and closed on the next frame.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -59,7 +60,15 @@ public static class IronSourceEvents
 public class IronSource
 {
 	static readonly IronSource agent = new IronSource();
-	readonly Dictionary<string, IronSourcePlacement> placements = new Dictionary<string, IronSourcePlacement>();
+	// The stand-in's settings: each placement's reward name and amount (minutes of cool-down, coins, percent).
+	readonly Dictionary<string, IronSourcePlacement> placements = new Dictionary<string, IronSourcePlacement>
+	{
+		{ "Capped_TV", new IronSourcePlacement("Capped_TV", "Gem", 240) },
+		{ "Free_Coins", new IronSourcePlacement("Free_Coins", "Coins", 20) },
+		{ "Free_Spin", new IronSourcePlacement("Free_Spin", "Minutes", 240) },
+		{ "Exterior_Upgrade_Speedup", new IronSourcePlacement("Exterior_Upgrade_Speedup", "Percent", 50) },
+		{ "Level_Earning_Booster", new IronSourcePlacement("Level_Earning_Booster", "Percent", 30) },
+	};
 	int readyVideos;
 	string appKey;
 

@@ -108,6 +108,18 @@ namespace Game.Tests
 			Assert.Equal(coins, GameManager.TC);
 		}
 
+		/// The exterior upgrade screen asks the ad manager for its speed-up button: with no video loaded the disabled
+		/// button's text tells the placement's reward.
+		[Fact]
+		public void ExteriorSpeedUp_WithNoVideo_ShowsTheDisabledAdButton()
+		{
+			Play.ToLevelMap(DataFolder, 0);
+			AdManager.itemSelectedForExterior = -1;
+			Assert.True(Global.isAdEnabledFromServer);
+			Assert.Equal(1, AdManager.instance.CheckAdStatus(AdPlacement.Exterior_Upgrade_Speedup));
+			Assert.Equal("Watch a video to speed up by 50%", AdManager.instance.exteriorUpgradeSpeedupObjects.rewardInfoTextForDisableButton.text);
+		}
+
 		[Fact]
 		public void SettingsReset_WipesProgress_ButKeepsPurchasesAndTheAcceptedAgreement()
 		{
