@@ -207,8 +207,9 @@ namespace DravaRio {
   }
 
   /// <summary>
-  /// Device identity sent with the registration. There is no advertising id off a phone, so the
-  /// install key (a GUID made on first use) stands as the primary id.
+  /// Device identity sent with the registration. There is no advertising id off a phone; the
+  /// device's stable id stands for it as the primary id, so a wipe of the app's data (which drops
+  /// the install key, a GUID made on first use) keeps the device's registration.
   /// </summary>
   public static class TPDeviceInfo {
     public class NativeInfo {
@@ -233,7 +234,7 @@ namespace DravaRio {
     public static void SetDeviceInfo() {
       DeviceName = SystemInfo.deviceName;
       DeviceModel = SystemInfo.deviceModel;
-      Gaid = string.Empty;
+      Gaid = SystemInfo.deviceUniqueIdentifier;
       AndroidId = SystemInfo.deviceUniqueIdentifier;
       AndroidNativeInfo.deviceFamily = SystemInfo.deviceType.ToString().ToLower();
     }

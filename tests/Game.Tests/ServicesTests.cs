@@ -1,7 +1,9 @@
 using System.Linq;
+using DravaRio;
 using Firebase.Analytics;
 using Host;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 namespace Game.Tests
@@ -23,6 +25,23 @@ namespace Game.Tests
 			FirebaseAnalytics.LoggedEvents.Clear();
 			Play.ToMainMenu(DataFolder);
 			Assert.Contains(FirebaseAnalytics.LoggedEvents, e => e.Key == "app_launch");
+		}
+
+		/// The settings' reset wipes the app's data, the registration's tpdid with it; the next launch registers the
+		/// device again and gets its tpdid back, not a second device's.
+		[Fact]
+		public void SettingsReset_TheNextLaunchRegistersTheSameDevice()
+		{
+			Play.ToMainMenu(DataFolder);
+			string tpdid = TPLocalData.Tpdid;
+			Assert.NotEmpty(tpdid);
+			Boot.Command("press SettingScript.OnClickResetConfirmEvent 0");
+			Assert.True(Boot.RunUntil(() => SceneManager.GetActiveScene().name == "AgreementScene", 10f));
+			Assert.Empty(TPLocalData.Tpdid);
+
+			Global.isTPInitialized = false; // as a new launch starts (it lives on in the test process)
+			Play.ToMainMenu(DataFolder);
+			Assert.Equal(tpdid, TPLocalData.Tpdid);
 		}
 	}
 }
