@@ -115,16 +115,34 @@ public class GameManager : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// Coins and gems also refresh their sealed copy (AESEncryption.SGD1/SGD2), which the next
+    /// launch's AESEncryption.CheckData compares with them.
+    /// </summary>
     public static int TC
     {
         get { return Global.GetSecureInt("TC", 0); }
-        set { PlayerPrefs.SetInt("TC", Global.Shuffle(value)); }
+        set
+        {
+            PlayerPrefs.SetInt("TC", Global.Shuffle(value));
+            if (AESEncryption.instance != null)
+            {
+                AESEncryption.SGD1 = AESEncryption.EncryptString(value.ToString());
+            }
+        }
     }
 
     public static int TG
     {
         get { return Global.GetSecureInt("TG", 0); }
-        set { PlayerPrefs.SetInt("TG", Global.Shuffle(value)); }
+        set
+        {
+            PlayerPrefs.SetInt("TG", Global.Shuffle(value));
+            if (AESEncryption.instance != null)
+            {
+                AESEncryption.SGD2 = AESEncryption.EncryptString(value.ToString());
+            }
+        }
     }
 
     public static int TB

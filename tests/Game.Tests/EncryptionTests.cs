@@ -87,7 +87,8 @@ namespace Game.Tests
             Assert.NotEqual("250", withOtherKey);
         }
 
-        /// Each wake compares the stored copies with the live coins and gems: any difference marks a modded player.
+        /// Each wake (a launch) compares the stored copies with the live coins and gems: coins and gems the game gives or
+        /// takes keep their copies in step; coins changed beside them (in the saved data) mark a modded player.
         [Fact]
         public void CoinCheck_CoinsChangedBesideTheSealedCopy_MarkAModdedPlayer()
         {
@@ -95,11 +96,16 @@ namespace Game.Tests
             GameManager.TG = 7;
             WakeAes("test password");
 
-            GameManager.TC = 99999;
+            GameManager.TC += 40;
+            GameManager.TG -= 2;
+            WakeAes("test password");
+            Assert.False(AESEncryption.isModPlayer);
+
+            PlayerPrefs.SetInt("TC", Global.Shuffle(99999));
             WakeAes("test password");
             Assert.True(AESEncryption.isModPlayer);
 
-            GameManager.TC = 250;
+            PlayerPrefs.SetInt("TC", Global.Shuffle(290));
             WakeAes("test password");
             Assert.False(AESEncryption.isModPlayer);
         }
