@@ -214,6 +214,10 @@ namespace Miveria
 				}
 			}
 			string json;
+			// A grant support wrote for the player ("KEY|json|..."); CustSupport applies it on the
+			// level map and then clears it here.
+			if (appStateSavedInCloud.entries.TryGetValue("customerSupport", out json))
+				Global.FirebaseMessage = json;
 			if (!appStateSavedInCloud.entries.TryGetValue("-1", out json))
 				yield break;
 

@@ -27,6 +27,26 @@ namespace Game.Tests
 			Assert.Contains(FirebaseAnalytics.LoggedEvents, e => e.Key == "app_launch");
 		}
 
+		/// A grant support writes into the player's record on the server comes with the next launch's login; the level
+		/// map applies it once and takes it off the server.
+		[Fact]
+		public void SupportGrantOnTheServer_IsAppliedAtTheNextLaunch_AndCleared()
+		{
+			Play.ToMainMenu(DataFolder);
+			string user = "guest:" + SystemInfo.deviceUniqueIdentifier;
+			int coins = GameManager.TC;
+			Boot.Server.Users.Set(user, "customerSupport", "PUSH|{\"gc\":250,\"pc\":5,\"xp\":0,\"playerLevel\":0,\"progressLocation\":[],\"progressLevel\":[]}");
+			Play.Leave();
+
+			// As a new launch starts (these live on in the test process).
+			Miveria.PBManager.FetchAppData = false;
+			GameData.isAllGameDataInit = false;
+			Play.ToLevelMap(DataFolder, 0);
+			Assert.True(Boot.RunUntil(() => Boot.Server.Users.Get(user, "customerSupport") == null, 5f), "not cleared");
+			Assert.Equal(coins + 250, GameManager.TC);
+			Assert.Empty(Global.FirebaseMessage);
+		}
+
 		/// The settings' reset wipes the app's data, the registration's tpdid with it; the next launch registers the
 		/// device again and gets its tpdid back, not a second device's.
 		[Fact]
