@@ -27,7 +27,7 @@ namespace Game.Tests
 			Assert.Contains(FirebaseAnalytics.LoggedEvents, e => e.Key == "app_launch");
 		}
 
-		/// A grant support writes into the player's record on the server comes with the next launch's login; the level
+		/// A grant support writes into the player's record on the server comes with the next launch's login; the city
 		/// map applies it once and takes it off the server.
 		[Fact]
 		public void SupportGrantOnTheServer_IsAppliedAtTheNextLaunch_AndCleared()
