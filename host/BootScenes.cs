@@ -170,6 +170,18 @@ namespace Host
 			bus.doubDeckerNPCCharacter = Wiring.NewObject("DoubleDeckerNPC");
 			for (int i = 0; i < 2; i++) Wiring.Child(bus.doubDeckerNPCCharacter, "Character" + i);
 			foreach (Image background in bus.busInfoBGImage) Wiring.Child(background.transform.parent.gameObject, "Party_Bus", typeof(Animator));
+			// The settings' language list: a tab and a flag a language (English to Arabic).
+			var languages = Wiring.NewObject("ScriptLocalize", typeof(ScriptLocalize)).GetComponent<ScriptLocalize>();
+			foreach (string field in new[] { "setectionImg", "languageFlags", "languageSelectionTexts" }) Wiring.SizeArray(languages, field, 12);
+			// The local notifications scheduled when the player leaves the game (NotificationManager's inspector lists);
+			// their titles and messages are Localization keys.
+			var notes = Wiring.NewObject("NotificationManager", typeof(NotificationManager)).GetComponent<NotificationManager>();
+			notes.daysNotifications = new[] { 1, 3, 7 }.Select(d => new DaysNotification { day = d, notificationId = "day" + d,
+				notificationTitle = "notifDay" + d + "Title", notificationMessage = "notifDay" + d + "Msg" }).ToArray();
+			notes.hoursNotifications = new[] { new HoursNotification { hours = 8, notificationId = "hours8",
+				notificationTitle = "notifHours8Title", notificationMessage = "notifHours8Msg" } };
+			notes.dailyRewardNotifications = new[] { new DailyRewardNotification { day = 1, notificationId = "dailyReward",
+				notificationTitle = "notifDailyRewardTitle", notificationMessage = "notifDailyRewardMsg" } };
 		}
 
 		/// The menu object: MenuSystem with the main menu's screens (states) after the given ones (a city's screens

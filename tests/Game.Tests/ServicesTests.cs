@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using DravaRio;
 using Firebase.Analytics;
@@ -25,6 +26,21 @@ namespace Game.Tests
 			FirebaseAnalytics.LoggedEvents.Clear();
 			Play.ToMainMenu(DataFolder);
 			Assert.Contains(FirebaseAnalytics.LoggedEvents, e => e.Key == "app_launch");
+		}
+
+		/// Leaving the game (back, and back again, on the city map) schedules the local notifications, with their texts.
+		[Fact]
+		public void LeavingTheGame_SchedulesTheNotifications()
+		{
+			Play.ToMainMenu(DataFolder);
+			NotificationManager.scheduledNotifications.Clear();
+			Engine.KeyPress(KeyCode.Escape);
+			Boot.RunUntil(() => false, 0.5f);
+			Engine.KeyPress(KeyCode.Escape);
+			Assert.True(Boot.RunUntil(() => NotificationManager.scheduledNotifications.Count > 0, 2f), "nothing scheduled");
+			NotificationManager.ScheduledNotification nextDay = NotificationManager.scheduledNotifications.First(n => n.id == "day1");
+			Assert.Equal("Your customers miss you", nextDay.title);
+			Assert.InRange(nextDay.fireTime, DateTime.Now.AddDays(1).AddMinutes(-1), DateTime.Now.AddDays(1));
 		}
 
 		/// A grant support writes into the player's record on the server comes with the next launch's login; the city
