@@ -453,6 +453,12 @@ public class GameManager : MonoBehaviour
         canGoInside = false;
         coinsCollected += CustomerHandler.instance.CoinAmountForServedCustomerWhoDidNotPaid();
         UpdateCoinsAndStars();
+        // The city's missions count the level's coins, and a level won with every customer served.
+        NewMissionManager.AddMissionProgress("Coin Collector", coinsCollected, false);
+        if (customersWent && !Global.isCustomerLost && coinsCollected >= LevelData.levelTarget[0])
+        {
+            NewMissionManager.AddMissionProgress("Happy Guests", 1, false);
+        }
         StartCoroutine(ShowResult(customersWent ? 0.5f : 1.5f));
     }
 

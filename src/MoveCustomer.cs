@@ -47,6 +47,8 @@ public class MoveCustomer : MonoBehaviour
 	private float specialItemTimer;
 	private GameObject specialItemBubble;
 	private string expression = "";
+	private static float lastServeTime = -10f;
+	private static int quickServes;
 
 	void Update()
 	{
@@ -232,6 +234,11 @@ public class MoveCustomer : MonoBehaviour
 		if (detail.NumberOfItemOrdered <= 0)
 		{
 			detail.IsServed = true;
+			// The city's missions count the serve, and the run of serves each within three seconds of the last.
+			quickServes = Time.time - lastServeTime <= 3f ? quickServes + 1 : 1;
+			lastServeTime = Time.time;
+			NewMissionManager.AddMissionProgress("Busy Street", 1, false);
+			NewMissionManager.AddMissionProgress("Quick Hands", quickServes, true);
 		}
 		CustomerSpawnDetail place = CustomerSpawnHandler.instance.placeDetails[placeID];
 		if (detail.BillAmount > 0)

@@ -215,12 +215,35 @@ public partial class NewMissionManager : MonoBehaviour
 
 
     /// <summary>
-    /// Clears a mission once its progress has reached its target, as the per-mission checks do.
+    /// Clears a mission once its progress has reached its target, as the per-mission checks do. A
+    /// mission's kind is the start of its title. The kinds the game keeps a record of read it here:
+    /// "Star Cook" the city's levels won with three stars, "Free Coins" a pack earned from the
+    /// store's free section, "Upgrader" the kitchen upgrades bought in the city; AddMissionProgress
+    /// counts the others where play produces them.
     /// </summary>
     public static void CheckMissionSetForAllCity(Mission missionid, int mycityID)
     {
         MissionUI mission = _newMissionLIst[mycityID][(int)missionid];
-        if (mission == null || mission.isUnlocked || mission.targetProgress <= 0 || mission.currentProgress < mission.targetProgress)
+        if (mission == null || mission.isUnlocked || mission.targetProgress <= 0)
+        {
+            return;
+        }
+        if (mission.title.StartsWith("Star Cook"))
+        {
+            mission.currentProgress = Global.allStarLevelsCountPerCity[mycityID];
+        }
+        else if (mission.title.StartsWith("Free Coins"))
+        {
+            mission.currentProgress = Global.isEarnedFromStoreFreeSection ? 1 : 0;
+        }
+        else if (mission.title.StartsWith("Upgrader"))
+        {
+            mission.currentProgress = 0;
+            foreach (ApplianceUpgrade upgrade in UpgradeManager.applianceUpgradePerCity[mycityID].applianceUpgrade) mission.currentProgress += upgrade.upgradeLevel;
+            foreach (ProductUpgrade upgrade in UpgradeManager.productUpgradePerCity[mycityID].productUpgrade) mission.currentProgress += upgrade.upgradeLevel;
+            foreach (IngredientUpgrade upgrade in UpgradeManager.ingredientUpgardePerCity[mycityID].ingredientUpgrade) mission.currentProgress += upgrade.upgradeLevel;
+        }
+        if (mission.currentProgress < mission.targetProgress)
         {
             return;
         }
@@ -228,6 +251,28 @@ public partial class NewMissionManager : MonoBehaviour
         mission.currentProgress = mission.targetProgress;
         ReportMissionCleared((int)missionid + 1, mission.title);
         SaveMissions(mycityID, (int)missionid);
+    }
+
+    /// <summary>
+    /// Raises the progress of the current city's missions of one kind: by a count, or, for a run
+    /// (isRun), to the run's length when it is the longest yet. The demo level counts for none.
+    /// </summary>
+    public static void AddMissionProgress(string kind, int amount, bool isRun)
+    {
+        if (ServerDataHandler.OpenDemoLevel)
+        {
+            return;
+        }
+        MissionUI[] missions = _newMissionLIst[Global.cityID];
+        for (int i = 0; i < missions.Length; i++)
+        {
+            if (missions[i] != null && !missions[i].isUnlocked && missions[i].title.StartsWith(kind))
+            {
+                missions[i].currentProgress = isRun ? Mathf.Max(missions[i].currentProgress, amount) : missions[i].currentProgress + amount;
+                SaveMissions(Global.cityID, i);
+                CheckMissionSetForAllCity((Mission)i, Global.cityID);
+            }
+        }
     }
 
     public void CheckMission(int mCityID)

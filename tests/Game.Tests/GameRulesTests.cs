@@ -184,6 +184,60 @@ namespace Game.Tests
 			Assert.Equal(2, Global.latestLevelUnlocked[0]);
 		}
 
+		/// The city's missions count what play produces, each kind as its title names it: serves, runs of serves
+		/// within seconds, coins, levels with three stars, bought upgrades. Two coffees served within three seconds (the
+		/// coffee machine upgraded to two cups) clear the first coffee rush.
+		[Fact]
+		public void CityMissions_CountWhatPlayProduces_TwoQuickCoffeesClearTheCoffeeRush()
+		{
+			PlayerPrefs.SetInt("applianceUpgradeLevel2", 1); // the coffee machine, bought earlier
+			Play.ToLevel(DataFolder, 0);
+			CustomerHandler ch = CustomerHandler.instance;
+			int[] coffees = Enumerable.Range(0, ch.customerDetails.Count).Where(c => ch.customerDetails[c].ItemID[0] == 4).ToArray();
+			Transform[] waiting = null;
+			BeverageDispenser[] cups = null;
+			Assert.True(RunUntil(() =>
+			{
+				waiting = coffees.Take(2).Select(c => ch.Customers.FirstOrDefault(t => t.gameObject.activeSelf
+					&& t.GetComponent<CustomerID>().ID == ch.customerDetails[c].Id && !t.GetComponent<MoveCustomer>().isComing)).ToArray();
+				cups = BeverageManager.instance.colaDispencer.Where(d => d.gameObject.activeInHierarchy && d.GetComponent<BoxCollider>().enabled).ToArray();
+				// No one walking in over the counter.
+				return waiting.All(t => t != null) && cups.Length >= 2 && ch.Customers.All(t => !t.GetComponent<MoveCustomer>().isComing);
+			}, 40f, 0.1f), "two coffee customers waiting, two cups ready");
+			// Both served, each once nothing lies over the cup (a bill) or the counter (a customer walking off); each bill
+			// taken as it comes.
+			for (int k = 0; k < 2; k++)
+			{
+				Assert.True(RunUntil(() => Front(cups[k].transform) && ch.Customers.All(t => !t.GetComponent<MoveCustomer>().isGoing), 2f, 0.05f),
+					"cup in reach, no one walking off");
+				Play.Drag(cups[k].transform.position, waiting[k].position, 0.05f);
+				GameObject coin = null;
+				Assert.True(RunUntil(() => (coin = CustomerSpawnHandler.instance.coinObj.FirstOrDefault(g => g.activeSelf)) != null, 2f), "coin");
+				Play.Drag(coin.transform.position, coin.transform.position, 0.05f);
+			}
+			Assert.True(RunUntil(() => Mission("Coffee Rush 1").isUnlocked, 4f, 0.1f), "coffee rush");
+			Play.ServeCoffee(coffees[2]);
+
+			Assert.True(RunUntil(() => Play.Screen() == StateID.LevelResultState, 120f, 0.1f));
+			Assert.Equal(3, Mission("Busy Street 1").currentProgress);
+			Assert.Equal(2, Mission("Quick Hands 1").currentProgress);
+			Assert.Equal(GameManager.TC, Mission("Coin Collector 1").currentProgress);
+			Assert.Equal(Global.starsAchievedPerLevel[0] == 3 ? 1 : 0, Mission("Star Cook 1").currentProgress);
+			Assert.Equal(1, Mission("Upgrader 1").currentProgress);
+		}
+
+		/// Nothing lies over the object where it is touched.
+		static bool Front(Transform t)
+		{
+			RaycastHit hit;
+			return Physics.Raycast(Camera.main.ScreenPointToRay(t.position), out hit) && (hit.collider.transform == t || hit.collider.transform.parent == t);
+		}
+
+		static NewMissionManager.MissionUI Mission(string title)
+		{
+			return NewMissionManager._newMissionLIst[0].First(m => m.title == title);
+		}
+
 		[Fact]
 		public void TimeUpWithCustomersStillIn_LetsNoOneElseIn_OffersTheBooster_AndDecliningItFailsTheLevel()
 		{
