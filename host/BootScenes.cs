@@ -234,9 +234,10 @@ namespace Host
 			Wiring.SizeArray(career, "foodTrucks", Global.totalCitiesImplemented + 1);
 			Wiring.SizeArray(career, "careerCityUI", Global.totalCitiesImplemented + 1);
 			Wiring.SizeArray(career, "levelProgressBarPositions", Global.totalLevelsPerCity.Max() + 1);
-			// The achievements button's indicators; in a city those from 3 on show a count on their last child.
+			// The achievements screen's tab buttons (quests, achievements, missions) and the achievements button's
+			// indicators; in a city those from 3 on show a count on their last child.
 			var achievements = menu.GetComponent<AchievementsState>();
-			Wiring.SizeArray(achievements, "enableButtons", 1);
+			Wiring.SizeArray(achievements, "enableButtons", 3);
 			Wiring.SizeArray(achievements, "claimIndicators", 10);
 			foreach (GameObject indicator in achievements.claimIndicators) Wiring.Child(indicator, "Count", typeof(Text));
 		}

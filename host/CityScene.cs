@@ -120,8 +120,9 @@ namespace Host
 			}
 			foreach (string field in new[] { "categories", "enableButtons", "disableButtons" })
 				if (((Array)typeof(AchievementsState).GetField(field).GetValue(ach)).Length == 0) Size(ach, field, 3);
-			// Awake puts the city's mission row i (24 a city) under child i of the mission grid.
-			ach.missionGrid = (RectTransform)Wiring.Child(menu, "MissionGrid", typeof(RectTransform)).transform;
+			// Awake puts the city's mission row i (24 a city) under child i of the mission grid, which scrolls in a view.
+			Wiring.Path(menu, "MissionScroll", typeof(ScrollRect));
+			ach.missionGrid = (RectTransform)Wiring.Path(menu, "MissionScroll/Viewport/MissionGrid", typeof(RectTransform)).transform;
 			for (int i = 0; i < 24; i++) Wiring.Child(ach.missionGrid.gameObject, "Row" + i, typeof(RectTransform));
 			ls.levelSelectChallangeScreen = Wiring.Child(Wiring.NewObject("Challenge Select Canvas"), "Challenge Select Screen");
 		}

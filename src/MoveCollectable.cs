@@ -336,7 +336,9 @@ public class MoveCollectable : MonoBehaviour
                     }
                 }
                 // Destroyed only on arrival. A piece that never comes within 0.75 units stays
-                // alive and credits nothing.
+                // alive and credits nothing. Destroy waits for the frame's end, so the flight stops
+                // here, or a second FixedUpdate in the same frame would credit it again.
+                enableFixedUpdate = false;
                 Destroy(gameObject);
             }
             #endregion

@@ -122,7 +122,8 @@ public class StoreMenuState : MenuState
 	}
 
 	/// <summary>
-	/// Opens the page of free pack id (2 Twitter, 3 Facebook), marks it done and pays it. The
+	/// Opens the page of free pack id (2 Twitter, 3 Facebook), marks it done and pays it; the first
+	/// pack earned from the store's free section clears the first city's store mission. The
 	/// thank-you popup follows when the player comes back (CheckTwitterFollowed,
 	/// FacebookManager.CheckFacebookLikedPopup).
 	/// </summary>
@@ -146,6 +147,11 @@ public class StoreMenuState : MenuState
 		GameManager.TG += freePackGemValues[id];
 		MainMenuState.instance.UpdateTreasury();
 		CheckFreePacksAvailibility();
+		if (!Global.isEarnedFromStoreFreeSection)
+		{
+			Global.isEarnedFromStoreFreeSection = true;
+			NewMissionManager.CheckfreeCoinErnedFromStore();
+		}
 	}
 
 	/// <summary>

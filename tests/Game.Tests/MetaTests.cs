@@ -120,6 +120,33 @@ namespace Game.Tests
 			Assert.Equal("Watch a video to speed up by 50%", AdManager.instance.exteriorUpgradeSpeedupObjects.rewardInfoTextForDisableButton.text);
 		}
 
+		/// A free pack taken in the store clears the first city's store mission; its row's claim button on the missions
+		/// tab pays the mission's coins, once.
+		[Fact]
+		public void StoreFreePack_ClearsTheStoreMission_WhoseClaimPaysItsCoins()
+		{
+			Play.ToLevelMap(DataFolder, 0);
+			Boot.Command("press StoreMenuState.OnClickStoreState");
+			int coins = GameManager.TC;
+			Boot.Command("press StoreMenuState.FreeRewardSelector 2");
+			Assert.Equal(coins + StoreMenuState.instance.freePackCoinValues[2], GameManager.TC);
+			NewMissionManager.MissionUI mission = NewMissionManager._newMissionLIst[0][2];
+			Assert.True(mission.isUnlocked);
+
+			// Back to the map, its achievements button, the missions tab, the mission's claim button.
+			Boot.Command("press StoreMenuState.OnBack");
+			Boot.Command("press LevelSelection.OnClickLevelSelectionEvents 4");
+			Boot.Command("press AchievementsState.OnClickAchievementCategoryType 2");
+			UIForAchievement row = UnityEngine.Object.FindObjectsOfType<UIForAchievement>()
+				.First(r => r.achievementUI.id == 2 && r.transform.parent.parent == MenuSystem.instance.GetComponent<AchievementsState>().missionGrid);
+			coins = GameManager.TC;
+			row.OnClickClaim();
+			Assert.True(mission.isClaimed);
+			Assert.True(Boot.RunUntil(() => GameManager.TC > coins, 5f), "not paid");
+			Boot.RunUntil(() => false, 1f);
+			Assert.Equal(coins + mission.coins, GameManager.TC);
+		}
+
 		[Fact]
 		public void SettingsReset_WipesProgress_ButKeepsPurchasesAndTheAcceptedAgreement()
 		{
