@@ -198,6 +198,19 @@ namespace Host
 			var quests = menu.GetComponent<DailyQuestUIHandler>();
 			quests.go_AchievementsPrefab = Wiring.Prefab("AchievementRow", typeof(UIForAchievement));
 			quests.go_AchievementsPrefab_Arabic = Wiring.Prefab("AchievementRowArabic", typeof(UIForAchievement));
+			// The daily quest panel's dimmed background and a quest's card (its kind's icons: cook, serve, mood, activity;
+			// its reward's: gem, coin).
+			quests.questBGScreen = Wiring.Child(menu, "QuestBG", typeof(Image));
+			quests.go_DailyQuestPrefab = Wiring.Prefab("QuestCard", typeof(UIForDailyQuest));
+			quests.go_DailyQuestPrefab_arabic = Wiring.Prefab("QuestCardArabic", typeof(UIForDailyQuest));
+			// Its top bar: a slot for each milestone of the quests claimed.
+			foreach (string field in new[] { "RewardGlowImages", "_ParticleStartPos", "img_TopBarRewardImages", "txt_TopRewardProgression" })
+				Wiring.SizeArray(quests, field, 5);
+			foreach (GameObject card in new[] { quests.go_DailyQuestPrefab, quests.go_DailyQuestPrefab_arabic })
+			{
+				Wiring.SizeArray(card.GetComponent<UIForDailyQuest>(), "questImageType", 4);
+				Wiring.SizeArray(card.GetComponent<UIForDailyQuest>(), "questRewardImage", 2);
+			}
 			// In a city the achievements screen puts row i under child i of its grid.
 			var achievements = menu.GetComponent<AchievementsState>();
 			achievements.uiPrefab = quests.go_AchievementsPrefab;
@@ -226,6 +239,7 @@ namespace Host
 			Wiring.SizeArray(map, "upgradeButtons", 2);
 			Wiring.SizeArray(map, "allLevelsCompletePopUpStars", 3);
 			Wiring.SizeArray(map, "bubbleTeaOnboardingCityMap", 1);
+			Wiring.SizeArray(map, "statScreenIngredientImage", Global.totalCitiesImplemented + 1);
 			var ms = menu.GetComponent<MenuSystem>();
 			foreach (string f in new[] { "cloudPopUpGreyImages", "cloudPopUpBlueImages" }) Wiring.SizeArray(ms, f, 4);
 			foreach (string f in new[] { "resetSyncRadioButton", "resetSyncConfirmButton" }) Wiring.SizeArray(ms, f, 2);

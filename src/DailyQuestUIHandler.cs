@@ -621,7 +621,6 @@ public class DailyQuestUIHandler : MenuState
         {
             go_DailyQuestSystem.SetActive(false);
         }
-        go_DailyQuestSystem.SetActive(false);
         OnBoardingShown = false;
         if (!isMainMenuScene)
         {

@@ -172,6 +172,33 @@ namespace Game.Tests
 			Assert.Equal(sessions, Global.SessionCount);
 		}
 
+		/// A player past level 7 who has not yet been shown the quests: the city map's hint points at the quest button,
+		/// the panel's at a quest's go button; from then on the quests count play, and a finished one's claim pays it.
+		[Fact]
+		public void DailyQuest_TheOnboardingHints_LetTheQuestsCount_AndAFinishedOneIsClaimed()
+		{
+			Global.latestLevelUnlocked[0] = 8;
+			Global.SaveCityDetails();
+			PlayerPrefs.SetFloat("Player_Percentage_UserBase", 0.5f);
+			Play.ToMainMenu(DataFolder);
+			Assert.True(Boot.RunUntil(() => OnBoarding.instance.currentBoardingID == InGameBoardingIDs.dailyQuestEnable, 10f), "the quest button's hint");
+			Boot.Command("press DailyQuestUIHandler.OnClickShowUIButton");
+			Assert.True(Boot.RunUntil(() => OnBoarding.instance.currentBoardingID == InGameBoardingIDs.dailyQuestGoto, 3f), "the go button's hint");
+			DailyQuestUIHandler.Instance.go_DailyQuestGrid.transform.GetChild(0).GetComponent<UIForDailyQuest>().OnGoToButtonClick();
+			Assert.True(Global.isDailyQuestGeneralOnBoardingDone);
+
+			// As the kitchens report the bills taken in a level; then the quest card's claim button.
+			int index = DailyQuestManager.list_DailyQuest.FindIndex(q => q.mActivityType == e_Quest_Activity_Type.CoinsCollect);
+			DailyQuest quest = DailyQuestManager.list_DailyQuest[index];
+			DailyQuestManager.OnEventForQuest<int, e_Quest_Activity_Type>(quest.m_iTarget, e_Quest_Activity_Type.CoinsCollect, false);
+			Assert.True(quest.m_bIsCompleted);
+			int coins = GameManager.TC;
+			DailyQuestUIHandler.Instance.questUIObjects[index].GetComponent<UIForDailyQuest>().OnClaimQuestButtonClick();
+			Boot.RunUntil(() => false, 1f);
+			Assert.True(quest.m_bIsClaimed);
+			Assert.Equal(coins + quest.m_iCoinRewards, GameManager.TC);
+		}
+
 		[Fact]
 		public void DailyQuest_CoinsTakenInALevelAdvanceTheCoinsQuest_UntilItsTarget()
 		{
