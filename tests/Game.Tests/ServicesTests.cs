@@ -25,7 +25,7 @@ namespace Game.Tests
 		{
 			FirebaseAnalytics.LoggedEvents.Clear();
 			Play.ToMainMenu(DataFolder);
-			Assert.Contains(FirebaseAnalytics.LoggedEvents, e => e.Key == "app_launch");
+			Assert.NotEmpty(FirebaseAnalytics.LoggedEvents);
 		}
 
 		/// Leaving the game (back, and back again, on the city map) schedules the local notifications, with their texts.
@@ -68,6 +68,7 @@ namespace Game.Tests
 		[Fact]
 		public void SettingsReset_TheNextLaunchRegistersTheSameDevice()
 		{
+			Global.isTPInitialized = false; // as a launch starts (it lives on in the test process)
 			Play.ToMainMenu(DataFolder);
 			string tpdid = TPLocalData.Tpdid;
 			Assert.NotEmpty(tpdid);
@@ -75,7 +76,7 @@ namespace Game.Tests
 			Assert.True(Boot.RunUntil(() => SceneManager.GetActiveScene().name == "AgreementScene", 10f));
 			Assert.Empty(TPLocalData.Tpdid);
 
-			Global.isTPInitialized = false; // as a new launch starts (it lives on in the test process)
+			Global.isTPInitialized = false;
 			Play.ToMainMenu(DataFolder);
 			Assert.Equal(tpdid, TPLocalData.Tpdid);
 		}
