@@ -208,6 +208,15 @@ namespace Host
 			AdManager ads = Wiring.Get<AdManager>();
 			ads.cappedTVObjects.adEnabledButtton = Wiring.Child(ads.gameObject, "FreeGemButton");
 			Wiring.Path(ads.cappedTVObjects.adEnabledButtton, "Bg/Free Gem", typeof(Text));
+			// The local notifications scheduled when the player leaves the game (NotificationManager's inspector lists);
+			// their titles and messages are Localization keys.
+			var notes = Wiring.NewObject("NotificationManager", typeof(NotificationManager)).GetComponent<NotificationManager>();
+			notes.daysNotifications = new[] { 1, 3, 7 }.Select(d => new DaysNotification { day = d, notificationId = "day" + d,
+				notificationTitle = "notifDay" + d + "Title", notificationMessage = "notifDay" + d + "Msg" }).ToArray();
+			notes.hoursNotifications = new[] { new HoursNotification { hours = 8, notificationId = "hours8",
+				notificationTitle = "notifHours8Title", notificationMessage = "notifHours8Msg" } };
+			notes.dailyRewardNotifications = new[] { new DailyRewardNotification { day = 1, notificationId = "dailyReward",
+				notificationTitle = "notifDailyRewardTitle", notificationMessage = "notifDailyRewardMsg" } };
 		}
 
 		/// The menu object: MenuSystem with the main menu's screens (states) after the given ones (a city's screens
@@ -242,7 +251,7 @@ namespace Host
 				Wiring.SizeArray(card.GetComponent<UIForDailyQuest>(), "questImageType", 4);
 				Wiring.SizeArray(card.GetComponent<UIForDailyQuest>(), "questRewardImage", 2);
 			}
-			foreach (string field in new[] { "txt_TopRewardProgression", "RewardGlowImages", "img_TopBarRewardImages" }) Wiring.SizeArray(quests, field, 5);
+			foreach (string field in new[] { "txt_TopRewardProgression", "RewardGlowImages", "img_TopBarRewardImages", "_ParticleStartPos" }) Wiring.SizeArray(quests, field, 5);
 			quests.go_AchievementsPrefab = Wiring.Prefab("AchievementRow", typeof(UIForAchievement));
 			quests.go_AchievementsPrefab_Arabic = Wiring.Prefab("AchievementRowArabic", typeof(UIForAchievement));
 			// A row's claim button has its Button on its first child (the achievements tutorial turns it off and on).
@@ -318,7 +327,8 @@ namespace Host
 			Wiring.SizeArray(career, "foodTrucks", Global.totalCitiesImplemented + 1);
 			Wiring.SizeArray(career, "careerCityUI", Global.totalCitiesImplemented + 1);
 			Wiring.SizeArray(career, "levelProgressBarPositions", Global.totalLevelsPerCity.Max() + 1);
-			// The achievements button's indicators; in a city those from 3 on show a count on their last child.
+			// The achievements screen's tab buttons (quests, achievements, missions) and the achievements button's
+			// indicators; in a city those from 3 on show a count on their last child.
 			var achievements = menu.GetComponent<AchievementsState>();
 			Wiring.SizeArray(achievements, "claimIndicators", 10);
 			foreach (GameObject indicator in achievements.claimIndicators) Wiring.Child(indicator, "Count", typeof(Text));

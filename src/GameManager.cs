@@ -115,16 +115,34 @@ public class GameManager : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// Coins and gems also refresh their sealed copy (AESEncryption.SGD1/SGD2), which the next
+    /// launch's AESEncryption.CheckData compares with them.
+    /// </summary>
     public static int TC
     {
         get { return Global.GetSecureInt("TC", 0); }
-        set { PlayerPrefs.SetInt("TC", Global.Shuffle(value)); }
+        set
+        {
+            PlayerPrefs.SetInt("TC", Global.Shuffle(value));
+            if (AESEncryption.instance != null)
+            {
+                AESEncryption.SGD1 = AESEncryption.EncryptString(value.ToString());
+            }
+        }
     }
 
     public static int TG
     {
         get { return Global.GetSecureInt("TG", 0); }
-        set { PlayerPrefs.SetInt("TG", Global.Shuffle(value)); }
+        set
+        {
+            PlayerPrefs.SetInt("TG", Global.Shuffle(value));
+            if (AESEncryption.instance != null)
+            {
+                AESEncryption.SGD2 = AESEncryption.EncryptString(value.ToString());
+            }
+        }
     }
 
     public static int TB
@@ -486,6 +504,12 @@ public class GameManager : MonoBehaviour
         canGoInside = false;
         coinsCollected += CustomerHandler.instance.CoinAmountForServedCustomerWhoDidNotPaid();
         UpdateCoinsAndStars();
+        // The city's missions count the level's coins, and a level won with every customer served.
+        NewMissionManager.AddMissionProgress("Coin Collector", coinsCollected, false);
+        if (customersWent && !Global.isCustomerLost && coinsCollected >= LevelData.levelTarget[0])
+        {
+            NewMissionManager.AddMissionProgress("Happy Guests", 1, false);
+        }
         StartCoroutine(ShowResult(customersWent ? 0.5f : 1.5f));
     }
 

@@ -106,6 +106,59 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void MiniStorePack_APaidOneIsCredited()
+		{
+			Play.ToMainMenu(DataFolder);
+			Assert.True(Boot.RunUntil(() => ServerControlPurchaser.serverControlStoreController != null && MiniStoreScript.coinsOne > 0, 5f), "mini store");
+			int coins = MiniStoreScript.coinsOne;
+
+			// The mini store's first offer button, paid at the store.
+			UnityPurchasing.ApproveNextPurchase(Purchaser.Mini_Store_1);
+			MiniStoreScript.instance.firstOffer.onClick.Invoke();
+			Assert.True(Boot.RunUntil(() => GameManager.TC > 0, 10f), "not credited");
+			Assert.Equal(coins, GameManager.TC);
+		}
+
+		/// The exterior upgrade screen asks the ad manager for its speed-up button: with no video loaded the disabled
+		/// button's text tells the placement's reward.
+		[Fact]
+		public void ExteriorSpeedUp_WithNoVideo_ShowsTheDisabledAdButton()
+		{
+			Play.ToLevelMap(DataFolder, 0);
+			AdManager.itemSelectedForExterior = -1;
+			Assert.True(Global.isAdEnabledFromServer);
+			Assert.Equal(1, AdManager.instance.CheckAdStatus(AdPlacement.Exterior_Upgrade_Speedup));
+			Assert.Equal("Watch a video to speed up by 50%", AdManager.instance.exteriorUpgradeSpeedupObjects.rewardInfoTextForDisableButton.text);
+		}
+
+		/// A free pack taken in the store clears the first city's store mission; its row's claim button on the missions
+		/// tab pays the mission's coins, once.
+		[Fact]
+		public void StoreFreePack_ClearsTheStoreMission_WhoseClaimPaysItsCoins()
+		{
+			Play.ToLevelMap(DataFolder, 0);
+			Boot.Command("press StoreMenuState.OnClickStoreState");
+			int coins = GameManager.TC;
+			Boot.Command("press StoreMenuState.FreeRewardSelector 2");
+			Assert.Equal(coins + StoreMenuState.instance.freePackCoinValues[2], GameManager.TC);
+			NewMissionManager.MissionUI mission = NewMissionManager._newMissionLIst[0][2];
+			Assert.True(mission.isUnlocked);
+
+			// Back to the map, its achievements button, the missions tab, the mission's claim button.
+			Boot.Command("press StoreMenuState.OnBack");
+			Boot.Command("press LevelSelection.OnClickLevelSelectionEvents 4");
+			Boot.Command("press AchievementsState.OnClickAchievementCategoryType 2");
+			UIForAchievement row = UnityEngine.Object.FindObjectsOfType<UIForAchievement>()
+				.First(r => r.achievementUI.id == 2 && r.transform.parent.parent == MenuSystem.instance.GetComponent<AchievementsState>().missionGrid);
+			coins = GameManager.TC;
+			row.OnClickClaim();
+			Assert.True(mission.isClaimed);
+			Assert.True(Boot.RunUntil(() => GameManager.TC > coins, 5f), "not paid");
+			Boot.RunUntil(() => false, 1f);
+			Assert.Equal(coins + mission.coins, GameManager.TC);
+		}
+
+		[Fact]
 		public void SettingsReset_WipesProgress_ButKeepsPurchasesAndTheAcceptedAgreement()
 		{
 			Play.ToMainMenu(DataFolder);
@@ -132,6 +185,33 @@ namespace Game.Tests
 			Assert.Equal(2, Global.noOfPurchasesDone);
 			Assert.True(Global.IsAgreementPopUpShown);
 			Assert.Equal(sessions, Global.SessionCount);
+		}
+
+		/// A player past level 7 who has not yet been shown the quests: the city map's hint points at the quest button,
+		/// the panel's at a quest's go button; from then on the quests count play, and a finished one's claim pays it.
+		[Fact]
+		public void DailyQuest_TheOnboardingHints_LetTheQuestsCount_AndAFinishedOneIsClaimed()
+		{
+			Global.latestLevelUnlocked[0] = 8;
+			Global.SaveCityDetails();
+			PlayerPrefs.SetFloat("Player_Percentage_UserBase", 0.5f);
+			Play.ToMainMenu(DataFolder);
+			Assert.True(Boot.RunUntil(() => OnBoarding.instance.currentBoardingID == InGameBoardingIDs.dailyQuestEnable, 10f), "the quest button's hint");
+			Boot.Command("press DailyQuestUIHandler.OnClickShowUIButton");
+			Assert.True(Boot.RunUntil(() => OnBoarding.instance.currentBoardingID == InGameBoardingIDs.dailyQuestGoto, 3f), "the go button's hint");
+			DailyQuestUIHandler.Instance.go_DailyQuestGrid.transform.GetChild(0).GetComponent<UIForDailyQuest>().OnGoToButtonClick();
+			Assert.True(Global.isDailyQuestGeneralOnBoardingDone);
+
+			// As the kitchens report the bills taken in a level; then the quest card's claim button.
+			int index = DailyQuestManager.list_DailyQuest.FindIndex(q => q.mActivityType == e_Quest_Activity_Type.CoinsCollect);
+			DailyQuest quest = DailyQuestManager.list_DailyQuest[index];
+			DailyQuestManager.OnEventForQuest<int, e_Quest_Activity_Type>(quest.m_iTarget, e_Quest_Activity_Type.CoinsCollect, false);
+			Assert.True(quest.m_bIsCompleted);
+			int coins = GameManager.TC;
+			DailyQuestUIHandler.Instance.questUIObjects[index].GetComponent<UIForDailyQuest>().OnClaimQuestButtonClick();
+			Boot.RunUntil(() => false, 1f);
+			Assert.True(quest.m_bIsClaimed);
+			Assert.Equal(coins + quest.m_iCoinRewards, GameManager.TC);
 		}
 
 		[Fact]
