@@ -145,6 +145,9 @@ namespace Host
 			foreach (string field in new[] { "dailyRewardUI", "rewardImage", "rewardValueText", "coinStartPos", "goldStartPos" })
 				Wiring.SizeArray(daily, field, 28);
 			Wiring.SizeArray(daily, "row", 4);
+			// The offer popup's prices: two coin packs and two gem packs.
+			foreach (string field in new[] { "offerPackCoinPrice", "offerPackGemPrice" })
+				Wiring.SizeArray(Wiring.Get<PitchSystem>(), field, 2);
 			// The shop: the store's purchaser, the shop's rows and the loading screen a purchase shows.
 			Wiring.NewObject("Purchaser", typeof(Purchaser));
 			InAppPurchaseScript shop = Wiring.Get<InAppPurchaseScript>();

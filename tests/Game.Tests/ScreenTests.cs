@@ -177,6 +177,19 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void OfferPopup_ItsButtonOpensTheStarterPack_WithThePacksPricesFromTheStore()
+		{
+			Play.ToMainMenu(DataFolder);
+			Assert.True(Boot.RunUntil(() => InAppPurchaseScript.localizedPriceValue[0] != "null", 5f), "store prices");
+			PitchSystem pitch = PitchSystem.instance;
+			Boot.Command("press PitchSystem.EnableOfferPopup");
+			Assert.True(pitch.starterPack.activeSelf);
+			Assert.True(Boot.RunUntil(() => pitch.offerPackGemPrice[1].gameObject.activeSelf, 1f), "prices shown");
+			Assert.Equal(InAppPurchaseScript.localizedPriceValue[14], pitch.starterCoinPackPrice.text);
+			Assert.Equal(InAppPurchaseScript.localizedPriceValue[19], pitch.offerPackGemPrice[1].text);
+		}
+
+		[Fact]
 		public void MiniStore_OpensWhenTheGemsFallShort_AndItsCloseButtonResumesTheLevel()
 		{
 			Play.ToLevel(DataFolder, 0);
