@@ -299,6 +299,8 @@ namespace Host
 			// city) and the popup's unlock button, whose first child is its label.
 			Wiring.SizeArray(map, "coloredCitySprites", Global.totalCitiesImplemented + 1);
 			Wiring.SizeArray(map, "statScreenIngredientImage", Global.totalCitiesImplemented + 1);
+			// The stat screen's road of a challenge or event: 15 stars (the code counts "n/15").
+			Wiring.SizeArray(map.stats, "challangeStatRoadImg", 15);
 			map.cityUnlockInfoObjects.downloadingTextString = Enumerable.Repeat("", 24).ToArray();
 			Wiring.SizeArray(map.cityUnlockInfoObjects, "bGIngredientImages", 24);
 			Wiring.SizeArray(map.cityUnlockInfoObjects, "dishImages", 24);

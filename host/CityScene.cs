@@ -68,18 +68,7 @@ namespace Host
 			int levels = Global.totalLevelsPerCity.Length > city ? Global.totalLevelsPerCity[city] : 40;
 			GameObject map = Wiring.NewObject("Level Select Canvas");
 			ls.levelSelectScreen = Wiring.Child(map, "Level Select Screen");
-			GameObject grid = Wiring.Child(ls.levelSelectScreen, "Grid");
-			ls.levelDetails = new LevelDetails[levels];
-			for (int i = 0; i < levels; i++)
-			{
-				GameObject cell = Wiring.Child(grid, "Level" + (i + 1));
-				GameObject button = Wiring.Child(cell, "Button", typeof(Image));
-				button.tag = "Level Button City 1";
-				LevelDetails d = ls.levelDetails[i] = new LevelDetails();
-				d.truckObj = Wiring.Child(cell, "Truck", typeof(Image));
-				d.disabledStars = Wiring.Child(cell, "Stars");
-				d.starsAchieved = Enumerable.Range(0, 3).Select(s => Wiring.Child(d.disabledStars, "Star" + s)).ToArray();
-			}
+			ls.levelDetails = LevelCells(Wiring.Child(ls.levelSelectScreen, "Grid"), levels, "Level Button City 1", 3, city);
 			// The items the city's levels unlock, shown on the map (up to 12 a city).
 			foreach (string field in new[] { "itemUnlockImage", "itemSprites" })
 				Size(ls.itemUnlockDetails, field, 12);
@@ -107,6 +96,8 @@ namespace Host
 				row.unlockLevelText = Wiring.Child(map, "UnlockLevel", typeof(Text)).GetComponent<Text>();
 				Wiring.Child(row.unlockLevelText.gameObject, "Badge");
 				for (int c = 0; c < 5; c++) Wiring.Child(row.itemTransform.gameObject, "Part" + c, typeof(Image));
+				// The refill button beside a special item's row (the ice-cream city's cake pops).
+				Wiring.Child(row.itemTransform.gameObject, "Refill Button").SetActive(false);
 			}
 			// The exterior upgrade screen: one item per row of the city's exterior table, its picture a button, with a sprite,
 			// name and mark per upgrade level and, beside its instant install button, the mark the ad's speed-up button is
@@ -148,9 +139,30 @@ namespace Host
 			for (int i = 0; i < 24; i++) Wiring.Child(ach.missionGrid.gameObject, "Row" + i, typeof(RectTransform));
 			// The level map shows the city map's party-bus banner.
 			ls.partyBusBanner = Get<CitySelectionState>(menu).partyBusBanner;
+			// The challenge map (shown while the city's challenge is on): its levels likewise, one star each.
 			ls.levelSelectChallangeScreen = Wiring.Child(Wiring.NewObject("Challenge Select Canvas"), "Challenge Select Screen");
+			ls.challengeLevelDetails = LevelCells(Wiring.Child(ls.levelSelectChallangeScreen, "Grid"), Global.totalChallengeLevelsPerCity[city],
+				"Challange Level Button City 1", 1, city);
 			// The rate-us button's store page.
 			Get<RateUsState>(menu).GameLink = "https://play.google.com/store/apps/details?id=" + Application.identifier;
+		}
+
+		/// A map's level cells under grid: each a tagged button, a truck (the ice-cream city's a balloon child) and stars.
+		static LevelDetails[] LevelCells(GameObject grid, int levels, string tag, int stars, int city)
+		{
+			var cells = new LevelDetails[levels];
+			for (int i = 0; i < levels; i++)
+			{
+				GameObject cell = Wiring.Child(grid, "Level" + (i + 1));
+				GameObject button = Wiring.Child(cell, "Button", typeof(Image));
+				button.tag = tag;
+				LevelDetails d = cells[i] = new LevelDetails();
+				d.truckObj = Wiring.Child(cell, "Truck", typeof(Image));
+				if (city == 9) Wiring.Child(d.truckObj, "HotAir_Ballon_A", typeof(Image));
+				d.disabledStars = Wiring.Child(cell, "Stars");
+				d.starsAchieved = Enumerable.Range(0, stars).Select(s => Wiring.Child(d.disabledStars, "Star" + s)).ToArray();
+			}
+			return cells;
 		}
 
 		// ---- the level's managers and customers ----

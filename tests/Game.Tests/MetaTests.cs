@@ -81,6 +81,53 @@ namespace Game.Tests
 			Assert.Equal(5, GameManager.TC);
 		}
 
+		/// The ice-cream city's level map (its trucks are balloons; its cake pops' upgrade row has a refill button) opens
+		/// to its end: the upgrade buttons show once their tutorial is done.
+		[Fact]
+		public void IceCreamLevelMap_Opens_AndShowsItsUpgradeButtons()
+		{
+			Global.isUpgradeScreenOnBoardingDone = true;
+			Play.ToLevelMap(DataFolder, 9);
+			LevelSelection map = MenuSystem.instance.GetComponent<LevelSelection>();
+			Assert.True(map.upgradeButton.activeSelf);
+			Assert.True(map.exteriorUpgradeButton.activeSelf);
+		}
+
+		[Fact]
+		public void Challenge_JoinedForItsPrice_City1OpensOnTheChallengeMap_AndItsFirstLevelStarts()
+		{
+			Play.ToMainMenu(DataFolder);
+			try
+			{
+				// This month's challenge is the first city's, begun today (as the server's config sets them).
+				Global.cityIDForEnableChallenge = 0;
+				Global.ChallengeTriggerTime = Global.ServerTime;
+				Boot.Command("press SessionHandler.CheckChallengeOver");
+				Assert.True(Global.isChallangeUnlocked[0]);
+				Global.cityID = 0;
+				Global.latestLevelUnlocked[0] = Global.Lfirebase_allproductUnlockedIncity[0] + 1;
+				GameManager.TC = Global.challengeCoinCost[0] + 5;
+				GameManager.TG = Global.challengeGemCost[0];
+				// The challenge popup's participate button, then the city's card.
+				Boot.Command("press CitySelectionState.OnClickPaticipate");
+				Assert.True(Global.isChallengeEnabled[0]);
+				Assert.Equal(5, GameManager.TC);
+				// The city's stat screen opens on the challenge's road: none of its levels has its star yet.
+				Stat stats = CitySelectionState.instance.stats;
+				Assert.True(Boot.RunUntil(() => stats.challangestatScreen.activeSelf, 2f), "the challenge's stat screen");
+				Assert.Equal(stats.challangeStarImgGrey, stats.challangeStatRoadImg[Global.totalChallengeLevelsPerCity[0] - 1].sprite);
+				Boot.Command("press CitySelectionState.OnSelectCity 0");
+				Assert.True(Boot.RunUntil(() => SceneManager.GetActiveScene().name == "City1" && Play.Screen() == StateID.LevelSelectionState
+					&& !MenuSystem.isBackDisabled, 20f), "City1");
+				Assert.True(MenuSystem.instance.GetComponent<LevelSelection>().levelSelectChallangeScreen.activeInHierarchy);
+
+				Boot.Command("press LevelSelection.SelectLevel 0");
+				Assert.True(Boot.RunUntil(() => Play.Screen() == StateID.InGameState, 20f), "the challenge's level 1");
+				Assert.Equal(1, Global.challangeLevelNumber);
+			}
+			finally { Global.isChallangeUnlocked[0] = Global.isChallengeEnabled[0] = false; }
+		}
+
 		[Fact]
 		public void ShopCoinPack_UnpaidCreditsNothing_APaidOneCreditsThePack()
 		{
