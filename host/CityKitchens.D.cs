@@ -102,12 +102,12 @@ namespace Host
 			km.fryingPan = Pans(k, 4, 520f, out km.fryingPanParentObj);
 			foreach (Transform pan in km.fryingPan) pan.GetChild(0).GetComponent<IngredientDetails>().ID = 86;
 			km.fryingPanCodCombination = Enumerable.Range(0, 4).Select(l => new FryingPanIngredientsCombinations { sprite = new Sprite[3], spriteName = new string[3] }).ToArray();
-			// The counter: plate stack, cod, the batter bowls (the battered cod on each), ketchup and mustard with shadows.
+			// The counter: plate stack, cod, the batter bowls (the battered cod on each), ketchup and mustard with shadows, mushy beans.
 			km.plateChunk = Chunks(k, "PlateChunk_", 1, 100f, 300f);
 			km.codChunk = Chunks(k, "CodChunk_", 1, 100f, 160f);
 			km.ketchupChunk = Chunks(k, "Ketchup_", 2, 1700f, 300f, 85);
-			km.mustardChunk = Chunks(k, "Mustard_", 2, 1850f, 300f);
-			km.mushyBeansChunk = Chunks(k, "MushyBeans_", 2, 1700f, 160f);
+			km.mustardChunk = Chunks(k, "Mustard_", 2, 1850f, 300f, 88);
+			km.mushyBeansChunk = Chunks(k, "MushyBeans_", 2, 1700f, 160f, 89);
 			km.kechupChunkShadow = Wiring.Child(k, "KetchupShadow");
 			km.mustardChunkShadow = Wiring.Child(k, "MustardShadow");
 			for (int l = 0; l < 4; l++) { Wiring.Child(km.kechupChunkShadow, "Shadow" + l).SetActive(false); Wiring.Child(km.mustardChunkShadow, "Shadow" + l).SetActive(false); }

@@ -62,6 +62,31 @@ namespace Game.Tests
 			Assert.Equal(2, Global.latestLevelUnlocked[11]);
 		}
 
+		/// Fish and chips at level 6, the levels before it won: the mustard (from level 3) and the mushy beans (from level 6)
+		/// stand on the counter, and each, dragged onto a plate with a fried cod, goes onto the dish.
+		[Fact]
+		public void FishAndChips_Level6_TheMustardAndTheMushyBeansGoOntoAPlatedCod()
+		{
+			Global.Islevel_1_FishAndOnboardingDone = true;
+			Global.citiesUnlocked[11] = true;
+			Global.latestLevelUnlocked[11] = 6;
+			Global.SaveCityDetails();
+			for (int l = 0; l < 5; l++) Global.starsAchievedPerLevel[11 * Global.totalLevelsPerCity[11] + l] = 1;
+			Global.SaveStarsAchievedPerLevel();
+			Play.ToLevelMap(DataFolder, 11);
+			Boot.Command("press LevelSelection.SelectLevel 5");
+			Assert.True(Boot.RunUntil(() => Play.Screen() == StateID.InGameState && GameManager.instance != null && GameManager.instance.isActiveAndEnabled
+				&& CustomerHandler.instance.customerDetails.Count > 0, 30f), "level 6");
+			Tap("CodChunk_0");
+			Tap("BeerBatter_Cod_Raw0");
+			Assert.True(Boot.RunUntil(() => GameObject.Find("CodCooked") != null, 20f), "the cod fried");
+			Tap("PlateChunk_0");
+			Assert.StartsWith("= ", Boot.Command("drag CodCooked Plate1"));
+			Assert.StartsWith("= ", Boot.Command("drag Mustard_0 Plate1"));
+			Assert.StartsWith("= ", Boot.Command("drag MushyBeans_0 Plate1"));
+			Assert.Equal(new[] { 86, 88, 89 }, GameObject.Find("Plate1").transform.GetChild(0).GetComponent<ProductManager>().ingredientIDs);
+		}
+
 		/// Space street, a first visit, level 1 played to its end. The tutorial leads through the first order (650), the
 		/// star steak alone: the star steak tapped into a pan; once cooked a plate from the stack, the star steak dragged
 		/// onto it, the plate onto the customer; the bill's coin. Then the neutron zings (649) and the other star steak
