@@ -66,6 +66,7 @@ namespace Game.Tests
 			Assert.True(popup.cityLockedPopUp.activeSelf);
 			Assert.Equal(coins.ToString(), popup.coinsForUnlock.text);
 			Assert.Equal(gems.ToString(), popup.gemsForUnlock.text);
+			Assert.Equal("More challenging levels await. Bake pizzas for a hungry crowd!", popup.cityInfo1.text);
 			Assert.True(popup.unlockGreen.activeSelf);
 
 			Boot.Command("press CitySelectionState.OnClickUnlockCityButton");
