@@ -127,13 +127,15 @@ namespace Game.Tests
 
 		/// Stops the host's server and puts back the process-wide state a test may leave: the clock, the scene
 		/// builder, a cloud send cut off mid-way (PBManager.saveDataCalled would block every later send), the
-		/// achievements won (read again from the next data folder).
+		/// achievements won (read again from the next data folder), the save record's sizes (the next boot's GameData
+		/// is sized afresh, as at a launch).
 		public static void Leave()
 		{
 			Time.timeScale = 1f;
 			Engine.SceneBuilder = null;
 			Miveria.PBManager.saveDataCalled = false;
 			CustomAchievementsManager.isAchievementsLoaded = false;
+			GameData.isAllGameDataInit = false;
 			Boot.Stop();
 		}
 
