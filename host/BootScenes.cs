@@ -145,6 +145,9 @@ namespace Host
 			foreach (string field in new[] { "dailyRewardUI", "rewardImage", "rewardValueText", "coinStartPos", "goldStartPos" })
 				Wiring.SizeArray(daily, field, 28);
 			Wiring.SizeArray(daily, "row", 4);
+			// The offer popup's prices: two coin packs and two gem packs.
+			foreach (string field in new[] { "offerPackCoinPrice", "offerPackGemPrice" })
+				Wiring.SizeArray(Wiring.Get<PitchSystem>(), field, 2);
 			// The shop: the store's purchaser, the shop's rows and the loading screen a purchase shows.
 			Wiring.NewObject("Purchaser", typeof(Purchaser));
 			InAppPurchaseScript shop = Wiring.Get<InAppPurchaseScript>();
@@ -305,6 +308,8 @@ namespace Host
 			// city) and the popup's unlock button, whose first child is its label.
 			Wiring.SizeArray(map, "coloredCitySprites", Global.totalCitiesImplemented + 1);
 			Wiring.SizeArray(map, "statScreenIngredientImage", Global.totalCitiesImplemented + 1);
+			// The stat screen's road of a challenge or event: 15 stars (the code counts "n/15").
+			Wiring.SizeArray(map.stats, "challangeStatRoadImg", 15);
 			map.cityUnlockInfoObjects.downloadingTextString = Enumerable.Repeat("", 24).ToArray();
 			Wiring.SizeArray(map.cityUnlockInfoObjects, "bGIngredientImages", 24);
 			Wiring.SizeArray(map.cityUnlockInfoObjects, "dishImages", 24);
