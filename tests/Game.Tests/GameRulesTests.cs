@@ -70,6 +70,7 @@ namespace Game.Tests
 			Assert.True(RunFrames(() =>
 			{
 				figure = ch.Customers.FirstOrDefault(t => t.gameObject.activeSelf && t.GetComponent<CustomerID>().ID == ch.customerDetails[c].Id && !t.GetComponent<MoveCustomer>().isComing);
+				if (ch.Customers.Any(t => t.gameObject.activeSelf && (t.GetComponent<MoveCustomer>().isGoing || t.GetComponent<MoveCustomer>().isComing))) figure = null;
 				cup = BeverageManager.instance.colaDispencer.Select(d => d.gameObject).FirstOrDefault(g => g.activeInHierarchy && g.GetComponent<BoxCollider>().enabled);
 				return figure != null && cup != null;
 			}, 40f), "customer " + c + " waiting, a cup ready");
@@ -110,11 +111,13 @@ namespace Game.Tests
 				&& GameManager.instance.isActiveAndEnabled && CustomerHandler.instance.customerDetails.Count > 0, 30f), "level 1");
 		}
 
-		/// The waiting figure whose order bubble is the product.
+		/// The waiting figure whose order bubble is the product, once no one walks past the counter (a figure walking in or
+		/// out would take the drop).
 		public static Transform Ordering(int product)
 		{
-			return CustomerHandler.instance.Customers.FirstOrDefault(t => t.gameObject.activeSelf && !t.GetComponent<MoveCustomer>().isComing
-				&& t.Cast<Transform>().Any(c => c.name == product.ToString()));
+			CustomerHandler ch = CustomerHandler.instance;
+			if (ch.Customers.Any(t => t.gameObject.activeSelf && (t.GetComponent<MoveCustomer>().isComing || t.GetComponent<MoveCustomer>().isGoing))) return null;
+			return ch.Customers.FirstOrDefault(t => t.gameObject.activeSelf && t.Cast<Transform>().Any(c => c.name == product.ToString()));
 		}
 
 		static bool RunFrames(Func<bool> cond, float seconds)
@@ -221,7 +224,7 @@ namespace Game.Tests
 			// taken as it comes.
 			for (int k = 0; k < 2; k++)
 			{
-				Assert.True(RunUntil(() => Front(cups[k].transform) && ch.Customers.All(t => !t.GetComponent<MoveCustomer>().isGoing), 2f, 0.05f),
+				Assert.True(RunUntil(() => Front(cups[k].transform) && ch.Customers.All(t => !t.GetComponent<MoveCustomer>().isGoing && !t.GetComponent<MoveCustomer>().isComing), 2f, 0.05f),
 					"cup in reach, no one walking off");
 				Play.Drag(cups[k].transform.position, waiting[k].position, 0.05f);
 				GameObject coin = null;

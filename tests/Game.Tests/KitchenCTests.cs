@@ -27,13 +27,6 @@ namespace Game.Tests
 				&& GameManager.instance.isActiveAndEnabled && CustomerHandler.instance.customerDetails.Count > 0, 30f), "level 1");
 		}
 
-		/// The figure waiting at the counter whose order bubble is the product.
-		static Transform Ordering(int product)
-		{
-			return CustomerHandler.instance.Customers.FirstOrDefault(t => t.gameObject.activeSelf && !t.GetComponent<MoveCustomer>().isComing
-				&& t.Cast<Transform>().Any(c => c.name == product.ToString()));
-		}
-
 		static void Drag(Vector3 from, Vector3 to)
 		{
 			Engine.PointerDown(from);
@@ -62,7 +55,7 @@ namespace Game.Tests
 		{
 			ToLevel1(8);
 			Transform customer = null;
-			Assert.True(Boot.RunUntil(() => (customer = Ordering(272)) != null, 40f), "the customer ordering 272 waits");
+			Assert.True(Boot.RunUntil(() => (customer = Play.Ordering(272)) != null, 40f), "the customer ordering 272 waits");
 			Assert.True(Boot.RunUntil(() => OnBoarding.instance.currentBoardingID == InGameBoardingIDs.TapOnWaffleMaker, 15f), "the tutorial asks for the waffle maker");
 			Tap("WaffleMaker");
 			Assert.True(Boot.RunUntil(() => OnBoarding.instance.currentBoardingID == InGameBoardingIDs.DragWaffleToTable, 20f), "the waffle is cooked");
@@ -167,7 +160,7 @@ namespace Game.Tests
 			Assert.False(BubbleTeaKitchenManager.instance.pretzelOvenMaker.activeSelf, "no pretzel oven");
 			Assert.DoesNotContain(CustomerHandler.instance.customerDetails, c => c.ItemID.Contains(528));
 			Transform customer = null;
-			Assert.True(Boot.RunUntil(() => (customer = Ordering(480)) != null, 40f), "the customer ordering 480 waits");
+			Assert.True(Boot.RunUntil(() => (customer = Play.Ordering(480)) != null, 40f), "the customer ordering 480 waits");
 			Assert.True(Step(InGameBoardingIDs.TapOnLimematcha, 15f), "the tutorial asks for the lime-matcha");
 			Tap("Lime_Matcha_0");
 			Assert.True(Step(InGameBoardingIDs.TapOnglass, 20f), "the lime juice is ready");
@@ -192,7 +185,7 @@ namespace Game.Tests
 			// The next order, lime and matcha with boba (477), made the same way without the hints: the maker starts
 			// again, and the steamer is held for the boba.
 			int paid = GameManager.coinsCollected;
-			Assert.True(Boot.RunUntil(() => (customer = Ordering(477)) != null, 60f), "the customer ordering 477 waits");
+			Assert.True(Boot.RunUntil(() => (customer = Play.Ordering(477)) != null, 60f), "the customer ordering 477 waits");
 			Tap("Lime_Matcha_0");
 			JuiceDetails maker = JuiceMaker.instance.juiceMakers[4].juiceMaker.GetComponent<JuiceDetails>();
 			Assert.True(Boot.RunUntil(() => maker.isItemReady, 10f), "the lime juice is ready again");

@@ -148,10 +148,11 @@ namespace Game.Tests
 			OutOfTheWay();
 		}
 
-		/// The served customer gone: walking out it would take the taps on the kitchen's top row.
+		/// No one walking in or out: a customer walking past would take the taps and drops on the kitchen's top row.
 		static void OutOfTheWay()
 		{
-			Assert.True(Boot.RunUntil(() => !CustomerHandler.instance.Customers.Any(t => t.GetComponent<MoveCustomer>().isGoing), 5f), "the customer gone");
+			Assert.True(Boot.RunUntil(() => !CustomerHandler.instance.Customers.Any(t => t.gameObject.activeSelf
+				&& (t.GetComponent<MoveCustomer>().isGoing || t.GetComponent<MoveCustomer>().isComing)), 10f), "no one walking past the counter");
 		}
 
 		/// Alpine street, level 1 played to its end. The bratwurst tutorial leads through the first order (580): the
