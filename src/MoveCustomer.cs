@@ -106,14 +106,12 @@ public class MoveCustomer : MonoBehaviour
 		{
 			SoundManager.instance.PlayCustomerVoice(customerVoices[0]);
 		}
-		// The first pasta and the first coffee order of the pasta tutorial start their hints; the clock stops meanwhile
-		// at the level time kept in timeBeforeOnBoarding (the tutorial's end starts the customers' clock again from it).
+		// The first pasta and the first coffee order of the pasta tutorial start their hints; the clock stops meanwhile.
 		if (Global.cityID == 0 && OnBoarding.instance.onBoardingPlaying && detail.ItemID.Count > 0 && (detail.ItemID[0] == 0 ? !Global.isPastaOnBoardingDone && !OnBoarding.instance.orderedPastaFirstTime : detail.ItemID[0] == 4 && !Global.isCoffeeOnBoardingDone && !OnBoarding.instance.orderedCoffeeFirstTime))
 		{
 			OnBoarding.instance.orderedPastaFirstTime = detail.ItemID[0] == 0;
 			OnBoarding.instance.orderedCoffeeFirstTime = detail.ItemID[0] == 4;
-			OnBoarding.instance.disableTimer = true;
-			OnBoarding.instance.timeBeforeOnBoarding = Time.time - CustomerHandler.instance.startTime;
+			HoldLevelClock();
 			OnBoarding.instance.DisplayInGameOnBoarding(detail.ItemID[0] == 0 ? InGameBoardingIDs.firstCustomerCameMsg : InGameBoardingIDs.customerWantsCoffeeMsg);
 			if (detail.ItemID[0] == 4)
 			{
@@ -123,23 +121,20 @@ public class MoveCustomer : MonoBehaviour
 		// The waffle, ice cream, bubble tea and fish and chips tutorials (level 1) start with their first customer in the same way.
 		else if ((Global.cityID == 8 || Global.cityID == 9 || Global.cityID == 10 || Global.cityID == 11) && Global.levelNumber == 1 && OnBoarding.instance.onBoardingPlaying && OnBoarding.instance.currentBoardingID == InGameBoardingIDs.defaultID)
 		{
-			OnBoarding.instance.disableTimer = true;
-			OnBoarding.instance.timeBeforeOnBoarding = Time.time - CustomerHandler.instance.startTime;
+			HoldLevelClock();
 			OnBoarding.instance.DisplayInGameOnBoarding(Global.cityID == 8 ? InGameBoardingIDs.FirstCustomerInWaffleStreet : Global.cityID == 9 ? InGameBoardingIDs.WelcomeToTheFloatingIslands : Global.cityID == 10 ? InGameBoardingIDs.LetsmakeBubbleTea : InGameBoardingIDs.FirstCustomerFishAndChips);
 		}
 		// Alpine street's tutorials (the bratwurst at level 1, the rosti at level 12) start with their first customer in
 		// the same way.
 		else if (Global.cityID == 12 && (Global.levelNumber == 1 || Global.levelNumber == 12) && OnBoarding.instance.onBoardingPlaying && OnBoarding.instance.currentBoardingID == InGameBoardingIDs.defaultID)
 		{
-			OnBoarding.instance.disableTimer = true;
-			OnBoarding.instance.timeBeforeOnBoarding = Time.time - CustomerHandler.instance.startTime;
+			HoldLevelClock();
 			OnBoarding.instance.DisplayInGameOnBoarding(Global.levelNumber == 1 ? InGameBoardingIDs.HelloWillTeachHowToMakeBratwurst : InGameBoardingIDs.YouHaveUnlockedRosti);
 		}
 		// The bakery's first cake (level 1) starts its tutorial with the first customer in the same way.
 		else if (Global.cityID == 3 && Global.levelNumber == 1 && OnBoarding.instance.onBoardingPlaying && !Global.isBakerFirstOrderOnBoardingDone && OnBoarding.instance.currentBoardingID == InGameBoardingIDs.defaultID)
 		{
-			OnBoarding.instance.disableTimer = true;
-			OnBoarding.instance.timeBeforeOnBoarding = Time.time - CustomerHandler.instance.startTime;
+			HoldLevelClock();
 			OnBoarding.instance.DisplayInGameOnBoarding(InGameBoardingIDs.TapOnSquareBaseCake);
 		}
 		// The first pizza order (level 1) starts the pizza tutorial; the second customer, sent for by it, its last hint.
@@ -147,8 +142,7 @@ public class MoveCustomer : MonoBehaviour
 		{
 			if (!OnBoarding.instance.pizzaOrderedFirstTime)
 			{
-				OnBoarding.instance.disableTimer = true;
-				OnBoarding.instance.timeBeforeOnBoarding = Time.time - CustomerHandler.instance.startTime;
+				HoldLevelClock();
 			}
 			OnBoarding.instance.DisplayInGameOnBoarding(OnBoarding.instance.pizzaOrderedFirstTime ? InGameBoardingIDs.pizzaInAdvanceAnotherCustomerMsg : InGameBoardingIDs.roundPizzatapOnTheBaseMsg);
 			OnBoarding.instance.pizzaOrderedFirstTime = true;
@@ -160,18 +154,26 @@ public class MoveCustomer : MonoBehaviour
 		{
 			if (!OnBoarding.instance.spawnSecondCustomerForOnBoarding)
 			{
-				OnBoarding.instance.disableTimer = true;
-				OnBoarding.instance.timeBeforeOnBoarding = Time.time - CustomerHandler.instance.startTime;
+				HoldLevelClock();
 			}
 			OnBoarding.instance.DisplayInGameOnBoarding(FirstBBQHint());
 		}
 		// Space street's level-1 tutorial starts with its first customer in the same way: the star steak is tapped first.
 		else if (Global.cityID == 14 && Global.levelNumber == 1 && OnBoarding.instance.onBoardingPlaying && !Global.IsSpaceStreetGamePlayBoardingDone && OnBoarding.instance.currentBoardingID == InGameBoardingIDs.defaultID)
 		{
-			OnBoarding.instance.disableTimer = true;
-			OnBoarding.instance.timeBeforeOnBoarding = Time.time - CustomerHandler.instance.startTime;
+			HoldLevelClock();
 			OnBoarding.instance.DisplayInGameOnBoarding(InGameBoardingIDs.tapOnStarSteak);
 		}
+	}
+
+	/// <summary>
+	/// Stops the level clock for a tutorial, keeping the level time it stopped at (the tutorial's end starts the
+	/// customers' clock again from it).
+	/// </summary>
+	static void HoldLevelClock()
+	{
+		OnBoarding.instance.disableTimer = true;
+		OnBoarding.instance.timeBeforeOnBoarding = Time.time - CustomerHandler.instance.startTime;
 	}
 
 	/// <summary>
