@@ -207,9 +207,10 @@ namespace Host
 			bus.doubDeckerNPCCharacter = Wiring.NewObject("DoubleDeckerNPC");
 			for (int i = 0; i < 2; i++) Wiring.Child(bus.doubDeckerNPCCharacter, "Character" + i);
 			foreach (Image background in bus.busInfoBGImage) Wiring.Child(background.transform.parent.gameObject, "Party_Bus", typeof(Animator));
-			// The free-gem video button, its label on "Bg/Free Gem".
+			// The free-gem video button, its label on "Bg/Free Gem", in its own group: the ad check shows, hides and
+			// places the button's parent (at capTVPos1 or capTVPos2).
 			AdManager ads = Wiring.Get<AdManager>();
-			ads.cappedTVObjects.adEnabledButtton = Wiring.Child(ads.gameObject, "FreeGemButton");
+			ads.cappedTVObjects.adEnabledButtton = Wiring.Path(ads.gameObject, "CappedTV/FreeGemButton");
 			Wiring.Path(ads.cappedTVObjects.adEnabledButtton, "Bg/Free Gem", typeof(Text));
 			// The local notifications scheduled when the player leaves the game (NotificationManager's inspector lists);
 			// their titles and messages are Localization keys.

@@ -168,14 +168,16 @@ namespace Game.Tests
 		}
 
 		/// The exterior upgrade screen asks the ad manager for its speed-up button: with no video loaded the disabled
-		/// button's text tells the placement's reward.
+		/// button's text tells the placement's reward. The ad manager is still live there (the capped TV check, off on
+		/// the server, hides the free-gem button's group on the screen change, not the ad manager).
 		[Fact]
 		public void ExteriorSpeedUp_WithNoVideo_ShowsTheDisabledAdButton()
 		{
 			Play.ToLevelMap(DataFolder, 0);
+			Boot.Command("press LevelSelection.OnClickLevelSelectionEvents 5");
 			AdManager.itemSelectedForExterior = -1;
 			Assert.True(Global.isAdEnabledFromServer);
-			Assert.Equal(1, AdManager.instance.CheckAdStatus(AdPlacement.Exterior_Upgrade_Speedup));
+			Assert.Equal("= 1", Boot.Command("press AdManager.CheckAdStatus Exterior_Upgrade_Speedup").Trim());
 			Assert.Equal("Watch a video to speed up by 50%", AdManager.instance.exteriorUpgradeSpeedupObjects.rewardInfoTextForDisableButton.text);
 		}
 
