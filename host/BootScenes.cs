@@ -154,6 +154,11 @@ namespace Host
 			shop.iAPMenuUIElements = shop.gameObject.AddComponent<IAPMenuUIElements>();
 			foreach (string field in new[] { "elementExtraSlot", "coinElements", "gemElements", "coinStartPos" })
 				Wiring.SizeArray(shop.iAPMenuUIElements, field, 8);
+			// Its price labels, one a pack as the store's prices are numbered (coins 0 to 6, gems 7 to 13), and the
+			// starter packs' two and the offer packs' four prices.
+			Wiring.SizeArray(shop.iAPMenuUIElements, "priceLabel", 14);
+			Wiring.SizeArray(shop.iAPMenuUIElements, "starterPackPrice", 2);
+			Wiring.SizeArray(shop.iAPMenuUIElements, "offerPackPrice", 4);
 			shop.thanksGivingEvent = Wiring.NewObject("ThanksGivingEvent", typeof(ThanksGivingEvent)).GetComponent<ThanksGivingEvent>();
 			// The coins, gems and XP that fly to the HUD are copies of prefabs carrying MoveCollectable.
 			GenerateCollectableCoins coins = Wiring.NewObject("GenerateCollectableCoins", typeof(GenerateCollectableCoins)).GetComponent<GenerateCollectableCoins>();

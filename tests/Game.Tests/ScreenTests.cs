@@ -187,6 +187,13 @@ namespace Game.Tests
 			Assert.True(Boot.RunUntil(() => pitch.offerPackGemPrice[1].gameObject.activeSelf, 1f), "prices shown");
 			Assert.Equal(InAppPurchaseScript.localizedPriceValue[14], pitch.starterCoinPackPrice.text);
 			Assert.Equal(InAppPurchaseScript.localizedPriceValue[19], pitch.offerPackGemPrice[1].text);
+
+			// Once the offer is due (level 3, checked on the city map), the store's labels take the starter prices too, as
+			// the purchaser's start-up has them do on every later start.
+			PlayerExperience.PL = 3;
+			Boot.Command("press PitchSystem.CheckOfferPackTriggerCondition");
+			Assert.True(PitchSystem.IsOfferAvailable);
+			Assert.StartsWith("= called", Boot.Command("press InAppPurchaseScript.LocalizePrices"));
 		}
 
 		[Fact]
