@@ -151,6 +151,10 @@ namespace Host
 			bubble.GetComponent<ProductDetails>().ID = 65;
 			ch.item = ch.item.Concat(new[] { bubble }).ToArray();
 			Drinks(3, 1300f, 100f);
+			// The smoothies' sprite names, one pair an upgrade level, for the level screen's sprite loading.
+			BeverageManager bm = Wiring.Get<BeverageManager>();
+			for (int l = 0; l < 4; l++) bm.colaSprites[l].spriteName = new[] { "Smoothie" + l + "_0", "Smoothie" + l + "_1" };
+			BSprites(2, km);
 		}
 
 		/// A side's chunks by upgrade level: the bowl (obj 0) with the scoop tapped and copied (obj 1, named prefix+level,
@@ -276,6 +280,7 @@ namespace Host
 				b.GetComponent<ProductDetails>().ID = id;
 				return b;
 			})).ToArray();
+			BSprites(3, km);
 		}
 
 		/// City 5 (cityID 4): the bread tapped onto a plate, the fillings dragged onto it, the plate dragged onto a grill;
@@ -367,6 +372,7 @@ namespace Host
 			GameObject bubble = Wiring.Child(bubbles, "188", typeof(SpriteRenderer), typeof(ProductDetails));
 			bubble.GetComponent<ProductDetails>().ID = 188;
 			ch.item = ch.item.Concat(new[] { bubble }).ToArray();
+			BSprites(4, km);
 		}
 
 		/// A sandwich's holder's "Item" (inactive until the bread is put on it): it draws the bottom bread, and has a layer
@@ -511,7 +517,9 @@ namespace Host
 				bm.shadow[i] = Wiring.Child(machine, "Shadow");
 				bm.pos[i] = cup.transform.localPosition;
 			}
-			bm.colaSprites = Enumerable.Range(0, 4).Select(l => new ColaSprites { sprites = new Sprite[2], spriteName = new string[2] }).ToArray();
+			// A pair of cup sprites an upgrade level, as many levels as the level screen's sprite loading reads (the bakery's
+			// and the sandwich city's loops run to their 8-long sprite tables).
+			bm.colaSprites = Enumerable.Range(0, 8).Select(l => new ColaSprites { sprites = new Sprite[2], spriteName = new[] { "Cup" + l + "_0", "Cup" + l + "_1" } }).ToArray();
 		}
 	}
 }
