@@ -87,6 +87,13 @@ namespace Host
 			// off while no cupcake is left.
 			SpecialItem2C(k, 1700f, 160f);
 			RestC(km);
+			// The level's sprites (AssignSprites): the kitchen's, the waffle maker's and the two shadows (not in *Name
+			// fields); its tables are walked by the red velvet glasses', one a level as the names.
+			km.redVelvetChocolateDeliverySprite = new Sprite[4];
+			BSprites(8, km);
+			BSprites(8, wm);
+			foreach (string name in new[] { WaffleKitchenManager.galassShade, WaffleKitchenManager.cupcakeShadow })
+				Game.spriteDict[8][name] = (Sprite)Wiring.Placeholder(typeof(Sprite), name, null, false);
 		}
 
 		/// City 11 (cityID 10): bubble teas shaken from a flavour juice (JuiceMaker), boba and toppings in a glass on
@@ -169,6 +176,10 @@ namespace Host
 			km.glassChunk = ChunksC(k, "GlassChunk_", 100f, 480f);
 			SpecialItem2C(k, 1700f, 160f);
 			RestC(km);
+			// The level's sprites (AssignSprites): the kitchen's, the juice makers' and the boba steamer's.
+			BSprites(10, km);
+			BSprites(10, jm);
+			BSprites(10, bs);
 		}
 
 		/// City 10 (cityID 9): ice creams made in the slots of the ice cream maker (a cup from the stack or a candy floss

@@ -55,7 +55,7 @@ namespace Host
 			bm.shadow = machines.Select(m => Wiring.Child(m, "Shadow")).ToArray();
 			bm.pos = cups.Select(c => c.transform.localPosition).ToArray();
 			bm.colaDropPos = new Vector3[n];
-			bm.colaSprites = Enumerable.Range(0, 4).Select(l => new ColaSprites { sprites = new Sprite[2], spriteName = new string[2] }).ToArray();
+			bm.colaSprites = Enumerable.Range(0, 4).Select(l => new ColaSprites { sprites = new Sprite[2], spriteName = new[] { "Cup" + l + "_0", "Cup" + l + "_1" } }).ToArray();
 		}
 
 		/// Plates (slabs) with their locks and particles; child 0 "Item" holds the dish.
@@ -101,7 +101,7 @@ namespace Host
 			// Pans: child 0 is the cod (renamed as it cooks: "BeerBatter_CodCooking", "CodCooked", "Cod_Burnt").
 			km.fryingPan = Pans(k, 4, 520f, out km.fryingPanParentObj);
 			foreach (Transform pan in km.fryingPan) pan.GetChild(0).GetComponent<IngredientDetails>().ID = 86;
-			km.fryingPanCodCombination = Enumerable.Range(0, 4).Select(l => new FryingPanIngredientsCombinations { sprite = new Sprite[3], spriteName = new string[3] }).ToArray();
+			km.fryingPanCodCombination = Enumerable.Range(0, 4).Select(l => new FryingPanIngredientsCombinations { sprite = new Sprite[3], spriteName = Enumerable.Range(0, 3).Select(i => "CodPan" + l + "_" + i).ToArray() }).ToArray();
 			// The counter: plate stack, cod, the batter bowls (the battered cod on each), ketchup and mustard with shadows, mushy beans.
 			km.plateChunk = Chunks(k, "PlateChunk_", 1, 100f, 300f);
 			km.codChunk = Chunks(k, "CodChunk_", 1, 100f, 160f);
@@ -116,7 +116,8 @@ namespace Host
 			foreach (GameObject raw in km.beerBatterCodRaw) raw.SetActive(false);
 			km.beerBatterlock = Enumerable.Range(0, 3).Select(i => Wiring.Child(k, "BeerBatterLock" + i)).ToArray();
 			km.beerbatter = Enumerable.Range(0, 4).Select(l => new Beerbatter { beerbatterSprite = new Sprite[3], beerbatterSpriteWithCod = new Sprite[3],
-				beerbatterSpriteName = new string[3], beerbatterSpriteWithCodName = new string[3] }).ToArray();
+				beerbatterSpriteName = Enumerable.Range(0, 3).Select(i => "BeerBatter" + l + "_" + i).ToArray(),
+				beerbatterSpriteWithCodName = Enumerable.Range(0, 3).Select(i => "BeerBatterCod" + l + "_" + i).ToArray() }).ToArray();
 			km.dustbin = CityScene.Tappable(k, "DustBin", 1850f, 520f);
 			Wiring.Child(km.dustbin, "open").SetActive(false);
 			Wiring.Child(km.dustbin, "close");
@@ -153,6 +154,12 @@ namespace Host
 			km.nobOnBeverage = Enumerable.Range(0, 3).Select(i => Wiring.Child(k, "NobOn" + i, typeof(SpriteRenderer))).ToArray();
 			km.nobOffBeverage = Enumerable.Range(0, 3).Select(i => Wiring.Child(k, "NobOff" + i, typeof(SpriteRenderer))).ToArray();
 			km.cherryTratTray = CityScene.Tappable(k, "SpecialItem Parent", 1850f, 660f).GetComponent<BoxCollider>();
+			// The level's sprites (AssignSprites): the kitchen's, the crumpet pan's and the fryer's; its tables are walked
+			// by the pans', one a level as the names.
+			km.fryingPanSprites = new Sprite[4];
+			BSprites(11, km);
+			BSprites(11, cp);
+			BSprites(11, fryer);
 		}
 
 		/// Pans under their parent, each with its dish as child 0.

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using Host;
 using UnityEngine;
@@ -12,19 +13,27 @@ namespace Game.Tests
 	/// </summary>
 	public class KitchenCTests : EngineTest
 	{
+		readonly TextWriter oldError = Console.Error;
+		readonly StringWriter log = new StringWriter();
+
 		public override void Dispose()
 		{
 			Play.Leave();
+			Boot.KeepLog = false;
+			Console.SetError(oldError);
 			base.Dispose();
 		}
 
-		/// The city's level 1 started from its map, its customers loaded.
+		/// The city's level 1 started from its map, its customers loaded; no exception came from the level's sprite loading.
 		void ToLevel1(int city)
 		{
+			Boot.KeepLog = true;
+			Console.SetError(log);
 			Play.ToLevelMap(DataFolder, city);
 			MenuSystem.instance.GetComponent<LevelSelection>().SelectLevel(0);
 			Assert.True(Boot.RunUntil(() => Play.Screen() == StateID.InGameState && GameManager.instance != null
 				&& GameManager.instance.isActiveAndEnabled && CustomerHandler.instance.customerDetails.Count > 0, 30f), "level 1");
+			Assert.DoesNotContain("AssignSprites", log.ToString());
 		}
 
 		static void Drag(Vector3 from, Vector3 to)
