@@ -151,9 +151,6 @@ namespace Host
 			bubble.GetComponent<ProductDetails>().ID = 65;
 			ch.item = ch.item.Concat(new[] { bubble }).ToArray();
 			Drinks(3, 1300f, 100f);
-			// The smoothies' sprite names, one pair an upgrade level, for the level screen's sprite loading.
-			BeverageManager bm = Wiring.Get<BeverageManager>();
-			for (int l = 0; l < 4; l++) bm.colaSprites[l].spriteName = new[] { "Smoothie" + l + "_0", "Smoothie" + l + "_1" };
 			BSprites(2, km);
 		}
 

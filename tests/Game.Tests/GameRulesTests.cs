@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using Host;
 using UnityEngine;
@@ -102,13 +103,20 @@ namespace Game.Tests
 			else Boot.Frame();
 		}
 
-		/// The city's level 1 started from its map, the level running.
+		static readonly TextWriter consoleError = Console.Error;
+
+		/// The city's level 1 started from its map, the level running; no exception came from the level's sprite loading
+		/// (InGameState.AssignSprites), read in the game's log.
 		public static void ToLevel1(string dataFolder, int city)
 		{
+			var log = new StringWriter();
+			Boot.KeepLog = true;
+			Console.SetError(log);
 			ToLevelMap(dataFolder, city);
 			MenuSystem.instance.GetComponent<LevelSelection>().SelectLevel(0);
 			Assert.True(Boot.RunUntil(() => Screen() == StateID.InGameState && GameManager.instance != null
 				&& GameManager.instance.isActiveAndEnabled && CustomerHandler.instance.customerDetails.Count > 0, 30f), "level 1");
+			Assert.DoesNotContain("AssignSprites", log.ToString());
 		}
 
 		/// The waiting figure whose order bubble is the product, once no one walks past the counter (a figure walking in or
@@ -141,6 +149,8 @@ namespace Game.Tests
 			Miveria.PBManager.saveDataCalled = false;
 			CustomAchievementsManager.isAchievementsLoaded = false;
 			GameData.isAllGameDataInit = false;
+			Boot.KeepLog = false;
+			Console.SetError(consoleError);
 			Boot.Stop();
 		}
 

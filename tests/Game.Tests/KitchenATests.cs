@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using Host;
 using UnityEngine;
@@ -13,25 +12,10 @@ namespace Game.Tests
 	/// </summary>
 	public class KitchenATests : EngineTest
 	{
-		readonly TextWriter oldError = Console.Error;
-		readonly StringWriter log = new StringWriter();
-
 		public override void Dispose()
 		{
 			Play.Leave();
-			Boot.KeepLog = false;
-			Console.SetError(oldError);
 			base.Dispose();
-		}
-
-		/// The city's level 1 started from its map; the level's sprite loading (InGameState.AssignSprites) threw nothing.
-		void ToLevel1(int city)
-		{
-			Boot.KeepLog = true;
-			Console.SetError(log);
-			Play.ToLevel1(DataFolder, city);
-			string[] errors = log.ToString().Split(new[] { "Exception: " }, StringSplitOptions.None).Skip(1).Where(e => e.Contains("AssignSprites")).ToArray();
-			Assert.True(errors.Length == 0, string.Join("\n", errors));
 		}
 
 		/// Pizza, a fresh player taking level 1's own tutorial slowly (its hints start with the first order, 12, a round
@@ -86,7 +70,7 @@ namespace Game.Tests
 		[Fact]
 		public void Bakery_Level1_TheTutorialCakeAndTheNextCakesAreServed_TheLevelIsWon()
 		{
-			ToLevel1(3);
+			Play.ToLevel1(DataFolder, 3);
 			Assert.True(Boot.RunUntil(() => Play.Ordering(66) != null, 40f), "the customer ordering 66 waits");
 			Assert.Equal(InGameBoardingIDs.TapOnSquareBaseCake, OnBoarding.instance.currentBoardingID);
 			Transform oven = BakeryKitchenManager.instance.pizzaOven[0];
@@ -130,7 +114,7 @@ namespace Game.Tests
 		[Fact]
 		public void Maxicon_Level1_QuesadillasAndSmoothiesServed_TheLevelIsWonWithStars()
 		{
-			ToLevel1(2);
+			Play.ToLevel1(DataFolder, 2);
 			MaxiconKitchenManager km = MaxiconKitchenManager.instance;
 			for (int served = 0; served < 4; served++)
 			{
@@ -171,7 +155,7 @@ namespace Game.Tests
 		[Fact]
 		public void Sandwich_Level1_TheSandwichesAndTheColaAreServed_TheLevelIsWon()
 		{
-			ToLevel1(4);
+			Play.ToLevel1(DataFolder, 4);
 			ToastAndServe(133, "Cheese_0");
 			Transform customer = null;
 			GameObject cup = null;

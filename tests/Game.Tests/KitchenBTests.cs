@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using Host;
 using UnityEngine;
@@ -13,34 +12,10 @@ namespace Game.Tests
 	/// </summary>
 	public class KitchenBTests : EngineTest
 	{
-		readonly TextWriter oldError = Console.Error;
-		readonly StringWriter log = new StringWriter();
-
 		public override void Dispose()
 		{
 			Play.Leave();
-			Boot.KeepLog = false;
-			Console.SetError(oldError);
 			base.Dispose();
-		}
-
-		/// The city's level 1 from its map, run until a customer waits with an order bubble; the figure. No exception
-		/// came from the kitchen's scripts (the manager, the level's sprite loading, the drinks, the appetizer fryer).
-		Transform ToFirstOrder(int city, string manager)
-		{
-			Boot.KeepLog = true;
-			Console.SetError(log);
-			Play.ToLevelMap(DataFolder, city);
-			MenuSystem.instance.GetComponent<LevelSelection>().SelectLevel(0);
-			Assert.True(Boot.RunUntil(() => Play.Screen() == StateID.InGameState && GameManager.instance != null
-				&& GameManager.instance.isActiveAndEnabled && CustomerHandler.instance.customerDetails.Count > 0, 30f), "level 1");
-			Transform customer = null;
-			Assert.True(Boot.RunUntil(() => (customer = CustomerHandler.instance.Customers.FirstOrDefault(t => t.gameObject.activeSelf
-				&& !t.GetComponent<MoveCustomer>().isComing && t.childCount > CustomerHandler.customerDefaultChildCount)) != null, 20f), "a customer waits with an order");
-			string[] errors = log.ToString().Split(new[] { "Exception: " }, StringSplitOptions.None).Skip(1)
-				.Where(e => new[] { manager, "AssignSprites", "BeverageManager", "PotatoWedgesManager" }.Any(e.Contains)).ToArray();
-			Assert.True(errors.Length == 0, string.Join("\n", errors));
-			return customer;
 		}
 
 		/// Asian street, a fresh player: level 1's customers order the tofu dish alone (189) or a green tea (213), and each

@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using Host;
 using UnityEngine;
@@ -13,27 +12,10 @@ namespace Game.Tests
 	/// </summary>
 	public class KitchenCTests : EngineTest
 	{
-		readonly TextWriter oldError = Console.Error;
-		readonly StringWriter log = new StringWriter();
-
 		public override void Dispose()
 		{
 			Play.Leave();
-			Boot.KeepLog = false;
-			Console.SetError(oldError);
 			base.Dispose();
-		}
-
-		/// The city's level 1 started from its map, its customers loaded; no exception came from the level's sprite loading.
-		void ToLevel1(int city)
-		{
-			Boot.KeepLog = true;
-			Console.SetError(log);
-			Play.ToLevelMap(DataFolder, city);
-			MenuSystem.instance.GetComponent<LevelSelection>().SelectLevel(0);
-			Assert.True(Boot.RunUntil(() => Play.Screen() == StateID.InGameState && GameManager.instance != null
-				&& GameManager.instance.isActiveAndEnabled && CustomerHandler.instance.customerDetails.Count > 0, 30f), "level 1");
-			Assert.DoesNotContain("AssignSprites", log.ToString());
 		}
 
 		static void Drag(Vector3 from, Vector3 to)
@@ -62,7 +44,7 @@ namespace Game.Tests
 		[Fact]
 		public void Waffle_Level1_TheTutorialWaffleIsServedAndPaid()
 		{
-			ToLevel1(8);
+			Play.ToLevel1(DataFolder, 8);
 			Transform customer = null;
 			Assert.True(Boot.RunUntil(() => (customer = Play.Ordering(272)) != null, 40f), "the customer ordering 272 waits");
 			Assert.True(Boot.RunUntil(() => OnBoarding.instance.currentBoardingID == InGameBoardingIDs.TapOnWaffleMaker, 15f), "the tutorial asks for the waffle maker");
@@ -165,7 +147,7 @@ namespace Game.Tests
 		[Fact]
 		public void BubbleTea_Level1_OrdersTeasOnly_TheTutorialTeaIsServedAndPaid()
 		{
-			ToLevel1(10);
+			Play.ToLevel1(DataFolder, 10);
 			Assert.False(BubbleTeaKitchenManager.instance.pretzelOvenMaker.activeSelf, "no pretzel oven");
 			Assert.DoesNotContain(CustomerHandler.instance.customerDetails, c => c.ItemID.Contains(528));
 			Transform customer = null;

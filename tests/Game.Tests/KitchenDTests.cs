@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using Host;
 using UnityEngine;
@@ -13,14 +12,9 @@ namespace Game.Tests
 	/// </summary>
 	public class KitchenDTests : EngineTest
 	{
-		readonly TextWriter oldError = Console.Error;
-		readonly StringWriter log = new StringWriter();
-
 		public override void Dispose()
 		{
 			Play.Leave();
-			Boot.KeepLog = false;
-			Console.SetError(oldError);
 			base.Dispose();
 		}
 
@@ -30,15 +24,11 @@ namespace Game.Tests
 		/// fried cod on a plate: cod into the batter, the battered cod into a pan; once fried a plate from the stack, the
 		/// cod dragged onto it, the plate onto the customer; the bill's coin. Then the cider (548); the cod with chips
 		/// (533, the chips from the deep fryer) and the cod with ketchup (532), each served on the level's one plate. The
-		/// four bills beat the target: the level is won and the next one opens. No exception came from the level's sprite
-		/// loading.
+		/// four bills beat the target: the level is won and the next one opens.
 		[Fact]
 		public void FishAndChips_Level1_TheTutorialsCodAndTheLevelsOtherOrdersAreServed_AndTheLevelIsWon()
 		{
-			Boot.KeepLog = true;
-			Console.SetError(log);
 			Play.ToLevel1(DataFolder, 11);
-			Assert.DoesNotContain("AssignSprites", log.ToString());
 			Assert.True(Boot.RunUntil(() => OnBoarding.instance.currentBoardingID == InGameBoardingIDs.TapOnCod, 30f), "the tutorial asks for the cod");
 			Tap("CodChunk_0");
 			Tap("BeerBatter_Cod_Raw0");
