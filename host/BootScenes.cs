@@ -310,6 +310,18 @@ namespace Host
 			Wiring.SizeArray(map, "statScreenIngredientImage", Global.totalCitiesImplemented + 1);
 			// The stat screen's road of a challenge or event: 15 stars (the code counts "n/15").
 			Wiring.SizeArray(map.stats, "challangeStatRoadImg", 15);
+			// The stat screen (under a holder of its own, which the code shows and hides) with its Play button, and its
+			// challenge panel with the challenge's: their OnClick events set the play mode, then open the city.
+			map.stats.statScreen = Wiring.Child(Wiring.Child(menu, "StatScreenHolder"), "StatScreen", typeof(Canvas));
+			map.stats.challangestatScreen = Wiring.Child(map.stats.statScreen, "ChallengeStatScreen", typeof(Canvas));
+			foreach (GameObject screen in new[] { map.stats.statScreen, map.stats.challangestatScreen })
+			{
+				bool play = screen == map.stats.statScreen;
+				Button button = Wiring.Child(screen, play ? "StatPlayButton" : "StatChallengeButton", typeof(Image), typeof(Button)).GetComponent<Button>();
+				button.onClick.AddListener(() => map.SetIsPlayButtonClicked(play));
+				button.onClick.AddListener(map.OnClickStatPlayButton);
+				screen.SetActive(false);
+			}
 			map.cityUnlockInfoObjects.downloadingTextString = Enumerable.Repeat("", 24).ToArray();
 			Wiring.SizeArray(map.cityUnlockInfoObjects, "bGIngredientImages", 24);
 			Wiring.SizeArray(map.cityUnlockInfoObjects, "dishImages", 24);

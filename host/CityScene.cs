@@ -386,7 +386,8 @@ namespace Host
 				km.pastaReadyParticleObject[i] = Wiring.Child(k, "PastaReady" + (i + 1), typeof(ParticleSystem)).GetComponent<ParticleSystem>();
 			}
 
-			// Pans: 0-3 red sauce, 4-7 white sauce; child 0 is the dish (renamed as it cooks) with its sauce.
+			// Pans: 0-3 red sauce, 4-7 white sauce; child 0 is the dish (renamed as it cooks) with its sauce, the ingredient
+			// (1 or 5) it puts on a plate.
 			GameObject pans = Wiring.Child(k, "FryingPans");
 			km.fryingPanParentObj = pans.transform;
 			km.fryingPan = new Transform[8];
@@ -395,7 +396,8 @@ namespace Host
 				GameObject pan = Wiring.Child(pans, "FryingPan" + (i + 1), typeof(SpriteRenderer), typeof(FryingPanDetails));
 				pan.transform.position = new Vector3(300f + 200f * i, 520f, 0f);
 				bool red = i < 4;
-				GameObject dish = Tappable(pan, red ? "Ingredient1_Raw0Cooking" : "Ingredient5_Raw0Cooking", 300f + 200f * i, 520f);
+				GameObject dish = Tappable(pan, red ? "Ingredient1_Raw0Cooking" : "Ingredient5_Raw0Cooking", 300f + 200f * i, 520f, typeof(IngredientDetails));
+				dish.GetComponent<IngredientDetails>().ID = red ? 1 : 5;
 				Wiring.Child(dish, red ? "RedSauce" : "WhiteSauce", typeof(SpriteRenderer));
 				dish.SetActive(false);
 				pan.GetComponent<FryingPanDetails>().enabled = false;
@@ -423,8 +425,12 @@ namespace Host
 			AutoCookerPan cookerPans = cooker.GetComponent<AutoCookerManager>().autoCookerPan;
 			cookerPans.redSaucePan = Wiring.Child(cooker, "RedSaucePan", typeof(SpriteRenderer)).transform;
 			cookerPans.whiteSaucePan = Wiring.Child(cooker, "WhiteSaucePan", typeof(SpriteRenderer)).transform;
-			Wiring.Child(Tappable(cookerPans.redSaucePan.gameObject, "Ingredient1_Cooked0", 300f, 520f), "RedSauce", typeof(SpriteRenderer));
-			Wiring.Child(Tappable(cookerPans.whiteSaucePan.gameObject, "Ingredient5_Cooked0_0", 1100f, 520f), "WhiteSauce", typeof(SpriteRenderer));
+			GameObject redSauce = Tappable(cookerPans.redSaucePan.gameObject, "Ingredient1_Cooked0", 300f, 520f, typeof(IngredientDetails));
+			GameObject whiteSauce = Tappable(cookerPans.whiteSaucePan.gameObject, "Ingredient5_Cooked0_0", 1100f, 520f, typeof(IngredientDetails));
+			Wiring.Child(redSauce, "RedSauce", typeof(SpriteRenderer));
+			Wiring.Child(whiteSauce, "WhiteSauce", typeof(SpriteRenderer));
+			redSauce.GetComponent<IngredientDetails>().ID = 1;
+			whiteSauce.GetComponent<IngredientDetails>().ID = 5;
 
 			// The bin, with its open and closed looks; tall, as a dragged item is held offsetY (75 px) above the pointer.
 			km.dustbin = Tappable(k, "DustBin", 1850f, 520f);

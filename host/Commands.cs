@@ -1,6 +1,6 @@
 // The player's commands, one a line, run between frames:
 //   press <Type>.<Method> [args...]   call a public method of a live script (or a static one); args by parameter type
-//   tap <objectName>                  pointer down, then up a frame later, at the object's position
+//   tap <objectName>                  pointer down, then up a frame later, at the object's position (a UI button: its onClick)
 //   drag <objectName> <toObjectName>  pointer down on the first, moved over some frames, up on the second
 //                                     (a name with blanks goes in quotes: drag "Main Beverage" Customer1)
 //   hold <objectName> <seconds>       pointer down on the object, kept down that many seconds of frames, then up
@@ -49,7 +49,7 @@ namespace Host
 					case "press": answer = Press(w); break;
 					case "show": answer = Show(w); break;
 					case "wait": frames = Wait(float.Parse(w[1], CultureInfo.InvariantCulture)); answer = "waited " + w[1] + " s"; break;
-					case "tap": frames = Drag(Named(w[1]), Named(w[1])); answer = "tapped " + w[1]; break;
+					case "tap": frames = Tap(Named(w[1])); answer = "tapped " + w[1]; break;
 					case "drag": frames = Drag(Named(w[1]), Named(w[2])); answer = "dragged " + w[1] + " to " + w[2]; break;
 					case "hold": frames = Hold(Named(w[1]), float.Parse(w[2], CultureInfo.InvariantCulture)); answer = "held " + w[1] + " " + w[2] + " s"; break;
 					default: answer = "! unknown command: " + w[0]; break;
@@ -99,6 +99,16 @@ namespace Host
 				}
 			Engine.PointerUp(b);
 			yield return null;
+		}
+
+		/// A shown UI button (no collider) is clicked as the event system would: its onClick, in a frame.
+		static IEnumerator Tap(GameObject target)
+		{
+			UnityEngine.UI.Button button = target.GetComponent<UnityEngine.UI.Button>();
+			if (button == null || target.GetComponent<Collider>() != null) return Drag(target, target);
+			if (!button.isActiveAndEnabled || !button.interactable) throw new ArgumentException(target.name + " is not shown");
+			Engine.InFrame(() => { button.onClick.Invoke(); return 0; });
+			return null;
 		}
 
 		static IEnumerator Hold(GameObject target, float seconds)

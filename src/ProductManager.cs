@@ -46,9 +46,23 @@ public class ProductManager : MonoBehaviour
 		pizzaBaseIndex = 0;
 	}
 
+	/// <summary>
+	/// City 1: KitchenManager's table numbers the plate's looks (pasta 0 with red sauce 1, cheese 2, olives 3; white
+	/// pasta 4 with white sauce 5, basil 6). The customers order a sauced pasta: red sauce 0, with cheese 1, with olives
+	/// 2, with both 3; white sauce 5, with basil 6; pasta without its sauce is none (-1). A pasta made is cooked.
+	/// </summary>
+	static readonly int[] pastaProducts = { -1, 0, -1, -1, 1, 2, -1, 3, -1, 5, -1, 6 };
+
 	public void SetPlateItems(int ingredientID)
 	{
-		AddIngredient(ingredientID, KitchenManager.instance.productIDsDictionary);
+		if (AddIngredient(ingredientID, KitchenManager.instance.productIDsDictionary))
+		{
+			productID = pastaProducts[productID];
+			if (productID != -1)
+			{
+				DailyQuestManager.OnEventForQuest<ProductManager, e_Quest_Type>(this, e_Quest_Type.Cook, false);
+			}
+		}
 	}
 
 	public void SetPlateItemsForPizza(int ingredientID)

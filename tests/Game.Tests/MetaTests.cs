@@ -109,7 +109,7 @@ namespace Game.Tests
 				Global.latestLevelUnlocked[0] = Global.Lfirebase_allproductUnlockedIncity[0] + 1;
 				GameManager.TC = Global.challengeCoinCost[0] + 5;
 				GameManager.TG = Global.challengeGemCost[0];
-				// The challenge popup's participate button, then the city's card.
+				// The challenge popup's participate button, then the stat screen's challenge button.
 				Boot.Command("press CitySelectionState.OnClickPaticipate");
 				Assert.True(Global.isChallengeEnabled[0]);
 				Assert.Equal(5, GameManager.TC);
@@ -117,7 +117,7 @@ namespace Game.Tests
 				Stat stats = CitySelectionState.instance.stats;
 				Assert.True(Boot.RunUntil(() => stats.challangestatScreen.activeSelf, 2f), "the challenge's stat screen");
 				Assert.Equal(stats.challangeStarImgGrey, stats.challangeStatRoadImg[Global.totalChallengeLevelsPerCity[0] - 1].sprite);
-				Boot.Command("press CitySelectionState.OnSelectCity 0");
+				Assert.StartsWith("= ", Boot.Command("tap StatChallengeButton"));
 				Assert.True(Boot.RunUntil(() => SceneManager.GetActiveScene().name == "City1" && Play.Screen() == StateID.LevelSelectionState
 					&& !MenuSystem.isBackDisabled, 20f), "City1");
 				Assert.True(MenuSystem.instance.GetComponent<LevelSelection>().levelSelectChallangeScreen.activeInHierarchy);
@@ -274,7 +274,11 @@ namespace Game.Tests
 			DailyQuest quest = DailyQuestManager.list_DailyQuest.Skip(3).FirstOrDefault(q => q.mActivityType == e_Quest_Activity_Type.CoinsCollect);
 			Assert.NotNull(quest);
 			int targetCount = PlayerPrefs.GetInt(quest.m_sPlayerPrefToChange, 1);
-			CitySelectionState.isPlayButtonClicked = true;
+			// The city's card on the map opens its stat screen; its Play button leads to the city's levels.
+			Boot.Command("press CitySelectionState.SetStatScreen 0");
+			Assert.True(Boot.RunUntil(() => CitySelectionState.instance.stats.statScreen.activeInHierarchy, 2f), "stat screen");
+			Assert.StartsWith("= ", Boot.Command("tap StatPlayButton"));
+			Assert.True(Boot.RunUntil(() => Play.Screen() == StateID.LevelSelectionState, 20f), "level map");
 
 			// As the kitchens report a bill taken from the counter.
 			DailyQuestManager.OnEventForQuest<int, e_Quest_Activity_Type>(quest.m_iTarget - 1, e_Quest_Activity_Type.CoinsCollect, false);
@@ -285,6 +289,37 @@ namespace Game.Tests
 			Assert.Equal(quest.m_iTarget, quest.m_iProgression);
 			// The next quest for coins asks for more.
 			Assert.Equal(targetCount + 1, PlayerPrefs.GetInt(quest.m_sPlayerPrefToChange, 1));
+		}
+
+		/// City1's day of red sauce pasta (cook, serve, serve to happy customers), played from its stat screen: the
+		/// cooked sauce poured on a pasta cooks one; served to the customer who waits for it, it counts for the other two.
+		[Fact]
+		public void DailyQuest_ARedSaucePastaCookedAndServed_MovesTheCookServeAndHappyCustomerQuests()
+		{
+			Global.latestLevelUnlocked[0] = 8;
+			Global.SaveCityDetails();
+			Global.isExteriorUpgradeOnBoardingDone = true;
+			PlayerPrefsX.SetBool("isDailyQuestGeneralOnBoardingDone", true);
+			PlayerPrefs.SetFloat("Player_Percentage_UserBase", 0.5f);
+			Play.ToMainMenu(DataFolder);
+			DailyQuest[] quests = DailyQuestManager.list_DailyQuest.Take(3).ToArray();
+			Assert.All(quests, q => Assert.Equal(1, q.m_iIngredientID));
+			Boot.Command("press CitySelectionState.SetStatScreen 0");
+			Assert.True(Boot.RunUntil(() => CitySelectionState.instance.stats.statScreen.activeInHierarchy, 2f), "stat screen");
+			Boot.Command("tap StatPlayButton");
+			Assert.True(Boot.RunUntil(() => Play.Screen() == StateID.LevelSelectionState && !MenuSystem.isBackDisabled, 20f), "level map");
+			Boot.Command("press LevelSelection.SelectLevel 0");
+			Transform customer = null;
+			Assert.True(Boot.RunUntil(() => Play.Screen() == StateID.InGameState && GameManager.instance != null && GameManager.instance.isActiveAndEnabled
+				&& (customer = Play.Ordering(0)) != null, 30f), "a customer ordering red sauce pasta");
+
+			Boot.Command("tap Ingredient0_0");
+			Boot.Command("tap Ingredient1_Raw0");
+			Assert.True(Boot.RunUntil(() => GameObject.Find("Ingredient1_Cooked0") != null, 20f), "the sauce");
+			Boot.Command("drag Ingredient1_Cooked0 Plate1");
+			Assert.Equal(new[] { 1, 0, 0 }, quests.Select(q => q.m_iProgression));
+			Boot.Command("drag Plate1 " + customer.name);
+			Assert.Equal(new[] { 1, 1, 1 }, quests.Select(q => q.m_iProgression));
 		}
 	}
 }
