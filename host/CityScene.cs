@@ -438,14 +438,17 @@ namespace Host
 			Wiring.Child(km.dustbin, "open").SetActive(false);
 			Wiring.Child(km.dustbin, "close");
 
-			// The food warmer's slots, each holding a cooked sauce.
+			// The food warmer's slots (tall, as the bin), each holding a cooked sauce (child 0) at its sauce's spot.
 			km.storage = new Transform[3];
+			km.storageParticle = Enumerable.Range(1, 3).Select(i => Wiring.Child(k, "StorageParticle" + i)).ToArray();
 			for (int i = 0; i < 3; i++)
 			{
 				GameObject st = Tappable(k, "Storage" + (i + 1), 1300f + 150f * i, 660f);
-				GameObject held = Wiring.Child(st, "Cooked", typeof(SpriteRenderer));
+				st.GetComponent<BoxCollider>().size = new Vector3(120f, 220f, 1f);
+				GameObject held = Tappable(st, "Cooked", 1300f + 150f * i, 660f, typeof(IngredientDetails));
 				Wiring.Child(held, "Sauce", typeof(SpriteRenderer));
 				Wiring.Path(st, "RedSauce/Sauce");
+				Wiring.Path(st, "WhiteSauce/Sauce");
 				st.SetActive(false);
 				km.storage[i] = st.transform;
 			}

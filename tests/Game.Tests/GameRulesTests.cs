@@ -361,6 +361,33 @@ namespace Game.Tests
 			Assert.True(Boot.RunUntil(() => GameObject.Find("Ingredient1_Cooked0") != null, 10f), "the next sauce");
 		}
 
+		/// City1, level 14, where the food warmer unlocks: a cooked red sauce dragged onto the warmer's slot is kept
+		/// there, then poured from it on a pasta, which makes a red sauce pasta; the slot, free again, keeps a white
+		/// sauce; no step throws.
+		[Fact]
+		public void FoodWarmer_Level14_ASauceKeptInItsSlotIsPouredOnAPasta_AndTheSlotTakesTheNext()
+		{
+			for (int l = 0; l < 13; l++) Global.starsAchievedPerLevel[l] = 1;
+			Global.SaveStarsAchievedPerLevel();
+			Global.isWhitePastaOnBoardingDone = Global.isBasilUnlockedOnBoardingDone = Global.isCheeseUnlockedOnBoardingDone = Global.isOlivesUnlockedOnBoardingDone = true;
+			Play.ToLevel(DataFolder, 13);
+			var log = new StringWriter();
+			Boot.KeepLog = true;
+			Console.SetError(log);
+			Boot.Command("tap Ingredient0_0");
+			Boot.Command("tap Ingredient1_Raw0");
+			Boot.Command("tap Ingredient5_Raw0");
+			Assert.True(Boot.RunUntil(() => GameObject.Find("Ingredient1_Cooked0") != null && GameObject.Find("Ingredient5_Cooked0_0") != null, 20f), "the sauces");
+			Transform slot = KitchenManager.instance.storage[0];
+			Assert.StartsWith("= ", Boot.Command("drag Ingredient1_Cooked0 " + slot.name));
+			Assert.Same(slot, GameObject.Find("Ingredient1_Cooked0").transform.parent);
+			Assert.StartsWith("= ", Boot.Command("drag Ingredient1_Cooked0 Plate1"));
+			Assert.Equal(0, KitchenManager.instance.slab[0].GetChild(0).GetComponent<ProductManager>().productID);
+			Assert.StartsWith("= ", Boot.Command("drag Ingredient5_Cooked0_0 " + slot.name));
+			Assert.Same(slot, GameObject.Find("Ingredient5_Cooked0_0").transform.parent);
+			Assert.DoesNotContain("Exception", log.ToString());
+		}
+
 		/// City1, level 1: a cooked sauce dragged into the bin is thrown away (the pan is free again, its price is
 		/// lost); one held when the level ends goes with it, and the result's exit leads to the level map.
 		[Fact]
