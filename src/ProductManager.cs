@@ -57,6 +57,9 @@ public class ProductManager : MonoBehaviour
 	{
 		if (AddIngredient(ingredientID, KitchenManager.instance.productIDsDictionary))
 		{
+			// The cook quest counts a pasta when the ingredient just put on it (its last) is the quest's sauce or side.
+			ingredientIDs.Remove(ingredientID);
+			ingredientIDs.Add(ingredientID);
 			productID = pastaProducts[productID];
 			if (productID != -1)
 			{

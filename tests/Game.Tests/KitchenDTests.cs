@@ -62,6 +62,15 @@ namespace Game.Tests
 			Assert.Equal(2, Global.latestLevelUnlocked[11]);
 		}
 
+		/// Fish and chips with its cherry tarts at their top upgrade: level 1 starts, the tart's sprite (one a level) found.
+		[Fact]
+		public void FishAndChips_CherryTartsAtTheirTopUpgrade_Level1Starts()
+		{
+			Play.ToMainMenu(DataFolder);
+			PlayerPrefs.SetInt("newCitiesProductUpgradeLevel10_2", UpgradeManager.productUpgradePerCity[11].productUpgrade[2].maxUpgradeLevel);
+			Play.ToLevel1(DataFolder, 11);
+		}
+
 		/// Fish and chips at level 6, the levels before it won: the mustard (from level 3) and the mushy beans (from level 6)
 		/// stand on the counter, and each, dragged onto a plate with a fried cod, goes onto the dish.
 		[Fact]

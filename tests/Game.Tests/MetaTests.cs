@@ -109,7 +109,7 @@ namespace Game.Tests
 				Global.latestLevelUnlocked[0] = Global.Lfirebase_allproductUnlockedIncity[0] + 1;
 				GameManager.TC = Global.challengeCoinCost[0] + 5;
 				GameManager.TG = Global.challengeGemCost[0];
-				// The challenge popup's participate button, then the stat screen's challenge button.
+				// The challenge popup's participate button, then the stat screen's challenge button (after a city played from its Play button).
 				Boot.Command("press CitySelectionState.OnClickPaticipate");
 				Assert.True(Global.isChallengeEnabled[0]);
 				Assert.Equal(5, GameManager.TC);
@@ -117,6 +117,7 @@ namespace Game.Tests
 				Stat stats = CitySelectionState.instance.stats;
 				Assert.True(Boot.RunUntil(() => stats.challangestatScreen.activeSelf, 2f), "the challenge's stat screen");
 				Assert.Equal(stats.challangeStarImgGrey, stats.challangeStatRoadImg[Global.totalChallengeLevelsPerCity[0] - 1].sprite);
+				CitySelectionState.isPlayButtonClicked = true;
 				Assert.StartsWith("= ", Boot.Command("tap StatChallengeButton"));
 				Assert.True(Boot.RunUntil(() => SceneManager.GetActiveScene().name == "City1" && Play.Screen() == StateID.LevelSelectionState
 					&& !MenuSystem.isBackDisabled, 20f), "City1");
@@ -322,6 +323,10 @@ namespace Game.Tests
 			Assert.Equal(new[] { 1, 0, 0 }, quests.Select(q => q.m_iProgression));
 			Boot.Command("drag Plate1 " + customer.name);
 			Assert.Equal(new[] { 1, 1, 1 }, quests.Select(q => q.m_iProgression));
+			// A pasta with its cheese put on before the sauce is cooked when the sauce goes on (the plate's last ingredient).
+			ProductManager pasta = GameObject.Find("Plate1").transform.GetChild(0).GetComponent<ProductManager>();
+			foreach (int id in new[] { 0, 2, 1 }) pasta.SetPlateItems(id);
+			Assert.Equal(2, quests[0].m_iProgression);
 		}
 	}
 }
