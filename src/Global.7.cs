@@ -38,7 +38,7 @@ public partial class Global
     public static bool[] citiesUnlocked = new bool[24];
     public static int[] totalLevelsPerCity = { 40, 40, 40, 40, 40, 40, 40, 40, 40, 40, 40, 40, 40, 40, 40, 40, 40, 40, 40, 40, 40, 40, 40, 40 };
     public static int[] latestLevelUnlocked = new int[24];
-    public static bool[] seg_container = new bool[22];
+    public static bool[] seg_container = new bool[33];
     public static int[] unlockCityExperienceLevel = { 1, 4, 8, 11, 14, 19, 25, 27, 22, 29, 30, 31, 32, 33, 8, 40, 40, 40, 40, 40, 40, 40, 40, 40 };
     public static bool[] isChallengeEnabled = new bool[24];
     public static int[] starsAchievedPerLevel = new int[24 * 40];
@@ -47,7 +47,7 @@ public partial class Global
     public static int[] unlockCityCoinsRequired = { 0, 1000, 2000, 3000, 4000, 5000, 6000, 7000, 8000, 9000, 10000, 11000, 12000, 13000, 14000, 15000, 16000, 17000, 18000, 19000, 20000, 21000, 22000, 23000 };
     public static string[] defaultCharacterLayer = { "Character1", "Character2", "Character3", "Character4", "Character5", "Character6", "Character7", "Character8", "Character9", "Character10", "Character11", "Character12" };
     public static int[] currentLevelNo = new int[24];
-    public static bool[] seg_temp_container = new bool[22];
+    public static bool[] seg_temp_container = new bool[33];
     public static int[] challangeCurrentLevelNo = new int[24];
     public static List<int> listOfKeysToBePushedtoCloud = new List<int>();
     public static Dictionary<int, List<string>> levelAllStars = new Dictionary<int, List<string>>();

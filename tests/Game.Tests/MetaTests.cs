@@ -130,6 +130,19 @@ namespace Game.Tests
 			finally { Global.isChallangeUnlocked[0] = Global.isChallengeEnabled[0] = false; }
 		}
 
+		/// The main menu's weekly challenge pick with the seventh city (BBQ) unlocked: its eligibility event is kept in
+		/// segment slot 23, as the code numbers it, and the pick runs through.
+		[Fact]
+		public void ChallengePick_WithTheSeventhCityUnlocked_KeepsItsSegmentSlot()
+		{
+			Play.ToMainMenu(DataFolder);
+			PlayerExperience.PL = Global.unlockCityExperienceLevel[6];
+			for (int i = 0; i <= 6; i++) Global.citiesUnlocked[i] = true;
+			Global.cityIDForEnableChallenge = -1;
+			Assert.StartsWith("= ", Boot.Command("press CitySelectionState.GetCityIDForEnableChallenge"));
+			Assert.True(Global.seg_container[23]);
+		}
+
 		[Fact]
 		public void ShopCoinPack_UnpaidCreditsNothing_APaidOneCreditsThePack()
 		{
