@@ -64,14 +64,38 @@ namespace Host
 			km.pizzaOlive = PartsIngredients(kitchen, "Olive_", 11, 100f, 450f);
 			km.pizzaPepperoni = PartsIngredients(kitchen, "Pepperoni_", 12, 250f, 450f);
 			km.pizzaJalapeno = PartsIngredients(kitchen, "Jalapeno_", 13, 400f, 450f);
+			// The olives, pepperoni and jalapenos are shown through their chunks, the counter's object of each level.
+			km.pizzaOliveChunk = km.pizzaOlive.Select(o => new PizzaOliveChunk { obj = new[] { o } }).ToArray();
+			km.pizzaPepperoniChunk = km.pizzaPepperoni.Select(o => new PizzaPepperoniChunk { obj = new[] { o } }).ToArray();
+			km.pizzaJalapenoChunk = km.pizzaJalapeno.Select(o => new PizzaJalapenoChunk { obj = new[] { o } }).ToArray();
 			// The chicken wings (fried by PotatoWedgesManager) and their plates.
 			km.appetizerRaw = Enumerable.Range(0, 8).Select(l => PartsInactive(CityScene.Tappable(kitchen, "Appetizer_Raw", 1450f, 450f))).ToArray();
-			km.appetizerPlates = Enumerable.Range(0, 3).Select(i => PartsPlated(CityScene.Tappable(kitchen, "AppetizerPlate" + (i + 1), 1000f + 130f * i, 450f))).ToArray();
-			// The wings' fryer (PotatoWedgesManager): the raw wings tapped start it, the wings come out onto the appetizer
-			// plates (as many as the fryer's capacity).
+			// The wings' fryer (PotatoWedgesManager): the raw wings tapped start it, the wings ("Appetizer", tapped) come out
+			// onto the appetizer plates, children of the fryer's manager (as many as the fryer's capacity).
 			PotatoWedgesManager pw = Wiring.Get<PotatoWedgesManager>();
+			km.appetizerPlates = Enumerable.Range(0, 3).Select(i => PartsPlated(Wiring.Child(pw.gameObject, "AppetizerPlate" + (i + 1), typeof(SpriteRenderer)))).ToArray();
 			pw.raw = km.appetizerRaw.Select(a => a.GetComponent<SpriteRenderer>()).ToArray();
-			pw.potatoWedges = km.appetizerPlates.Select(p => PartsInactive(Wiring.Child(p, "Wings", typeof(SpriteRenderer), typeof(ProductDetails)))).ToArray();
+			pw.potatoWedges = km.appetizerPlates.Select((p, i) => PartsInactive(CityScene.Tappable(p, "Appetizer" + (i + 1), 1000f + 130f * i, 450f, typeof(ProductDetails)))).ToArray();
+
+			// The chocolate truffle tray (SpecialItem2): its children are the truffles (product 25), each tapped as
+			// "SpecialItem2", with a shadow each; the refill button shown when they run out.
+			SpecialItem2 tray = Wiring.Get<SpecialItem2>();
+			tray.specialItem2SpriteRenderer = Enumerable.Range(0, Global.totalChocolateTruffle).Select(i =>
+			{
+				GameObject truffle = CityScene.Tappable(tray.gameObject, "SpecialItem2", 600f, 450f, typeof(ProductDetails));
+				truffle.GetComponent<ProductDetails>().ID = 25;
+				truffle.GetComponent<ProductDetails>().price = Products.ChocolateTruffleBasePrice;
+				return truffle.GetComponent<SpriteRenderer>();
+			}).ToArray();
+			tray.shadowObj = Enumerable.Range(0, Global.totalChocolateTruffle).Select(i => Wiring.Child(kitchen, "TruffleShadow" + i)).ToArray();
+			// The piece taken is None in the scene (InspectorNone clears it); set, it gets no placeholder among the truffles.
+			tray.selectedPeace = tray.transform;
+			km.refillSpecialItem2 = PartsInactive(CityScene.Tappable(kitchen, "TruffleRefillButton", 800f, 450f));
+			Wiring.Get<InGameState>().refillSpecialItem2 = km.refillSpecialItem2;
+			// The truffle's order bubble: offered after a served order, it is not among the levels' orders.
+			GameObject bubble = Wiring.Child(ch.item[0].transform.parent.gameObject, "25", typeof(SpriteRenderer), typeof(ProductDetails));
+			bubble.GetComponent<ProductDetails>().ID = 25;
+			ch.item = ch.item.Concat(new[] { bubble }).ToArray();
 			PartsDrinks(23, 1700f, 330f);
 		}
 

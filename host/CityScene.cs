@@ -415,6 +415,61 @@ namespace Host
 			km.ingredients4 = Levels(k, "Ingredient4_", 4, 100f, 160f);
 			km.ingredients5_Raw = Levels(km.ingredientSauce[1], "Ingredient5_Raw", 5, 100f, 660f);
 			km.ingredients6 = Levels(k, "Ingredient6_", 6, 1850f, 160f);
+			// The toppings (cheese 2, olives 3, basil 6) are shown through their chunks, the counter's object of each
+			// level, and a tap copies that object.
+			km.sandwichCheeseChunk = km.ingredients2.Select(o => new SandwichCheeseChunk { obj = new[] { o } }).ToArray();
+			km.sandwichLettuceChunk = km.ingredients3.Select(o => new SandwichLettuceChunk { obj = new[] { o } }).ToArray();
+			km.pastaBasilChunk = km.ingredients6.Select(o => new PastaBasilChunk { obj = new[] { o } }).ToArray();
+			km.sandwichCheese = km.ingredients2;
+			km.sandwichLettuce = km.ingredients3;
+			km.whitePastaBasil = km.ingredients6;
+
+			// The garlic bread oven (PotatoWedgesManager): the raw bread of each upgrade level (in front of the oven) tapped
+			// starts it, the breads come out onto the tray's plates, children of the oven's manager: each with its lock
+			// (child 0) and the bread (child 1), as many as the oven's capacity.
+			PotatoWedgesManager pw = Wiring.Get<PotatoWedgesManager>();
+			GameObject oven = Tappable(k, "GarlicBreadOven", 700f, 160f);
+			km.appetizerRaw = Enumerable.Range(0, 8).Select(l =>
+			{
+				GameObject raw = Tappable(oven, "Appetizer_Raw", 700f, 160f);
+				raw.transform.position = new Vector3(700f, 160f, -1f);
+				raw.SetActive(false);
+				return raw;
+			}).ToArray();
+			pw.raw = km.appetizerRaw.Select(a => a.GetComponent<SpriteRenderer>()).ToArray();
+			pw.rawAppetizer = Enumerable.Range(0, 4).Select(i => Wiring.Child(oven, "RawBread" + (i + 1), typeof(SpriteRenderer))).ToArray();
+			foreach (GameObject raw in pw.rawAppetizer) raw.SetActive(false);
+			km.appetizerPlates = Enumerable.Range(0, 4).Select(i =>
+			{
+				GameObject plate = Wiring.Child(pw.gameObject, "GarlicBreadPlate" + (i + 1), typeof(SpriteRenderer));
+				Wiring.Child(plate, "Locked", typeof(SpriteRenderer));
+				Tappable(plate, "Appetizer", 850f + 130f * i, 160f, typeof(ProductDetails)).SetActive(false);
+				plate.SetActive(false);
+				return plate;
+			}).ToArray();
+			pw.potatoWedges = km.appetizerPlates.Select(p => p.transform.GetChild(1).gameObject).ToArray();
+
+			// The cheesecake tray (SpecialItem2): its children are the pieces (product 11), each tapped as "SpecialItem2",
+			// with a shadow each; the refill button shown when they run out.
+			SpecialItem2 tray = Wiring.Get<SpecialItem2>();
+			ProductUpgrade cake = UpgradeManager.productUpgradePerCity[0].productUpgrade[5];
+			tray.specialItem2SpriteRenderer = Enumerable.Range(0, Global.totalCakeSlices).Select(i =>
+			{
+				GameObject piece = Tappable(tray.gameObject, "SpecialItem2", 1450f, 160f, typeof(ProductDetails));
+				piece.GetComponent<ProductDetails>().ID = 11;
+				piece.GetComponent<ProductDetails>().price = cake.price[cake.upgradeLevel];
+				return piece.GetComponent<SpriteRenderer>();
+			}).ToArray();
+			tray.shadowObj = Enumerable.Range(0, Global.totalCakeSlices).Select(i => Wiring.Child(k, "CheeseCakeShadow" + i)).ToArray();
+			// The piece taken is None in the scene (InspectorNone clears it); set, it gets no placeholder among the pieces.
+			tray.selectedPeace = tray.transform;
+			km.refillSpecialItem2 = Tappable(k, "CheeseCakeRefillButton", 1600f, 160f);
+			km.refillSpecialItem2.SetActive(false);
+			Wiring.Get<InGameState>().refillSpecialItem2 = km.refillSpecialItem2;
+			// The cheesecake's order bubble: offered after a served order, it is not among the levels' orders.
+			GameObject bubble = Wiring.Child(ch.item[0].transform.parent.gameObject, "11", typeof(SpriteRenderer), typeof(ProductDetails));
+			bubble.GetComponent<ProductDetails>().ID = 11;
+			ch.item = ch.item.Concat(new[] { bubble }).ToArray();
 
 			// The auto cooker (bought in the upgrades) stands in the kitchen, hidden until KitchenManager shows it in
 			// place of the pans: one pan a sauce, its dish (child 0) taken as a pan's cooked sauce is.

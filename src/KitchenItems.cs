@@ -195,12 +195,12 @@ public enum Apliances
 }
 
 /// <summary>
-/// Product ids of the appetizers made by PotatoWedgesManager (the ids their customers order: the Asian dumpling 214, the
-/// Tex-Mex corn 64, the space kebab 648).
+/// Product ids of the appetizers made by PotatoWedgesManager (the ids their customers order: the pizza street's chicken
+/// wings 24, the Asian dumpling 214, the Tex-Mex corn 64, the space kebab 648).
 /// </summary>
 public enum ProductListID
 {
-	frenchFries = 500,
+	frenchFries = 24,
 	corn = 64,
 	space_spaceKabab = 648,
 	breakfast_pancake = 251,
