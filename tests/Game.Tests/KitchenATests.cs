@@ -195,5 +195,82 @@ namespace Game.Tests
 			Assert.True(Boot.RunUntil(() => (coin = CustomerSpawnHandler.instance.coinObj.FirstOrDefault(g => g.activeSelf)) != null, 10f), "the bill's coin");
 			Play.Drag(coin.transform.position, coin.transform.position);
 		}
-	}
+	
+		/// Level `level` of the city, the levels before it won, started from its map (a daily quest's hint cleared).
+		static void ToLevel(string dataFolder, int city, int level)
+		{
+			Global.citiesUnlocked[city] = true;
+			Global.latestLevelUnlocked[city] = level;
+			Global.SaveCityDetails();
+			for (int l = 0; l < level - 1; l++) Global.starsAchievedPerLevel[city * Global.totalLevelsPerCity[city] + l] = 1;
+			Global.SaveStarsAchievedPerLevel();
+			Play.ToLevelMap(dataFolder, city);
+			Boot.Command("press LevelSelection.SelectLevel " + (level - 1));
+			Assert.True(Boot.RunUntil(() => Play.Screen() == StateID.InGameState && GameManager.instance != null && GameManager.instance.isActiveAndEnabled
+				&& CustomerHandler.instance.customerDetails.Count > 0, 30f), "level " + level);
+			Boot.Command("press OnBoarding.SwitchOffBoardingAndStartLevel");
+		}
+
+		/// City1 at level 6: the olives (from level 6) and the cheese (from level 3) stand on the counter, each dragged onto
+		/// a red sauce pasta goes onto it: the olive pasta (2) is served to the first customer, who ordered it; the pasta
+		/// with both (3) is made.
+		[Fact]
+		public void Pasta_Level6_TheOlivesAndTheCheeseGoOntoARedSaucePasta_TheOlivePastaIsServed()
+		{
+			ToLevel(DataFolder, 0, 6);
+			KitchenManager km = KitchenManager.instance;
+			foreach (string plate in new[] { "Plate1", "Plate2" })
+			{
+				Assert.StartsWith("= ", Boot.Command("tap Ingredient0_0"));
+				Assert.StartsWith("= ", Boot.Command("tap Ingredient1_Raw0"));
+				Assert.True(Boot.RunUntil(() => GameObject.Find("Ingredient1_Cooked0") != null, 15f), "the red sauce cooked");
+				Assert.StartsWith("= ", Boot.Command("drag Ingredient1_Cooked0 " + plate));
+			}
+			Assert.StartsWith("= ", Boot.Command("drag Ingredient3_0 Plate1"));
+			Assert.StartsWith("= ", Boot.Command("drag Ingredient2_0 Plate2"));
+			Assert.StartsWith("= ", Boot.Command("drag Ingredient3_0 Plate2"));
+			Assert.Equal(2, km.slab[0].GetChild(0).GetComponent<ProductManager>().productID);
+			Assert.Equal(3, km.slab[1].GetChild(0).GetComponent<ProductManager>().productID);
+			Transform customer = null;
+			Assert.True(Boot.RunUntil(() => (customer = Play.Ordering(2)) != null, 30f), "the customer ordering 2 waits");
+			Play.Drag(km.slab[0].position, customer.position);
+			Assert.DoesNotContain(customer.Cast<Transform>(), c => c.name == "2");
+		}
+
+		/// City1 at level 12 (the garlic bread's tray opens at 9): the raw bread tapped bakes in the oven, the breads come
+		/// out onto the tray's plates; one dragged to the customer ordering a pasta with garlic bread (7) is served.
+		[Fact]
+		public void Pasta_Level12_TheGarlicBreadIsBakedAndServed()
+		{
+			ToLevel(DataFolder, 0, 12);
+			Assert.StartsWith("= ", Boot.Command("tap Appetizer_Raw"));
+			GameObject bread = PotatoWedgesManager.instance.potatoWedges[0];
+			Assert.True(Boot.RunUntil(() => bread.activeSelf, 15f), "the garlic bread baked");
+			Assert.Equal(7, bread.GetComponent<ProductDetails>().ID);
+			Transform customer = null;
+			Assert.True(Boot.RunUntil(() => (customer = Play.Ordering(7)) != null, 60f), "the customer ordering 7 waits");
+			Play.Drag(bread.transform.position, customer.position);
+			Assert.DoesNotContain(customer.Cast<Transform>(), c => c.name == "7");
+			Assert.False(bread.activeSelf);
+		}
+
+		/// City1 at level 25 with its cheesecakes bought: the coffee customer (the seventh) is to want a cheesecake; served
+		/// the coffee, it orders one (11), and a piece from the tray dragged to it is served and billed.
+		[Fact]
+		public void Pasta_Level25_ACheesecakeFromTheTrayIsServedToTheCustomerWhoOrderedIt()
+		{
+			Global.SI_2_Count = UpgradeManager.maxSI2;
+			ToLevel(DataFolder, 0, 25);
+			CustomerDetail coffee = CustomerHandler.instance.customerDetails[6];
+			coffee.IsOrderedSpecialItem = true;
+			coffee.SpecialItemID = 11;
+			Assert.True(Boot.RunUntil(() => coffee.IsSpawned, 60f), "the coffee customer comes");
+			Play.ServeCoffee(6, true);
+			Transform customer = null;
+			Assert.True(Boot.RunUntil(() => (customer = Play.Ordering(11)) != null, 10f), "the customer orders a cheesecake");
+			Play.Drag(SpecialItem2.instance.transform.GetChild(0).position, customer.position);
+			Assert.True(coffee.IsServedSpecialItem);
+			Assert.Equal(UpgradeManager.maxSI2 - 1, Global.SI_2_Count);
+		}
+}
 }
