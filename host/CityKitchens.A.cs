@@ -80,6 +80,8 @@ namespace Host
 			// The chocolate truffle tray (SpecialItem2): its children are the truffles (product 25), each tapped as
 			// "SpecialItem2", with a shadow each; the refill button shown when they run out.
 			SpecialItem2 tray = Wiring.Get<SpecialItem2>();
+			tray.name = "SpecialItem Parent";
+			tray.transform.position = new Vector3(600f, 450f, 0f);
 			tray.specialItem2SpriteRenderer = Enumerable.Range(0, Global.totalChocolateTruffle).Select(i =>
 			{
 				GameObject truffle = CityScene.Tappable(tray.gameObject, "SpecialItem2", 600f, 450f, typeof(ProductDetails));

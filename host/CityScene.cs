@@ -452,6 +452,8 @@ namespace Host
 			// The cheesecake tray (SpecialItem2): its children are the pieces (product 11), each tapped as "SpecialItem2",
 			// with a shadow each; the refill button shown when they run out.
 			SpecialItem2 tray = Wiring.Get<SpecialItem2>();
+			tray.name = "SpecialItem Parent";
+			tray.transform.position = new Vector3(1450f, 160f, 0f);
 			ProductUpgrade cake = UpgradeManager.productUpgradePerCity[0].productUpgrade[5];
 			tray.specialItem2SpriteRenderer = Enumerable.Range(0, Global.totalCakeSlices).Select(i =>
 			{
