@@ -195,7 +195,7 @@ namespace Game.Tests
 			Assert.True(Boot.RunUntil(() => (coin = CustomerSpawnHandler.instance.coinObj.FirstOrDefault(g => g.activeSelf)) != null, 10f), "the bill's coin");
 			Play.Drag(coin.transform.position, coin.transform.position);
 		}
-	
+
 		/// Level `level` of the city, the levels before it won, started from its map (a daily quest's hint cleared).
 		static void ToLevel(string dataFolder, int city, int level)
 		{
@@ -272,5 +272,5 @@ namespace Game.Tests
 			Assert.True(coffee.IsServedSpecialItem);
 			Assert.Equal(UpgradeManager.maxSI2 - 1, Global.SI_2_Count);
 		}
-}
+	}
 }
