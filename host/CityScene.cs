@@ -468,6 +468,10 @@ namespace Host
 			km.refillSpecialItem2 = Tappable(k, "CheeseCakeRefillButton", 1600f, 160f);
 			km.refillSpecialItem2.SetActive(false);
 			Wiring.Get<InGameState>().refillSpecialItem2 = km.refillSpecialItem2;
+			// The first city's hints whose hand the screen fitting (InGameState.ComputeSize) moves, the out-of-cheesecake one among them.
+			OnBoarding ob = Wiring.Get<OnBoarding>();
+			foreach (int step in new[] { 32, 33, 34, 35 }) Wiring.Path(ob.inGameOnBoardingObjs[step], "Tapping_Hand_Left", typeof(RectTransform));
+			foreach (int step in new[] { 70, 78 }) Wiring.Path(ob.inGameOnBoardingObjs[step], "Tapping_Hand_Right", typeof(RectTransform));
 			// The cheesecake's order bubble: offered after a served order, it is not among the levels' orders.
 			GameObject bubble = Wiring.Child(ch.item[0].transform.parent.gameObject, "11", typeof(SpriteRenderer), typeof(ProductDetails));
 			bubble.GetComponent<ProductDetails>().ID = 11;
