@@ -11,7 +11,8 @@ namespace Host
 	public static partial class CityKitchens
 	{
 		/// City 2 (cityID 1): bases tapped onto plates, toppings dragged onto them, plates dragged into the ovens, the
-		/// baked pizza dragged from the oven to the customer; coffee from the drink machines.
+		/// baked pizza dragged from the oven to the customer; coffee from the drink machines, wings from the fryer
+		/// (PotatoWedgesManager), chocolate truffles from the tray (SpecialItem2).
 		static partial void Pizza(GameObject kitchen, GameObject level, CustomerHandler ch)
 		{
 			PizzaKitchenManager km = kitchen.GetComponent<PizzaKitchenManager>();

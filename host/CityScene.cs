@@ -358,8 +358,8 @@ namespace Host
 			return list;
 		}
 
-		/// City 1 (cityID 0): pasta on plates ("slabs"), sauces cooked in pans, the toppings, the bin, the food warmer
-		/// and the coffee machines (the other appliances are blank placeholders).
+		/// City 1 (cityID 0): pasta on plates ("slabs"), sauces cooked in pans, the toppings, the garlic bread oven, the
+		/// cheesecake tray, the bin, the food warmer and the coffee machines (the other appliances are blank placeholders).
 		static void Pasta(KitchenManager km, GameObject level, CustomerHandler ch)
 		{
 			GameObject k = km.gameObject;
@@ -468,7 +468,7 @@ namespace Host
 			km.refillSpecialItem2 = Tappable(k, "CheeseCakeRefillButton", 1600f, 160f);
 			km.refillSpecialItem2.SetActive(false);
 			Wiring.Get<InGameState>().refillSpecialItem2 = km.refillSpecialItem2;
-			// The first city's hints whose hand the screen fitting (InGameState.ComputeSize) moves, the out-of-cheesecake one among them.
+			// The first city's hints whose hand InGameState.ComputeSize moves (the out-of-cheesecake one among them).
 			OnBoarding ob = Wiring.Get<OnBoarding>();
 			foreach (int step in new[] { 32, 33, 34, 35 }) Wiring.Path(ob.inGameOnBoardingObjs[step], "Tapping_Hand_Left", typeof(RectTransform));
 			foreach (int step in new[] { 70, 78 }) Wiring.Path(ob.inGameOnBoardingObjs[step], "Tapping_Hand_Right", typeof(RectTransform));
