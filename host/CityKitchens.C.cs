@@ -83,9 +83,10 @@ namespace Host
 
 			// The red velvet hot chocolate machines (appliance 0: up to 3).
 			Drinks(3, 1300f, 520f);
-			// The cupcake stand: SpecialItem2's pieces are tapped through its parent; its collider is switched
-			// off while no cupcake is left.
-			SpecialItem2C(k, 1700f, 160f);
+			// The cupcakes (product 371) and their refill button, shown once none is left.
+			DessertC(k, ch, 371, 3, 1700f, 160f);
+			km.refillSpecialItem = CityScene.Tappable(k, "CupCakeRefillButton", 1700f, 40f);
+			km.refillSpecialItem.SetActive(false);
 			RestC(km);
 			// The level's sprites (AssignSprites): the kitchen's, the waffle maker's and the two shadows (not in *Name
 			// fields); its tables are walked by the red velvet glasses', one a level as the names.
@@ -174,12 +175,46 @@ namespace Host
 			}
 			km.tableTopLockobj = locks;
 			km.glassChunk = ChunksC(k, "GlassChunk_", 100f, 480f);
-			SpecialItem2C(k, 1700f, 160f);
+			// The fruit garnish (id 81), one per upgrade level: obj[0] tapped, obj[1] the piece dragged onto a glass.
+			km.fruit_GarnishChunk = PairsC(k, "Fruit_Garnish_", "Piece", typeof(IngredientDetails), 81, 1150f, 480f);
+			// The side products on the counter, one per upgrade level: obj[0] tapped, obj[1] copied and served as it is.
+			km.baloonChunk = PairsC(k, "Baloon_", "Pick", typeof(ProductDetails), 524, 300f, 40f);
+			km.cupChunk = PairsC(k, "Cup_", "Pick", typeof(ProductDetails), 525, 460f, 40f);
+			km.lolipopChunk = PairsC(k, "Lolipop_", "Pick", typeof(ProductDetails), 526, 620f, 40f);
+			km.popcornChunk = PairsC(k, "Popcorn_", "Pick", typeof(ProductDetails), 527, 780f, 40f);
+			// The pretzel oven (appliance 4), shown from the pretzel's unlock: tapped to bake; a model per upgrade level
+			// with its raw pretzel, the open and closed looks and the glow; its three pretzels, each tapped by its child 0
+			// (the ProductDetails the oven fills with 528).
+			km.pretzelOvenMaker = CityScene.Tappable(k, "Pretzel Oven Maker", 1000f, 40f, typeof(PretzelOvenMaker));
+			PretzelOvenMaker oven = km.pretzelOvenMaker.GetComponent<PretzelOvenMaker>();
+			oven.pretzelOvenMakerUpgrade = Enumerable.Range(0, 3).Select(l =>
+			{
+				GameObject model = Wiring.Child(km.pretzelOvenMaker, "Model" + l, typeof(SpriteRenderer));
+				Wiring.Child(model, "Raw_Pretzel", typeof(SpriteRenderer));
+				model.SetActive(false);
+				return model;
+			}).ToArray();
+			oven.pretzelOvenOpen = Wiring.Child(km.pretzelOvenMaker, "Open", typeof(SpriteRenderer));
+			oven.pretzelOvenClose = Wiring.Child(km.pretzelOvenMaker, "Close", typeof(SpriteRenderer));
+			oven.ovenGlow = Wiring.Child(km.pretzelOvenMaker, "Glow", typeof(SpriteRenderer));
+			oven.pretzel = Enumerable.Range(0, 3).Select(i =>
+			{
+				GameObject p = Wiring.Child(km.pretzelOvenMaker, "Pretzel" + i, typeof(SpriteRenderer));
+				CityScene.Tappable(p, "Pretzel_" + i, 1130f + 130f * i, 40f, typeof(ProductDetails));
+				p.SetActive(false);
+				return p;
+			}).ToArray();
+			CityScene.Tables(oven, 8);
+			// The fortune cookies (product 530) and their refill button, shown once none is left.
+			DessertC(k, ch, 530, 5, 1700f, 160f);
+			km.refillSpecialItem = CityScene.Tappable(k, "FortuneCookiesRefillButton", 1700f, 40f);
+			km.refillSpecialItem.SetActive(false);
 			RestC(km);
-			// The level's sprites (AssignSprites): the kitchen's, the juice makers' and the boba steamer's.
+			// The level's sprites (AssignSprites): the kitchen's, the juice makers', the boba steamer's and the oven's.
 			BSprites(10, km);
 			BSprites(10, jm);
 			BSprites(10, bs);
+			BSprites(10, oven);
 		}
 
 		/// City 10 (cityID 9): ice creams made in the slots of the ice cream maker (a cup from the stack or a candy floss
@@ -266,6 +301,11 @@ namespace Host
 			GameObject bubble = Wiring.Child(ch.item[0].transform.parent.gameObject, "475", typeof(SpriteRenderer), typeof(ProductDetails));
 			bubble.GetComponent<ProductDetails>().ID = 475;
 			ch.item = ch.item.Concat(new[] { bubble }).ToArray();
+			// The refill button shown once no cake pop is left (the kitchen's touch code reads none): a button that opens
+			// the refill popup, as UpgradeMenuState's handler does for this city.
+			km.refillSpecialItem = Wiring.Child(k, "CakePopRefillButton", typeof(UnityEngine.UI.Button));
+			km.refillSpecialItem.GetComponent<UnityEngine.UI.Button>().onClick.AddListener(Wiring.Get<UpgradeMenuState>().EnableRefillPopupForSpecialItem2);
+			km.refillSpecialItem.SetActive(false);
 			BSprites(9, km);
 		}
 
@@ -394,6 +434,45 @@ namespace Host
 			si.gameObject.AddComponent<BoxCollider>();
 			si.specialItem2SpriteRenderer = Enumerable.Range(0, 5).Select(i => Wiring.Child(stand, "Piece" + i, typeof(SpriteRenderer)).GetComponent<SpriteRenderer>()).ToArray();
 			si.shadowObj = Enumerable.Range(0, 5).Select(i => Wiring.Child(si.gameObject, "Shadow" + i)).ToArray();
+		}
+
+		/// A pair a upgrade level (4): obj[0] the tappable prefix+level, hidden until the kitchen shows it; obj[1] (named
+		/// prefix+copy) the one copied to drag, with its ProductDetails or IngredientDetails id.
+		static IngredientChunk[] PairsC(GameObject k, string prefix, string copy, Type details, int id, float x, float y)
+		{
+			return Enumerable.Range(0, 4).Select(l =>
+			{
+				GameObject tapped = CityScene.Tappable(k, prefix + l, x, y);
+				GameObject held = Wiring.Child(tapped, prefix + copy, typeof(SpriteRenderer), details);
+				if (details == typeof(ProductDetails)) held.GetComponent<ProductDetails>().ID = id;
+				else held.GetComponent<IngredientDetails>().ID = id;
+				tapped.SetActive(false);
+				return new IngredientChunk { obj = new[] { tapped, held } };
+			}).ToArray();
+		}
+
+		/// The dessert tray (SpecialItem2) as the waffle and bubble tea code reads it: the tray itself is tapped as
+		/// "SpecialItem Parent" (its collider switched off while none is left), its 5 children the pieces, each served as
+		/// the product id at the price of productUpgrade[product]; the shadows beside it; the dessert's order bubble,
+		/// offered to a served customer (the levels' orders don't name it).
+		static void DessertC(GameObject k, CustomerHandler ch, int id, int product, float x, float y)
+		{
+			SpecialItem2 si = Wiring.Get<SpecialItem2>();
+			si.gameObject.name = "SpecialItem Parent";
+			si.transform.position = new Vector3(x, y, 0f);
+			si.gameObject.AddComponent<BoxCollider>().size = new Vector3(120f, 120f, 1f);
+			ProductUpgrade pu = UpgradeManager.productUpgradePerCity[Global.cityID].productUpgrade[product];
+			si.specialItem2SpriteRenderer = Enumerable.Range(0, 5).Select(i =>
+			{
+				GameObject piece = Wiring.Child(si.gameObject, "Piece" + i, typeof(SpriteRenderer), typeof(ProductDetails));
+				piece.GetComponent<ProductDetails>().ID = id;
+				piece.GetComponent<ProductDetails>().price = pu.price[pu.upgradeLevel];
+				return piece.GetComponent<SpriteRenderer>();
+			}).ToArray();
+			si.shadowObj = Enumerable.Range(0, 5).Select(i => Wiring.Child(k, "DessertShadow" + i)).ToArray();
+			GameObject bubble = Wiring.Child(ch.item[0].transform.parent.gameObject, id.ToString(), typeof(SpriteRenderer), typeof(ProductDetails));
+			bubble.GetComponent<ProductDetails>().ID = id;
+			ch.item = ch.item.Concat(new[] { bubble }).ToArray();
 		}
 
 		/// The manager's other object lists (pickers, locks, particles, chunks of items not laid out) get blank
