@@ -190,5 +190,76 @@ namespace Game.Tests
 			Drag(coin.transform.position, coin.transform.position);
 			Assert.True(GameManager.coinsCollected > paid);
 		}
+
+		/// The bubble tea city with the levels before level won (its level-1 tutorial done), level started from its map.
+		static void BubbleTeaLevel(string dataFolder, int level)
+		{
+			Global.Islevel_1_BubbleteaOnboardingDone = true;
+			Global.citiesUnlocked[10] = true;
+			Global.latestLevelUnlocked[10] = level;
+			Global.SaveCityDetails();
+			for (int l = 0; l < level - 1; l++) Global.starsAchievedPerLevel[10 * Global.totalLevelsPerCity[10] + l] = 1;
+			Global.SaveStarsAchievedPerLevel();
+			Play.ToLevelMap(dataFolder, 10);
+			Boot.Command("press LevelSelection.SelectLevel " + (level - 1));
+			Assert.True(Boot.RunUntil(() => Play.Screen() == StateID.InGameState && GameManager.instance != null && GameManager.instance.isActiveAndEnabled
+				&& CustomerHandler.instance.customerDetails.Count > 0, 30f), "level " + level);
+			// The daily quests' first hint holds the customers: it is closed as the player would.
+			if (Boot.RunUntil(() => OnBoarding.instance.currentBoardingID == InGameBoardingIDs.dailyQuestEnable, 5f))
+				Boot.Command("press OnBoarding.SwitchOffBoardingAndStartLevel");
+		}
+
+		/// The figure at the counter whose order bubble is the product (others may walk behind it).
+		static Transform Waiting(int product)
+		{
+			return CustomerHandler.instance.Customers.FirstOrDefault(t => t.gameObject.activeSelf && !t.GetComponent<MoveCustomer>().isComing
+				&& !t.GetComponent<MoveCustomer>().isGoing && t.Cast<Transform>().Any(c => c.name == product.ToString()));
+		}
+
+		/// Bubble tea's level 18, first played: its hint asks for the pretzel oven and holds the level's clock; the oven's
+		/// tap ends it and bakes; a pretzel is served to the first customer, who ordered one (528).
+		[Fact]
+		public void BubbleTea_Level18_TheOvensHintIsFollowed_APretzelIsServed()
+		{
+			BubbleTeaLevel(DataFolder, 18);
+			Assert.True(Step(InGameBoardingIDs.TapOnPretzelOven, 15f), "the hint asks for the pretzel oven");
+			Assert.StartsWith("= ", Boot.Command("tap \"Pretzel Oven Maker\""));
+			Assert.True(Global.Islevel_18_BubbleteaOnboardingDone, "the oven's tap ends the hint");
+			Assert.False(OnBoarding.instance.disableTimer);
+			Transform customer = null;
+			Assert.True(Boot.RunUntil(() => (customer = Play.Ordering(528)) != null && GameObject.Find("Pretzel_0") != null, 30f), "a pretzel baked for its customer");
+			Assert.StartsWith("= ", Boot.Command("drag Pretzel_0 " + customer.name));
+			Assert.DoesNotContain(customer.Cast<Transform>(), t => t.name == "528");
+		}
+
+		/// Bubble tea's level 8, where the balloon (524) first shows: a customer who ordered one is served it.
+		[Fact]
+		public void BubbleTea_Level8_ABalloonIsServed()
+		{
+			BubbleTeaLevel(DataFolder, 8);
+			Transform customer = null;
+			Assert.True(Boot.RunUntil(() => (customer = Waiting(524)) != null, 60f), "a customer orders a balloon");
+			Assert.StartsWith("= ", Boot.Command("drag Baloon_0 " + customer.name));
+			Assert.DoesNotContain(customer.Cast<Transform>(), t => t.name == "524");
+		}
+
+		/// Bubble tea's level 20, where the fortune cookies (530) first show: the lollipop customer (the fourth) is the one
+		/// to be offered cookies; once served the lollipop, the customer asks for cookies and is served one from the tray.
+		[Fact]
+		public void BubbleTea_Level20_AServedCustomerIsOfferedFortuneCookies_AndServedOne()
+		{
+			BubbleTeaLevel(DataFolder, 20);
+			CustomerDetail lollipop = CustomerHandler.instance.customerDetails[3];
+			lollipop.IsOrderedSpecialItem = true;
+			lollipop.SpecialItemID = 530;
+			Transform customer = null;
+			Assert.True(Boot.RunUntil(() => (customer = Waiting(526)) != null, 60f), "the customer orders a lollipop");
+			Assert.StartsWith("= ", Boot.Command("drag Lolipop_0 " + customer.name));
+			Assert.True(Boot.RunUntil(() => Waiting(530) == customer, 5f), "the customer asks for fortune cookies");
+			int cookies = Global.BubbleTeaFortuneCookiesCount;
+			Assert.StartsWith("= ", Boot.Command("drag \"SpecialItem Parent\" " + customer.name));
+			Assert.True(lollipop.IsServedSpecialItem, "the cookie is served");
+			Assert.Equal(cookies - 1, Global.BubbleTeaFortuneCookiesCount);
+		}
 	}
 }
