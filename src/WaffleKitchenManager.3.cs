@@ -358,7 +358,7 @@ public partial class WaffleKitchenManager : MonoBehaviour
     /// <summary>
     /// Runs on every pointer release. The dustbin is always shut and Global.isTapped always
     /// cleared, even outside SelectAndPut mode. Drop handling runs only when the drag actually
-    /// moved the item, so a plain tap skips it.
+    /// moved the item; a plain tap only checks the refill button.
     /// </summary>
     public void OnMouseUpCustom()
     {
@@ -737,9 +737,10 @@ public partial class WaffleKitchenManager : MonoBehaviour
                         }
                     }
                 }
+            }
                 else
                 {
-                    // The drop ray hit nothing, so a ray from the pointer position is used for the
+                    // A release without movement counts as a tap: a ray from the pointer position is used for the
                     // refill popup checks, and the item is reset.
                     EnableItem();
 
@@ -772,7 +773,6 @@ public partial class WaffleKitchenManager : MonoBehaviour
                         resetSelected();
                     }
                 }
-            }
         }
         // These per-gesture flags are cleared on every release, whatever the mode or outcome.
         moved = false;
