@@ -436,7 +436,7 @@ namespace Host
 			si.shadowObj = Enumerable.Range(0, 5).Select(i => Wiring.Child(si.gameObject, "Shadow" + i)).ToArray();
 		}
 
-		/// A pair a upgrade level (4): obj[0] the tappable prefix+level, hidden until the kitchen shows it; obj[1] (named
+		/// A pair per upgrade level (4): obj[0] the tappable prefix+level, hidden until the kitchen shows it; obj[1] (named
 		/// prefix+copy) the one copied to drag, with its ProductDetails or IngredientDetails id.
 		static IngredientChunk[] PairsC(GameObject k, string prefix, string copy, Type details, int id, float x, float y)
 		{
