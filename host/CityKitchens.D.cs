@@ -218,6 +218,17 @@ namespace Host
 			km.sausageRaw = Enumerable.Range(0, 3).Select(i => CityScene.Tappable(k, "SausageRaw" + i, 1300f + 130f * i, 210f)).ToArray();
 			foreach (GameObject raw in km.sausageRaw) raw.SetActive(false);
 			km.autoCookerImage = Wiring.Child(k, "AutoCookerImage", typeof(SpriteRenderer));
+			// The auto cooker (bought in the upgrades) stands in for the sausage maker: each of its three pans makes a raw
+			// sausage (child 0, hidden while it is made), tapped into a pan as the maker's are.
+			km.autoCooker = Wiring.Get<AutoCookerManager>().gameObject;
+			km.autoCooker.name = "AutoCooker";
+			km.autoCooker.transform.SetParent(k.transform, false);
+			km.autoCooker.GetComponent<AutoCookerManager>().alpineSausagePans = Enumerable.Range(0, 3).Select(i =>
+			{
+				GameObject pan = Wiring.Child(km.autoCooker, "SausagePan" + i);
+				CityScene.Tappable(pan, "SausageRaw" + i, 1300f + 130f * i, 210f).SetActive(false);
+				return pan.transform;
+			}).ToArray();
 			// The counter: plate stack, pretzel buns, the sauces (the bottle on the tray, obj 0, and the one poured, obj 1),
 			// cheese, sauerkraut (its tray and the spoonful, obj 1), grated potato, one object (or pair) per upgrade level.
 			km.plateChunk = Chunks(k, "PlateChunk_", 1, 100f, 80f);
@@ -284,6 +295,8 @@ namespace Host
 			cakes.specialItem2SpriteRenderer = Enumerable.Range(0, Global.totalCakeSlices).Select(i =>
 				Wiring.Child(cakes.gameObject, "BlackForest" + i, typeof(SpriteRenderer), typeof(ProductDetails)).GetComponent<SpriteRenderer>()).ToArray();
 			cakes.shadowObj = Enumerable.Range(0, Global.totalCakeSlices).Select(i => Wiring.Child(k, "BlackForestShadow" + i)).ToArray();
+			km.refillSpecialItem = CityScene.Tappable(k, "BlackForestRefill", 1790f, 80f);
+			km.refillSpecialItem.SetActive(false);
 			// The cake's order bubble, offered to a customer once served (the levels' orders do not name it).
 			GameObject cakeBubble = Wiring.Child(ch.item[0].transform.parent.gameObject, "592", typeof(SpriteRenderer), typeof(ProductDetails));
 			cakeBubble.GetComponent<ProductDetails>().ID = 592;
@@ -496,12 +509,32 @@ namespace Host
 			}
 			km.fryingPanSprites = new Sprite[12];
 			km.fryingPanSpritesNames = Enumerable.Range(0, 12).Select(i => "SpacePan" + i).ToArray();
+			// The auto cooker (bought in the upgrades) in place of the pans: a pan a dish, its dish (child 0) taken as a
+			// pan's cooked one is, so named for the dish's level; the pan's collider (off) is turned on once its dish is
+			// used, as a food warmer slot's.
+			km.autoCooker = Wiring.Get<AutoCookerManager>().gameObject;
+			km.autoCooker.name = "AutoCooker";
+			km.autoCooker.transform.SetParent(k.transform, false);
+			Transform[] cookerPans = new[] { "StarSteak", "GrilledSpaceCrab", "AstroBurrito" }.Select((n, i) =>
+			{
+				GameObject pan = Wiring.Child(km.autoCooker, n + "Pan", typeof(SpriteRenderer), typeof(BoxCollider));
+				pan.GetComponent<BoxCollider>().enabled = false;
+				GameObject dish = CityScene.Tappable(pan, n + UpgradeManager.ingredientUpgardePerCity[14].ingredientUpgrade[i].upgradeLevel, 1000f + 130f * i, 360f, typeof(IngredientDetails));
+				dish.GetComponent<IngredientDetails>().ID = 106 + i;
+				return pan.transform;
+			}).ToArray();
+			AutoCookerPanSpaceStreet cooker = km.autoCooker.GetComponent<AutoCookerManager>().autoCookerPanSpaceStreet;
+			cooker.starSteakPan = cookerPans[0];
+			cooker.grilledSpaceCrabPan = cookerPans[1];
+			cooker.astroBurritoPan = cookerPans[2];
 			// The counter: the three dishes, the sides' bowls with their scoops (rance sauce 109, space salad 110, white
 			// rice 111), the plate stack; each by upgrade level.
 			IngredientChunk1[] Chunks1(IngredientChunk[] chunks) { return chunks.Select(c => new IngredientChunk1 { obj = c.obj }).ToArray(); }
-			km.starSteakChunk = Chunks1(Chunks(k, "StarSteakChunk_", 1, 100f, 100f));
-			km.GrilledSpaceCrabChunk = Chunks1(Chunks(k, "GrilledSpaceCrabChunk_", 1, 230f, 100f));
-			km.astroBurritoChunk = Chunks1(Chunks(k, "AstroBurritoChunk_", 1, 360f, 100f));
+			// The three dishes' stocks under a holder each (ingredientCookable), which the auto cooker hides.
+			km.ingredientCookable = new[] { "StarSteak", "GrilledSpaceCrab", "AstroBurrito" }.Select(n => Wiring.Child(k, n + "Stock")).ToArray();
+			km.starSteakChunk = Chunks1(Chunks(km.ingredientCookable[0], "StarSteakChunk_", 1, 100f, 100f));
+			km.GrilledSpaceCrabChunk = Chunks1(Chunks(km.ingredientCookable[1], "GrilledSpaceCrabChunk_", 1, 230f, 100f));
+			km.astroBurritoChunk = Chunks1(Chunks(km.ingredientCookable[2], "AstroBurritoChunk_", 1, 360f, 100f));
 			km.ranceSauceChunk = Chunks1(BSides(k, "RanceSauce_", 109, 490f));
 			km.spaceSaladChunk = Chunks1(BSides(k, "SpaceSalad_", 110, 620f));
 			km.whiteRiceChunk = Chunks1(BSides(k, "WhiteRiceWithChopStick_", 111, 750f));
@@ -537,6 +570,8 @@ namespace Host
 			tray.specialItem2SpriteRenderer = Enumerable.Range(0, Global.totalCakeSlices).Select(i =>
 				Wiring.Child(tray.gameObject, "TessaractChurros" + i, typeof(SpriteRenderer), typeof(ProductDetails)).GetComponent<SpriteRenderer>()).ToArray();
 			tray.shadowObj = Enumerable.Range(0, Global.totalCakeSlices).Select(i => Wiring.Child(k, "ChurrosShadow" + i)).ToArray();
+			km.refillSpecialItem = CityScene.Tappable(k, "TessaractChurrosRefillButton", 1830f, 100f);
+			km.refillSpecialItem.SetActive(false);
 			// The churros' order bubble, offered to a customer once served (the levels' orders do not name it).
 			GameObject churrosBubble = Wiring.Child(ch.item[0].transform.parent.gameObject, "674", typeof(SpriteRenderer), typeof(ProductDetails));
 			churrosBubble.GetComponent<ProductDetails>().ID = 674;
