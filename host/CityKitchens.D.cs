@@ -295,6 +295,7 @@ namespace Host
 			cakes.specialItem2SpriteRenderer = Enumerable.Range(0, Global.totalCakeSlices).Select(i =>
 				Wiring.Child(cakes.gameObject, "BlackForest" + i, typeof(SpriteRenderer), typeof(ProductDetails)).GetComponent<SpriteRenderer>()).ToArray();
 			cakes.shadowObj = Enumerable.Range(0, Global.totalCakeSlices).Select(i => Wiring.Child(k, "BlackForestShadow" + i)).ToArray();
+			// The cake's refill button (refillSpecialItem, the object the touch code takes a press and release on), hidden.
 			km.refillSpecialItem = CityScene.Tappable(k, "BlackForestRefill", 1790f, 80f);
 			km.refillSpecialItem.SetActive(false);
 			// The cake's order bubble, offered to a customer once served (the levels' orders do not name it).
@@ -570,6 +571,7 @@ namespace Host
 			tray.specialItem2SpriteRenderer = Enumerable.Range(0, Global.totalCakeSlices).Select(i =>
 				Wiring.Child(tray.gameObject, "TessaractChurros" + i, typeof(SpriteRenderer), typeof(ProductDetails)).GetComponent<SpriteRenderer>()).ToArray();
 			tray.shadowObj = Enumerable.Range(0, Global.totalCakeSlices).Select(i => Wiring.Child(k, "ChurrosShadow" + i)).ToArray();
+			// The churros' refill button, shown once they run out; the touch code finds it by its name.
 			km.refillSpecialItem = CityScene.Tappable(k, "TessaractChurrosRefillButton", 1830f, 100f);
 			km.refillSpecialItem.SetActive(false);
 			// The churros' order bubble, offered to a customer once served (the levels' orders do not name it).
