@@ -874,6 +874,17 @@ public partial class AlpineKitchenManager : MonoBehaviour
         matched = false;
         isRefillButtonPressed = false;
 
+        // When no black forest cake is left, the refill button is shown and the first tray shadow is hidden.
+        if (Global.AlpineBlackForestCakeUnlocked != 0 && Global.AlpineBlackForestCakeCount <= 0)
+        {
+            if (!refillSpecialItem.activeSelf)
+            {
+                refillSpecialItem.SetActive(true);
+                InGameState.instance.ComputeSize();
+            }
+            SpecialItem2.instance.shadowObj[0].SetActive(false);
+        }
+
         ResetPlateScale();
 
         // This achievement check runs on every release, because a drag release is the only regular
