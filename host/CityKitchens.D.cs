@@ -294,6 +294,8 @@ namespace Host
 			cakes.gameObject.AddComponent<BoxCollider>().size = new Vector3(120f, 120f, 1f);
 			cakes.specialItem2SpriteRenderer = Enumerable.Range(0, Global.totalCakeSlices).Select(i =>
 				Wiring.Child(cakes.gameObject, "BlackForest" + i, typeof(SpriteRenderer), typeof(ProductDetails)).GetComponent<SpriteRenderer>()).ToArray();
+			// The piece taken is None in the scene (InspectorNone clears it); given here, no placeholder joins the pieces.
+			cakes.selectedPeace = cakes.transform;
 			cakes.shadowObj = Enumerable.Range(0, Global.totalCakeSlices).Select(i => Wiring.Child(k, "BlackForestShadow" + i)).ToArray();
 			// The cake's refill button (refillSpecialItem, the object the touch code takes a press and release on), hidden.
 			km.refillSpecialItem = CityScene.Tappable(k, "BlackForestRefill", 1790f, 80f);
@@ -448,6 +450,8 @@ namespace Host
 				cake.ID = 647;
 				cake.price = 10;
 			}
+			// The piece taken is None in the scene (InspectorNone clears it); given here, no placeholder joins the pieces.
+			cakes.selectedPeace = cakes.transform;
 			cakes.shadowObj = Enumerable.Range(0, 6).Select(i => Wiring.Child(k, "TresLechesShadow" + i)).ToArray();
 			km.refillSpecialItem = CityScene.Tappable(k, "TresLechesRefill", 1640f, 40f);
 			km.refillSpecialItem.SetActive(false);
