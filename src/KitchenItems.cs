@@ -161,7 +161,7 @@ public enum e_Location
 /// </summary>
 public enum ApplianceID
 {
-	Oven = 4,
+	Oven = 3,
 	Fryer = 3,
 	Deeper = 4,
 	MTriller = 4,

@@ -211,6 +211,30 @@ namespace Game.Tests
 			Boot.Command("press OnBoarding.SwitchOffBoardingAndStartLevel");
 		}
 
+		/// Pizza street's levels order only pizzas the kitchen makes (a base, the cheese, which is always on the counter,
+		/// and toppings) from toppings unlocked by then: olives at 6, pepperoni at 9, jalapenos at 12.
+		[Fact]
+		public void Pizza_EveryLevel_OrdersOnlyPizzasOfToppingsItHasUnlocked()
+		{
+			ToLevel(DataFolder, 1, 2);
+			IngredientUpgrade[] ingredients = UpgradeManager.ingredientUpgardePerCity[1].ingredientUpgrade;
+			var unlockedAt = new System.Collections.Generic.Dictionary<int, int>();
+			foreach (string key in PizzaKitchenManager.instance.productIDsDictionaryDelivery.Keys)
+			{
+				ProductManager pizza = new GameObject("Pizza").AddComponent<ProductManager>();
+				int[] ids = key.TrimEnd(',').Split(',').Select(int.Parse).ToArray();
+				foreach (int id in ids) pizza.SetPlateItemsForPizza(id);
+				unlockedAt[pizza.productID] = ids.Where(id => id != 10).Max(id => ingredients.First(i => i.ingredientID == id).unlockLevel);
+			}
+			for (Global.levelNumber = 1; Global.levelNumber <= Global.totalLevelsPerCity[1]; Global.levelNumber++)
+			{
+				LevelData.ReadFromFile();
+				for (int c = 0; c < LevelData.maxCustomer; c++)
+					foreach (int order in LevelData.level[c, 4].Split('|').Select(int.Parse).Where(o => o < 23 || o > 25))
+						Assert.True(unlockedAt.ContainsKey(order) && unlockedAt[order] <= Global.levelNumber, "level " + Global.levelNumber + " orders " + order);
+			}
+		}
+
 		/// City1 at level 6: the olives (from level 6) and the cheese (from level 3) stand on the counter, each dragged onto
 		/// a red sauce pasta goes onto it: the olive pasta (2) is served to the first customer, who ordered it; the pasta
 		/// with both (3) is made.
@@ -238,7 +262,8 @@ namespace Game.Tests
 		}
 
 		/// City1 at level 12 (the garlic bread's tray opens at 9): the raw bread tapped bakes in the oven, the breads come
-		/// out onto the tray's plates; one dragged to the customer ordering a pasta with garlic bread (7) is served.
+		/// out onto the tray's open plates (as many as its appliance's capacity, none onto a locked one); one dragged to
+		/// the customer ordering a pasta with garlic bread (7) is served.
 		[Fact]
 		public void Pasta_Level12_TheGarlicBreadIsBakedAndServed()
 		{
@@ -246,6 +271,8 @@ namespace Game.Tests
 			Assert.StartsWith("= ", Boot.Command("tap Appetizer_Raw"));
 			GameObject bread = PotatoWedgesManager.instance.potatoWedges[0];
 			Assert.True(Boot.RunUntil(() => bread.activeSelf, 15f), "the garlic bread baked");
+			ApplianceUpgrade tray = UpgradeManager.applianceUpgradePerCity[0].applianceUpgrade[3];
+			Assert.Equal(tray.capacity[tray.upgradeLevel], PotatoWedgesManager.instance.potatoWedges.Count(b => b.activeSelf));
 			Assert.Equal(7, bread.GetComponent<ProductDetails>().ID);
 			Transform customer = null;
 			Assert.True(Boot.RunUntil(() => (customer = Play.Ordering(7)) != null, 60f), "the customer ordering 7 waits");
