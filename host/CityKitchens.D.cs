@@ -121,15 +121,20 @@ namespace Host
 			km.dustbin = CityScene.Tappable(k, "DustBin", 1850f, 520f);
 			Wiring.Child(km.dustbin, "open").SetActive(false);
 			Wiring.Child(km.dustbin, "close");
-			// The food warmer's slots, each holding a cod (child 0, the "Storage" is what the cod is dropped on).
+			// The food warmer's slots, each holding a cod (child 0, the "Storage" is what the cod is dropped on; its drop
+			// box reaches up over the held cod), and the warmer of each capacity (1-3 slots).
 			km.storage = Enumerable.Range(0, 3).Select(i =>
 			{
 				GameObject st = CityScene.Tappable(k, "Storage" + (i + 1), 1300f + 150f * i, 660f, typeof(StorageDetails));
-				Wiring.Child(st, "Cooked Ingredients", typeof(SpriteRenderer), typeof(BoxCollider), typeof(IngredientDetails)).SetActive(false);
+				st.GetComponent<BoxCollider>().center = new Vector3(0f, 60f, 0f);
+				st.GetComponent<BoxCollider>().size = new Vector3(120f, 240f, 1f);
+				CityScene.Tappable(st, "Cooked Ingredients", 1300f + 150f * i, 660f, typeof(IngredientDetails)).SetActive(false);
 				Wiring.Child(st, "Shadow");
 				st.SetActive(false);
 				return st.transform;
 			}).ToArray();
+			km.foodWarmerSprites = Enumerable.Range(0, 3).Select(i => Wiring.Child(k, "FoodWarmer" + (i + 1), typeof(SpriteRenderer))).ToArray();
+			foreach (GameObject warmer in km.foodWarmerSprites) warmer.SetActive(false);
 			// The deep fryer (HandCutChipsFryer) and its chips, each on its tissue; a portion's child 0 is what is taken.
 			km.deepFryer = CityScene.Tappable(k, "DeepFryer", 1000f, 160f, typeof(HandCutChipsFryer));
 			HandCutChipsFryer fryer = km.deepFryer.GetComponent<HandCutChipsFryer>();
@@ -153,7 +158,22 @@ namespace Host
 			Drinks(3, 1300f, 420f);
 			km.nobOnBeverage = Enumerable.Range(0, 3).Select(i => Wiring.Child(k, "NobOn" + i, typeof(SpriteRenderer))).ToArray();
 			km.nobOffBeverage = Enumerable.Range(0, 3).Select(i => Wiring.Child(k, "NobOff" + i, typeof(SpriteRenderer))).ToArray();
-			km.cherryTratTray = CityScene.Tappable(k, "SpecialItem Parent", 1850f, 660f).GetComponent<BoxCollider>();
+			// The cherry tart tray is the dessert's own object (SpecialItem2): its children are the tarts, a shadow each; the
+			// refill button (its name the touch code's) shows once they run out.
+			SpecialItem2 tarts = Wiring.Get<SpecialItem2>();
+			tarts.name = "SpecialItem Parent";
+			tarts.transform.position = new Vector3(1850f, 660f, 0f);
+			km.cherryTratTray = tarts.gameObject.AddComponent<BoxCollider>();
+			km.cherryTratTray.size = new Vector3(120f, 120f, 1f);
+			tarts.specialItem2SpriteRenderer = Enumerable.Range(0, Global.totalCakeSlices).Select(i =>
+				Wiring.Child(tarts.gameObject, "CherryTart" + i, typeof(SpriteRenderer), typeof(ProductDetails)).GetComponent<SpriteRenderer>()).ToArray();
+			tarts.shadowObj = Enumerable.Range(0, Global.totalCakeSlices).Select(i => Wiring.Child(k, "CherryTartShadow" + i)).ToArray();
+			km.refillSpecialItem = CityScene.Tappable(k, "CherryTartRefillButton", 1730f, 660f);
+			km.refillSpecialItem.SetActive(false);
+			// The tart's order bubble, offered to a customer once served (the levels' orders do not name it).
+			GameObject tartBubble = Wiring.Child(ch.item[0].transform.parent.gameObject, "549", typeof(SpriteRenderer), typeof(ProductDetails));
+			tartBubble.GetComponent<ProductDetails>().ID = 549;
+			ch.item = ch.item.Concat(new[] { tartBubble }).ToArray();
 			// The level's sprites (AssignSprites): the kitchen's, the crumpet pan's and the fryer's; its tables are walked
 			// by the pans', one a level as the names.
 			km.fryingPanSprites = new Sprite[4];

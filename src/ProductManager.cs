@@ -207,12 +207,17 @@ public class ProductManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Level 1's fish-and-chips dishes, of the ingredients its kitchen has (ketchup 85, fried cod 86, hand-cut chips
-	/// 87): the cod alone is 531 (the first tutorial's), the cod with ketchup 532, the cod with chips 533.
+	/// The sixteen fish-and-chips dishes (531-546 in the kitchen's CheckProduct), a fried cod (86) with the plate's
+	/// sides, as their layers are: ketchup 85 and hand-cut chips 87 (level 1), mustard 88, mushy beans 89. Numbered
+	/// from the cod alone (531, the first tutorial's) by the sides it has, each side a bit in that order: the cod with
+	/// ketchup 532, with chips 533, with both 534, with mustard 535... with all four 546.
 	/// </summary>
 	static readonly Dictionary<string, int> fishDishes = new Dictionary<string, int>()
 	{
-		{ "86,", 531 }, { "85,86,", 532 }, { "86,87,", 533 }
+		{ "86,", 531 }, { "85,86,", 532 }, { "86,87,", 533 }, { "85,86,87,", 534 },
+		{ "86,88,", 535 }, { "85,86,88,", 536 }, { "86,87,88,", 537 }, { "85,86,87,88,", 538 },
+		{ "86,89,", 539 }, { "85,86,89,", 540 }, { "86,87,89,", 541 }, { "85,86,87,89,", 542 },
+		{ "86,88,89,", 543 }, { "85,86,88,89,", 544 }, { "86,87,88,89,", 545 }, { "85,86,87,88,89,", 546 }
 	};
 
 	/// <summary>
