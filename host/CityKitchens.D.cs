@@ -158,8 +158,8 @@ namespace Host
 			Drinks(3, 1300f, 420f);
 			km.nobOnBeverage = Enumerable.Range(0, 3).Select(i => Wiring.Child(k, "NobOn" + i, typeof(SpriteRenderer))).ToArray();
 			km.nobOffBeverage = Enumerable.Range(0, 3).Select(i => Wiring.Child(k, "NobOff" + i, typeof(SpriteRenderer))).ToArray();
-			// The cherry tart tray is the dessert's own object (SpecialItem2): its children are the tarts, a shadow each; the
-			// refill button (its name the touch code's) shows once they run out.
+			// The cherry tart tray is the dessert's own object (SpecialItem2): its children are the tarts, each at its first
+			// price, a shadow each; the refill button (its name the touch code's) shows once they run out.
 			SpecialItem2 tarts = Wiring.Get<SpecialItem2>();
 			tarts.name = "SpecialItem Parent";
 			tarts.transform.position = new Vector3(1850f, 660f, 0f);
@@ -167,6 +167,11 @@ namespace Host
 			km.cherryTratTray.size = new Vector3(120f, 120f, 1f);
 			tarts.specialItem2SpriteRenderer = Enumerable.Range(0, Global.totalCakeSlices).Select(i =>
 				Wiring.Child(tarts.gameObject, "CherryTart" + i, typeof(SpriteRenderer), typeof(ProductDetails)).GetComponent<SpriteRenderer>()).ToArray();
+			foreach (SpriteRenderer tart in tarts.specialItem2SpriteRenderer)
+			{
+				tart.GetComponent<ProductDetails>().ID = 549;
+				tart.GetComponent<ProductDetails>().price = 9;
+			}
 			tarts.shadowObj = Enumerable.Range(0, Global.totalCakeSlices).Select(i => Wiring.Child(k, "CherryTartShadow" + i)).ToArray();
 			km.refillSpecialItem = CityScene.Tappable(k, "CherryTartRefillButton", 1730f, 660f);
 			km.refillSpecialItem.SetActive(false);
