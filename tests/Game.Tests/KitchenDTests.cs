@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using Host;
 using UnityEngine;
@@ -256,6 +257,88 @@ namespace Game.Tests
 			}
 			Assert.True(Boot.RunUntil(() => Play.Screen() == StateID.LevelResultState, 30f), "the level ends");
 			Assert.True(Global.starsAchievedPerLevel[GameManager.levelNumber] > 0, "won with stars");
+		}
+
+		/// Fish and chips at level 24, the levels before it won: a plate takes the fried cod, then each side in turn, and
+		/// is numbered by its sides, a bit each (ketchup, chips, mustard, mushy beans: 531-546); the plate with all four,
+		/// first ordered on this level, is served to its customer. No exception is logged.
+		[Fact]
+		public void FishAndChips_Level24_APlateIsNumberedByItsSides_AndTheOneWithAllFourIsServed()
+		{
+			StringWriter log = FishAndChipsLevel(24);
+			FishAndChipsKitchenManager km = FishAndChipsKitchenManager.instance;
+			Tap("CodChunk_0");
+			Tap("BeerBatter_Cod_Raw0");
+			Tap("DeepFryer");
+			Assert.True(Boot.RunUntil(() => GameObject.Find("CodCooked") != null && GameObject.Find("HandCutChips_0") != null, 20f), "the cod and the chips fried");
+			Tap("PlateChunk_0");
+			string[] steps = { "CodCooked", "Ketchup_0", "HandCutChips_0", "Mustard_0", "MushyBeans_0" };
+			int[] plates = { 531, 532, 534, 538, 546 };
+			for (int i = 0; i < steps.Length; i++)
+			{
+				Assert.StartsWith("= ", Boot.Command("drag " + steps[i] + " Plate1"));
+				Assert.Equal(plates[i], km.slab[0].GetChild(0).GetComponent<ProductManager>().productID);
+			}
+			Transform customer = null;
+			Assert.True(Boot.RunUntil(() => (customer = Play.Ordering(546)) != null, 40f), "the customer ordering 546 waits");
+			int served = Global.NoOfCodServed;
+			Play.Drag(km.slab[0].position, customer.position);
+			Assert.Equal(served + 1, Global.NoOfCodServed);
+			Assert.DoesNotContain(customer.Cast<Transform>(), b => b.name == "546");
+			Assert.DoesNotContain("Exception", log.ToString());
+		}
+
+		/// Fish and chips at level 20, where the cherry tarts come: a customer the level marks for a tart is served its
+		/// plates, made as the level goes; the tart's bubble shows, and a tart from the tray is served to it. No exception
+		/// is logged.
+		[Fact]
+		public void FishAndChips_Level20_ACustomersPlatesAreServed_ThenACherryTart()
+		{
+			StringWriter log = FishAndChipsLevel(20);
+			FishAndChipsKitchenManager km = FishAndChipsKitchenManager.instance;
+			CustomerHandler ch = CustomerHandler.instance;
+			CustomerDetail order = ch.customerDetails.Where(d => d.IsOrderedSpecialItem && d.ItemID.All(id => id <= 546)).OrderBy(d => d.ItemID.Count).First();
+			Transform customer = null;
+			foreach (int plate in order.ItemID.ToList())
+			{
+				int sides = plate - 531;
+				Tap("CodChunk_0");
+				Tap("BeerBatter_Cod_Raw0");
+				if ((sides & 2) != 0) Tap("DeepFryer");
+				Assert.True(Boot.RunUntil(() => GameObject.Find("CodCooked") != null && ((sides & 2) == 0 || GameObject.Find("HandCutChips_0") != null), 20f), "fried");
+				Tap("PlateChunk_0");
+				string[] steps = { "CodCooked", "Ketchup_0", "HandCutChips_0", "Mustard_0", "MushyBeans_0" };
+				for (int i = 0; i < steps.Length; i++)
+					if (i == 0 || (sides & 1 << (i - 1)) != 0) Assert.StartsWith("= ", Boot.Command("drag " + steps[i] + " Plate1"));
+				Assert.True(Boot.RunUntil(() => Play.Ordering(plate) != null
+					&& (customer = ch.Customers.FirstOrDefault(t => t.gameObject.activeSelf && t.GetComponent<CustomerID>().ID == order.Id)) != null, 120f), "the customer waits");
+				Play.Drag(km.slab[0].position, customer.position);
+			}
+			Assert.True(Boot.RunUntil(() => customer.Cast<Transform>().Any(b => b.name == "549"), 5f), "the tart's bubble");
+			int tarts = Global.NoOfCherryTartServed;
+			Play.Drag(GameObject.Find("SpecialItem Parent").transform.position, customer.position);
+			Assert.Equal(tarts + 1, Global.NoOfCherryTartServed);
+			Assert.DoesNotContain("Exception", log.ToString());
+		}
+
+		/// Fish and chips' level, the levels before it won, started from the map (a daily quest's hint cleared); the game's log.
+		StringWriter FishAndChipsLevel(int level)
+		{
+			var log = new StringWriter();
+			Boot.KeepLog = true;
+			Console.SetError(log);
+			Global.Islevel_1_FishAndOnboardingDone = true;
+			Global.citiesUnlocked[11] = true;
+			Global.latestLevelUnlocked[11] = level;
+			Global.SaveCityDetails();
+			for (int l = 0; l < level - 1; l++) Global.starsAchievedPerLevel[11 * Global.totalLevelsPerCity[11] + l] = 1;
+			Global.SaveStarsAchievedPerLevel();
+			Play.ToLevelMap(DataFolder, 11);
+			Boot.Command("press LevelSelection.SelectLevel " + (level - 1));
+			Assert.True(Boot.RunUntil(() => Play.Screen() == StateID.InGameState && GameManager.instance != null && GameManager.instance.isActiveAndEnabled
+				&& CustomerHandler.instance.customerDetails.Count > 0, 30f), "level " + level);
+			Boot.Command("press OnBoarding.SwitchOffBoardingAndStartLevel");
+			return log;
 		}
 	}
 }
