@@ -207,10 +207,11 @@ public class ProductManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The sixteen fish-and-chips dishes (531-546 in the kitchen's CheckProduct), a fried cod (86) with the plate's
-	/// sides, as their layers are: ketchup 85 and hand-cut chips 87 (level 1), mustard 88, mushy beans 89. Numbered
-	/// from the cod alone (531, the first tutorial's) by the sides it has, each side a bit in that order: the cod with
-	/// ketchup 532, with chips 533, with both 534, with mustard 535... with all four 546.
+	/// The sixteen fish-and-chips dishes (531-546 in the kitchen's CheckProduct): a fried cod (86) with any of the four
+	/// sides a plate shows as layers (ChangeItemSpriteAccordingToUpgradeLevel): ketchup 85 and hand-cut chips 87 (level
+	/// 1), mustard 88 and mushy beans 89 (unlocked later, in that order). Numbered from the cod alone (531, the first
+	/// tutorial's) by its sides, each a bit in that order: the cod with ketchup 532, with chips 533, with both 534, with
+	/// mustard 535... with all four 546.
 	/// </summary>
 	static readonly Dictionary<string, int> fishDishes = new Dictionary<string, int>()
 	{
