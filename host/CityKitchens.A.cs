@@ -105,6 +105,8 @@ namespace Host
 			for (int i = 0; i < 12; i++) km.fryingPan[i].GetChild(0).GetComponent<IngredientDetails>().ID = 14 + i / 4;
 			km.fryingPanSprites = new Sprite[12];
 			km.fryingPanSpritesNames = Enumerable.Range(0, 12).Select(i => "MaxiconPan" + i).ToArray();
+			Transform[] cooker = BCooker(k, out km.autoCooker, 300f, 500f, new[] { "Quesadilla", "ChickenSteak", "Chimichanga" }, 14, 15, 16);
+			Wiring.Get<AutoCookerManager>().autoCookerPanTexMex = new AutoCookerPanTexMex { quesadillaPan = cooker[0], chickenSteakPan = cooker[1], chimichangaPan = cooker[2] };
 			// The counter: the plate stack and the three dishes (tapped), the sides' bowls with their scoops.
 			km.plateChunk = Chunks(k, "PlateChunk_", 1, 100f, 100f);
 			km.quesadillaChunk = Chunks(k, "QuesadillaChunk_", 1, 230f, 100f);

@@ -38,6 +38,8 @@ namespace Host
 			}
 			km.fryingPanSprites = new Sprite[12];
 			AsianKitchenManager.fryingPanSpritesName = Enumerable.Range(0, 12).Select(i => "AsianPan" + i).ToArray();
+			Transform[] cooker = BCooker(k, out km.autoCooker, 1000f, 360f, new[] { "Tofu", "Fish", "Steak" }, 35, 36, 37);
+			Wiring.Get<AutoCookerManager>().autoCookerPanAsian = new AutoCookerPanAsian { tofuPan = cooker[0], fishPan = cooker[1], steakPan = cooker[2] };
 			// The counter: the three dishes and the sides' bowls with their scoops (bok choy 38, soy gravy 39, noodles 40),
 			// the plate stack.
 			km.tofuChunk = Chunks(k, "TofuChunk_", 1, 100f, 100f);
@@ -285,6 +287,8 @@ namespace Host
 			}
 			km.fryingPanSprites = new Sprite[12];
 			km.fryingPanSpritesName = Enumerable.Range(0, 12).Select(i => "BreakfastPan" + i).ToArray();
+			Transform[] cooker = BCooker(k, out km.autoCooker, 300f, 190f, new[] { "EggCooked", "BaconCooked", "SausageCooked" }, 51, 54, 55);
+			Wiring.Get<AutoCookerManager>().autoCookerPanBreakfaast = new AutoCookerPanBreakfast { eggPan = cooker[0], baconPan = cooker[1], sausagePan = cooker[2] };
 			// The counter: plate stack, eggs, bacon, sausages and the sides, one object per upgrade level (a side is its
 			// ingredient).
 			km.plateChunk = Chunks(k, "PlateChunk_", 1, 100f, 60f);
@@ -391,6 +395,26 @@ namespace Host
 				pans[i] = pan.transform;
 			}
 			return pans;
+		}
+
+		/// The auto cooker bought on the upgrade screen (the AutoCookerManager's object, hidden until the manager shows it
+		/// in place of the pans): a pan a dish, its dish (child 0, shown when cooked) named and numbered as a pan's cooked
+		/// dish. The touch code takes a dish not from a FryingPanDetails pan as from a food warmer slot, whose collider
+		/// (here the pan's, off) it turns back on.
+		static Transform[] BCooker(GameObject k, out GameObject autoCooker, float x, float y, string[] dishes, params int[] ids)
+		{
+			autoCooker = Wiring.Get<AutoCookerManager>().gameObject;
+			autoCooker.name = "AutoCooker";
+			autoCooker.transform.SetParent(k.transform, false);
+			GameObject cooker = autoCooker;
+			return dishes.Select((d, i) =>
+			{
+				GameObject pan = Wiring.Child(cooker, d + "Pan", typeof(SpriteRenderer), typeof(BoxCollider));
+				pan.transform.position = new Vector3(x + 150f * i, y, 0f);
+				pan.GetComponent<BoxCollider>().enabled = false;
+				CityScene.Tappable(pan, d, x + 150f * i, y, typeof(IngredientDetails)).GetComponent<IngredientDetails>().ID = ids[i];
+				return pan.transform;
+			}).ToArray();
 		}
 
 		/// The drink machines (BeverageManager): each cup "Main Beverage" under its machine (child 1 the drop, child 2
