@@ -148,6 +148,7 @@ namespace Host
 			// The piece taken is None in the scene (InspectorNone clears it); given here, no placeholder joins the pieces.
 			tray.selectedPeace = tray.transform;
 			tray.shadowObj = Enumerable.Range(0, Global.totalCakeSlices).Select(i => Wiring.Child(k, "ChurrosShadow" + i)).ToArray();
+			km.refillSpecialItem = BRefill(k, "ChurrosRefillButton", tray.transform);
 			// The churros' order bubble: offered after a served order, it is not among the levels' orders.
 			GameObject bubble = Wiring.Child(ch.item[0].transform.parent.gameObject, "65", typeof(SpriteRenderer), typeof(ProductDetails));
 			bubble.GetComponent<ProductDetails>().ID = 65;
@@ -267,6 +268,7 @@ namespace Host
 				return donut.GetComponent<SpriteRenderer>();
 			}).ToArray();
 			si.shadowObj = Enumerable.Range(0, 5).Select(i => Wiring.Child(kitchen, "DonutShadow" + i)).ToArray();
+			km.refillSpecialItem2 = BRefill(kitchen, "DonutRefillButton", si.transform);
 			// The piece taken is None in the scene (InspectorNone clears it); set, it gets no placeholder among the donuts.
 			si.selectedPeace = si.transform;
 
@@ -362,6 +364,7 @@ namespace Host
 				return cookies.GetComponent<SpriteRenderer>();
 			}).ToArray();
 			si.shadowObj = Enumerable.Range(0, 8).Select(i => Wiring.Child(kitchen, "CookiesShadow" + i)).ToArray();
+			km.refillSpecialItem = BRefill(kitchen, "CookiesRefillButton", si.transform);
 			// The piece taken is None in the scene (InspectorNone clears it); set, it gets no placeholder among the cookies.
 			si.selectedPeace = si.transform;
 

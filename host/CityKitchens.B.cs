@@ -80,6 +80,9 @@ namespace Host
 			tray.specialItem2SpriteRenderer = Enumerable.Range(0, Global.totalCakeSlices).Select(i =>
 				Wiring.Child(tray.gameObject, "Pudding" + i, typeof(SpriteRenderer), typeof(ProductDetails)).GetComponent<SpriteRenderer>()).ToArray();
 			tray.shadowObj = Enumerable.Range(0, Global.totalCakeSlices).Select(i => Wiring.Child(k, "PuddingShadow" + i)).ToArray();
+			km.refillSpecialItem = BRefill(k, "PuddingRefillButton", tray.transform);
+			// The piece taken is None in the scene (InspectorNone clears it); set, it gets no placeholder among the puddings.
+			tray.selectedPeace = tray.transform;
 			// The pudding's order bubble, offered to a customer once served (the levels' orders do not name it).
 			GameObject puddingBubble = Wiring.Child(ch.item[0].transform.parent.gameObject, "215", typeof(SpriteRenderer), typeof(ProductDetails));
 			puddingBubble.GetComponent<ProductDetails>().ID = 215;
@@ -177,6 +180,9 @@ namespace Host
 				pie.price = 7;
 			}
 			pies.shadowObj = Enumerable.Range(0, 6).Select(i => Wiring.Child(k, "KeyLimePieShadow" + i)).ToArray();
+			km.refillSpecialItem = BRefill(k, "KeyLimePieRefillButton", pies.transform);
+			// The piece taken is None in the scene (InspectorNone clears it); set, it gets no placeholder among the pies.
+			pies.selectedPeace = pies.transform;
 			// The pie's order bubble, offered to a customer once served (the levels' orders do not name it).
 			GameObject pieBubble = Wiring.Child(ch.item[0].transform.parent.gameObject, "240", typeof(SpriteRenderer), typeof(ProductDetails));
 			pieBubble.GetComponent<ProductDetails>().ID = 240;
@@ -337,6 +343,7 @@ namespace Host
 				pastry.price = 7;
 			}
 			pastries.shadowObj = Enumerable.Range(0, 6).Select(i => Wiring.Child(k, "DanishPastryShadow" + i)).ToArray();
+			km.refillSpecialItem = BRefill(k, "DanishPastryRefillButton", pastries.transform);
 			// The piece taken is None in the scene (InspectorNone clears it); set, it gets no placeholder among the pastries.
 			pastries.selectedPeace = pastries.transform;
 			// The pastry's order bubble, offered to a customer once served (the levels' orders do not name it).
@@ -415,6 +422,16 @@ namespace Host
 				CityScene.Tappable(pan, d, x + 150f * i, y, typeof(IngredientDetails)).GetComponent<IngredientDetails>().ID = ids[i];
 				return pan.transform;
 			}).ToArray();
+		}
+
+		/// The dessert's refill button, on its tray and in front of it (taps find it first), hidden until the kitchen shows
+		/// it as the stock runs out; the touch code knows it by this name or as the manager's field.
+		static GameObject BRefill(GameObject k, string name, Transform tray)
+		{
+			GameObject button = CityScene.Tappable(k, name, tray.position.x, tray.position.y);
+			button.transform.position = new Vector3(tray.position.x, tray.position.y, -1f);
+			button.SetActive(false);
+			return button;
 		}
 
 		/// The drink machines (BeverageManager): each cup "Main Beverage" under its machine (child 1 the drop, child 2
