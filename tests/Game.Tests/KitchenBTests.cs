@@ -133,5 +133,39 @@ namespace Game.Tests
 			Assert.True(Boot.RunUntil(() => Play.Screen() == StateID.LevelResultState, 30f), "the level ends");
 			Assert.True(Global.starsAchievedPerLevel[GameManager.levelNumber] > 0, "won with stars");
 		}
+
+		/// Asian street with its 31 levels done: the auto cooker bought on the upgrade screen takes the woks' place, level 1
+		/// starts with it, it cooks the tofu by itself, and its tofu put on a plate is served to the customer, who pays;
+		/// no exception is logged.
+		[Fact]
+		public void Asian_AutoCookerBought_ItsTofuIsServed()
+		{
+			for (int l = 0; l < 31; l++) Global.starsAchievedPerLevel[5 * Global.totalLevelsPerCity[5] + l] = 3;
+			Global.SaveStarsAchievedPerLevel();
+			var log = new System.IO.StringWriter();
+			Boot.KeepLog = true;
+			Console.SetError(log);
+			Play.ToLevelMap(DataFolder, 5);
+			GameManager.TG = 30;
+			MenuSystem.instance.changeState(StateID.UpgradeMenuState, true);
+			Boot.Command("press UpgradeMenuState.UnlockAutoCookerForAsian");
+			Assert.True(Global.isAutoCookerEnabledForAsian);
+			Boot.Command("press MainMenuState.DisableLevelUpScreen");
+			MenuSystem.instance.changeState(StateID.LevelSelectionState, true);
+			Boot.Command("press LevelSelection.SelectLevel 0");
+			Transform customer = null;
+			Assert.True(Boot.RunUntil(() => Play.Screen() == StateID.InGameState && GameManager.instance != null && GameManager.instance.isActiveAndEnabled
+				&& (customer = Play.Ordering(189)) != null && GameObject.Find("Tofu") != null, 60f), "a customer orders the tofu, the cooker's tofu is cooked");
+			Assert.False(AsianKitchenManager.instance.fryingPanParentObj.gameObject.activeSelf);
+			Assert.StartsWith("= ", Boot.Command("tap PlateChunk_0"));
+			Assert.StartsWith("= ", Boot.Command("drag Tofu Plate1"));
+			Assert.Equal(189, AsianKitchenManager.instance.slab[0].GetChild(0).GetComponent<ProductManager>().productID);
+			Play.Drag(AsianKitchenManager.instance.slab[0].position, customer.position);
+			GameObject coin = null;
+			Assert.True(Boot.RunUntil(() => (coin = CustomerSpawnHandler.instance.coinObj.FirstOrDefault(g => g.activeSelf)) != null, 10f), "the bill's coin");
+			Play.Drag(coin.transform.position, coin.transform.position);
+			Assert.True(GameManager.coinsCollected > 0);
+			Assert.DoesNotContain("Exception", log.ToString());
+		}
 	}
 }
