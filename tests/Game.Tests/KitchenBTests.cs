@@ -167,5 +167,30 @@ namespace Game.Tests
 			Assert.True(GameManager.coinsCollected > 0);
 			Assert.DoesNotContain("Exception", log.ToString());
 		}
+
+		/// Asian street, level 1, the pudding bought: the puddings thrown away one by one run the stock out; the refill button shown on the tray
+		/// is tapped and opens the refill popup, whose button (UpgradeMenuState.RefillSpecialItem2) buys the stock back for
+		/// gems: the tray is full again; no exception is logged.
+		[Fact]
+		public void Asian_PuddingsRunOut_TheTraysRefillButtonRefillsThem()
+		{
+			var log = new System.IO.StringWriter();
+			Boot.KeepLog = true;
+			Console.SetError(log);
+			Global.AsianPuddingUnlocked = 1;
+			Play.ToLevel1(DataFolder, 5);
+			AsianKitchenManager km = AsianKitchenManager.instance;
+			for (int i = 0; i < 12 && Global.AsianPuddingCount > 0; i++)
+				Assert.StartsWith("= ", Boot.Command("drag \"SpecialItem Parent\" DustBin"));
+			Assert.Equal(0, Global.AsianPuddingCount);
+			Assert.True(km.refillSpecialItem.activeInHierarchy, "the refill button shown");
+			Assert.StartsWith("= ", Boot.Command("tap PuddingRefillButton"));
+			Assert.True(InGameState.instance.refillPopup.activeSelf, "the refill popup");
+			GameManager.TG = 20;
+			Assert.StartsWith("= ", Boot.Command("press UpgradeMenuState.RefillSpecialItem2"));
+			Assert.Equal(UpgradeManager.maxCountPudding, Global.AsianPuddingCount);
+			Assert.True(SpecialItem2.instance.transform.GetChild(0).gameObject.activeSelf, "the tray full again");
+			Assert.DoesNotContain("Exception", log.ToString());
+		}
 	}
 }
