@@ -80,6 +80,11 @@ public partial class AlpineKitchenManager : MonoBehaviour
                         if (PutInPan(fryingPan, 0, "SausageCooking", fryingPanSausageCombination[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[0].upgradeLevel]))
                         {
                             rhit.collider.gameObject.SetActive(false);
+                            // A sausage from the auto cooker: its pan makes the next one.
+                            if (Global.isAutoCookerEnabledForAlpine && rhit.collider.transform.parent.parent.GetComponent<AutoCookerManager>())
+                            {
+                                AutoCookerManager.instance.StartAlpineSausage(System.Array.IndexOf(AutoCookerManager.instance.alpineSausagePans, rhit.collider.transform.parent));
+                            }
                             NextHint(InGameBoardingIDs.SausageIsNowReadyTapToCook, InGameBoardingIDs.WaitUntilItIsRoasted);
                         }
                     }

@@ -759,6 +759,7 @@ public partial class AsianKitchenManager : MonoBehaviour
         if (selectedObject.transform.parent.GetComponent<FryingPanDetails>())
         {
             selectedObject.transform.parent.GetComponent<FryingPanDetails>().ResetAfterPuttingInRightPlace();
+            selectedObject.GetComponent<SpriteRenderer>().sprite = null;
         }
         else if (selectedObject.transform.parent.name.Contains("Storage"))
         {
@@ -766,9 +767,14 @@ public partial class AsianKitchenManager : MonoBehaviour
             selectedObject.GetComponent<IngredientDetails>().ID = -1;
             selectedObject.GetComponent<IngredientDetails>().price = 0;
             selectedObject.name = "Cooked Ingredients";
+            selectedObject.GetComponent<SpriteRenderer>().sprite = null;
+        }
+        // A dish from the auto cooker keeps its sprite and its pan cooks again (dish IDs 35-37 are pans 0-2).
+        else if (selectedObject.transform.parent.parent.GetComponent<AutoCookerManager>())
+        {
+            AutoCookerManager.instance.ResetAfterPuttingOnRightPlace(selectedObject.GetComponent<IngredientDetails>().ID - 35);
         }
         selectedObject.transform.position = itemPos;
-        selectedObject.GetComponent<SpriteRenderer>().sprite = null;
         selectedObject.transform.localScale = new Vector3(scaleX, scaleY, selectedObject.transform.localScale.z);
         selectedObject.SetActive(false);
         scaleX = 0;
@@ -1160,6 +1166,12 @@ public partial class AsianKitchenManager : MonoBehaviour
         if (selectedObject.transform.parent.GetComponent<FryingPanDetails>())
         {
             selectedObject.transform.parent.GetComponent<FryingPanDetails>().ResetAfterPuttingInRightPlace();
+            selectedObject.GetComponent<SpriteRenderer>().sprite = null;
+        }
+        // A dish from the auto cooker keeps its sprite and its pan cooks again (dish IDs 35-37 are pans 0-2).
+        else if (selectedObject.transform.parent.parent.GetComponent<AutoCookerManager>())
+        {
+            AutoCookerManager.instance.ResetAfterPuttingOnRightPlace(selectedObject.GetComponent<IngredientDetails>().ID - 35);
         }
         else
         {
@@ -1168,9 +1180,9 @@ public partial class AsianKitchenManager : MonoBehaviour
             selectedObject.GetComponent<IngredientDetails>().price = 0;
             selectedObject.name = "Cooked Ingredients";
             selectedObject.SetActive(false);
+            selectedObject.GetComponent<SpriteRenderer>().sprite = null;
         }
         selectedObject.transform.position = itemPos;
-        selectedObject.GetComponent<SpriteRenderer>().sprite = null;
         selectedObject.transform.localScale = new Vector3(scaleX, scaleY, selectedObject.transform.localScale.z);
         scaleX = 0;
         scaleY = 0;
@@ -1367,7 +1379,7 @@ public partial class AsianKitchenManager : MonoBehaviour
                 else
                 {
                     // A dish from a pan clears the pan. A dish from storage empties that slot and
-                    // reopens its collider.
+                    // reopens its collider. A dish from the auto cooker goes back and its pan cooks again.
                     if (selectedObject.transform.parent.GetComponent<FryingPanDetails>())
                     {
                         selectedObject.transform.position = itemPos;
@@ -1383,6 +1395,11 @@ public partial class AsianKitchenManager : MonoBehaviour
                         selectedObject.GetComponent<IngredientDetails>().price = 0;
                         selectedObject.name = "Cooked Ingredients";
                         selectedObject.SetActive(false);
+                    }
+                    else if (selectedObject.transform.parent.parent.GetComponent<AutoCookerManager>())
+                    {
+                        selectedObject.transform.position = itemPos;
+                        AutoCookerManager.instance.ResetAfterPuttingOnRightPlace(selectedObject.GetComponent<IngredientDetails>().ID - 35);
                     }
                     selectedObject.transform.localScale = new Vector3(scaleX, scaleY, selectedObject.transform.localScale.z);
                     scaleX = 0;

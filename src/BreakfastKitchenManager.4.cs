@@ -953,13 +953,19 @@ public partial class BreakfastKitchenManager : MonoBehaviour
                 if (selectedObject.transform.parent.GetComponent<FryingPanDetails>())
                 {
                     selectedObject.transform.parent.GetComponent<FryingPanDetails>().ResetAfterPuttingInRightPlace();
+                    selectedObject.GetComponent<SpriteRenderer>().sprite = null;
+                }
+                // A dish from the auto cooker keeps its sprite and its pan (egg, bacon, sausage) cooks again.
+                else if (selectedObject.transform.parent.parent.GetComponent<AutoCookerManager>())
+                {
+                    AutoCookerManager.instance.ResetAfterPuttingOnRightPlace(selectedObject.name.StartsWith("Egg") ? 0 : (selectedObject.name.StartsWith("Bacon") ? 1 : 2));
                 }
                 else
                 {
                     EmptyStorage();
+                    selectedObject.GetComponent<SpriteRenderer>().sprite = null;
                 }
                 selectedObject.transform.position = itemPos;
-                selectedObject.GetComponent<SpriteRenderer>().sprite = null;
                 selectedObject.transform.localScale = new Vector3(scaleX, scaleY, selectedObject.transform.localScale.z);
                 scaleX = 0;
                 scaleY = 0;
@@ -1189,10 +1195,14 @@ public partial class BreakfastKitchenManager : MonoBehaviour
                 }
                 if (IsFried(selectedObject.name))
                 {
-                    // Its pan or its food warmer slot is free again.
+                    // Its pan, auto cooker pan or food warmer slot is free again.
                     if (selectedObject.transform.parent.GetComponent<FryingPanDetails>())
                     {
                         selectedObject.transform.parent.GetComponent<FryingPanDetails>().ResetAfterPuttingInRightPlace();
+                    }
+                    else if (selectedObject.transform.parent.parent.GetComponent<AutoCookerManager>())
+                    {
+                        AutoCookerManager.instance.ResetAfterPuttingOnRightPlace(selectedObject.name.StartsWith("Egg") ? 0 : (selectedObject.name.StartsWith("Bacon") ? 1 : 2));
                     }
                     else
                     {

@@ -766,6 +766,7 @@ public partial class MaxiconKitchenManager : MonoBehaviour
 		if (selectedObject.transform.parent.GetComponent<FryingPanDetails>())
 		{
 			selectedObject.transform.parent.GetComponent<FryingPanDetails>().ResetAfterPuttingInRightPlace();
+			selectedObject.GetComponent<SpriteRenderer>().sprite = null;
 		}
 		else if (selectedObject.transform.parent.name.Contains("Storage"))
 		{
@@ -773,9 +774,14 @@ public partial class MaxiconKitchenManager : MonoBehaviour
 			selectedObject.GetComponent<IngredientDetails>().ID = -1;
 			selectedObject.GetComponent<IngredientDetails>().price = 0;
 			selectedObject.name = "Cooked Ingredients";
+			selectedObject.GetComponent<SpriteRenderer>().sprite = null;
+		}
+		// A dish from the auto cooker keeps its sprite and its pan cooks again (dish IDs 14-16 are pans 0-2).
+		else if (selectedObject.transform.parent.parent.GetComponent<AutoCookerManager>())
+		{
+			AutoCookerManager.instance.ResetAfterPuttingOnRightPlace(selectedObject.GetComponent<IngredientDetails>().ID - 14);
 		}
 		selectedObject.transform.position = itemPos;
-		selectedObject.GetComponent<SpriteRenderer>().sprite = null;
 		selectedObject.transform.localScale = new Vector3(scaleX, scaleY, selectedObject.transform.localScale.z);
 		selectedObject.SetActive(false);
 		scaleX = 0;
@@ -1168,6 +1174,12 @@ public partial class MaxiconKitchenManager : MonoBehaviour
 			if (selectedObject.transform.parent.GetComponent<FryingPanDetails>())
 			{
 				selectedObject.transform.parent.GetComponent<FryingPanDetails>().ResetAfterPuttingInRightPlace();
+				selectedObject.GetComponent<SpriteRenderer>().sprite = null;
+			}
+			// A dish from the auto cooker keeps its sprite and its pan cooks again (dish IDs 14-16 are pans 0-2).
+			else if (selectedObject.transform.parent.parent.GetComponent<AutoCookerManager>())
+			{
+				AutoCookerManager.instance.ResetAfterPuttingOnRightPlace(selectedObject.GetComponent<IngredientDetails>().ID - 14);
 			}
 			else
 			{
@@ -1176,9 +1188,9 @@ public partial class MaxiconKitchenManager : MonoBehaviour
 				selectedObject.GetComponent<IngredientDetails>().price = 0;
 				selectedObject.name = "Cooked Ingredients";
 				selectedObject.SetActive(false);
+				selectedObject.GetComponent<SpriteRenderer>().sprite = null;
 			}
 			selectedObject.transform.position = itemPos;
-			selectedObject.GetComponent<SpriteRenderer>().sprite = null;
 			selectedObject.transform.localScale = new Vector3(scaleX, scaleY, selectedObject.transform.localScale.z);
 			scaleX = 0;
 			scaleY = 0;
@@ -1215,6 +1227,12 @@ public partial class MaxiconKitchenManager : MonoBehaviour
 				if (selectedObject.transform.parent.GetComponent<FryingPanDetails>())
 				{
 					selectedObject.transform.parent.GetComponent<FryingPanDetails>().ResetAfterPuttingInRightPlace();
+					selectedObject.GetComponent<SpriteRenderer>().sprite = null;
+				}
+				// A dish from the auto cooker keeps its sprite and its pan cooks again (dish IDs 14-16 are pans 0-2).
+				else if (selectedObject.transform.parent.parent.GetComponent<AutoCookerManager>())
+				{
+					AutoCookerManager.instance.ResetAfterPuttingOnRightPlace(selectedObject.GetComponent<IngredientDetails>().ID - 14);
 				}
 				else
 				{
@@ -1223,9 +1241,9 @@ public partial class MaxiconKitchenManager : MonoBehaviour
 					selectedObject.GetComponent<IngredientDetails>().price = 0;
 					selectedObject.name = "Cooked Ingredients";
 					selectedObject.SetActive(false);
+					selectedObject.GetComponent<SpriteRenderer>().sprite = null;
 				}
 				selectedObject.transform.position = itemPos;
-				selectedObject.GetComponent<SpriteRenderer>().sprite = null;
 				selectedObject.transform.localScale = new Vector3(scaleX, scaleY, selectedObject.transform.localScale.z);
 				scaleX = 0;
 				scaleY = 0;
@@ -1336,7 +1354,7 @@ public partial class MaxiconKitchenManager : MonoBehaviour
 				IngredientUpgrade ingredientUpgrades = UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[selectedObject.name.StartsWith("Quesadilla") ? 0 : (selectedObject.name.StartsWith("ChickenSteak") ? 1 : 2)];
 				price = ingredientUpgrades.price[ingredientUpgrades.upgradeLevel];
 				// A dish from a pan clears the pan. A dish from storage empties that slot and reopens
-				// its collider.
+				// its collider. A dish from the auto cooker goes back and its pan cooks again.
 				if (selectedObject.transform.parent.GetComponent<FryingPanDetails>())
 				{
 					selectedObject.transform.position = itemPos;
@@ -1351,6 +1369,11 @@ public partial class MaxiconKitchenManager : MonoBehaviour
 					selectedObject.GetComponent<IngredientDetails>().price = 0;
 					selectedObject.name = "Cooked Ingredients";
 					selectedObject.SetActive(false);
+				}
+				else if (selectedObject.transform.parent.parent.GetComponent<AutoCookerManager>())
+				{
+					selectedObject.transform.position = itemPos;
+					AutoCookerManager.instance.ResetAfterPuttingOnRightPlace(selectedObject.GetComponent<IngredientDetails>().ID - 14);
 				}
 				selectedObject.transform.localScale = new Vector3(scaleX, scaleY, selectedObject.transform.localScale.z);
 				scaleX = 0;

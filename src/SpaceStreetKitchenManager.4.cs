@@ -671,14 +671,18 @@ public partial class SpaceStreetKitchenManager : MonoBehaviour {
         /* To Reset */
         if (selectedObject.transform.parent.GetComponent<FryingPanDetails>()) {
             selectedObject.transform.parent.GetComponent<FryingPanDetails>().ResetAfterPuttingInRightPlace();
+            selectedObject.GetComponent<SpriteRenderer>().sprite = null;
         } else if (selectedObject.transform.parent.name.Contains("Storage")) {
             selectedObject.transform.parent.GetComponent<BoxCollider>().enabled = true;
             selectedObject.GetComponent<IngredientDetails>().ID = -1;
             selectedObject.GetComponent<IngredientDetails>().price = 0;
             selectedObject.name = "Cooked Ingredients";
+            selectedObject.GetComponent<SpriteRenderer>().sprite = null;
+        } else if (selectedObject.transform.parent.parent.GetComponent<AutoCookerManager>()) {
+            // A dish from the auto cooker keeps its sprite and its pan cooks again (dish IDs 106-108 are pans 0-2).
+            AutoCookerManager.instance.ResetAfterPuttingOnRightPlace(selectedObject.GetComponent<IngredientDetails>().ID - 106);
         }
         selectedObject.transform.position = itemPos;
-        selectedObject.GetComponent<SpriteRenderer>().sprite = null;
         selectedObject.transform.localScale = new Vector3(scaleX, scaleY, selectedObject.transform.localScale.z);
         selectedObject.SetActive(false);
         scaleX = 0;
@@ -996,15 +1000,19 @@ public partial class SpaceStreetKitchenManager : MonoBehaviour {
     void UseDish() {
         if (selectedObject.transform.parent.GetComponent<FryingPanDetails>()) {
             selectedObject.transform.parent.GetComponent<FryingPanDetails>().ResetAfterPuttingInRightPlace();
+            selectedObject.GetComponent<SpriteRenderer>().sprite = null;
+        } else if (selectedObject.transform.parent.parent.GetComponent<AutoCookerManager>()) {
+            // A dish from the auto cooker keeps its sprite and its pan cooks again (dish IDs 106-108 are pans 0-2).
+            AutoCookerManager.instance.ResetAfterPuttingOnRightPlace(selectedObject.GetComponent<IngredientDetails>().ID - 106);
         } else {
             selectedObject.transform.parent.GetComponent<BoxCollider>().enabled = true;
             selectedObject.GetComponent<IngredientDetails>().ID = -1;
             selectedObject.GetComponent<IngredientDetails>().price = 0;
             selectedObject.name = "Cooked Ingredients";
             selectedObject.SetActive(false);
+            selectedObject.GetComponent<SpriteRenderer>().sprite = null;
         }
         selectedObject.transform.position = itemPos;
-        selectedObject.GetComponent<SpriteRenderer>().sprite = null;
         selectedObject.transform.localScale = new Vector3(scaleX, scaleY, selectedObject.transform.localScale.z);
         scaleX = 0;
         scaleY = 0;
@@ -1160,7 +1168,7 @@ public partial class SpaceStreetKitchenManager : MonoBehaviour {
                     DestroySelected();
                 } else {
                     // A dish from a pan clears the pan. A dish from storage empties that slot and
-                    // reopens its collider.
+                    // reopens its collider. A dish from the auto cooker goes back and its pan cooks again.
                     if (selectedObject.transform.parent.GetComponent<FryingPanDetails>()) {
                         selectedObject.transform.position = itemPos;
                         selectedObject.transform.parent.GetComponent<FryingPanDetails>().ResetAfterPuttingInRightPlace();
@@ -1173,6 +1181,9 @@ public partial class SpaceStreetKitchenManager : MonoBehaviour {
                         selectedObject.GetComponent<IngredientDetails>().price = 0;
                         selectedObject.name = "Cooked Ingredients";
                         selectedObject.SetActive(false);
+                    } else if (selectedObject.transform.parent.parent.GetComponent<AutoCookerManager>()) {
+                        selectedObject.transform.position = itemPos;
+                        AutoCookerManager.instance.ResetAfterPuttingOnRightPlace(selectedObject.GetComponent<IngredientDetails>().ID - 106);
                     }
                     selectedObject.transform.localScale = new Vector3(scaleX, scaleY, selectedObject.transform.localScale.z);
                     scaleX = 0;

@@ -135,8 +135,8 @@ namespace Game.Tests
 		}
 
 		/// Asian street with its 31 levels done: the auto cooker bought on the upgrade screen takes the woks' place, level 1
-		/// starts with it, it cooks the tofu by itself, and its tofu put on a plate is served to the customer, who pays;
-		/// no exception is logged.
+		/// starts with it, it cooks the tofu by itself, and its tofu put on a plate is served to the customer, who pays; the
+		/// pan then cooks a second tofu, which goes on a plate too; no exception is logged.
 		[Fact]
 		public void Asian_AutoCookerBought_ItsTofuIsServed()
 		{
@@ -165,6 +165,13 @@ namespace Game.Tests
 			Assert.True(Boot.RunUntil(() => (coin = CustomerSpawnHandler.instance.coinObj.FirstOrDefault(g => g.activeSelf)) != null, 10f), "the bill's coin");
 			Play.Drag(coin.transform.position, coin.transform.position);
 			Assert.True(GameManager.coinsCollected > 0);
+			// The pan cooks again: its second tofu, with its sprite, goes on the next plate.
+			GameObject tofu = null;
+			Assert.True(Boot.RunUntil(() => (tofu = GameObject.Find("Tofu")) != null, 10f), "the cooker's second tofu");
+			Assert.NotNull(tofu.GetComponent<SpriteRenderer>().sprite);
+			Assert.StartsWith("= ", Boot.Command("tap PlateChunk_0"));
+			Assert.StartsWith("= ", Boot.Command("drag Tofu Plate1"));
+			Assert.Equal(189, AsianKitchenManager.instance.slab[0].GetChild(0).GetComponent<ProductManager>().productID);
 			Assert.DoesNotContain("Exception", log.ToString());
 		}
 
