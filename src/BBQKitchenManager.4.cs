@@ -832,6 +832,13 @@ public partial class BBQKitchenManager : MonoBehaviour
 		matched = false;
 		isRefillButtonPressed = false;
 
+		// The key lime pie refill button is shown once the pies run out.
+		if (Global.BBQKeyLimePieCount <= 0 && !refillSpecialItem.activeSelf)
+		{
+			refillSpecialItem.SetActive (true);
+			InGameState.instance.ComputeSize ();
+		}
+
 		ResetPlateScale ();
 
 		// This achievement check runs on every release, because a drag release is the only regular

@@ -724,6 +724,13 @@ public partial class BreakfastKitchenManager : MonoBehaviour
         matched = false;
         isRefillButtonPressed = false;
 
+        // The danish pastry refill button is shown once the pastries run out.
+        if (Global.BreakfastDanishPastryUnlock == 1 && Global.BreakfastDanishPastryCount <= 0 && !refillSpecialItem.activeSelf)
+        {
+            refillSpecialItem.SetActive(true);
+            InGameState.instance.ComputeSize();
+        }
+
         ResetPlateScale();
 
         // This achievement check runs on every release, because a drag release is the only regular
