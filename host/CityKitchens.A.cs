@@ -132,6 +132,8 @@ namespace Host
 			for (int i = 0; i < 12; i++) km.fryingPan[i].GetChild(0).GetComponent<IngredientDetails>().ID = 14 + i / 4;
 			km.fryingPanSprites = new Sprite[12];
 			km.fryingPanSpritesNames = Enumerable.Range(0, 12).Select(i => "MaxiconPan" + i).ToArray();
+			Transform[] cooker = BCooker(k, out km.autoCooker, 300f, 500f, new[] { "Quesadilla", "ChickenSteak", "Chimichanga" }, 14, 15, 16);
+			Wiring.Get<AutoCookerManager>().autoCookerPanTexMex = new AutoCookerPanTexMex { quesadillaPan = cooker[0], chickenSteakPan = cooker[1], chimichangaPan = cooker[2] };
 			// The counter: the plate stack and the three dishes (tapped), the sides' bowls with their scoops.
 			km.plateChunk = Chunks(k, "PlateChunk_", 1, 100f, 100f);
 			km.quesadillaChunk = Chunks(k, "QuesadillaChunk_", 1, 230f, 100f);
@@ -173,6 +175,7 @@ namespace Host
 			// The piece taken is None in the scene (InspectorNone clears it); given here, no placeholder joins the pieces.
 			tray.selectedPeace = tray.transform;
 			tray.shadowObj = Enumerable.Range(0, Global.totalCakeSlices).Select(i => Wiring.Child(k, "ChurrosShadow" + i)).ToArray();
+			km.refillSpecialItem = BRefill(k, "ChurrosRefillButton", tray.transform);
 			// The churros' order bubble: offered after a served order, it is not among the levels' orders.
 			GameObject bubble = Wiring.Child(ch.item[0].transform.parent.gameObject, "65", typeof(SpriteRenderer), typeof(ProductDetails));
 			bubble.GetComponent<ProductDetails>().ID = 65;
@@ -292,6 +295,7 @@ namespace Host
 				return donut.GetComponent<SpriteRenderer>();
 			}).ToArray();
 			si.shadowObj = Enumerable.Range(0, 5).Select(i => Wiring.Child(kitchen, "DonutShadow" + i)).ToArray();
+			km.refillSpecialItem2 = BRefill(kitchen, "DonutRefillButton", si.transform);
 			// The piece taken is None in the scene (InspectorNone clears it); set, it gets no placeholder among the donuts.
 			si.selectedPeace = si.transform;
 
@@ -387,6 +391,7 @@ namespace Host
 				return cookies.GetComponent<SpriteRenderer>();
 			}).ToArray();
 			si.shadowObj = Enumerable.Range(0, 8).Select(i => Wiring.Child(kitchen, "CookiesShadow" + i)).ToArray();
+			km.refillSpecialItem = BRefill(kitchen, "CookiesRefillButton", si.transform);
 			// The piece taken is None in the scene (InspectorNone clears it); set, it gets no placeholder among the cookies.
 			si.selectedPeace = si.transform;
 
