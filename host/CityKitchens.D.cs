@@ -119,6 +119,8 @@ namespace Host
 				beerbatterSpriteName = Enumerable.Range(0, 3).Select(i => "BeerBatter" + l + "_" + i).ToArray(),
 				beerbatterSpriteWithCodName = Enumerable.Range(0, 3).Select(i => "BeerBatterCod" + l + "_" + i).ToArray() }).ToArray();
 			km.dustbin = CityScene.Tappable(k, "DustBin", 1850f, 520f);
+			km.dustbin.GetComponent<BoxCollider>().size = new Vector3(120f, 200f, 1f);
+			km.dustbin.GetComponent<BoxCollider>().center = new Vector3(0f, 40f, 0f);
 			Wiring.Child(km.dustbin, "open").SetActive(false);
 			Wiring.Child(km.dustbin, "close");
 			// The food warmer's slots, each holding a cod (child 0, the "Storage" is what the cod is dropped on; its drop
@@ -330,6 +332,8 @@ namespace Host
 			cakeBubble.GetComponent<ProductDetails>().ID = 592;
 			ch.item = ch.item.Concat(new[] { cakeBubble }).ToArray();
 			km.dustbin = CityScene.Tappable(k, "DustBin", 1850f, 520f);
+			km.dustbin.GetComponent<BoxCollider>().size = new Vector3(120f, 200f, 1f);
+			km.dustbin.GetComponent<BoxCollider>().center = new Vector3(0f, 40f, 0f);
 			Wiring.Child(km.dustbin, "open").SetActive(false);
 			Wiring.Child(km.dustbin, "close");
 			BSprites(12, km);
