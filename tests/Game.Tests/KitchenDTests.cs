@@ -73,9 +73,9 @@ namespace Game.Tests
 		}
 
 		/// Fish and chips at level 6, the levels before it won: the mustard (from level 3) and the mushy beans (from level 6)
-		/// stand on the counter, and each, dragged onto a plate with a fried cod, goes onto the dish.
+		/// stand on the counter, and each, dragged onto a plate with a fried cod, goes onto the dish; the dish is thrown in the bin.
 		[Fact]
-		public void FishAndChips_Level6_TheMustardAndTheMushyBeansGoOntoAPlatedCod()
+		public void FishAndChips_Level6_TheMustardAndTheMushyBeansGoOntoAPlatedCod_AndTheBinTakesTheDish()
 		{
 			Global.Islevel_1_FishAndOnboardingDone = true;
 			Global.citiesUnlocked[11] = true;
@@ -95,6 +95,9 @@ namespace Game.Tests
 			Assert.StartsWith("= ", Boot.Command("drag Mustard_0 Plate1"));
 			Assert.StartsWith("= ", Boot.Command("drag MushyBeans_0 Plate1"));
 			Assert.Equal(new[] { 86, 88, 89 }, GameObject.Find("Plate1").transform.GetChild(0).GetComponent<ProductManager>().ingredientIDs);
+			// The plate dragged onto the bin is emptied.
+			Assert.StartsWith("= ", Boot.Command("drag Plate1 DustBin"));
+			Assert.Empty(GameObject.Find("Plate1").transform.GetChild(0).GetComponent<ProductManager>().ingredientIDs);
 		}
 
 		/// Space street, a first visit, level 1 played to its end. The tutorial leads through the first order (650), the
