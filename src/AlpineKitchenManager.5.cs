@@ -69,7 +69,7 @@ public partial class AlpineKitchenManager : MonoBehaviour
                     {
                         StartCoroutine(MakeSausages());
                         SoundManager.instance.PlaySFX(SoundState.SFX_PICK2);
-                        NextHint(InGameBoardingIDs.WeWillNeedToPrepareSausage, InGameBoardingIDs.ItWillTakeAMoment);
+                        KitchenShared.NextHint(InGameBoardingIDs.WeWillNeedToPrepareSausage, InGameBoardingIDs.ItWillTakeAMoment);
                     }
                 }
                 else if (rhit.collider.gameObject.name.Contains("SausageRaw"))
@@ -85,7 +85,7 @@ public partial class AlpineKitchenManager : MonoBehaviour
                             {
                                 AutoCookerManager.instance.StartAlpineSausage(System.Array.IndexOf(AutoCookerManager.instance.alpineSausagePans, rhit.collider.transform.parent));
                             }
-                            NextHint(InGameBoardingIDs.SausageIsNowReadyTapToCook, InGameBoardingIDs.WaitUntilItIsRoasted);
+                            KitchenShared.NextHint(InGameBoardingIDs.SausageIsNowReadyTapToCook, InGameBoardingIDs.WaitUntilItIsRoasted);
                         }
                     }
                 }
@@ -96,7 +96,7 @@ public partial class AlpineKitchenManager : MonoBehaviour
                     {
                         if (PutInPan(rostiPan, 5, "RostiCooking", fryingPanRostiCombination[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[6].upgradeLevel]))
                         {
-                            NextHint(InGameBoardingIDs.TapaOnGratedPotatoToStartCooking, InGameBoardingIDs.ItWillBeCookedInFewSeconds);
+                            KitchenShared.NextHint(InGameBoardingIDs.TapaOnGratedPotatoToStartCooking, InGameBoardingIDs.ItWillBeCookedInFewSeconds);
                         }
                     }
                 }
@@ -226,7 +226,7 @@ public partial class AlpineKitchenManager : MonoBehaviour
                                         t.Find("Item").GetComponent<SpriteRenderer>().sprite = rhit.collider.gameObject.GetComponent<SpriteRenderer>().sprite;
                                         t.Find("Item").GetComponent<ProductManager>().canPutIngredients = true;
                                         SoundManager.instance.PlaySFX(SoundState.SFX_PLATE_PUT_DOWN);
-                                        NextHint(InGameBoardingIDs.TapHereOnPlate, InGameBoardingIDs.TapHereToTakeOnePretzelBun);
+                                        KitchenShared.NextHint(InGameBoardingIDs.TapHereOnPlate, InGameBoardingIDs.TapHereToTakeOnePretzelBun);
                                         break;
                                     }
                                 }
@@ -239,7 +239,7 @@ public partial class AlpineKitchenManager : MonoBehaviour
                         if (selectedObject == null && TutorialAllows(InGameBoardingIDs.TapHereToTakeOnePretzelBun, InGameBoardingIDs.PlacePretzelBunHere))
                         {
                             SelectCopy(rhit.collider.gameObject);
-                            NextHint(InGameBoardingIDs.TapHereToTakeOnePretzelBun, InGameBoardingIDs.PlacePretzelBunHere);
+                            KitchenShared.NextHint(InGameBoardingIDs.TapHereToTakeOnePretzelBun, InGameBoardingIDs.PlacePretzelBunHere);
                         }
                     }
                     else if (rhit.collider.gameObject.name.Equals("Ketchup_" + UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[3].upgradeLevel))
@@ -247,7 +247,7 @@ public partial class AlpineKitchenManager : MonoBehaviour
                         if (selectedObject == null && TutorialAllows(InGameBoardingIDs.CustomerAlsoWantsKetchup, InGameBoardingIDs.PlaceKetchupHere))
                         {
                             SelectSauce(ketchupChunk[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[3].upgradeLevel], ketchupShadow);
-                            NextHint(InGameBoardingIDs.CustomerAlsoWantsKetchup, InGameBoardingIDs.PlaceKetchupHere);
+                            KitchenShared.NextHint(InGameBoardingIDs.CustomerAlsoWantsKetchup, InGameBoardingIDs.PlaceKetchupHere);
                         }
                     }
                     else if (rhit.collider.gameObject.name.Equals("Mustard_" + UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[4].upgradeLevel))
@@ -270,7 +270,7 @@ public partial class AlpineKitchenManager : MonoBehaviour
                         if (selectedObject == null && TutorialAllows(InGameBoardingIDs.GratedPotatoIsReadyNowWeCanPutCheese, InGameBoardingIDs.PlaceCheeseHere))
                         {
                             SelectCopy(rhit.collider.gameObject);
-                            NextHint(InGameBoardingIDs.GratedPotatoIsReadyNowWeCanPutCheese, InGameBoardingIDs.PlaceCheeseHere);
+                            KitchenShared.NextHint(InGameBoardingIDs.GratedPotatoIsReadyNowWeCanPutCheese, InGameBoardingIDs.PlaceCheeseHere);
                         }
                     }
                     else if (rhit.collider.gameObject.name.Equals("Sauerkraut_" + UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[5].upgradeLevel))
@@ -298,7 +298,7 @@ public partial class AlpineKitchenManager : MonoBehaviour
                             // isIngredientInHand tells the pan it was lifted.
                             rhit.collider.transform.parent.GetComponent<FryingPanDetails>().isIngredientInHand = true;
                             SoundManager.instance.PlaySFX(SoundState.SFX_PICK2);
-                            NextHint(InGameBoardingIDs.TakeSausageFromPan, InGameBoardingIDs.PlaceSausageHere);
+                            KitchenShared.NextHint(InGameBoardingIDs.TakeSausageFromPan, InGameBoardingIDs.PlaceSausageHere);
                         }
                     }
                     else if (rhit.collider.gameObject.name.Equals("PotatoSkins"))
@@ -456,18 +456,6 @@ public partial class AlpineKitchenManager : MonoBehaviour
     }
 
     /// <summary>
-    /// The player did what the hint shown asks: its next hint shows.
-    /// </summary>
-    static void NextHint(InGameBoardingIDs shown, InGameBoardingIDs next)
-    {
-        if (OnBoarding.instance.onBoardingPlaying && OnBoarding.instance.currentBoardingID == shown)
-        {
-            OnBoarding.instance.HideInGameOnBoarding(shown);
-            OnBoarding.instance.DisplayInGameOnBoarding(next);
-        }
-    }
-
-    /// <summary>
     /// The sausage maker makes raw sausages over its appliance's (1) preparation time; then as many
     /// as it holds wait by the pans, each tapped into a pan.
     /// </summary>
@@ -487,7 +475,7 @@ public partial class AlpineKitchenManager : MonoBehaviour
             sausageRaw[i].SetActive(true);
         }
         SoundManager.instance.PlaySFX(SoundState.SFX_ITEM_READY);
-        NextHint(InGameBoardingIDs.ItWillTakeAMoment, InGameBoardingIDs.SausageIsNowReadyTapToCook);
+        KitchenShared.NextHint(InGameBoardingIDs.ItWillTakeAMoment, InGameBoardingIDs.SausageIsNowReadyTapToCook);
     }
 
     /// <summary>
@@ -802,7 +790,7 @@ public partial class AlpineKitchenManager : MonoBehaviour
                                 cheese.gameObject.SetActive(true);
                                 DestroySelected();
                                 SoundManager.instance.PlaySFX(SoundState.SFX_ON_PLATE);
-                                NextHint(InGameBoardingIDs.PlaceCheeseHere, InGameBoardingIDs.PlacePlateHere);
+                                KitchenShared.NextHint(InGameBoardingIDs.PlaceCheeseHere, InGameBoardingIDs.PlacePlateHere);
                             }
                             else
                             {
@@ -1136,16 +1124,16 @@ public partial class AlpineKitchenManager : MonoBehaviour
             switch (ingredientID)
             {
                 case 94:
-                    NextHint(InGameBoardingIDs.PlacePlateHere, InGameBoardingIDs.RostiIsReadyToServe);
+                    KitchenShared.NextHint(InGameBoardingIDs.PlacePlateHere, InGameBoardingIDs.RostiIsReadyToServe);
                     break;
                 case 89:
-                    NextHint(InGameBoardingIDs.PlacePretzelBunHere, InGameBoardingIDs.TakeSausageFromPan);
+                    KitchenShared.NextHint(InGameBoardingIDs.PlacePretzelBunHere, InGameBoardingIDs.TakeSausageFromPan);
                     break;
                 case 88:
-                    NextHint(InGameBoardingIDs.PlaceSausageHere, InGameBoardingIDs.CustomerAlsoWantsKetchup);
+                    KitchenShared.NextHint(InGameBoardingIDs.PlaceSausageHere, InGameBoardingIDs.CustomerAlsoWantsKetchup);
                     break;
                 case 91:
-                    NextHint(InGameBoardingIDs.PlaceKetchupHere, InGameBoardingIDs.BratwurstIsReadyToServe);
+                    KitchenShared.NextHint(InGameBoardingIDs.PlaceKetchupHere, InGameBoardingIDs.BratwurstIsReadyToServe);
                     break;
             }
         }

@@ -26,6 +26,18 @@ public static class KitchenShared
     }
 
     /// <summary>
+    /// The player did what the hint shown asks: its next hint shows.
+    /// </summary>
+    public static void NextHint(InGameBoardingIDs shown, InGameBoardingIDs next)
+    {
+        if (OnBoarding.instance.onBoardingPlaying && OnBoarding.instance.currentBoardingID == shown)
+        {
+            OnBoarding.instance.HideInGameOnBoarding(shown);
+            OnBoarding.instance.DisplayInGameOnBoarding(next);
+        }
+    }
+
+    /// <summary>
     /// Starts the collect-all-coins tutorial when exactly three coins are waiting; its coroutines
     /// run on the kitchen.
     /// </summary>
