@@ -66,16 +66,25 @@ public partial class BakeryKitchenManager : MonoBehaviour
                             Global.totalNoOfCoinsEarnedFromServingPasta += Amount;
                         }
 
-                        // The first cake tutorial ends when its cake reaches the customer; the
-                        // level clock goes on as if the tutorial had not paused it.
-                        if (OnBoarding.instance.onBoardingPlaying && OnBoarding.instance.currentBoardingID == InGameBoardingIDs.DragCakeToCustomer)
+                        // The first cake tutorial (and level 4's glazed cake tutorial) ends when its
+                        // cake reaches the customer; the level clock goes on as if the tutorial had
+                        // not paused it.
+                        InGameBoardingIDs served = OnBoarding.instance.currentBoardingID;
+                        if (OnBoarding.instance.onBoardingPlaying && (served == InGameBoardingIDs.DragCakeToCustomer || served == InGameBoardingIDs.DragCakeToCustomerAgain))
                         {
-                            OnBoarding.instance.HideInGameOnBoarding(InGameBoardingIDs.DragCakeToCustomer);
+                            OnBoarding.instance.HideInGameOnBoarding(served);
                             OnBoarding.instance.disableTimer = false;
-                            Global.isBakerFirstOrderOnBoardingDone = true;
+                            if (served == InGameBoardingIDs.DragCakeToCustomer)
+                            {
+                                Global.isBakerFirstOrderOnBoardingDone = true;
+                            }
+                            else
+                            {
+                                Global.isBakerGlazeButterCakeOnBoardingDone = true;
+                            }
                             OnBoarding.instance.onBoardingPlaying = false;
                             dustbin.GetComponent<BoxCollider>().enabled = true;
-                            OnBoarding.instance.previousBoardingID = InGameBoardingIDs.defaultID;
+                            OnBoarding.instance.currentBoardingID = InGameBoardingIDs.defaultID;
                             CustomerHandler.instance.startTime = Time.time - OnBoarding.instance.timeBeforeOnBoarding - 2f;
                         }
 

@@ -5,7 +5,8 @@ public partial class BakeryKitchenManager : MonoBehaviour
     /// <summary>
     /// A press: picks up what is under the pointer (a cake from a plate or an oven, an ingredient,
     /// the hot chocolate, a waffle, a donut), puts a tapped cake base on a plate, starts the
-    /// waffle maker or collects a coin. The level-1 tutorial lets through only the step it shows.
+    /// waffle maker or collects a coin. The tutorials (level 1's cake, level 4's glazed cake) let
+    /// through only the step they show.
     /// </summary>
     public void OnMouseDownCustom()
     {
@@ -104,6 +105,7 @@ public partial class BakeryKitchenManager : MonoBehaviour
                             if (hit.collider.gameObject.name.Contains("Plate"))
                             {
                                 if (OnBoarding.instance.currentBoardingID == InGameBoardingIDs.SelectTheButterCreamCake ||
+                                    OnBoarding.instance.currentBoardingID == InGameBoardingIDs.SelectTheGlazedButterCreamCake ||
                                     !OnBoarding.instance.onBoardingPlaying)
                                 {
                                     ProductManager cake = hit.collider.transform.GetChild(0).GetComponent<ProductManager>();
@@ -124,6 +126,7 @@ public partial class BakeryKitchenManager : MonoBehaviour
                             {
                                 // Base names end in the current upgrade level of that base.
                                 if (OnBoarding.instance.currentBoardingID == InGameBoardingIDs.TapOnSquareBaseCake ||
+                                    OnBoarding.instance.currentBoardingID == InGameBoardingIDs.TapOnSquareBaseCakeAgain ||
                                     !OnBoarding.instance.onBoardingPlaying)
                                 {
                                     if (PutBaseOnPlate(hit.collider.transform, true))
@@ -133,6 +136,7 @@ public partial class BakeryKitchenManager : MonoBehaviour
                                             OnBoarding.instance.HideInGameOnBoarding(InGameBoardingIDs.TapOnSquareBaseCake);
                                             OnBoarding.instance.DisplayInGameOnBoarding(InGameBoardingIDs.TapOnButterCream);
                                         }
+                                        KitchenShared.NextHint(InGameBoardingIDs.TapOnSquareBaseCakeAgain, InGameBoardingIDs.TapOnButterCreamAgain);
                                     }
                                 }
                             }
@@ -148,6 +152,7 @@ public partial class BakeryKitchenManager : MonoBehaviour
                                 // The butter cream knife is picked up outside the tutorial or at its
                                 // butter cream step.
                                 if (OnBoarding.instance.currentBoardingID == InGameBoardingIDs.TapOnButterCream ||
+                                    OnBoarding.instance.currentBoardingID == InGameBoardingIDs.TapOnButterCreamAgain ||
                                     !OnBoarding.instance.onBoardingPlaying)
                                 {
                                     PickIngredient(butterCream, 2);
@@ -156,13 +161,16 @@ public partial class BakeryKitchenManager : MonoBehaviour
                                         OnBoarding.instance.HideInGameOnBoarding(InGameBoardingIDs.TapOnButterCream);
                                         OnBoarding.instance.DisplayInGameOnBoarding(InGameBoardingIDs.DragOnButterCream);
                                     }
+                                    KitchenShared.NextHint(InGameBoardingIDs.TapOnButterCreamAgain, InGameBoardingIDs.DragOnButterCreamAgain);
                                 }
                             }
                             else if (hit.collider.gameObject.name.Equals("Glaze_" + UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[3].upgradeLevel))
                             {
-                                if (!OnBoarding.instance.onBoardingPlaying)
+                                if (OnBoarding.instance.currentBoardingID == InGameBoardingIDs.TapOnGlaze ||
+                                    !OnBoarding.instance.onBoardingPlaying)
                                 {
                                     PickIngredient(glaze, 3);
+                                    KitchenShared.NextHint(InGameBoardingIDs.TapOnGlaze, InGameBoardingIDs.DragGlazeOnCake);
                                 }
                             }
                             else if (hit.collider.gameObject.name.Equals("Strawberry_" + UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[4].upgradeLevel))
@@ -297,6 +305,7 @@ public partial class BakeryKitchenManager : MonoBehaviour
                                 // A cake in an oven. Keep this test last: "SpecialItem" names
                                 // contain "Item" too.
                                 if (OnBoarding.instance.currentBoardingID == InGameBoardingIDs.SelectCakeFromOven ||
+                                    OnBoarding.instance.currentBoardingID == InGameBoardingIDs.SelectCakeFromOvenAgain ||
                                     !OnBoarding.instance.onBoardingPlaying)
                                 {
                                     SelectItemFromOven(hit.collider.transform);
@@ -412,6 +421,7 @@ public partial class BakeryKitchenManager : MonoBehaviour
                     OnBoarding.instance.HideInGameOnBoarding(InGameBoardingIDs.SelectTheButterCreamCake);
                     OnBoarding.instance.DisplayInGameOnBoarding(InGameBoardingIDs.DragOnBakersOven);
                 }
+                KitchenShared.NextHint(InGameBoardingIDs.SelectTheGlazedButterCreamCake, InGameBoardingIDs.DragOnBakersOvenAgain);
             }
         }
     }
@@ -451,6 +461,7 @@ public partial class BakeryKitchenManager : MonoBehaviour
                     OnBoarding.instance.HideInGameOnBoarding(InGameBoardingIDs.SelectCakeFromOven);
                     OnBoarding.instance.DisplayInGameOnBoarding(InGameBoardingIDs.DragCakeToCustomer);
                 }
+                KitchenShared.NextHint(InGameBoardingIDs.SelectCakeFromOvenAgain, InGameBoardingIDs.DragCakeToCustomerAgain);
             }
         }
     }

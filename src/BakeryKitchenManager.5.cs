@@ -325,11 +325,20 @@ public partial class BakeryKitchenManager : MonoBehaviour
         if (t.GetChild(0).GetComponent<ProductManager>().matched)
         {
             ShowCakeLayers(t.GetChild(0));
-            // The tutorial's butter cream on its square base makes its first cake.
+            // The tutorial's butter cream on its square base makes its first cake; the glaze
+            // tutorial's goes on to the glaze (68, the glazed one).
             if (OnBoarding.instance.onBoardingPlaying && OnBoarding.instance.currentBoardingID == InGameBoardingIDs.DragOnButterCream && t.GetChild(0).GetComponent<ProductManager>().productID == 66)
             {
                 OnBoarding.instance.HideInGameOnBoarding(InGameBoardingIDs.DragOnButterCream);
                 OnBoarding.instance.DisplayInGameOnBoarding(InGameBoardingIDs.SelectTheButterCreamCake);
+            }
+            if (t.GetChild(0).GetComponent<ProductManager>().productID == 66)
+            {
+                KitchenShared.NextHint(InGameBoardingIDs.DragOnButterCreamAgain, InGameBoardingIDs.TapOnGlaze);
+            }
+            if (t.GetChild(0).GetComponent<ProductManager>().productID == 68)
+            {
+                KitchenShared.NextHint(InGameBoardingIDs.DragGlazeOnCake, InGameBoardingIDs.SelectTheGlazedButterCreamCake);
             }
         }
         checkWithPlate = true;
@@ -375,6 +384,7 @@ public partial class BakeryKitchenManager : MonoBehaviour
                 OnBoarding.instance.HideInGameOnBoarding(InGameBoardingIDs.DragOnBakersOven);
                 OnBoarding.instance.DisplayInGameOnBoarding(InGameBoardingIDs.WaitForCakeToBake);
             }
+            KitchenShared.NextHint(InGameBoardingIDs.DragOnBakersOvenAgain, InGameBoardingIDs.WaitForCakeToBakeAgain);
         }
         else if (selectedObject != null)
         {
@@ -473,6 +483,10 @@ public partial class BakeryKitchenManager : MonoBehaviour
                 OnBoarding.instance.HideInGameOnBoarding(InGameBoardingIDs.DragCakeToCustomer);
                 OnBoarding.instance.DisplayInGameOnBoarding(InGameBoardingIDs.SelectCakeFromOven);
             }
+            KitchenShared.NextHint(InGameBoardingIDs.DragOnButterCreamAgain, InGameBoardingIDs.TapOnButterCreamAgain);
+            KitchenShared.NextHint(InGameBoardingIDs.DragGlazeOnCake, InGameBoardingIDs.TapOnGlaze);
+            KitchenShared.NextHint(InGameBoardingIDs.DragOnBakersOvenAgain, InGameBoardingIDs.SelectTheGlazedButterCreamCake);
+            KitchenShared.NextHint(InGameBoardingIDs.DragCakeToCustomerAgain, InGameBoardingIDs.SelectCakeFromOvenAgain);
         }
     }
 

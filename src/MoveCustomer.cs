@@ -131,11 +131,12 @@ public class MoveCustomer : MonoBehaviour
 			HoldLevelClock();
 			OnBoarding.instance.DisplayInGameOnBoarding(Global.levelNumber == 1 ? InGameBoardingIDs.HelloWillTeachHowToMakeBratwurst : InGameBoardingIDs.YouHaveUnlockedRosti);
 		}
-		// The bakery's first cake (level 1) starts its tutorial with the first customer in the same way.
-		else if (Global.cityID == 3 && Global.levelNumber == 1 && OnBoarding.instance.onBoardingPlaying && !Global.isBakerFirstOrderOnBoardingDone && OnBoarding.instance.currentBoardingID == InGameBoardingIDs.defaultID)
+		// The bakery's first cake (level 1) and its glazed cake (level 4) start their tutorials with the first customer in the
+		// same way.
+		else if (Global.cityID == 3 && (Global.levelNumber == 1 ? !Global.isBakerFirstOrderOnBoardingDone : Global.levelNumber == 4 && !Global.isBakerGlazeButterCakeOnBoardingDone) && OnBoarding.instance.onBoardingPlaying && OnBoarding.instance.currentBoardingID == InGameBoardingIDs.defaultID)
 		{
 			HoldLevelClock();
-			OnBoarding.instance.DisplayInGameOnBoarding(InGameBoardingIDs.TapOnSquareBaseCake);
+			OnBoarding.instance.DisplayInGameOnBoarding(Global.levelNumber == 1 ? InGameBoardingIDs.TapOnSquareBaseCake : InGameBoardingIDs.CanAddGlazeOnCake);
 		}
 		// The first pizza order (level 1) starts the pizza tutorial; the second customer, sent for by it, its last hint.
 		else if (Global.cityID == 1 && Global.levelNumber == 1 && OnBoarding.instance.onBoardingPlaying && !Global.isPizzaFirstOrderOnBoardingDone && (!OnBoarding.instance.pizzaOrderedFirstTime || OnBoarding.instance.spawnSecondCustomerForOnBoarding))

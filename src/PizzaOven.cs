@@ -66,12 +66,13 @@ public class PizzaOven : MonoBehaviour
 				OnBoarding.instance.HideInGameOnBoarding(waiting);
 				OnBoarding.instance.DisplayInGameOnBoarding(waiting == InGameBoardingIDs.roundPizzaIsBakingMsg ? InGameBoardingIDs.roundPizzaIsDoneBakingMsg : waiting == InGameBoardingIDs.pizzaInAdvancewaitMsg ? InGameBoardingIDs.pizzaInAdvanceReadyMsg : InGameBoardingIDs.tomatoSaucePizzaPizzaReadyMsg);
 			}
-			// The bakery's first cake tutorial waits for its cake in the same way.
+			// The bakery's first cake tutorial and its glaze tutorial wait for their cake in the same way.
 			if (OnBoarding.instance.onBoardingPlaying && waiting == InGameBoardingIDs.WaitForCakeToBake)
 			{
 				OnBoarding.instance.HideInGameOnBoarding(waiting);
 				OnBoarding.instance.DisplayInGameOnBoarding(InGameBoardingIDs.SelectCakeFromOven);
 			}
+			KitchenShared.NextHint(InGameBoardingIDs.WaitForCakeToBakeAgain, InGameBoardingIDs.SelectCakeFromOvenAgain);
 		}
 	}
 

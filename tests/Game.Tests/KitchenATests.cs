@@ -88,11 +88,33 @@ namespace Game.Tests
 			Assert.True(Global.starsAchievedPerLevel[GameManager.levelNumber] > 0, "won with stars");
 		}
 
-		/// A cake base tapped onto its plate, the butter cream dragged onto it, the plate into the first oven, baked.
-		static void BakeCake(string cakeBase, string plate)
+		/// Bakery level 4 entered from its map with its glaze tutorial not yet taken (levels 1-3 won): the first customer,
+		/// ordering 68 (the square glazed cake), starts it; its hints are followed: the base tapped onto a plate, the butter
+		/// cream and the glaze dragged onto it, the plate into an oven; once baked, the cake dragged to the customer. The
+		/// tutorial's two flags are then set, and the level runs on to its result.
+		[Fact]
+		public void Bakery_Level4_TheGlazeTutorialIsFollowedToItsEnd_TheLevelEnds()
+		{
+			ToLevel(DataFolder, 3, 4, true);
+			Assert.True(Boot.RunUntil(() => Play.Ordering(68) != null, 40f), "the customer ordering 68 waits");
+			Assert.Equal(InGameBoardingIDs.CanAddGlazeOnCake, OnBoarding.instance.currentBoardingID);
+			Assert.True(Boot.RunUntil(() => OnBoarding.instance.currentBoardingID == InGameBoardingIDs.TapOnSquareBaseCakeAgain, 10f), "the square base's hint");
+			BakeCake("Ingredient_SquareCakeBase_0", "Plate1", "Glaze_0");
+			Assert.Equal(InGameBoardingIDs.SelectCakeFromOvenAgain, OnBoarding.instance.currentBoardingID);
+			ServeCake(BakeryKitchenManager.instance.pizzaOven[0], 68);
+			Assert.True(Global.isBakerGlazeButterCakeOnBoardingDone && Global.IsGlazeUnlockingOnBoardingDone, "the tutorial ends with the serve");
+			Assert.False(OnBoarding.instance.onBoardingPlaying);
+			Assert.True(RunUntil(() => Play.Screen() == StateID.LevelResultState, 150f, 0.1f), "the level ends");
+		}
+
+		/// A cake base tapped onto its plate, the butter cream (and any toppings) dragged onto it, the plate into the first
+		/// oven, baked.
+		static void BakeCake(string cakeBase, string plate, params string[] toppings)
 		{
 			Assert.StartsWith("= ", Boot.Command("tap " + cakeBase));
 			Assert.StartsWith("= ", Boot.Command("drag ButterCream_0 " + plate));
+			foreach (string topping in toppings)
+				Assert.StartsWith("= ", Boot.Command("drag " + topping + " " + plate));
 			Assert.StartsWith("= ", Boot.Command("drag " + plate + " Oven1"));
 			Assert.True(Boot.RunUntil(() => BakeryKitchenManager.instance.pizzaOven[0].Find("Item").GetComponent<ProductManager>().isItemPrepared, 20f), "the cake baked");
 		}
@@ -196,8 +218,9 @@ namespace Game.Tests
 			Play.Drag(coin.transform.position, coin.transform.position);
 		}
 
-		/// Level `level` of the city, the levels before it won, started from its map (a daily quest's hint cleared).
-		static void ToLevel(string dataFolder, int city, int level)
+		/// Level `level` of the city, the levels before it won, started from its map (a daily quest's hint cleared, unless
+		/// the level's own tutorial is to play).
+		static void ToLevel(string dataFolder, int city, int level, bool tutorial = false)
 		{
 			Global.citiesUnlocked[city] = true;
 			Global.latestLevelUnlocked[city] = level;
@@ -208,7 +231,7 @@ namespace Game.Tests
 			Boot.Command("press LevelSelection.SelectLevel " + (level - 1));
 			Assert.True(Boot.RunUntil(() => Play.Screen() == StateID.InGameState && GameManager.instance != null && GameManager.instance.isActiveAndEnabled
 				&& CustomerHandler.instance.customerDetails.Count > 0, 30f), "level " + level);
-			Boot.Command("press OnBoarding.SwitchOffBoardingAndStartLevel");
+			if (!tutorial) Boot.Command("press OnBoarding.SwitchOffBoardingAndStartLevel");
 		}
 
 		/// Pizza street's levels order only pizzas the kitchen makes (a base, the cheese, which is always on the counter,
