@@ -425,12 +425,14 @@ namespace Host
 		}
 
 		/// The dessert's refill button, on its tray and in front of it (taps find it first), hidden until the kitchen shows
-		/// it as the stock runs out; the touch code knows it by this name or as the manager's field.
+		/// it as the stock runs out; the touch code knows it by this name or as the manager's field. It is InGameState's
+		/// refillSpecialItem2 too (as pasta's and pizza's), the button the refill hides and EnableRefillPlusButton shows.
 		static GameObject BRefill(GameObject k, string name, Transform tray)
 		{
 			GameObject button = CityScene.Tappable(k, name, tray.position.x, tray.position.y);
 			button.transform.position = new Vector3(tray.position.x, tray.position.y, -1f);
 			button.SetActive(false);
+			Wiring.Get<InGameState>().refillSpecialItem2 = button;
 			return button;
 		}
 

@@ -87,6 +87,7 @@ namespace Host
 			DessertC(k, ch, 371, 3, 1700f, 160f);
 			km.refillSpecialItem = CityScene.Tappable(k, "CupCakeRefillButton", 1700f, 40f);
 			km.refillSpecialItem.SetActive(false);
+			Wiring.Get<InGameState>().refillSpecialItem2 = km.refillSpecialItem;
 			RestC(km);
 			// The level's sprites (AssignSprites): the kitchen's, the waffle maker's and the two shadows (not in *Name
 			// fields); its tables are walked by the red velvet glasses', one a level as the names.
@@ -209,6 +210,7 @@ namespace Host
 			DessertC(k, ch, 530, 5, 1700f, 160f);
 			km.refillSpecialItem = CityScene.Tappable(k, "FortuneCookiesRefillButton", 1700f, 40f);
 			km.refillSpecialItem.SetActive(false);
+			Wiring.Get<InGameState>().refillSpecialItem2 = km.refillSpecialItem;
 			RestC(km);
 			// The level's sprites (AssignSprites): the kitchen's, the juice makers', the boba steamer's and the oven's.
 			BSprites(10, km);
@@ -306,6 +308,7 @@ namespace Host
 			km.refillSpecialItem = Wiring.Child(k, "CakePopRefillButton", typeof(UnityEngine.UI.Button));
 			km.refillSpecialItem.GetComponent<UnityEngine.UI.Button>().onClick.AddListener(Wiring.Get<UpgradeMenuState>().EnableRefillPopupForSpecialItem2);
 			km.refillSpecialItem.SetActive(false);
+			Wiring.Get<InGameState>().refillSpecialItem2 = km.refillSpecialItem;
 			BSprites(9, km);
 		}
 

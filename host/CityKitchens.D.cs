@@ -177,6 +177,7 @@ namespace Host
 			tarts.shadowObj = Enumerable.Range(0, Global.totalCakeSlices).Select(i => Wiring.Child(k, "CherryTartShadow" + i)).ToArray();
 			km.refillSpecialItem = CityScene.Tappable(k, "CherryTartRefillButton", 1730f, 660f);
 			km.refillSpecialItem.SetActive(false);
+			Wiring.Get<InGameState>().refillSpecialItem2 = km.refillSpecialItem;
 			// The tart's order bubble, offered to a customer once served (the levels' orders do not name it).
 			GameObject tartBubble = Wiring.Child(ch.item[0].transform.parent.gameObject, "549", typeof(SpriteRenderer), typeof(ProductDetails));
 			tartBubble.GetComponent<ProductDetails>().ID = 549;
@@ -327,6 +328,7 @@ namespace Host
 			// The cake's refill button (refillSpecialItem, the object the touch code takes a press and release on), hidden.
 			km.refillSpecialItem = CityScene.Tappable(k, "BlackForestRefill", 1790f, 80f);
 			km.refillSpecialItem.SetActive(false);
+			Wiring.Get<InGameState>().refillSpecialItem2 = km.refillSpecialItem;
 			// The cake's order bubble, offered to a customer once served (the levels' orders do not name it).
 			GameObject cakeBubble = Wiring.Child(ch.item[0].transform.parent.gameObject, "592", typeof(SpriteRenderer), typeof(ProductDetails));
 			cakeBubble.GetComponent<ProductDetails>().ID = 592;
@@ -484,6 +486,7 @@ namespace Host
 			cakes.shadowObj = Enumerable.Range(0, 6).Select(i => Wiring.Child(k, "TresLechesShadow" + i)).ToArray();
 			km.refillSpecialItem = CityScene.Tappable(k, "TresLechesRefill", 1640f, 40f);
 			km.refillSpecialItem.SetActive(false);
+			Wiring.Get<InGameState>().refillSpecialItem2 = km.refillSpecialItem;
 			// The cake's order bubble, offered to a customer once served (the levels' orders do not name it).
 			GameObject cakeBubble = Wiring.Child(ch.item[0].transform.parent.gameObject, "647", typeof(SpriteRenderer), typeof(ProductDetails));
 			cakeBubble.GetComponent<ProductDetails>().ID = 647;
@@ -607,6 +610,7 @@ namespace Host
 			// The churros' refill button, shown once they run out; the touch code finds it by its name.
 			km.refillSpecialItem = CityScene.Tappable(k, "TessaractChurrosRefillButton", 1830f, 100f);
 			km.refillSpecialItem.SetActive(false);
+			Wiring.Get<InGameState>().refillSpecialItem2 = km.refillSpecialItem;
 			// The churros' order bubble, offered to a customer once served (the levels' orders do not name it).
 			GameObject churrosBubble = Wiring.Child(ch.item[0].transform.parent.gameObject, "674", typeof(SpriteRenderer), typeof(ProductDetails));
 			churrosBubble.GetComponent<ProductDetails>().ID = 674;
