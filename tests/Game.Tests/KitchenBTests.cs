@@ -177,7 +177,8 @@ namespace Game.Tests
 
 		/// Asian street, level 1, the pudding bought: the puddings thrown away one by one run the stock out; the refill button shown on the tray
 		/// is tapped and opens the refill popup, whose button (UpgradeMenuState.RefillSpecialItem2) buys the stock back for
-		/// gems: the tray is full again; no exception is logged.
+		/// gems: the tray is full again, the button (InGameState's refillSpecialItem2, which the refill hides) is gone from
+		/// in front of it and a pudding is taken from it; no exception is logged.
 		[Fact]
 		public void Asian_PuddingsRunOut_TheTraysRefillButtonRefillsThem()
 		{
@@ -197,6 +198,9 @@ namespace Game.Tests
 			Assert.StartsWith("= ", Boot.Command("press UpgradeMenuState.RefillSpecialItem2"));
 			Assert.Equal(UpgradeManager.maxCountPudding, Global.AsianPuddingCount);
 			Assert.True(SpecialItem2.instance.transform.GetChild(0).gameObject.activeSelf, "the tray full again");
+			Assert.False(km.refillSpecialItem.activeSelf, "the refill button hidden");
+			Assert.StartsWith("= ", Boot.Command("drag \"SpecialItem Parent\" DustBin"));
+			Assert.Equal(UpgradeManager.maxCountPudding - 1, Global.AsianPuddingCount);
 			Assert.DoesNotContain("Exception", log.ToString());
 		}
 	}
