@@ -124,6 +124,13 @@ public class MoveCustomer : MonoBehaviour
 			HoldLevelClock();
 			OnBoarding.instance.DisplayInGameOnBoarding(Global.cityID == 8 ? InGameBoardingIDs.FirstCustomerInWaffleStreet : Global.cityID == 9 ? InGameBoardingIDs.WelcomeToTheFloatingIslands : Global.cityID == 10 ? InGameBoardingIDs.LetsmakeBubbleTea : InGameBoardingIDs.FirstCustomerFishAndChips);
 		}
+		// Waffle street's later tutorials (the ice cream at level 15, the blueberry syrup at level 25), which InGameState
+		// arms, start with their first customer in the same way.
+		else if (Global.cityID == 8 && (Global.levelNumber == 15 || Global.levelNumber == 25) && OnBoarding.instance.onBoardingPlaying && OnBoarding.instance.currentBoardingID == InGameBoardingIDs.defaultID)
+		{
+			HoldLevelClock();
+			OnBoarding.instance.DisplayInGameOnBoarding(Global.levelNumber == 15 ? InGameBoardingIDs.TapOnIceCream_Level15 : InGameBoardingIDs.TapOnIceCreamAgain);
+		}
 		// Alpine street's tutorials (the bratwurst at level 1, the rosti at level 12) start with their first customer in
 		// the same way.
 		else if (Global.cityID == 12 && (Global.levelNumber == 1 || Global.levelNumber == 12) && OnBoarding.instance.onBoardingPlaying && OnBoarding.instance.currentBoardingID == InGameBoardingIDs.defaultID)
@@ -147,6 +154,14 @@ public class MoveCustomer : MonoBehaviour
 			OnBoarding.instance.DisplayInGameOnBoarding(OnBoarding.instance.pizzaOrderedFirstTime ? InGameBoardingIDs.pizzaInAdvanceAnotherCustomerMsg : InGameBoardingIDs.roundPizzatapOnTheBaseMsg);
 			OnBoarding.instance.pizzaOrderedFirstTime = true;
 		}
+		// The olive tutorial, which the pizza kitchen's unlock check arms from the olives' level on, starts with the first
+		// order of the round pizza with olives (13) in the same way.
+		else if (Global.cityID == 1 && OnBoarding.instance.onBoardingPlaying && !Global.isPizzaBakeWithOliveOnBoardingDone && OnBoarding.instance.currentBoardingID == InGameBoardingIDs.defaultID && detail.ItemID.Contains(13))
+		{
+			HoldLevelClock();
+			OnBoarding.instance.pizzaBakeWithOliveTutorial = true;
+			OnBoarding.instance.DisplayInGameOnBoarding(InGameBoardingIDs.tomatoSaucePizzaBaseSelectMsg);
+		}
 		// BBQ street's tutorials start with their first customer in the same way: level 1's with the mashed potato
 		// order (its second customer, sent for by it, with the pork chop), the oven's and the fryer's at the levels
 		// that unlock them.
@@ -163,6 +178,15 @@ public class MoveCustomer : MonoBehaviour
 		{
 			HoldLevelClock();
 			OnBoarding.instance.DisplayInGameOnBoarding(InGameBoardingIDs.tapOnStarSteak);
+		}
+		// The first garlic bread order (7) at its unlock level starts the garlic bread tutorial InGameState arms there, in
+		// the same way; a level-start hint (the cheese's or the olives') may have ended, and disarmed, it before.
+		else if (Global.cityID == 0 && Global.levelNumber == UpgradeManager.productUpgradePerCity[0].productUpgrade[1].unlockLevel && !Global.isGarlicBreadOnBoardingDone && OnBoarding.instance.currentBoardingID == InGameBoardingIDs.defaultID && detail.ItemID.Contains(7))
+		{
+			OnBoarding.instance.onBoardingPlaying = true;
+			OnBoarding.instance.orderedGarlicBreadFirstTime = true;
+			HoldLevelClock();
+			OnBoarding.instance.DisplayInGameOnBoarding(InGameBoardingIDs.makeGarlicBreadMsg);
 		}
 	}
 

@@ -261,6 +261,23 @@ namespace Game.Tests
 			Assert.DoesNotContain(customer.Cast<Transform>(), c => c.name == "2");
 		}
 
+		/// City1's level 9, first played (the garlic bread comes with it): the first customer ordering garlic bread (7)
+		/// shows the tutorial's first hint and holds the level clock; the raw bread tapped bakes, the bread dragged to the
+		/// customer is served, and the tutorial ends.
+		[Fact]
+		public void Pasta_Level9_TheGarlicBreadTutorialStartsWithItsFirstOrder_AndEndsWithItsServe()
+		{
+			ToLevel(DataFolder, 0, 9);
+			Transform customer = null;
+			Assert.True(Boot.RunUntil(() => OnBoarding.instance.currentBoardingID == InGameBoardingIDs.makeGarlicBreadMsg && (customer = Play.Ordering(7)) != null, 40f), "the hint asks for the garlic bread");
+			Assert.True(OnBoarding.instance.disableTimer);
+			Assert.StartsWith("= ", Boot.Command("tap Appetizer_Raw"));
+			Assert.True(Boot.RunUntil(() => OnBoarding.instance.currentBoardingID == InGameBoardingIDs.garlicBreadReadyMsg, 15f), "the garlic bread baked");
+			Play.Drag(PotatoWedgesManager.instance.potatoWedges[0].transform.position, customer.position);
+			Assert.True(Global.isGarlicBreadOnBoardingDone, "the serve ends the tutorial");
+			Assert.False(OnBoarding.instance.onBoardingPlaying);
+		}
+
 		/// City1 at level 12 (the garlic bread's tray opens at 9): the raw bread tapped bakes in the oven, the breads come
 		/// out onto the tray's open plates (as many as its appliance's capacity, none onto a locked one); one dragged to
 		/// the customer ordering a pasta with garlic bread (7) is served.
