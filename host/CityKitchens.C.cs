@@ -470,6 +470,8 @@ namespace Host
 				return piece.GetComponent<SpriteRenderer>();
 			}).ToArray();
 			si.shadowObj = Enumerable.Range(0, 5).Select(i => Wiring.Child(k, "DessertShadow" + i)).ToArray();
+			// The piece taken is None in the scene (InspectorNone clears it); given here, no placeholder joins the pieces.
+			si.selectedPeace = si.transform;
 			GameObject bubble = Wiring.Child(ch.item[0].transform.parent.gameObject, id.ToString(), typeof(SpriteRenderer), typeof(ProductDetails));
 			bubble.GetComponent<ProductDetails>().ID = id;
 			ch.item = ch.item.Concat(new[] { bubble }).ToArray();

@@ -175,6 +175,8 @@ namespace Host
 				tart.GetComponent<ProductDetails>().price = 9;
 			}
 			tarts.shadowObj = Enumerable.Range(0, Global.totalCakeSlices).Select(i => Wiring.Child(k, "CherryTartShadow" + i)).ToArray();
+			// The piece taken is None in the scene (InspectorNone clears it); given here, no placeholder joins the pieces.
+			tarts.selectedPeace = tarts.transform;
 			km.refillSpecialItem = CityScene.Tappable(k, "CherryTartRefillButton", 1730f, 660f);
 			km.refillSpecialItem.SetActive(false);
 			// The tart's order bubble, offered to a customer once served (the levels' orders do not name it).
@@ -604,6 +606,8 @@ namespace Host
 			tray.specialItem2SpriteRenderer = Enumerable.Range(0, Global.totalCakeSlices).Select(i =>
 				Wiring.Child(tray.gameObject, "TessaractChurros" + i, typeof(SpriteRenderer), typeof(ProductDetails)).GetComponent<SpriteRenderer>()).ToArray();
 			tray.shadowObj = Enumerable.Range(0, Global.totalCakeSlices).Select(i => Wiring.Child(k, "ChurrosShadow" + i)).ToArray();
+			// The piece taken is None in the scene (InspectorNone clears it); given here, no placeholder joins the pieces.
+			tray.selectedPeace = tray.transform;
 			// The churros' refill button, shown once they run out; the touch code finds it by its name.
 			km.refillSpecialItem = CityScene.Tappable(k, "TessaractChurrosRefillButton", 1830f, 100f);
 			km.refillSpecialItem.SetActive(false);
