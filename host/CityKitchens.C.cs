@@ -19,6 +19,8 @@ namespace Host
 			km.scaleCustomers = ScalesC(ch);
 			km.deliveryItemOrignalScale = new[] { 0.5f, 0.5f, 0.5f, 0.5f, 0.5f };
 			km.dustbin = BinC(k, 1850f, 520f);
+			km.dustbin.GetComponent<BoxCollider>().size = new Vector3(120f, 200f, 1f);
+			km.dustbin.GetComponent<BoxCollider>().center = new Vector3(0f, 40f, 0f);
 
 			// Plates (up to 3 by the plate appliance's capacity), child 0 "Item" the dish; the waffle slab where a
 			// waffle is dressed; the plate stack a plate is taken from (PlateChunk_<level>).
@@ -107,6 +109,8 @@ namespace Host
 			km.scaleCustomers = ScalesC(ch);
 			km.deliveryItemOrignalScale = new[] { 0.5f, 0.5f, 0.5f, 0.5f, 0.5f };
 			km.dustbin = BinC(k, 1850f, 520f);
+			km.dustbin.GetComponent<BoxCollider>().size = new Vector3(120f, 200f, 1f);
+			km.dustbin.GetComponent<BoxCollider>().center = new Vector3(0f, 40f, 0f);
 
 			// The six flavour juice makers, slot i as StartBlender takes it (blackberry-blueberry 82, coconut-vanilla 79,
 			// strawberry-raspberry 83, taro-lavender 78, lime-matcha 77, mango-passion fruit 80): each maker (JuiceDetails)

@@ -244,9 +244,10 @@ namespace Game.Tests
 		}
 
 		/// Bubble tea's level 20, where the fortune cookies (530) first show: the lollipop customer (the fourth) is the one
-		/// to be offered cookies; once served the lollipop, the customer asks for cookies and is served one from the tray.
+		/// to be offered cookies; once served the lollipop, the customer asks for cookies and is served one from the tray;
+		/// another dragged onto the bin is thrown away.
 		[Fact]
-		public void BubbleTea_Level20_AServedCustomerIsOfferedFortuneCookies_AndServedOne()
+		public void BubbleTea_Level20_AServedCustomerIsOfferedFortuneCookies_AndServedOne_AndTheBinTakesAnother()
 		{
 			BubbleTeaLevel(DataFolder, 20);
 			CustomerDetail lollipop = CustomerHandler.instance.customerDetails[3];
@@ -260,6 +261,8 @@ namespace Game.Tests
 			Assert.StartsWith("= ", Boot.Command("drag \"SpecialItem Parent\" " + customer.name));
 			Assert.True(lollipop.IsServedSpecialItem, "the cookie is served");
 			Assert.Equal(cookies - 1, Global.BubbleTeaFortuneCookiesCount);
+			Assert.StartsWith("= ", Boot.Command("drag \"SpecialItem Parent\" DustBin"));
+			Assert.Equal(cookies - 2, Global.BubbleTeaFortuneCookiesCount);
 		}
 	}
 }
