@@ -1083,7 +1083,7 @@ public class InGameState : MenuState
 		
 		case 9:
 			if (Global.CakePopUnlock != 0) {
-				if (Global.CupCakeCount <= 0) {
+				if (Global.CakePopCount <= 0) {
 					if (!refillSpecialItem2.activeSelf) {
 						refillSpecialItem2.SetActive (true);
 					}
