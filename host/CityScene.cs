@@ -359,7 +359,8 @@ namespace Host
 		}
 
 		/// City 1 (cityID 0): pasta on plates ("slabs"), sauces cooked in pans, the toppings, the garlic bread oven, the
-		/// cheesecake tray, the bin, the food warmer and the coffee machines (the other appliances are blank placeholders).
+		/// cheesecake tray, the iced teas, the bin, the food warmer and the coffee machines (the other appliances are blank
+		/// placeholders).
 		static void Pasta(KitchenManager km, GameObject level, CustomerHandler ch)
 		{
 			GameObject k = km.gameObject;
@@ -476,6 +477,23 @@ namespace Host
 			GameObject bubble = Wiring.Child(ch.item[0].transform.parent.gameObject, "11", typeof(SpriteRenderer), typeof(ProductDetails));
 			bubble.GetComponent<ProductDetails>().ID = 11;
 			ch.item = ch.item.Concat(new[] { bubble }).ToArray();
+
+			// The iced teas (IcedTea): a station each (lemonTeaDispenser, peachTeaDispenser; the kitchen shows it from its
+			// product's unlock level) holding its glass, tapped to fill and, once filled, taken: "Side Beverage1" the lemon
+			// tea (8), "Side Beverage2" the peach tea (9).
+			IcedTea teas = Wiring.Get<IcedTea>();
+			teas.icedTeaDispencer = new IcedTeaDispencer[2];
+			for (int i = 0; i < 2; i++)
+			{
+				GameObject station = Wiring.Child(teas.gameObject, i == 0 ? "LemonTeaStation" : "PeachTeaStation", typeof(SpriteRenderer));
+				GameObject glass = Tappable(station, "Side Beverage" + (i + 1), 400f + 150f * i, 660f, typeof(IcedTeaDispencer), typeof(ProductDetails));
+				glass.GetComponent<IcedTeaDispencer>().ID = i;
+				glass.GetComponent<ProductDetails>().ID = 8 + i;
+				station.SetActive(false);
+				teas.icedTeaDispencer[i] = glass.GetComponent<IcedTeaDispencer>();
+			}
+			km.lemonTeaDispenser = teas.icedTeaDispencer[0].transform.parent.gameObject;
+			km.peachTeaDispenser = teas.icedTeaDispencer[1].transform.parent.gameObject;
 
 			// The auto cooker (bought in the upgrades) stands in the kitchen, hidden until KitchenManager shows it in
 			// place of the pans: one pan a sauce, its dish (child 0) taken as a pan's cooked sauce is.

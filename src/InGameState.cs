@@ -201,6 +201,10 @@ public class InGameState : MenuState
 			{
 				OnBoarding.instance.onBoardingPlaying = true;
 			}
+			if (Global.isLemonTeaOnBoardingDone == false && Global.levelNumber == UpgradeManager.productUpgradePerCity [Global.cityID].productUpgrade [2].unlockLevel) 
+			{
+				OnBoarding.instance.onBoardingPlaying = true;
+			}
 			break;
 		case 3:
 			// The thresholds cascade. Reaching a later level in city 3 marks all earlier bakery

@@ -88,6 +88,12 @@ public class IcedTea : MonoBehaviour
 						}
 					}
 					SoundManager.instance.PlaySFX(SoundState.SFX_ITEM_READY);
+					// The lemon tea's tutorial moves on once its tea is filled.
+					if (OnBoarding.instance.onBoardingPlaying && OnBoarding.instance.orderedLemonTeaFirstTime)
+					{
+						OnBoarding.instance.HideInGameOnBoarding(InGameBoardingIDs.waitForLemonTeaToFill);
+						OnBoarding.instance.DisplayInGameOnBoarding(InGameBoardingIDs.lemonTeaReadyToServe);
+					}
 				}
 			}
 		}

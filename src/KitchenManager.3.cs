@@ -407,10 +407,12 @@ public partial class KitchenManager : MonoBehaviour
                     switch (customerOrderIndex)
                     {
                         case 4:    // coffee
+                        case 8:    // the iced teas (lemon, peach), served as the coffee is
+                        case 9:
 
-                            // Single items are matched by ProductDetails.ID. Coffee is ID 4 on
-                            // both the bubble and the item.
-                            if (item.GetComponent<ProductDetails>().ID == 4)
+                            // Single items are matched by ProductDetails.ID, the same on the
+                            // bubble and the item: coffee 4, the iced teas 8 and 9.
+                            if (item.GetComponent<ProductDetails>().ID == customerOrderIndex)
                             {
                                 bool isWaitingStarted = false;
                                 if (customer.GetComponent<MoveCustomer>().waitingBar.transform.localScale.y > 0.5f)
@@ -440,29 +442,33 @@ public partial class KitchenManager : MonoBehaviour
                                     }
                                 }
 
-                                // Separate 3- and 5-second windows open on the first coffee of
-                                // each burst. Both counters are then incremented, so the invoked
-                                // checks see every coffee served in the window.
-                                if (Global.noOfCoffeeServedIn3Seconds == 0)
+                                // The coffee's own counts; an iced tea counts as a drink only.
+                                if (customerOrderIndex == 4)
                                 {
-                                    Invoke("ChecknoOfCoffeeServedIn3Seconds", 3.0f);
-                                }
+                                    // Separate 3- and 5-second windows open on the first coffee of
+                                    // each burst. Both counters are then incremented, so the invoked
+                                    // checks see every coffee served in the window.
+                                    if (Global.noOfCoffeeServedIn3Seconds == 0)
+                                    {
+                                        Invoke("ChecknoOfCoffeeServedIn3Seconds", 3.0f);
+                                    }
 
-                                if (Global.noOfCoffeeServedIn5Seconds == 0)
-                                {
-                                    Invoke("CheckNoOfCoffeeServedIn5Seconds", 5.0f);
-                                }
-                                Global.noOfCoffeeServedIn3Seconds++;
-                                Global.noOfCoffeeServedIn5Seconds++;
+                                    if (Global.noOfCoffeeServedIn5Seconds == 0)
+                                    {
+                                        Invoke("CheckNoOfCoffeeServedIn5Seconds", 5.0f);
+                                    }
+                                    Global.noOfCoffeeServedIn3Seconds++;
+                                    Global.noOfCoffeeServedIn5Seconds++;
 
-                                Global.totalNoOfCoffeeServed++;
-                                // The 200-cup check is skipped once gpAchievement[11] is unlocked,
-                                // while the 500-cup check always runs.
-                                if (!GPAchievementManager.instance.gpAchievement[11].isUnlocked)
-                                {
-                                    GPAchievementManager.instance.CheckGPAchievement(GPAchievementID.serve200CupsOfCoffee);
+                                    Global.totalNoOfCoffeeServed++;
+                                    // The 200-cup check is skipped once gpAchievement[11] is unlocked,
+                                    // while the 500-cup check always runs.
+                                    if (!GPAchievementManager.instance.gpAchievement[11].isUnlocked)
+                                    {
+                                        GPAchievementManager.instance.CheckGPAchievement(GPAchievementID.serve200CupsOfCoffee);
+                                    }
+                                    GPAchievementManager.instance.CheckGPAchievement(GPAchievementID.serve500CupsOfCoffee);
                                 }
-                                GPAchievementManager.instance.CheckGPAchievement(GPAchievementID.serve500CupsOfCoffee);
 
                                 SoundManager.instance.PlaySFX(SoundState.SFX_MAIN_BEVERAGE_DELIVERY);
 
@@ -472,9 +478,9 @@ public partial class KitchenManager : MonoBehaviour
                                 {
                                     for (int o = 0; o < ordersCount; o++)
                                     {
-                                        // The coffee branch removes the first entry equal to 4,
-                                        // following the same rules as the pasta branch.
-                                        if (CustomerHandler.instance.customerDetails[ID].ItemID[o] == 4)
+                                        // The coffee branch removes the first entry equal to the
+                                        // drink's id, following the same rules as the pasta branch.
+                                        if (CustomerHandler.instance.customerDetails[ID].ItemID[o] == customerOrderIndex)
                                         {
                                             CustomerHandler.instance.customerDetails[ID].ItemID.RemoveAt(o);
                                             break;
@@ -494,6 +500,17 @@ public partial class KitchenManager : MonoBehaviour
                                         }
                                     }
                                     CustomerHandler.instance.customerDetails[ID].NumberOfItemOrdered = ordersCount;
+                                }
+                                // On Boarding If Lemon Tea Was Ordered First Time: it ends with the tea
+                                // served; the rest of the order is made as usual.
+                                if (OnBoarding.instance.onBoardingPlaying && OnBoarding.instance.orderedLemonTeaFirstTime)
+                                {
+                                    OnBoarding.instance.HideInGameOnBoarding(InGameBoardingIDs.dropLemonTeaHere);
+                                    OnBoarding.instance.orderedLemonTeaFirstTime = false;
+                                    OnBoarding.instance.onBoardingPlaying = false;
+                                    OnBoarding.instance.disableTimer = false;
+                                    Global.isLemonTeaOnBoardingDone = true;
+                                    CustomerHandler.instance.startTime = Time.time - OnBoarding.instance.timeBeforeOnBoarding - 2.0f;
                                 }
                                 if (ordersCount == 0)
                                 {
@@ -685,8 +702,16 @@ public partial class KitchenManager : MonoBehaviour
                                 {
                                     // The beverage station is reset by the dispenser ID of the
                                     // dragged cup, which must sit two levels under a
-                                    // BeverageManager.
-                                    itemSelected.transform.parent.parent.GetComponent<BeverageManager>().ResetAfterRightDelivery(itemSelected.GetComponent<BeverageDispenser>().ID);
+                                    // BeverageManager (an iced tea's under its IcedTea, as the bin
+                                    // resets it).
+                                    if (customerOrderIndex == 4)
+                                    {
+                                        itemSelected.transform.parent.parent.GetComponent<BeverageManager>().ResetAfterRightDelivery(itemSelected.GetComponent<BeverageDispenser>().ID);
+                                    }
+                                    else
+                                    {
+                                        itemSelected.transform.parent.parent.GetComponent<IcedTea>().ResetAfterRightDelivery(itemSelected.GetComponent<IcedTeaDispencer>().ID);
+                                    }
                                     itemSelected.SetActive(true);
                                     // A child named "Item" shows its parent's sprite. Any other
                                     // object shows its own sprite.

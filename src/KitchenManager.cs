@@ -497,6 +497,19 @@ public static KitchenManager instance
             Global.IsSpecialItem_2_Unlocked = 1;
             Global.totalNumberOfItemsUnlocked++;
         }
+        // The iced teas (lemon, then peach) open at their products' unlock levels; their stations stand from then.
+        if (levelNo >= UpgradeManager.productUpgradePerCity[Global.cityID].productUpgrade[2].unlockLevel && Global.SideBeverage1Unlocked != 1)
+        {
+            Global.SideBeverage1Unlocked = 1;
+            Global.totalNumberOfItemsUnlocked++;
+        }
+        if (levelNo >= UpgradeManager.productUpgradePerCity[Global.cityID].productUpgrade[3].unlockLevel && Global.SideBeverage2Unlocked != 1)
+        {
+            Global.SideBeverage2Unlocked = 1;
+            Global.totalNumberOfItemsUnlocked++;
+        }
+        lemonTeaDispenser.SetActive(Global.SideBeverage1Unlocked != 0);
+        peachTeaDispenser.SetActive(Global.SideBeverage2Unlocked != 0);
     }
 
 

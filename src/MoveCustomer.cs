@@ -164,6 +164,14 @@ public class MoveCustomer : MonoBehaviour
 			HoldLevelClock();
 			OnBoarding.instance.DisplayInGameOnBoarding(InGameBoardingIDs.tapOnStarSteak);
 		}
+		// The lemon iced tea's tutorial (InGameState arms it at the tea's unlock level) starts with the first customer
+		// ordering the tea in the same way.
+		else if (Global.cityID == 0 && OnBoarding.instance.onBoardingPlaying && !Global.isLemonTeaOnBoardingDone && !OnBoarding.instance.orderedLemonTeaFirstTime && detail.ItemID.Count > 0 && detail.ItemID[0] == 8)
+		{
+			OnBoarding.instance.orderedLemonTeaFirstTime = true;
+			HoldLevelClock();
+			OnBoarding.instance.DisplayInGameOnBoarding(InGameBoardingIDs.newlemonIcedTeatoMenu);
+		}
 	}
 
 	/// <summary>

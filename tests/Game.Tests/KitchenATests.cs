@@ -196,8 +196,9 @@ namespace Game.Tests
 			Play.Drag(coin.transform.position, coin.transform.position);
 		}
 
-		/// Level `level` of the city, the levels before it won, started from its map (a daily quest's hint cleared).
-		static void ToLevel(string dataFolder, int city, int level)
+		/// Level `level` of the city, the levels before it won, started from its map (a daily quest's hint cleared, unless
+		/// the level's own tutorial is to play).
+		static void ToLevel(string dataFolder, int city, int level, bool tutorial = false)
 		{
 			Global.citiesUnlocked[city] = true;
 			Global.latestLevelUnlocked[city] = level;
@@ -208,7 +209,7 @@ namespace Game.Tests
 			Boot.Command("press LevelSelection.SelectLevel " + (level - 1));
 			Assert.True(Boot.RunUntil(() => Play.Screen() == StateID.InGameState && GameManager.instance != null && GameManager.instance.isActiveAndEnabled
 				&& CustomerHandler.instance.customerDetails.Count > 0, 30f), "level " + level);
-			Boot.Command("press OnBoarding.SwitchOffBoardingAndStartLevel");
+			if (!tutorial) Boot.Command("press OnBoarding.SwitchOffBoardingAndStartLevel");
 		}
 
 		/// Pizza street's levels order only pizzas the kitchen makes (a base, the cheese, which is always on the counter,
@@ -279,6 +280,32 @@ namespace Game.Tests
 			Play.Drag(bread.transform.position, customer.position);
 			Assert.DoesNotContain(customer.Cast<Transform>(), c => c.name == "7");
 			Assert.False(bread.activeSelf);
+		}
+
+		/// City1 at level 5, where the lemon iced tea opens, its tutorial not yet taken: the first customer orders the tea (8)
+		/// and a pasta with cheese (1), and the tutorial's hints lead through the tea: the glass tapped fills, the filled tea
+		/// dragged to the customer is served and ends the tutorial; the pasta served next, the customer pays.
+		[Fact]
+		public void Pasta_Level5_TheLemonTeaTutorialLeadsToTheTeaServed()
+		{
+			Global.isCheeseUnlockedOnBoardingDone = true;
+			ToLevel(DataFolder, 0, 5, true);
+			Assert.True(Boot.RunUntil(() => OnBoarding.instance.currentBoardingID == InGameBoardingIDs.newlemonIcedTeatoMenu, 20f), "the tea's tutorial starts");
+			Transform customer = Play.Ordering(8);
+			Assert.StartsWith("= ", Boot.Command("tap \"Side Beverage1\""));
+			Assert.Equal(InGameBoardingIDs.waitForLemonTeaToFill, OnBoarding.instance.currentBoardingID);
+			Assert.True(Boot.RunUntil(() => OnBoarding.instance.currentBoardingID == InGameBoardingIDs.lemonTeaReadyToServe, 10f), "the tea filled");
+			Play.Drag(KitchenManager.instance.lemonTeaDispenser.transform.GetChild(0).position, customer.position);
+			Assert.DoesNotContain(customer.Cast<Transform>(), c => c.name == "8");
+			Assert.True(Global.isLemonTeaOnBoardingDone);
+			Assert.False(OnBoarding.instance.onBoardingPlaying);
+			Assert.StartsWith("= ", Boot.Command("tap Ingredient0_0"));
+			Assert.StartsWith("= ", Boot.Command("tap Ingredient1_Raw0"));
+			Assert.True(Boot.RunUntil(() => GameObject.Find("Ingredient1_Cooked0") != null, 15f), "the red sauce cooked");
+			Assert.StartsWith("= ", Boot.Command("drag Ingredient1_Cooked0 Plate1"));
+			Assert.StartsWith("= ", Boot.Command("drag Ingredient2_0 Plate1"));
+			ServeTo(KitchenManager.instance.slab[0].position, customer);
+			Assert.True(CustomerHandler.instance.customerDetails[0].IsServed);
 		}
 
 		/// City1 at level 25 with its cheesecakes bought: the coffee customer (the seventh) is to want a cheesecake; served
