@@ -359,8 +359,8 @@ namespace Host
 		}
 
 		/// City 1 (cityID 0): pasta on plates ("slabs"), sauces cooked in pans, the toppings, the garlic bread oven, the
-		/// cheesecake tray, the iced teas, the bin, the food warmer and the coffee machines (the other appliances are blank
-		/// placeholders).
+		/// cheesecake and bruschetta trays, the iced teas, the bin, the food warmer and the coffee machines (the other
+		/// appliances are blank placeholders).
 		static void Pasta(KitchenManager km, GameObject level, CustomerHandler ch)
 		{
 			GameObject k = km.gameObject;
@@ -477,6 +477,25 @@ namespace Host
 			GameObject bubble = Wiring.Child(ch.item[0].transform.parent.gameObject, "11", typeof(SpriteRenderer), typeof(ProductDetails));
 			bubble.GetComponent<ProductDetails>().ID = 11;
 			ch.item = ch.item.Concat(new[] { bubble }).ToArray();
+
+			// The bruschetta tray (SpecialItem1, bought on the upgrade screen), in the kitchen: it stands at the level's start
+			// once bought. Its children are the pieces (product 10), each tapped as "SpecialItem1"; as the cheesecake, it is
+			// offered after a served order, with its order bubble.
+			SpecialItem1 bruschetta = Wiring.Get<SpecialItem1>();
+			bruschetta.name = "Bruschetta Parent";
+			bruschetta.transform.SetParent(k.transform, false);
+			bruschetta.gameObject.SetActive(true);
+			ProductUpgrade bread = UpgradeManager.productUpgradePerCity[0].productUpgrade[4];
+			bruschetta.count = Global.totalCakeSlices;
+			for (int i = 0; i < bruschetta.count; i++)
+			{
+				GameObject piece = Tappable(bruschetta.gameObject, "SpecialItem1", 850f, 660f, typeof(ProductDetails));
+				piece.GetComponent<ProductDetails>().ID = 10;
+				piece.GetComponent<ProductDetails>().price = bread.price[bread.upgradeLevel];
+			}
+			GameObject bruschettaBubble = Wiring.Child(ch.item[0].transform.parent.gameObject, "10", typeof(SpriteRenderer), typeof(ProductDetails));
+			bruschettaBubble.GetComponent<ProductDetails>().ID = 10;
+			ch.item = ch.item.Concat(new[] { bruschettaBubble }).ToArray();
 
 			// The iced teas (IcedTea): a station each (lemonTeaDispenser, peachTeaDispenser; the kitchen shows it from its
 			// product's unlock level) holding its glass, tapped to fill and, once filled, taken: "Side Beverage1" the lemon

@@ -113,6 +113,14 @@ public class SpecialItem1 : MonoBehaviour
 {
 	public int count;
 
+	/// <summary>
+	/// At the level's start the tray stands only once the item is bought (City1's bruschetta, on the upgrade screen).
+	/// </summary>
+	void Start()
+	{
+		gameObject.SetActive(Global.IsSpecialItem_1_Unlocked != 0);
+	}
+
 	public void ResetAfterRightDelivery()
 	{
 		if (count > 0)

@@ -995,11 +995,12 @@ public partial class KitchenManager : MonoBehaviour
                                 ResetCustomerOrderScale();
                             }
                             break;
+                        case 10:   // bruschetta - special item, served as the cheese cake is
                         case 11:   //cheese cake - special item
                             // Cheese cake (ID 11) is a special item. It is not part of ItemID and
                             // does not change NumberOfItemOrdered, so it never completes the order
                             // by itself.
-                            if (item.GetComponent<ProductDetails>().ID == 11)
+                            if (item.GetComponent<ProductDetails>().ID == customerOrderIndex)
                             {
                                 bool isWaitingStarted = false;
                                 if (customer.GetComponent<MoveCustomer>().waitingBar.transform.localScale.y > 0.5f)
@@ -1024,8 +1025,11 @@ public partial class KitchenManager : MonoBehaviour
                                     CustomerHandler.instance.customerDetails[moveCustomer.customerID].IsServedSpecialItem = true;
                                     CustomerHandler.instance.customerDetailsForTotal[moveCustomer.customerID].IsServedSpecialItem = true;
 
-                                    Global.totalNoOfCheeseCakeServed++;
-                                    Global.noOfCheeseCakeServedInALevel++;
+                                    if (customerOrderIndex == 11)
+                                    {
+                                        Global.totalNoOfCheeseCakeServed++;
+                                        Global.noOfCheeseCakeServedInALevel++;
+                                    }
 
                                     int ID = customer.GetComponent<CustomerID>().ID;
 
@@ -1037,7 +1041,10 @@ public partial class KitchenManager : MonoBehaviour
                                     CustomerHandler.instance.customerDetails[ID].XP += XP;
                                     CustomerHandler.instance.customerDetailsForTotal[ID].XP += XP;
 
-                                    Global.totalNoOfCoinsEarnedFromServingCheeseCake += coin;
+                                    if (customerOrderIndex == 11)
+                                    {
+                                        Global.totalNoOfCoinsEarnedFromServingCheeseCake += coin;
+                                    }
                                     wrongDelivery = false;
 
                                     SoundManager.instance.PlaySFX(SoundState.SFX_SELECT_APPETIZER);
@@ -1070,8 +1077,15 @@ public partial class KitchenManager : MonoBehaviour
                                 {
                                     itemSelected.SetActive(false);
                                     // The cheese cake source is reset through a SpecialItem2 on
-                                    // its direct parent.
-                                    itemSelected.transform.parent.GetComponent<SpecialItem2>().ResetAfterRightDelivery();
+                                    // its direct parent (the bruschetta's through a SpecialItem1).
+                                    if (customerOrderIndex == 11)
+                                    {
+                                        itemSelected.transform.parent.GetComponent<SpecialItem2>().ResetAfterRightDelivery();
+                                    }
+                                    else
+                                    {
+                                        itemSelected.transform.parent.GetComponent<SpecialItem1>().ResetAfterRightDelivery();
+                                    }
                                     itemSelected.GetComponent<SpriteRenderer>().enabled = true;
                                     itemSelected = null;
                                 }

@@ -897,6 +897,30 @@ public partial class KitchenManager : MonoBehaviour
                                     canMatchWithCustomers = true;
                                 }
                             }
+                            else if (hit.collider.gameObject.name.Equals("SpecialItem1"))
+                            {
+                                // A bruschetta, taken from its tray as a cheesecake piece is (the
+                                // bin and the serve give it back to the tray's SpecialItem1).
+                                if (!OnBoarding.instance.onBoardingPlaying && selectedObject == null)
+                                {
+                                    Transform Thit = hit.collider.transform;
+                                    mousePositionPressed = new Vector3(Input.mousePosition.x, Input.mousePosition.y, scaleOffset);
+                                    moved = false;
+
+                                    selectedObject = (GameObject)Instantiate(Thit.gameObject, Thit.position, Quaternion.identity);
+                                    scaleX = selectedObject.transform.localScale.x;
+                                    scaleY = selectedObject.transform.localScale.y;
+                                    selectedObject.name = "SpecialItem1";
+                                    selectedObject.transform.position = Camera.main.ScreenToWorldPoint(mousePositionPressed);
+
+                                    SoundManager.instance.PlaySFX(SoundState.SFX_PICK2);
+
+                                    isItemSelected = true;
+                                    itemSelected = Thit.gameObject;
+                                    itemSelected.GetComponent<SpriteRenderer>().enabled = false;
+                                    canMatchWithCustomers = true;
+                                }
+                            }
                             else
                             {
                                 if (selectedObject != null)

@@ -308,6 +308,30 @@ namespace Game.Tests
 			Assert.True(CustomerHandler.instance.customerDetails[0].IsServed);
 		}
 
+		/// City1 at level 20 (the bruschetta's) with the bruschetta bought: the coffee customer (the third) is to want one;
+		/// served the coffee, it orders one (10), and a bruschetta from the tray dragged to it is served and billed.
+		[Fact]
+		public void Pasta_Level20_ABruschettaFromTheTrayIsServedToTheCustomerWhoOrderedIt()
+		{
+			Global.IsSpecialItem_1_Unlocked = 1;
+			ToLevel(DataFolder, 0, 20);
+			CustomerDetail coffee = CustomerHandler.instance.customerDetails[2];
+			coffee.IsOrderedSpecialItem = true;
+			coffee.SpecialItemID = 10;
+			Assert.True(Boot.RunUntil(() => coffee.IsSpawned, 60f), "the coffee customer comes");
+			Play.ServeCoffee(2, true);
+			int bill = coffee.BillAmount;
+			Transform customer = null;
+			Assert.True(Boot.RunUntil(() => (customer = Play.Ordering(10)) != null, 10f), "the customer orders a bruschetta");
+			SpecialItem1 tray = GameObject.Find("Bruschetta Parent").GetComponent<SpecialItem1>();
+			Transform piece = tray.transform.GetChild(0);
+			Play.Drag(piece.position, customer.position);
+			Assert.True(coffee.IsServedSpecialItem);
+			Assert.True(coffee.BillAmount > bill);
+			Assert.False(piece.gameObject.activeSelf);
+			Assert.Equal(tray.transform.childCount - 1, tray.count);
+		}
+
 		/// City1 at level 25 with its cheesecakes bought: the coffee customer (the seventh) is to want a cheesecake; served
 		/// the coffee, it orders one (11), and a piece from the tray dragged to it is served and billed.
 		[Fact]
