@@ -88,6 +88,12 @@ public class IcedTea : MonoBehaviour
 						}
 					}
 					SoundManager.instance.PlaySFX(SoundState.SFX_ITEM_READY);
+					// The lemon tea's tutorial moves on once its tea is filled.
+					if (OnBoarding.instance.onBoardingPlaying && OnBoarding.instance.orderedLemonTeaFirstTime)
+					{
+						OnBoarding.instance.HideInGameOnBoarding(InGameBoardingIDs.waitForLemonTeaToFill);
+						OnBoarding.instance.DisplayInGameOnBoarding(InGameBoardingIDs.lemonTeaReadyToServe);
+					}
 				}
 			}
 		}
@@ -106,6 +112,14 @@ public class IcedTea : MonoBehaviour
 public class SpecialItem1 : MonoBehaviour
 {
 	public int count;
+
+	/// <summary>
+	/// At the level's start the tray stands only once the item is bought (City1's bruschetta, on the upgrade screen).
+	/// </summary>
+	void Start()
+	{
+		gameObject.SetActive(Global.IsSpecialItem_1_Unlocked != 0);
+	}
 
 	public void ResetAfterRightDelivery()
 	{

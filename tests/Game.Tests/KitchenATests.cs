@@ -321,6 +321,56 @@ namespace Game.Tests
 			Assert.False(bread.activeSelf);
 		}
 
+		/// City1 at level 5, where the lemon iced tea opens, its tutorial not yet taken: the first customer orders the tea (8)
+		/// and a pasta with cheese (1), and the tutorial's hints lead through the tea: the glass tapped fills, the filled tea
+		/// dragged to the customer is served and ends the tutorial; the pasta served next, the customer pays.
+		[Fact]
+		public void Pasta_Level5_TheLemonTeaTutorialLeadsToTheTeaServed()
+		{
+			Global.isCheeseUnlockedOnBoardingDone = true;
+			ToLevel(DataFolder, 0, 5, true);
+			Assert.True(Boot.RunUntil(() => OnBoarding.instance.currentBoardingID == InGameBoardingIDs.newlemonIcedTeatoMenu, 20f), "the tea's tutorial starts");
+			Transform customer = Play.Ordering(8);
+			Assert.StartsWith("= ", Boot.Command("tap \"Side Beverage1\""));
+			Assert.Equal(InGameBoardingIDs.waitForLemonTeaToFill, OnBoarding.instance.currentBoardingID);
+			Assert.True(Boot.RunUntil(() => OnBoarding.instance.currentBoardingID == InGameBoardingIDs.lemonTeaReadyToServe, 10f), "the tea filled");
+			Play.Drag(KitchenManager.instance.lemonTeaDispenser.transform.GetChild(0).position, customer.position);
+			Assert.DoesNotContain(customer.Cast<Transform>(), c => c.name == "8");
+			Assert.True(Global.isLemonTeaOnBoardingDone);
+			Assert.False(OnBoarding.instance.onBoardingPlaying);
+			Assert.StartsWith("= ", Boot.Command("tap Ingredient0_0"));
+			Assert.StartsWith("= ", Boot.Command("tap Ingredient1_Raw0"));
+			Assert.True(Boot.RunUntil(() => GameObject.Find("Ingredient1_Cooked0") != null, 15f), "the red sauce cooked");
+			Assert.StartsWith("= ", Boot.Command("drag Ingredient1_Cooked0 Plate1"));
+			Assert.StartsWith("= ", Boot.Command("drag Ingredient2_0 Plate1"));
+			ServeTo(KitchenManager.instance.slab[0].position, customer);
+			Assert.True(CustomerHandler.instance.customerDetails[0].IsServed);
+		}
+
+		/// City1 at level 20 (the bruschetta's) with the bruschetta bought: the coffee customer (the third) is to want one;
+		/// served the coffee, it orders one (10), and a bruschetta from the tray dragged to it is served and billed.
+		[Fact]
+		public void Pasta_Level20_ABruschettaFromTheTrayIsServedToTheCustomerWhoOrderedIt()
+		{
+			Global.IsSpecialItem_1_Unlocked = 1;
+			ToLevel(DataFolder, 0, 20);
+			CustomerDetail coffee = CustomerHandler.instance.customerDetails[2];
+			coffee.IsOrderedSpecialItem = true;
+			coffee.SpecialItemID = 10;
+			Assert.True(Boot.RunUntil(() => coffee.IsSpawned, 60f), "the coffee customer comes");
+			Play.ServeCoffee(2, true);
+			int bill = coffee.BillAmount;
+			Transform customer = null;
+			Assert.True(Boot.RunUntil(() => (customer = Play.Ordering(10)) != null, 10f), "the customer orders a bruschetta");
+			SpecialItem1 tray = GameObject.Find("Bruschetta Parent").GetComponent<SpecialItem1>();
+			Transform piece = tray.transform.GetChild(0);
+			Play.Drag(piece.position, customer.position);
+			Assert.True(coffee.IsServedSpecialItem);
+			Assert.True(coffee.BillAmount > bill);
+			Assert.False(piece.gameObject.activeSelf);
+			Assert.Equal(tray.transform.childCount - 1, tray.count);
+		}
+
 		/// City1 at level 25 with its cheesecakes bought: the coffee customer (the seventh) is to want a cheesecake; served
 		/// the coffee, it orders one (11), and a piece from the tray dragged to it is served and billed.
 		[Fact]
