@@ -300,9 +300,9 @@ namespace Host
 			si.selectedPeace = si.transform;
 
 			PartsDrinks(130, 1700f, 330f);
-			// The products' order bubbles (the hot chocolate, the waffle, the donut), beside those of the levels' cakes.
+			// The donut's order bubble, beside those the levels order (the cakes, the hot chocolate, the waffle).
 			GameObject bubbles = ch.item[0].transform.parent.gameObject;
-			ch.item = ch.item.Concat(new[] { 130, 131, 132 }.Select(id =>
+			ch.item = ch.item.Concat(new[] { 132 }.Select(id =>
 			{
 				GameObject b = Wiring.Child(bubbles, id.ToString(), typeof(SpriteRenderer), typeof(ProductDetails));
 				b.GetComponent<ProductDetails>().ID = id;

@@ -65,10 +65,10 @@ namespace Game.Tests
 
 		/// Bakery, a fresh player: level 1's own tutorial leads through the first order, 66 (the square butter cream
 		/// cake): the base tapped onto a plate, the butter cream dragged onto it, the plate into an oven; once baked, the
-		/// cake dragged from the oven to the customer. The next orders are made the same way (67 on a round base), every
-		/// bill's coin is tapped, and the level ends won, with stars.
+		/// cake dragged from the oven to the customer. The second customer's hot chocolate (130) from a machine; the next
+		/// cakes are made the same way (67 on a round base), every bill's coin is tapped, and the level ends won, with stars.
 		[Fact]
-		public void Bakery_Level1_TheTutorialCakeAndTheNextCakesAreServed_TheLevelIsWon()
+		public void Bakery_Level1_TheTutorialCakeTheHotChocolateAndTheNextCakesAreServed_TheLevelIsWon()
 		{
 			Play.ToLevel1(DataFolder, 3);
 			Assert.True(Boot.RunUntil(() => Play.Ordering(66) != null, 40f), "the customer ordering 66 waits");
@@ -78,7 +78,12 @@ namespace Game.Tests
 			Assert.Equal(InGameBoardingIDs.SelectCakeFromOven, OnBoarding.instance.currentBoardingID);
 			ServeCake(oven, 66);
 			Assert.True(Global.isBakerFirstOrderOnBoardingDone, "the tutorial ends with the serve");
-			foreach (int order in new[] { 67, 67, 66 })
+			Transform customer = null;
+			GameObject cup = null;
+			Assert.True(Boot.RunUntil(() => (customer = Play.Ordering(130)) != null
+				&& (cup = BeverageManager.instance.colaDispencer.Select(d => d.gameObject).FirstOrDefault(g => g.activeInHierarchy && g.GetComponent<BoxCollider>().enabled)) != null, 40f), "the hot chocolate's customer waits, a cup ready");
+			ServeTo(cup.transform.position, customer);
+			foreach (int order in new[] { 67, 66 })
 			{
 				BakeCake(order == 66 ? "Ingredient_SquareCakeBase_0" : "Ingredient_RoundCakeBase_0", order == 66 ? "Plate1" : "Plate4");
 				ServeCake(oven, order);
