@@ -283,9 +283,12 @@ namespace Host
 				fondue.SetActive(false);
 				return fondue;
 			}).ToArray();
-			// A schorle's order bubble shows the glass on itself and on its child 0.
+			// A schorle's order bubble shows the glass on itself and on its child 0; a fondue's the plate on itself, the
+			// chocolate on its child 0.
 			foreach (GameObject b in ch.item.Where(b => b.GetComponent<ProductDetails>().ID == 588))
 				Wiring.Child(b, "Glass", typeof(SpriteRenderer));
+			foreach (GameObject b in ch.item.Where(b => b.GetComponent<ProductDetails>().ID == 589))
+				Wiring.Child(b, "Chocolate", typeof(SpriteRenderer));
 			km.sausageMaker = CityScene.Tappable(k, "SausageMaker", 1400f, 80f);
 			// The potato oven (tapped to bake) and its plates, each holding the potato skins (child 0 "PotatoSkins", the
 			// dipping sauces its children 0-2, the potato skins child 3).
