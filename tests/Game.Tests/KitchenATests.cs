@@ -239,26 +239,32 @@ namespace Game.Tests
 			if (!tutorial) Boot.Command("press OnBoarding.SwitchOffBoardingAndStartLevel");
 		}
 
-		/// Pizza street's levels order only pizzas the kitchen makes (a base, the cheese, which is always on the counter,
-		/// and toppings) from toppings unlocked by then: olives at 6, pepperoni at 9, jalapenos at 12.
-		[Fact]
-		public void Pizza_EveryLevel_OrdersOnlyPizzasOfToppingsItHasUnlocked()
+		/// Pizza street's and the bakery's levels order only pizzas and cakes the kitchen makes (a base, the pizza's cheese,
+		/// which is always on the counter, or the cake's butter cream, and toppings) from toppings unlocked by then, and
+		/// products unlocked by then: olives at 6, pepperoni at 9, jalapenos at 12; the glaze at 4 and topping 24 at 7 (the
+		/// glaze's and the meringue's tutorials' levels), pineapple at 9, cherry at 12; the bakery's waffle at 8.
+		[Theory]
+		[InlineData(1)]
+		[InlineData(3)]
+		public void PizzaAndBakery_EveryLevel_OrdersOnlyDishesOfToppingsItHasUnlocked(int city)
 		{
-			ToLevel(DataFolder, 1, 2);
-			IngredientUpgrade[] ingredients = UpgradeManager.ingredientUpgardePerCity[1].ingredientUpgrade;
-			var unlockedAt = new System.Collections.Generic.Dictionary<int, int>();
-			foreach (string key in PizzaKitchenManager.instance.productIDsDictionaryDelivery.Keys)
+			ToLevel(DataFolder, city, 2);
+			IngredientUpgrade[] ingredients = UpgradeManager.ingredientUpgardePerCity[city].ingredientUpgrade;
+			var unlockedAt = UpgradeManager.productUpgradePerCity[city].productUpgrade.ToDictionary(p => p.productID, p => p.unlockLevel);
+			// A cake: either base with its butter cream and any of the five toppings.
+			var recipes = city == 1 ? PizzaKitchenManager.instance.productIDsDictionaryDelivery.Keys.Select(key => key.TrimEnd(',').Split(',').Select(int.Parse).ToArray())
+				: Enumerable.Range(0, 64).Select(b => new[] { 20 + b % 2, 22 }.Concat(Enumerable.Range(23, 5).Where(id => (b >> (id - 22)) % 2 == 1)).ToArray());
+			foreach (int[] ids in recipes)
 			{
-				ProductManager pizza = new GameObject("Pizza").AddComponent<ProductManager>();
-				int[] ids = key.TrimEnd(',').Split(',').Select(int.Parse).ToArray();
-				foreach (int id in ids) pizza.SetPlateItemsForPizza(id);
-				unlockedAt[pizza.productID] = ids.Where(id => id != 10).Max(id => ingredients.First(i => i.ingredientID == id).unlockLevel);
+				ProductManager dish = new GameObject("Dish").AddComponent<ProductManager>();
+				foreach (int id in ids) if (city == 1) dish.SetPlateItemsForPizza(id); else dish.SetPlateItemsForBakery(id);
+				unlockedAt[dish.productID] = ids.Where(id => id != 10).Max(id => ingredients.First(i => i.ingredientID == id).unlockLevel);
 			}
-			for (Global.levelNumber = 1; Global.levelNumber <= Global.totalLevelsPerCity[1]; Global.levelNumber++)
+			for (Global.levelNumber = 1; Global.levelNumber <= Global.totalLevelsPerCity[city]; Global.levelNumber++)
 			{
 				LevelData.ReadFromFile();
 				for (int c = 0; c < LevelData.maxCustomer; c++)
-					foreach (int order in LevelData.level[c, 4].Split('|').Select(int.Parse).Where(o => o < 23 || o > 25))
+					foreach (int order in LevelData.level[c, 4].Split('|').Select(int.Parse))
 						Assert.True(unlockedAt.ContainsKey(order) && unlockedAt[order] <= Global.levelNumber, "level " + Global.levelNumber + " orders " + order);
 			}
 		}
