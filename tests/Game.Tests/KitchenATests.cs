@@ -242,7 +242,7 @@ namespace Game.Tests
 		/// Pizza street's and the bakery's levels order only pizzas and cakes the kitchen makes (a base, the pizza's cheese,
 		/// which is always on the counter, or the cake's butter cream, and toppings) from toppings unlocked by then, and
 		/// products unlocked by then: olives at 6, pepperoni at 9, jalapenos at 12; the glaze at 4 and topping 24 at 7 (the
-		/// glaze's and the meringue's tutorials' levels), pineapple at 9, cherry at 12; the bakery's waffle at 8.
+		/// glaze's and the meringue's tutorials' levels), pineapple at 9, cherry at 12, kiwi at 16; the bakery's waffle at 8.
 		[Theory]
 		[InlineData(1)]
 		[InlineData(3)]
