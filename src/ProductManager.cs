@@ -223,7 +223,8 @@ public class ProductManager : MonoBehaviour
 
 	/// <summary>
 	/// Mode 0 puts an ingredient (or, with ingredientID -1, the whole stack of source) on a plate,
-	/// mode 1 on the work slab, mode 2 stores the stack of source.
+	/// mode 1 on the work slab, mode 2 stores the stack of source. A plate takes the stack while it
+	/// holds no waffle or ice cream (fruit may be on it already).
 	/// </summary>
 	public void SetPlateItemsForWaffle(int ingredientID, int mode, Transform source = null)
 	{
@@ -236,7 +237,7 @@ public class ProductManager : MonoBehaviour
 		ProductManager stack = source != null ? source.GetComponent<ProductManager>() : null;
 		matched = false;
 		added = false;
-		if (stack == null || stack.ingredientIDs.Count == 0 || (mode != 2 && ingredientIDs.Count > 0))
+		if (stack == null || stack.ingredientIDs.Count == 0 || (mode != 2 && (ingredientIDs.Contains(57) || ingredientIDs.Contains(64))))
 		{
 			return;
 		}

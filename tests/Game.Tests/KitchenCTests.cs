@@ -65,6 +65,27 @@ namespace Game.Tests
 			Assert.Contains(CustomerHandler.instance.customerDetails, c => c.IsServed && c.IsCoinCollected);
 		}
 
+		/// Waffle street's level 2: the banana put on the plate first, the dressed waffle (chocolate syrup) then put on
+		/// it, makes the waffle with chocolate syrup and banana (273), which the first customer, who ordered it, takes.
+		[Fact]
+		public void Waffle_Level2_AFruitPutOnThePlateFirst_TakesTheDressedWaffle_AndIsServed()
+		{
+			BubbleTeaLevel(DataFolder, 2, 8);
+			Transform customer = null;
+			Assert.True(Boot.RunUntil(() => (customer = Play.Ordering(273)) != null, 40f), "the customer ordering 273 waits");
+			Tap("WaffleMaker");
+			GameObject waffle = null;
+			Assert.True(Boot.RunUntil(() => (waffle = WaffleMaker.instance.waffleStack.LastOrDefault(w => w.activeSelf)) != null, 20f), "the waffle is cooked");
+			Drag(waffle.transform.position, GameObject.Find("WaffleSlab").transform.position);
+			Drag(GameObject.Find("ChocolateSyrup_0").transform.position, GameObject.Find("WaffleSlab").transform.position);
+			Tap("PlateChunk_0");
+			Drag(GameObject.Find("Banana_0").transform.position, GameObject.Find("Plate1").transform.position);
+			Drag(GameObject.Find("WaffleSlab").transform.position, GameObject.Find("Plate1").transform.position);
+			Assert.Equal(273, GameObject.Find("Plate1").transform.GetChild(0).GetComponent<ProductManager>().productID);
+			Drag(GameObject.Find("Plate1").transform.position, customer.position);
+			Assert.DoesNotContain(customer.Cast<Transform>(), t => t.name == "273");
+		}
+
 		/// The ice cream city, a fresh player: level 1's own tutorial is followed (the candy floss maker tapped, its cone
 		/// dragged onto the lavender slot, the nozzle started and stopped once the lavender is in, the sour patch dragged
 		/// on, the ice cream served to the customer ordering it, 372); then the spearmint smoothie and two lavender cones
@@ -191,16 +212,17 @@ namespace Game.Tests
 			Assert.True(GameManager.coinsCollected > paid);
 		}
 
-		/// The bubble tea city with the levels before level won (its level-1 tutorial done), level started from its map.
-		static void BubbleTeaLevel(string dataFolder, int level)
+		/// The city (the bubble tea city by default) with the levels before level won (the bubble tea city's level-1
+		/// tutorial done), level started from its map.
+		static void BubbleTeaLevel(string dataFolder, int level, int city = 10)
 		{
 			Global.Islevel_1_BubbleteaOnboardingDone = true;
-			Global.citiesUnlocked[10] = true;
-			Global.latestLevelUnlocked[10] = level;
+			Global.citiesUnlocked[city] = true;
+			Global.latestLevelUnlocked[city] = level;
 			Global.SaveCityDetails();
-			for (int l = 0; l < level - 1; l++) Global.starsAchievedPerLevel[10 * Global.totalLevelsPerCity[10] + l] = 1;
+			for (int l = 0; l < level - 1; l++) Global.starsAchievedPerLevel[city * Global.totalLevelsPerCity[city] + l] = 1;
 			Global.SaveStarsAchievedPerLevel();
-			Play.ToLevelMap(dataFolder, 10);
+			Play.ToLevelMap(dataFolder, city);
 			Boot.Command("press LevelSelection.SelectLevel " + (level - 1));
 			Assert.True(Boot.RunUntil(() => Play.Screen() == StateID.InGameState && GameManager.instance != null && GameManager.instance.isActiveAndEnabled
 				&& CustomerHandler.instance.customerDetails.Count > 0, 30f), "level " + level);
