@@ -131,11 +131,7 @@ public partial class BakeryKitchenManager : MonoBehaviour
                                 {
                                     if (PutBaseOnPlate(hit.collider.transform, true))
                                     {
-                                        if (OnBoarding.instance.onBoardingPlaying && OnBoarding.instance.currentBoardingID == InGameBoardingIDs.TapOnSquareBaseCake)
-                                        {
-                                            OnBoarding.instance.HideInGameOnBoarding(InGameBoardingIDs.TapOnSquareBaseCake);
-                                            OnBoarding.instance.DisplayInGameOnBoarding(InGameBoardingIDs.TapOnButterCream);
-                                        }
+                                        KitchenShared.NextHint(InGameBoardingIDs.TapOnSquareBaseCake, InGameBoardingIDs.TapOnButterCream);
                                         KitchenShared.NextHint(InGameBoardingIDs.TapOnSquareBaseCakeAgain, InGameBoardingIDs.TapOnButterCreamAgain);
                                     }
                                 }
@@ -156,11 +152,7 @@ public partial class BakeryKitchenManager : MonoBehaviour
                                     !OnBoarding.instance.onBoardingPlaying)
                                 {
                                     PickIngredient(butterCream, 2);
-                                    if (OnBoarding.instance.onBoardingPlaying && OnBoarding.instance.currentBoardingID == InGameBoardingIDs.TapOnButterCream)
-                                    {
-                                        OnBoarding.instance.HideInGameOnBoarding(InGameBoardingIDs.TapOnButterCream);
-                                        OnBoarding.instance.DisplayInGameOnBoarding(InGameBoardingIDs.DragOnButterCream);
-                                    }
+                                    KitchenShared.NextHint(InGameBoardingIDs.TapOnButterCream, InGameBoardingIDs.DragOnButterCream);
                                     KitchenShared.NextHint(InGameBoardingIDs.TapOnButterCreamAgain, InGameBoardingIDs.DragOnButterCreamAgain);
                                 }
                             }
@@ -416,11 +408,7 @@ public partial class BakeryKitchenManager : MonoBehaviour
                 isItemSelected = true;
                 canMatchWithCustomers = true;
                 SoundManager.instance.PlaySFX(SoundState.SFX_PLATE_PICK_UP);
-                if (OnBoarding.instance.onBoardingPlaying && OnBoarding.instance.currentBoardingID == InGameBoardingIDs.SelectTheButterCreamCake)
-                {
-                    OnBoarding.instance.HideInGameOnBoarding(InGameBoardingIDs.SelectTheButterCreamCake);
-                    OnBoarding.instance.DisplayInGameOnBoarding(InGameBoardingIDs.DragOnBakersOven);
-                }
+                KitchenShared.NextHint(InGameBoardingIDs.SelectTheButterCreamCake, InGameBoardingIDs.DragOnBakersOven);
                 KitchenShared.NextHint(InGameBoardingIDs.SelectTheGlazedButterCreamCake, InGameBoardingIDs.DragOnBakersOvenAgain);
             }
         }
@@ -456,11 +444,7 @@ public partial class BakeryKitchenManager : MonoBehaviour
                 selectedObject.transform.localRotation = deliveryRotationForPizza;
                 destinationPos = itemSelected.position;
                 canMatchWithCustomers = true;
-                if (OnBoarding.instance.onBoardingPlaying && OnBoarding.instance.currentBoardingID == InGameBoardingIDs.SelectCakeFromOven)
-                {
-                    OnBoarding.instance.HideInGameOnBoarding(InGameBoardingIDs.SelectCakeFromOven);
-                    OnBoarding.instance.DisplayInGameOnBoarding(InGameBoardingIDs.DragCakeToCustomer);
-                }
+                KitchenShared.NextHint(InGameBoardingIDs.SelectCakeFromOven, InGameBoardingIDs.DragCakeToCustomer);
                 KitchenShared.NextHint(InGameBoardingIDs.SelectCakeFromOvenAgain, InGameBoardingIDs.DragCakeToCustomerAgain);
             }
         }

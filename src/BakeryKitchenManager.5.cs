@@ -327,13 +327,9 @@ public partial class BakeryKitchenManager : MonoBehaviour
             ShowCakeLayers(t.GetChild(0));
             // The tutorial's butter cream on its square base makes its first cake; the glaze
             // tutorial's goes on to the glaze (68, the glazed one).
-            if (OnBoarding.instance.onBoardingPlaying && OnBoarding.instance.currentBoardingID == InGameBoardingIDs.DragOnButterCream && t.GetChild(0).GetComponent<ProductManager>().productID == 66)
-            {
-                OnBoarding.instance.HideInGameOnBoarding(InGameBoardingIDs.DragOnButterCream);
-                OnBoarding.instance.DisplayInGameOnBoarding(InGameBoardingIDs.SelectTheButterCreamCake);
-            }
             if (t.GetChild(0).GetComponent<ProductManager>().productID == 66)
             {
+                KitchenShared.NextHint(InGameBoardingIDs.DragOnButterCream, InGameBoardingIDs.SelectTheButterCreamCake);
                 KitchenShared.NextHint(InGameBoardingIDs.DragOnButterCreamAgain, InGameBoardingIDs.TapOnGlaze);
             }
             if (t.GetChild(0).GetComponent<ProductManager>().productID == 68)
@@ -379,11 +375,7 @@ public partial class BakeryKitchenManager : MonoBehaviour
             canMatchWithCustomers = false;
             DestroySelected();
             SetBakeryOvenOnOffLight();
-            if (OnBoarding.instance.onBoardingPlaying && OnBoarding.instance.currentBoardingID == InGameBoardingIDs.DragOnBakersOven)
-            {
-                OnBoarding.instance.HideInGameOnBoarding(InGameBoardingIDs.DragOnBakersOven);
-                OnBoarding.instance.DisplayInGameOnBoarding(InGameBoardingIDs.WaitForCakeToBake);
-            }
+            KitchenShared.NextHint(InGameBoardingIDs.DragOnBakersOven, InGameBoardingIDs.WaitForCakeToBake);
             KitchenShared.NextHint(InGameBoardingIDs.DragOnBakersOvenAgain, InGameBoardingIDs.WaitForCakeToBakeAgain);
         }
         else if (selectedObject != null)
@@ -468,21 +460,9 @@ public partial class BakeryKitchenManager : MonoBehaviour
 
         if (OnBoarding.instance.onBoardingPlaying)
         {
-            if (OnBoarding.instance.currentBoardingID == InGameBoardingIDs.DragOnButterCream)
-            {
-                OnBoarding.instance.HideInGameOnBoarding(InGameBoardingIDs.DragOnButterCream);
-                OnBoarding.instance.DisplayInGameOnBoarding(InGameBoardingIDs.TapOnButterCream);
-            }
-            else if (OnBoarding.instance.currentBoardingID == InGameBoardingIDs.DragOnBakersOven)
-            {
-                OnBoarding.instance.HideInGameOnBoarding(InGameBoardingIDs.DragOnBakersOven);
-                OnBoarding.instance.DisplayInGameOnBoarding(InGameBoardingIDs.SelectTheButterCreamCake);
-            }
-            else if (OnBoarding.instance.currentBoardingID == InGameBoardingIDs.DragCakeToCustomer)
-            {
-                OnBoarding.instance.HideInGameOnBoarding(InGameBoardingIDs.DragCakeToCustomer);
-                OnBoarding.instance.DisplayInGameOnBoarding(InGameBoardingIDs.SelectCakeFromOven);
-            }
+            KitchenShared.NextHint(InGameBoardingIDs.DragOnButterCream, InGameBoardingIDs.TapOnButterCream);
+            KitchenShared.NextHint(InGameBoardingIDs.DragOnBakersOven, InGameBoardingIDs.SelectTheButterCreamCake);
+            KitchenShared.NextHint(InGameBoardingIDs.DragCakeToCustomer, InGameBoardingIDs.SelectCakeFromOven);
             KitchenShared.NextHint(InGameBoardingIDs.DragOnButterCreamAgain, InGameBoardingIDs.TapOnButterCreamAgain);
             KitchenShared.NextHint(InGameBoardingIDs.DragGlazeOnCake, InGameBoardingIDs.TapOnGlaze);
             KitchenShared.NextHint(InGameBoardingIDs.DragOnBakersOvenAgain, InGameBoardingIDs.SelectTheGlazedButterCreamCake);

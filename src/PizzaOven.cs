@@ -67,11 +67,7 @@ public class PizzaOven : MonoBehaviour
 				OnBoarding.instance.DisplayInGameOnBoarding(waiting == InGameBoardingIDs.roundPizzaIsBakingMsg ? InGameBoardingIDs.roundPizzaIsDoneBakingMsg : waiting == InGameBoardingIDs.pizzaInAdvancewaitMsg ? InGameBoardingIDs.pizzaInAdvanceReadyMsg : InGameBoardingIDs.tomatoSaucePizzaPizzaReadyMsg);
 			}
 			// The bakery's first cake tutorial and its glaze tutorial wait for their cake in the same way.
-			if (OnBoarding.instance.onBoardingPlaying && waiting == InGameBoardingIDs.WaitForCakeToBake)
-			{
-				OnBoarding.instance.HideInGameOnBoarding(waiting);
-				OnBoarding.instance.DisplayInGameOnBoarding(InGameBoardingIDs.SelectCakeFromOven);
-			}
+			KitchenShared.NextHint(InGameBoardingIDs.WaitForCakeToBake, InGameBoardingIDs.SelectCakeFromOven);
 			KitchenShared.NextHint(InGameBoardingIDs.WaitForCakeToBakeAgain, InGameBoardingIDs.SelectCakeFromOvenAgain);
 		}
 	}
