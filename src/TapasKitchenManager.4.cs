@@ -1283,8 +1283,9 @@ public partial class TapasKitchenManager : MonoBehaviour
 		if (selectedObject != null)
 		{
 			// The object moves at Global.traverseBackSpeed units per second and stops within 0.05
-			// of destinationPos. Only x and y are compared.
-			while (Vector2.Distance ((Vector2)selectedObject.transform.position, destinationPos) > 0.05f)
+			// of destinationPos. Only x and y are compared. A tap on the way may serve or drop it
+			// (OnMouseDownCustom), which ends the slide.
+			while (selectedObject != null && Vector2.Distance ((Vector2)selectedObject.transform.position, destinationPos) > 0.05f)
 			{
 				selectedObject.transform.position = Vector2.MoveTowards (selectedObject.transform.position, destinationPos, Time.deltaTime * Global.traverseBackSpeed);
 				yield return new WaitForEndOfFrame ();

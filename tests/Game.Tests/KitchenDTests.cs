@@ -262,6 +262,37 @@ namespace Game.Tests
 			Assert.True(Global.starsAchievedPerLevel[GameManager.levelNumber] > 0, "won with stars");
 		}
 
+		/// Tapas street, level 1: the fresca served and its bill's coin left on the counter; a calamari plate dragged onto
+		/// the olives, where nothing takes it, and the coin tapped as the plate slides back. The tap drops the plate (its
+		/// source shown again) and the next tap takes the coin. No exception is logged.
+		[Fact]
+		public void Tapas_ACoinTappedWhileARefusedPlateSlidesBack_DropsThePlate_AndTheNextTapTakesTheCoin()
+		{
+			Play.ToLevel1(DataFolder, 13);
+			var log = new StringWriter();
+			Console.SetError(log);
+			TapasKitchenManager km = TapasKitchenManager.instance;
+			Tap("CalamariChunk_0");
+			Assert.True(Boot.RunUntil(() => GameObject.Find("CalamariCooked") != null, 20f), "the calamari fried");
+			Tap("PlateChunk_0");
+			Assert.StartsWith("= ", Boot.Command("drag CalamariCooked Plate1"));
+			Assert.StartsWith("= ", Boot.Command("drag MarinatedOlive_0 Plate1"));
+			Transform customer = null;
+			Assert.True(Boot.RunUntil(() => (customer = Play.Ordering(643)) != null && km.cucumberFrescaManager.productDetails[0].ID == 643, 40f), "the fresca's customer waits, the fresca poured");
+			OutOfTheWay();
+			Play.Drag(km.cucumberFrescaManager.colaTransform[0].position, customer.position);
+			GameObject coin = null;
+			Assert.True(Boot.RunUntil(() => (coin = CustomerSpawnHandler.instance.coinObj.FirstOrDefault(g => g.activeSelf)) != null, 10f), "the bill's coin");
+			int coins = GameManager.coinsCollected;
+			Play.Drag(km.slab[0].position, GameObject.Find("MarinatedOlive_0").transform.position);
+			Play.Drag(coin.transform.position, coin.transform.position);
+			Boot.RunUntil(() => false, 1f);
+			Assert.True(km.slab[0].GetChild(0).GetComponent<SpriteRenderer>().enabled, "the plate shown again");
+			Play.Drag(coin.transform.position, coin.transform.position);
+			Assert.True(GameManager.coinsCollected > coins, "the coin taken");
+			Assert.DoesNotContain("Exception", log.ToString());
+		}
+
 		/// Fish and chips at level 24, the levels before it won: a plate takes the fried cod, then each side in turn, and
 		/// is numbered by its sides, a bit each (ketchup, chips, mustard, mushy beans: 531-546); the plate with all four,
 		/// first ordered on this level, is served to its customer. No exception is logged.
