@@ -37,6 +37,8 @@ namespace Host
 			Wiring.NewObject("AndroidNative", typeof(AndroidNative));
 			GameObject game = Wiring.NewUnlessExists<Game>("Game");
 			if (game != null) BootScenes.CityBundles(game);
+			// The seasonal event's sprites, as in MainMenu: the city map's stat screen and SeasonalEventManager reach it by BundleScript.instance.
+			Wiring.NewObject("BundleScript", typeof(BundleScript));
 			GameObject cam = Wiring.NewObject("Main Camera", typeof(Camera));
 			cam.tag = "MainCamera";
 			cam.transform.position = new Vector3(960f, 540f, -10f);

@@ -89,6 +89,23 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void DailyQuests_AQuestsGoOnACitysLevelMap_ShowsTheStatScreen()
+		{
+			Global.latestLevelUnlocked[0] = 8;
+			Global.SaveCityDetails();
+			PlayerPrefsX.SetBool("isDailyQuestGeneralOnBoardingDone", true);
+			PlayerPrefs.SetFloat("Player_Percentage_UserBase", 0.5f);
+			Global.isExteriorUpgradeOnBoardingDone = true;
+			Play.ToLevelMap(DataFolder, 0);
+			Boot.Command("press DailyQuestUIHandler.OnClickShowUIButton");
+			Assert.Equal(StateID.QuestUIState, Play.Screen());
+
+			// The first card's Go: the stat screen of the quest's city (CitySelectionState.SetStatScreen).
+			DailyQuestUIHandler.Instance.go_DailyQuestGrid.transform.GetChild(0).GetComponent<UIForDailyQuest>().OnGoToButtonClick();
+			Assert.True(Boot.RunUntil(() => CitySelectionState.instance.stats.statScreen.activeSelf, 2f), "stat screen");
+		}
+
+		[Fact]
 		public void Achievements_OpenOnTheMapAndInCity1_AndCity1sTutorialButtonLeadsToTheClaim()
 		{
 			Play.ToMainMenu(DataFolder);
