@@ -358,7 +358,7 @@ public partial class WaffleKitchenManager : MonoBehaviour
     /// <summary>
     /// Runs on every pointer release. The dustbin is always shut and Global.isTapped always
     /// cleared, even outside SelectAndPut mode. Drop handling runs only when the drag actually
-    /// moved the item; a plain tap only checks the refill button.
+    /// moved the item; a plain tap checks the refill button and puts back what it picked.
     /// </summary>
     public void OnMouseUpCustom()
     {
@@ -736,6 +736,12 @@ public partial class WaffleKitchenManager : MonoBehaviour
                             resetSelected();
                         }
                     }
+                }
+                else
+                {
+                    // The drop ray hit nothing: the item goes back.
+                    checkWithPlate = false;
+                    resetSelected();
                 }
             }
                 else

@@ -508,6 +508,8 @@ public partial class WaffleKitchenManager : MonoBehaviour
 				string name = selectedObject.name + "";
 				DestroySelectedForWaffleSlabIngriedient();
 				WaffleMaker.instance.Reset(name);
+				// The maker's waffle is gone: EnableItem on a later release must not show it again.
+				itemSelected = null;
 			}
 			else if(selectedObject.name.Contains("ChocolateSyrup_"+UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[(int)IngredientsUpgrade.Chocolate_Syrup_Bottle].upgradeLevel) ||
 			        selectedObject.name.Contains("StrawberrySyrup_"+UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[(int)IngredientsUpgrade.Strawberry_Syrup_Bottle].upgradeLevel) ||

@@ -86,6 +86,24 @@ namespace Game.Tests
 			Assert.DoesNotContain(customer.Cast<Transform>(), t => t.name == "273");
 		}
 
+		/// Waffle street's level 20: a waffle taken from the maker to the slab, the maker tapped for the next batch; the
+		/// maker stays empty while it cooks (the taken waffle is not shown again), then holds the new waffle.
+		[Fact]
+		public void Waffle_Level20_AWaffleTakenToTheSlab_TheMakerStaysEmptyTillTheNextBatchIsCooked()
+		{
+			BubbleTeaLevel(DataFolder, 20, 8);
+			GameObject waffle = WaffleMaker.instance.waffleStack[0];
+			Tap("WaffleMaker");
+			Assert.True(Boot.RunUntil(() => waffle.activeSelf, 20f), "the waffle is cooked");
+			Drag(waffle.transform.position, GameObject.Find("WaffleSlab").transform.position);
+			Assert.False(waffle.activeSelf);
+			Tap("WaffleMaker");
+			Assert.True(WaffleMaker.instance.fryerParticle.gameObject.activeSelf, "the next batch cooks");
+			Assert.False(waffle.activeSelf, "the maker is empty");
+			Assert.True(Boot.RunUntil(() => waffle.activeSelf, 20f), "the next batch is cooked");
+			Assert.False(WaffleMaker.instance.fryerParticle.gameObject.activeSelf);
+		}
+
 		/// The ice cream city, a fresh player: level 1's own tutorial is followed (the candy floss maker tapped, its cone
 		/// dragged onto the lavender slot, the nozzle started and stopped once the lavender is in, the sour patch dragged
 		/// on, the ice cream served to the customer ordering it, 372); then the spearmint smoothie and two lavender cones
