@@ -180,9 +180,10 @@ public class MoveCustomer : MonoBehaviour
 			HoldLevelClock();
 			OnBoarding.instance.DisplayInGameOnBoarding(InGameBoardingIDs.tapOnStarSteak);
 		}
-		// The first garlic bread order (7) at its unlock level starts the garlic bread tutorial InGameState arms there, in
-		// the same way; a level-start hint (the cheese's or the olives') may have ended, and disarmed, it before.
-		else if (Global.cityID == 0 && Global.levelNumber == UpgradeManager.productUpgradePerCity[0].productUpgrade[1].unlockLevel && !Global.isGarlicBreadOnBoardingDone && OnBoarding.instance.currentBoardingID == InGameBoardingIDs.defaultID && detail.ItemID.Contains(7))
+		// The first order of the garlic bread (7) alone at its unlock level starts the garlic bread tutorial InGameState
+		// arms there, in the same way (its serve, ending the order, ends the tutorial); a level-start hint (the cheese's or
+		// the olives') may have ended, and disarmed, it before.
+		else if (Global.cityID == 0 && Global.levelNumber == UpgradeManager.productUpgradePerCity[0].productUpgrade[1].unlockLevel && !Global.isGarlicBreadOnBoardingDone && OnBoarding.instance.currentBoardingID == InGameBoardingIDs.defaultID && detail.ItemID.Count == 1 && detail.ItemID[0] == 7)
 		{
 			OnBoarding.instance.onBoardingPlaying = true;
 			OnBoarding.instance.orderedGarlicBreadFirstTime = true;

@@ -312,6 +312,20 @@ namespace Game.Tests
 			Assert.False(OnBoarding.instance.onBoardingPlaying);
 		}
 
+		/// City1's level 9, its olive hint not yet seen (the support grant of levels 1-8 leaves it so): the hint, let run out,
+		/// shows while the first customer (the garlic bread alone) comes, so the tutorial does not start with it; nor with the
+		/// later pasta and garlic bread order (2|7), whose bread served would not end the order, nor the tutorial: the clock
+		/// runs on and the level comes to its result.
+		[Fact]
+		public void Pasta_Level9_TheOliveHintLetRunOut_NoPastaAndBreadOrderStartsTheGarlicBreadTutorial_TheLevelEnds()
+		{
+			Global.isCheeseUnlockedOnBoardingDone = true;
+			ToLevel(DataFolder, 0, 9, true);
+			Assert.True(Boot.RunUntil(() => OnBoarding.instance.currentBoardingID == InGameBoardingIDs.canAddOlives, 10f), "the olive hint");
+			Assert.True(Boot.RunUntil(() => Play.Screen() == StateID.LevelResultState, 180f), "the level's result");
+			Assert.False(OnBoarding.instance.onBoardingPlaying);
+		}
+
 		/// City1 at level 12 (the garlic bread's tray opens at 9): the raw bread tapped bakes in the oven, the breads come
 		/// out onto the tray's open plates (as many as its appliance's capacity, none onto a locked one); one dragged to
 		/// the customer ordering a pasta with garlic bread (7) is served.
