@@ -590,7 +590,7 @@ public class AchievementsState : MenuState
 							// goes to gems and 250 goes to coins.
 							if (currentQuestRewardAmount[i] < 10)
 							{
-								gems = currentQuestRewardAmount[i];
+								gems = gems + currentQuestRewardAmount[i];
 							}
 							else
 							{
@@ -2762,7 +2762,7 @@ public class AchievementsState : MenuState
 									// This writes to the static gems and coins fields. They are
 									// only added to the player totals and set back to 0 while this
 									// screen is the current state.
-									gems = currentQuestRewardAmount[i];
+									gems = gems + currentQuestRewardAmount[i];
 								}
 								else
 								{
