@@ -761,13 +761,14 @@ public class AdManager : MonoBehaviour
                 }
             }
             // Offline, the countdown is replaced with placeholders instead of stale numbers.
-            // Unlike the online path, freeSpinTimer is not null-checked here.
+            // As on the online path, freeSpinTimer is null-checked here.
             if (!MenuSystem.CheckInternetConnection())
             {
                 if (startTimeForResetFreeSpinAdStr != new DateTime().ToString())
                 {
                     timeRemaining = "-h:-m:-s";
-                    freeSpinObjects.freeSpinTimer.text = timeRemaining;
+                    if (freeSpinObjects.freeSpinTimer != null)
+                        freeSpinObjects.freeSpinTimer.text = timeRemaining;
                 }
             }
             yield return new WaitForSeconds(1);
