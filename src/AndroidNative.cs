@@ -54,8 +54,6 @@ public class AndroidNative : MonoBehaviour
 		public bool IsGoogleAccountAdded ()
 		{
 				AndroidJavaClass nativeClass = new AndroidJavaClass ("com.solvalor.android.AndroidNative");
-				nativeClass.CallStatic ("showGallery");
-
 				bool b = nativeClass.CallStatic<bool> ("hasDeviceGoogleAccount");
 
 				return b;
@@ -66,18 +64,18 @@ public class AndroidNative : MonoBehaviour
 				AndroidJavaClass nativeClass = new AndroidJavaClass ("com.solvalor.android.ReferrerListner");
 				referrerData = nativeClass.CallStatic<string> ("getReferrerData");
 
-				// Expects at least two '&'-separated pairs, each holding '='; a referrer with
-				// fewer parts throws IndexOutOfRangeException here.
+				// Expects at least two '&'-separated pairs, each holding '='; a missing part is
+				// stored as "null".
 				if (!string.IsNullOrEmpty (referrerData)) {
 						string[] reffererData_split1 = referrerData.Split ('&');
 
 						// Only the position of a pair counts: the first value becomes the source
 						// and the second the medium, whatever their keys.
 						string[] utmSource_split = reffererData_split1 [0].Split ('=');
-						string[] utmMedium_split = reffererData_split1 [1].Split ('=');
+						string[] utmMedium_split = reffererData_split1.Length > 1 ? reffererData_split1 [1].Split ('=') : new string[0];
 
-						acquisitionSource = utmSource_split [1];
-						medium = utmMedium_split [1];
+						acquisitionSource = utmSource_split.Length > 1 ? utmSource_split [1] : "null";
+						medium = utmMedium_split.Length > 1 ? utmMedium_split [1] : "null";
 				} else {
 						acquisitionSource = "null";
 						medium = "null";
