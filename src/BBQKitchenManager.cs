@@ -294,12 +294,9 @@ public partial class BBQKitchenManager : MonoBehaviour
 		// 1 at every upgrade level.
 		for (int j = 0; j < trayChunk[capacity_tray - 1].obj.Length; j++)
 		{
-			// The outer loop runs over trayChunk[capacity_tray - 1] but the body activates objects
-			// of a different chunk, chosen by reading capacity a second time at index
-			// capacity_tray - 1; both arrays must be long enough for these indexes. With a
-			// capacity of 2 the loop length comes from trayChunk[1], while the chunk used is
-			// trayChunk[capacity[1]].
-			trayChunk[UpgradeManager.applianceUpgradePerCity[Global.cityID].applianceUpgrade[3].capacity[capacity_tray - 1]].obj[j].SetActive(true);
+			// The loop and the body both use trayChunk[capacity_tray - 1], so trayChunk needs an
+			// entry for each tray capacity. With a capacity of 2 the chunk used is trayChunk[1].
+			trayChunk[capacity_tray - 1].obj[j].SetActive(true);
 		}
 
 		// The ingredient chunks are indexed by the upgradeLevel of their own ingredient slot: 0
