@@ -322,10 +322,11 @@ public partial class BakeryKitchenManager : MonoBehaviour
                 shouldEnableKnife = false;
                 int index = UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[2].upgradeLevel;
                 int index1 = UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[3].upgradeLevel;
-                // Both knife markers are restored on release whichever one was dragged, because
-                // this branch does not record which one was picked up; the current upgrade levels
-                // pick the same chunk set that was hidden on pick-up.
-                if (!glazeChunk[index1].obj[2].activeSelf)
+                // Both knife markers (the glaze one only while glaze is unlocked) are restored on
+                // release whichever one was dragged, because this branch does not record which one
+                // was picked up; the current upgrade levels pick the same chunk set that was hidden
+                // on pick-up.
+                if (Global.BakeryGlazeUnlocked != 0 && !glazeChunk[index1].obj[2].activeSelf)
                 {
                     glazeChunk[index1].obj[2].SetActive(true);
                 }
