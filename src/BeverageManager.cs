@@ -1288,7 +1288,10 @@ public class BeverageManager : MonoBehaviour
         {
             colaTransform[id].gameObject.SetActive(true);
             spriteRanderer[id].enabled = true;
-            colaTransform[id].position = pos[id];
+            if (Global.cityID == 9)
+                colaTransform[id].localPosition = pos[id];
+            else
+                colaTransform[id].position = pos[id];
 
 
             // City 0 is skipped here as well, and a missing shadow entry is left alone.
