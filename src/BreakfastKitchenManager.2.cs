@@ -189,7 +189,7 @@ public partial class BreakfastKitchenManager : MonoBehaviour
                         if (noOfPendingOrder == 0)
                         {            // update total no of customers served
                             Global.totalNoOfCustomersServed++;
-                            Global.NoOfCustomersServedInTexMex++;
+                            Global.NoOfCustomersServedInBreakfast++;
                             // Custom quest counters only advance when the player is eligible,
                             // online, has completed at least 6 levels and has finished the quest
                             // onboarding. The same gate guards each custom-quest block.
@@ -495,7 +495,7 @@ public partial class BreakfastKitchenManager : MonoBehaviour
                                 if (noOfPendingOrder == 0)
                                 {            // update total no of customers served
                                     Global.totalNoOfCustomersServed++;
-                                    Global.NoOfCustomersServedInTexMex++;
+                                    Global.NoOfCustomersServedInBreakfast++;
                                     if (CustomQuestManager.isEligibleForQuest && MenuSystem.CheckInternetConnection() && PlayerPrefs.GetInt("levelCompletedForQuest", 0) >= 6 && Global.IsQuestActivatedOnBoardingDone)
                                     {
                                         CustomQuestManager.totalCustServed++;
@@ -737,7 +737,7 @@ public partial class BreakfastKitchenManager : MonoBehaviour
                                 {            // update total no of customers served
                                     Global.totalNoOfCustomersServed++;
                                     // This path counts toward the breakfast customer counter,
-                                    // while the dish and juice paths increment the TexMex counter.
+                                    // as do the dish and juice paths.
                                     Global.NoOfCustomersServedInBreakfast++;
                                     if (CustomQuestManager.isEligibleForQuest && MenuSystem.CheckInternetConnection() && PlayerPrefs.GetInt("levelCompletedForQuest", 0) >= 6 && Global.IsQuestActivatedOnBoardingDone)
                                     {
