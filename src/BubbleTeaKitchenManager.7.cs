@@ -202,6 +202,7 @@ public partial class BubbleTeaKitchenManager : MonoBehaviour
 				if (Global.isAutoCookerEnabledForBubbleTea)
 				{
 					BubbleTeaKitchenManager.targetBobaSteamer = 1f;
+					base.CancelInvoke("StartBobaSteamerAutocooker");
 					this.StartAutomaticallyBobaSteamer();
 				}
 			}
