@@ -34,7 +34,7 @@ public partial class BubbleTeaKitchenManager : MonoBehaviour
 		yield return new WaitForSeconds (0.2f);
 		// Kill before resetting, otherwise tweens still running would overwrite the restored
 		// position and scale.
-		DOTween.Kill (ingriedient.gameObject);
+		DOTween.Kill (ingriedient);
 		ingriedient.gameObject.SetActive (false);
 		ingriedient.localScale = localscaledefault;
 		ingriedient.localPosition = defailtpos;
