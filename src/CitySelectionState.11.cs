@@ -676,6 +676,9 @@ public partial class CitySelectionState : MenuState {
 	
 	//Method to call when click fresh user reward claim button
 	public void OnClickClaimForFreshUserRewardPopup() {
+		if (Global.isFreshUserAwardedWithGems) {
+			return;
+		}
 		SoundManager.instance.PlaySFX(SoundState.SFX_BUTTON_TAP);
 		// As with the welcome-back reward, the global analytics fields must be filled after the
 		// grant and before the send.
