@@ -604,6 +604,7 @@ public partial class CitySelectionState : MenuState
 		if (DailyQuestUIHandler.Instance.isUIActive)
 		{
 			DailyQuestUIHandler.Instance.OnClickShowUIButton();
+			back = true;
 			return;
 		}
 		if (MenuSystem.instance.GetComponent<SettingScript>().enabled)
@@ -727,8 +728,8 @@ public partial class CitySelectionState : MenuState
 		   || freshUserGemRewardPopup.activeSelf || dataLossRewardPopUp.activeSelf
 		   || MainMenuState.instance.notificationPopUp.activeSelf
 		   || welcomeBackRewardPopUp.activeSelf
-		   || SeasonalEventManager.instance.EventEndPopUp.activeSelf
-		   || SeasonalEventManager.instance.seasonalEventAnnouncementPopUp1.activeSelf
+		   || (SeasonalEventManager.instance.EventEndPopUp != null && SeasonalEventManager.instance.EventEndPopUp.activeSelf)
+		   || (SeasonalEventManager.instance.seasonalEventAnnouncementPopUp1 != null && SeasonalEventManager.instance.seasonalEventAnnouncementPopUp1.activeSelf)
 		   || ChineseNewYearEvent.instance.chineseBG.activeSelf
 		   || ChineseNewYearEvent.instance.chineseOfferEventEndPopup.activeSelf
 		   || MenuSystem.instance.starterPack.activeSelf
