@@ -438,10 +438,9 @@ public partial class CitySelectionState : MenuState
                 challengeRewardCoinText.text = Global.challengeCoinRewarded[Global.cityIDForEnableChallenge] + "";
                 challengeRewardGemText.text = Global.challengeGemRewarded[Global.cityIDForEnableChallenge] + "";
 
-                // This flag is indexed by Global.cityID, while every other challenge flag here
-                // uses cityIDForEnableChallenge. The two only match when the challenge city is
-                // also the current city.
-                Global.isChallangeCompleted[Global.cityID] = true;
+                // This flag is indexed by cityIDForEnableChallenge, like every other challenge
+                // flag here.
+                Global.isChallangeCompleted[Global.cityIDForEnableChallenge] = true;
                 Global.IsChallengeTimerStarted = false;
                 Global.levelGamedata = null;
 
