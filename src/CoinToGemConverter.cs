@@ -558,6 +558,14 @@ public class CoinToGemConverter : MonoBehaviour
             return;
         }
 
+        // Trip times are based on server time, so nothing starts until it has arrived.
+        if (SessionHandler.instance.currentTimeFromServer.Equals(default(DateTime)))
+        {
+            SoundManager.instance.PlaySFX(SoundState.SFX_BUTTON_TAP_DISABLE);
+            StartCoroutine(SessionHandler.instance.GetServerTime());
+            return;
+        }
+
 
         SoundManager.instance.PlaySFX(SoundState.SFX_BUTTON_TAP);
         SoundManager.instance.PlaySFX(SoundState.SFX_BUS_START);
