@@ -1104,10 +1104,9 @@ public partial class CustomerHandler : MonoBehaviour
 
                     if (!cDetails.Contains(customerDetails[i]) && checkPos != -1)
                     {
-                        // The loop header decrements and then increments j, so j stays at 0 and
-                        // the loop repeats until the break below. Each pass draws a new random
+                        // The loop makes at most one pass per figure. Each pass draws a new random
                         // figure and stops at the first inactive one it finds.
-                        for (int j = 0; j < Customers.Length; j--, j++)
+                        for (int j = 0; j < Customers.Length; j++)
                         {
                             int selected = 0;
                             // The demo level draws only from the first three figures.
