@@ -100,8 +100,9 @@ public class CustomerSpawnHandler : MonoBehaviour
                     id = 0;
                 }
 
-                for (var i = id; i < placeDetails.Count; i++)
+                for (var n = 0; n < placeDetails.Count; n++)
                 {
+                    var i = (id + n) % placeDetails.Count;
                     if (!placeDetails[i].IsBusy)
                     {
                         emptyPlaceID = placeDetails[i].PlaceID;
