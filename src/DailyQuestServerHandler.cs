@@ -120,6 +120,11 @@ public class DailyQuestServerHandler : MonoBehaviour
 		// Parsing must come after the JSON text is loaded; both download paths end by setting this
 		// flag.
 		yield return new WaitUntil (() => isDownloadCompleted == true);
+		if(isDailyQuestParsingCompleted)
+		{
+			yield break;
+		}
+		isDailyQuestParsingCompleted = true;
 		if(isNewFile)
 		{
 			File.WriteAllText (_strDailyQuestLocalPathLink,_strDailyQuestJSONData);
@@ -185,17 +190,25 @@ public class DailyQuestServerHandler : MonoBehaviour
 				WWW _www = new WWW (_strDailyQuestServerPathLink);
 				isDownloadingFromServer = true;
 				yield return new WaitUntil (()=>_www.isDone);
-				_strDailyQuestJSONData = _www.text;
-				isNewFile = true;
+				isNewFile = string.IsNullOrEmpty (_www.error);
+				if(isNewFile)
+				{
+					_strDailyQuestJSONData = _www.text;
+				}
 				if(isNewFile)
 				{
 					File.WriteAllText (_strDailyQuestLocalPathLink,_strDailyQuestJSONData);
 					isNewFile = false;
 				}
-				// Rereads the file just written, so the parsed text is exactly what was cached.
+				// Rereads the cached file, so the parsed text is exactly what was cached. With
+				// neither a download nor a cached file, the bundled copy is parsed.
 				if(File.Exists (_strDailyQuestLocalPathLink))
 				{
 					_strDailyQuestJSONData = File.ReadAllText (_strDailyQuestLocalPathLink );
+				}
+				else if(string.IsNullOrEmpty (_strDailyQuestJSONData))
+				{
+					_strDailyQuestJSONData = Resources.Load <TextAsset> ("DailyQuestServerData").ToString ();
 				}
                 yield return new WaitUntil (()=>!isNewFile);
 				isDownloadCompleted = true;
@@ -284,9 +297,9 @@ public class DailyQuestServerHandler : MonoBehaviour
         _questList = _quest;
         yield return new WaitForSecondsRealtime(1);
         SaveDataOnPBManager();
-        // The thread serializes _saveData, which the next save replaces; a later save can start
-        // before this write ends.
-        Thread _thread = new Thread(SaveDataOnDataPath);
+        // _saveData is serialized here; the thread only writes the text, one write at a time.
+        string _json = JsonUtility.ToJson(_saveData);
+        Thread _thread = new Thread(() => SaveDataOnDataPath(_json));
         _thread.Start ();
     }
     public void DeleteDatasOnResetGame ()
@@ -361,10 +374,21 @@ public class DailyQuestServerHandler : MonoBehaviour
         return true;
     }
     private DailyQuestPBSaveData _saveData;
+    private static readonly object _saveFileLock = new object();
 
-    private void SaveDataOnDataPath()
+    private void SaveDataOnDataPath(string _json)
     {
-        System.IO.File.WriteAllText(_DailyQuestProgressSaveData, JsonUtility.ToJson(_saveData));
+        try
+        {
+            lock (_saveFileLock)
+            {
+                System.IO.File.WriteAllText(_DailyQuestProgressSaveData, _json);
+            }
+        }
+        catch (System.Exception _exe)
+        {
+            Debug.LogError("WRITING QUEST DATA FAILED :" + _exe.Message);
+        }
     }
     /// <summary>
     /// Builds a new snapshot each time so the background writer never sees lists being appended to.
@@ -472,7 +496,6 @@ public class DailyQuestServerHandler : MonoBehaviour
                                     _data.str_Description = "questType4Desc" + (_index +1);
                                 }
                             }
-                            _index++;
                             break;
                         case "targetcount":
                          _data.arr_iTargetCount = data.Value.ToString ().Split ('/').Select (int.Parse).ToArray ();
@@ -544,8 +567,7 @@ public class DailyQuestServerHandler : MonoBehaviour
                         _data.str_Description = "questType4Desc" + (_index + 1);
                     }
                 }
-                // A second increment per entry when a "description" key is present, so those
-                // entries advance the number by two.
+                // One increment per entry, whether or not a "description" key is present.
                 _index++;
 
                 if (_parseString == "Cook") 
