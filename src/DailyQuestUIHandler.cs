@@ -262,7 +262,7 @@ public class DailyQuestUIHandler : MenuState
 
         // In the main menu the tutorial check waits 5 unscaled seconds, so it also counts down
         // while the game is paused. It keeps checking until ShowOnBoardingForDailyQuest sets
-        // OnBoardingShown.
+        // OnBoardingShown. IsAnyPopUpActive is true while none of the map's popups is open.
         if (isMainMenuScene && !OnBoardingShown)
         {
             _timer -= Time.unscaledDeltaTime;
@@ -487,7 +487,7 @@ public class DailyQuestUIHandler : MenuState
 
 
         }
-        else  if (OnBoarding.instance.currentBoardingID == InGameBoardingIDs.dailyQuestRewardClaim)
+        else  if (OnBoarding.instance.currentBoardingID == InGameBoardingIDs.dailyQuestClaim)
         {
             OnBoarding.instance.HideInGameOnBoarding(InGameBoardingIDs.dailyQuestClaim);
             StartCoroutine(OnBoarding.instance.DisplayOnBoardingAfterDelay(InGameBoardingIDs.dailyQuestClaim_ins1, 0.05f));
@@ -497,7 +497,7 @@ public class DailyQuestUIHandler : MenuState
         else if (OnBoarding.instance.currentBoardingID == InGameBoardingIDs.dailyQuestClaim_ins1)
         {
             OnBoarding.instance.onBoardingPlaying = false;
-            OnBoarding.instance.HideInGameOnBoarding(InGameBoardingIDs.dailyQuestClaim_ins2);
+            OnBoarding.instance.HideInGameOnBoarding(InGameBoardingIDs.dailyQuestClaim_ins1);
             StartCoroutine(OnBoarding.instance.DisplayOnBoardingAfterDelay(InGameBoardingIDs.dailyQuestClaim_ins2, 0.05f));
 
         }
