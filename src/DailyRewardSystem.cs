@@ -604,6 +604,7 @@ public class DailyRewardSystem : MonoBehaviour {
 				dailyRewardUI [i].unlockImage.SetActive (false);
 				dailyRewardUI [i].claimedButton.SetActive (false);
 				dailyRewardUI [i].lockImage.SetActive (true);
+				dailyRewardUI [i].claimedImage.SetActive (false);
 
 				int day = i + 1;
 				if (day != 3 && day != 7 && day != 10 && day!=14 && day!=17 && day!=21 && day!=24 && day!=28) {
