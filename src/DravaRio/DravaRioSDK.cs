@@ -448,7 +448,9 @@ namespace DravaRio {
     }
 
     public void TrackCSEvent(CSEventNames eventType, Dictionary<string, string> customData = null) {
-      _attributionTracker.TrackCSEvent(eventType, customData);
+      if (null != _attributionTracker) {
+        _attributionTracker.TrackCSEvent(eventType, customData);
+      }
 
       if (null != _awsTracker) {
         _awsTracker.TrackCSEvent(eventType, customData);
@@ -638,8 +640,8 @@ namespace DravaRio {
       }
 
       // The link event is queued until tracking has fully started, so it reaches the trackers
-      // after the app-start event. The handler is never unsubscribed.
-      OnDravaRioSDKFullyStarted += () => {
+      // after the app-start event; once started, it is sent at once. The handler is never unsubscribed.
+      Action trackLink = () => {
         if (null != _attributionTracker) {
           _attributionTracker.TrackCustomEvent(eventName, eventData);
         }
@@ -652,6 +654,12 @@ namespace DravaRio {
           _awsTracker.TrackCustomEvent(eventName, eventData);
         }
       };
+      if (AnalyticsTrackingStarted) {
+        trackLink();
+      }
+      else {
+        OnDravaRioSDKFullyStarted += trackLink;
+      }
     }
     #endregion
 
@@ -760,17 +768,30 @@ namespace DravaRio {
           string responseData = webRequest.downloadHandler.text;
           // The response is expected in the same wrapped TransmitRegData shape as the request. An
           // empty decoded string counts as a failure and ends with a null callback.
-          string jsonString = JsonUtility.FromJson<TransmitRegData>(responseData).DecodedDataAsJsonString;
+          string jsonString = null;
+          try {
+            jsonString = JsonUtility.FromJson<TransmitRegData>(responseData).DecodedDataAsJsonString;
+          }
+          catch (Exception) {
+            jsonString = null;
+          }
           if (string.IsNullOrEmpty(jsonString)) {
             TPLogger.LogWarning("Error decoding device registration response: " + responseData, false);
             if (null != OnDeviceRegistrationComplete) {
               OnDeviceRegistrationComplete(null);
             }
+            _pendingRegistration = false;
             yield break;
           }
 
           TPLogger.Log("Registration JSON reponse:" + jsonString, false);
-          RegistrationResponse rr = JsonUtility.FromJson<RegistrationResponse>(jsonString);
+          RegistrationResponse rr = null;
+          try {
+            rr = JsonUtility.FromJson<RegistrationResponse>(jsonString);
+          }
+          catch (Exception) {
+            rr = null;
+          }
 
           // The tpdid and test-device flag are stored in memory and in TPLocalData only when a
           // non-empty tpdid is returned. This lets later launches skip waiting for registration.
