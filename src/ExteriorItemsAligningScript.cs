@@ -36,7 +36,7 @@ public class ExteriorItemsAligningScript : MonoBehaviour
             }
             else if (this.transform.Find(childsName + " "))
             {
-                Tempchild = this.transform.Find(childsName).transform;
+                Tempchild = this.transform.Find(childsName + " ").transform;
                 Tempchild.transform.localPosition = myChild[i].childPos;
                 Tempchild.transform.localScale = myChild[i].chilScale;
                 Tempchild.transform.localRotation = Quaternion.Euler(myChild[i].chilRot);
