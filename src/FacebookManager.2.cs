@@ -482,8 +482,8 @@ public class FacebookManager : MonoBehaviour
     IEnumerator CallAnalyticEvents()
     {
         // Waits until the friends fetch has stored a user id and a gender other than "null".
-        // GetFriendsCallback sets the gender to "null", so this may keep waiting until something
-        // else sets it.
+        // GetFriendsCallback sets the gender from the response, or to an empty string when the
+        // response has none.
         yield return new WaitUntil(()=>(userId != "null"&&Global.userFBGender!="null"));
         switch (MenuSystem.instance.CurrentStateID)
         {
@@ -515,6 +515,7 @@ public class FacebookManager : MonoBehaviour
                     MainMenuState.instance.notificationText.text = string.Empty;
                     MainMenuState.instance.notificationTitleText.text = string.Empty;
                 }
+                fbBusy = false;
                 SendAppInvite(false);
                 break;
             case 2:
@@ -754,7 +755,7 @@ public class FacebookManager : MonoBehaviour
         Dictionary<string, object> friendsList = dict["friends"] as Dictionary<string, object>;
         List<object> friendData = friendsList["data"] as List<object>;
         Global.FBFriendsCount = friendData.Count;
-        Global.userFBGender = "null";
+        Global.userFBGender = (dict.Contains("gender") && dict["gender"] != null) ? dict["gender"].ToString() : string.Empty;
         Debug.LogError("initialFriendsCount = " + initialFriendsCount);
         // The first fetch, or one after a reset, only records the baseline friend count and grants
         // nothing.
