@@ -3289,6 +3289,7 @@ public class FishAndChipsKitchenManager : MonoBehaviour {
                                  * Set is served for this customer
                                  */
                                 if(CustomerHandler.instance.customerDetailsForTotal[customerindex].WaitingTime / 2f < CustomerHandler.instance.customerDetails[customerindex].WaitingTime){
+                                    tip = 4;//Specific tip value
                                     Global.noOfCustomersGaveTipInALevel ++;
                                 }
                                 CustomerHandler.instance.customerDetails[customerindex].IsServed = true;
