@@ -635,7 +635,7 @@ public class Game : MonoBehaviour {
 					downloadCounter--;
 					// The stored version is raised to the expected one only after a request
 					// without error, so a failed fetch is retried on the next check.
-					if(bundleVersion[index] != Global.bundleVersion[index]) {
+					if(index < bundleVersion.Length && bundleVersion[index] != Global.bundleVersion[index]) {
 
 						bundleVersion[index] = Global.bundleVersion[index];
 						SaveBundleVersions(index);
