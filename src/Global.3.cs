@@ -466,9 +466,9 @@ public partial class Global {
 		PlayerPrefs.SetString("currentDay", string.Empty + savedDate);
 	}
 	public static void ResetData(){
-		// Only the Hours, Minutes and Seconds parts of the gap are used. For a gap of 1 day 2 h 3
-		// min 4 s: 2*3600 + 3*60 + 4 = 7384 seconds.
-		float hrs = (DateTime.Now - savedDate).Hours;
+		// Whole hours (full days included) plus the Minutes and Seconds parts of the gap are used.
+		// For a gap of 1 day 2 h 3 min 4 s: 26*3600 + 3*60 + 4 = 93784 seconds.
+		float hrs = (int)(DateTime.Now - savedDate).TotalHours;
 		float min = (DateTime.Now - savedDate).Minutes;
 		float sec = (DateTime.Now - savedDate).Seconds;
 		totalSecondsForPlayerLevelUp = hrs * 3600 + min * 60 + sec;
@@ -868,7 +868,7 @@ public partial class Global {
 		}
 		set
 		{
-			NetworkType = value;
+			// The value is always read live from reachability, so a set has no effect.
 		}
 	}
 	
@@ -940,8 +940,8 @@ public partial class Global {
 	{
 		get {
 			// This reads two keys, "UFBAR0" and "UFBAR1", each defaulting to the string "null". It
-			// adds them to the list held in userFBAgeRange, so that field must be non-null before
-			// the getter is used.
+			// puts them in a fresh list held in userFBAgeRange.
+			userFBAgeRange = new List<string>();
 			for(int i=0;i<2;i++)
 			{
 				userFBAgeRange.Add(PlayerPrefs.GetString("UFBAR"+i, "null"));	
