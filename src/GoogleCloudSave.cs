@@ -590,7 +590,7 @@ public class GoogleCloudSave : MonoBehaviour
                             {
                                 isCloudCoinsSame = false;
                             }
-                            isCloudGemsGreater = true;
+                            isCloudCoinsGreater = true;
                         }
                     }
                     else
