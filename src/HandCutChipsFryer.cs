@@ -78,7 +78,7 @@ public class HandCutChipsFryer : MonoBehaviour
 	public void ChangeSpriteAcordingToUpgrade()
 	{
 		// Appliance entry 5 decides the idle fryer sprite and the batch size; StartNow reads entry
-		// 7 for the lit sprite.
+		// 5 for the lit sprite.
 		ApplianceUpgrade applianceUpgrade = UpgradeManager.applianceUpgradePerCity[Global.cityID].applianceUpgrade[5];
 		int num = applianceUpgrade.capacity[applianceUpgrade.upgradeLevel];
 		this.deepFryerParent.GetComponent<SpriteRenderer>().sprite = this.deepFryerOffSprite[applianceUpgrade.upgradeLevel];
@@ -100,7 +100,7 @@ public class HandCutChipsFryer : MonoBehaviour
 		// The flag is cleared for the whole frying coroutine, so taps during a batch are ignored.
 		if (this.canstartDeepfryer)
 		{
-			ApplianceUpgrade applianceUpgrade = UpgradeManager.applianceUpgradePerCity[Global.cityID].applianceUpgrade[7];
+			ApplianceUpgrade applianceUpgrade = UpgradeManager.applianceUpgradePerCity[Global.cityID].applianceUpgrade[5];
 			this.deepFryerParent.GetComponent<SpriteRenderer>().sprite = this.deepFryerOnSprite[applianceUpgrade.upgradeLevel];
 			SoundManager.instance.PlaySFX(SoundState.SFX_CANDYFLOSS_MAKER_TAP);
 			base.StartCoroutine(this.PreparePotatoChips());
