@@ -998,7 +998,7 @@ public class InGameState : MenuState
 
 	public void OnClickMissionButton()
 	{
-		if (OnBoarding.instance.onBoardingPlaying && ((OnBoarding.instance.currentBoardingID.ToString().Contains("achievement") == false) || (OnBoarding.instance.currentBoardingID.ToString().Contains("mission") == false) )) 
+		if (OnBoarding.instance.onBoardingPlaying && ((OnBoarding.instance.currentBoardingID.ToString().Contains("achievement") == false) && (OnBoarding.instance.currentBoardingID.ToString().Contains("mission") == false) )) 
 		{
 
 			SoundManager.instance.PlaySFX(SoundState.SFX_BUTTON_TAP_DISABLE);
