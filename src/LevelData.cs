@@ -85,17 +85,17 @@ public class LevelData
 
         if (SeasonalEventManager.isSeasonalEventRunning && SeasonalEventManager.IsSeasonalEventClicked == 1)
         {
-            if (dict["SeasonalEventLevel" + levelNo] != null)
+            if (dict.ContainsKey("SeasonalEventLevel" + levelNo) && dict["SeasonalEventLevel" + levelNo] != null)
                 list = dict["SeasonalEventLevel" + levelNo] as List<object>;
         }
-        else if (Global.isChallengeEnabled[Global.cityID] && !Global.isChallangeCompleted[Global.cityID] && Global.isChallangeUnlocked[Global.cityID] && !CitySelectionState.isPlayButtonClicked)
+        else if (Global.isChallengeEnabled[Global.cityID] && Global.isChallangeUnlocked[Global.cityID] && !CitySelectionState.isPlayButtonClicked)
         {
-            if (dict["ChallengeLevel" + levelNo] != null)
+            if (dict.ContainsKey("ChallengeLevel" + levelNo) && dict["ChallengeLevel" + levelNo] != null)
                 list = dict["ChallengeLevel" + levelNo] as List<object>;
         }
         else
         {
-            if (dict["Level" + levelNo] != null)
+            if (dict.ContainsKey("Level" + levelNo) && dict["Level" + levelNo] != null)
                 list = dict["Level" + levelNo] as List<object>;
         }
   
@@ -124,7 +124,7 @@ public class LevelData
         {
             // The level's key must exist and be non-null in the branch that applies, otherwise
             // nothing below runs and the previous static values stay.
-            if ((dict.ContainsKey("SeasonalEventLevel" + levelNo) && dict["SeasonalEventLevel" + levelNo] != null && SeasonalEventManager.isSeasonalEventRunning && SeasonalEventManager.IsSeasonalEventClicked == 1) || (Global.isChallengeEnabled[Global.cityID] && !Global.isChallangeCompleted[Global.cityID] && dict.ContainsKey("ChallengeLevel" + levelNo) && dict["ChallengeLevel" + levelNo] != null && !CitySelectionState.isPlayButtonClicked) || (dict.ContainsKey("Level" + levelNo) && dict["Level" + levelNo] != null))
+            if ((dict.ContainsKey("SeasonalEventLevel" + levelNo) && dict["SeasonalEventLevel" + levelNo] != null && SeasonalEventManager.isSeasonalEventRunning && SeasonalEventManager.IsSeasonalEventClicked == 1) || (Global.isChallengeEnabled[Global.cityID] && dict.ContainsKey("ChallengeLevel" + levelNo) && dict["ChallengeLevel" + levelNo] != null && !CitySelectionState.isPlayButtonClicked) || (dict.ContainsKey("Level" + levelNo) && dict["Level" + levelNo] != null))
             {
                 foreach (var item in list)
                 {
