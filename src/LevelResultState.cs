@@ -530,9 +530,9 @@ public class LevelResultState : MenuState
        
         if (starAchieved == 3)
         {
-            // Requires the challenge to be neither enabled nor unlocked here, which is stricter
-            // than the ticket-mode test used elsewhere.
-            if (!Global.isChallengeEnabled[Global.cityID] && !Global.isChallangeUnlocked[Global.cityID] && !CitySelectionState.isPlayButtonClicked)
+            // Runs only outside ticket mode, the exact negation of the ticket-mode test used
+            // elsewhere.
+            if (!(Global.isChallengeEnabled[Global.cityID] && Global.isChallangeUnlocked[Global.cityID] && !CitySelectionState.isPlayButtonClicked || (SeasonalEventManager.isSeasonalEventRunning && SeasonalEventManager.IsSeasonalEventClicked == 1)))
             {
                 if (!Global.levelAllStars.ContainsKey(Global.cityID))
                 {                    
