@@ -172,9 +172,9 @@ public class LevelSelection : MenuState
                 // Sorting order 53 draws the popup above canvases with a lower order.
                 challengeRewardPopup.GetComponent<Canvas>().sortingOrder = 53;
                 productObjects.SetActive(true);
-                challengeRewardCoinText.text = Global.challengeCoinRewarded[Global.cityID].ToString();
-                challengeRewardGemText.text = Global.challengeGemRewarded[Global.cityID].ToString();
-                Global.isChallangeCompleted[Global.cityID] = true;
+                challengeRewardCoinText.text = Global.challengeCoinRewarded[Global.cityIDForEnableChallenge].ToString();
+                challengeRewardGemText.text = Global.challengeGemRewarded[Global.cityIDForEnableChallenge].ToString();
+                Global.isChallangeCompleted[Global.cityIDForEnableChallenge] = true;
                 Global.IsChallengeTimerStarted = false;
                 Global.levelGamedata = null;
                 // Clearing the enabled and unlocked flags makes OnEnter's map choice fall back to
@@ -913,7 +913,7 @@ public class LevelSelection : MenuState
 			tempPos = new Vector2 (challengeLevelDetails [Global.seasonalEventCurrentLevelNo].truckObj.transform.localPosition.x, challengeLevelDetails [Global.seasonalEventCurrentLevelNo].truckObj.transform.localPosition.y + 26f);
 			teleportEffect.transform.SetParent (challengeLevelDetails [Global.seasonalEventCurrentLevelNo].truckObj.transform.parent);
 			if (Global.cityID == 9) {
-				Transform transform = challengeLevelDetails [Global.currentLevelNo [Global.cityID]].truckObj.transform;
+				Transform transform = challengeLevelDetails [Global.seasonalEventCurrentLevelNo].truckObj.transform;
 				tempPos = new Vector2 (transform.localPosition.x, transform.localPosition.y + 130f);
 				smokeEffect.gameObject.SetActive (false);
 			} 
