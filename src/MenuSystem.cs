@@ -1526,6 +1526,8 @@ public class MenuSystem : MonoBehaviour
             cloudData.xpProgressBar.fillAmount = 1f;
         }
 
+        isCloudCoinsGreater = GameManager.TC <= cloudGameData.coins;
+        isCloudCoinsSame = GameManager.TC == cloudGameData.coins;
         if (GameManager.TC > cloudGameData.coins)
         {
             mobileData.coinsProgressBar.fillAmount = 1f;
@@ -1537,6 +1539,8 @@ public class MenuSystem : MonoBehaviour
             cloudData.coinsProgressBar.fillAmount = 1f;
         }
 
+        isCloudGemsGreater = GameManager.TG <= cloudGameData.gems;
+        isCloudGemsSame = GameManager.TG == cloudGameData.gems;
         if (GameManager.TG > cloudGameData.gems)
         {
             mobileData.gemsProgressBar.fillAmount = 1f;
