@@ -109,12 +109,13 @@ namespace Miveria.Internal.Modules.Chat
 		PBSession session;
 
 		/// <summary>
-		/// Unlike the P2P post, this constructor does not call populate_fields, so no sender or msg
-		/// fields are added here.
+		/// Like the P2P post, this constructor calls populate_fields, so sender and msg fields are
+		/// added here.
 		/// </summary>
 		public SessionChatPostRequest(PBUser sender, PBSession session, string msg, string TAG=null) : base("chat/session/{0}/post", sender, msg, TAG)
 		{
 			this.session = session;
+			populate_fields();
 		}
 
 		public override string GetURL()
@@ -126,10 +127,11 @@ namespace Miveria.Internal.Modules.Chat
 	internal class BroadcastChatPostRequest : BaseChatPostRequest
 	{
 		/// <summary>
-		/// Like the session post, this constructor does not call populate_fields.
+		/// Like the session post, this constructor calls populate_fields.
 		/// </summary>
 		public BroadcastChatPostRequest(PBUser sender, string msg, string TAG=null) : base("chat/broadcast/post", sender, msg, TAG)
 		{
+			populate_fields();
 
 		}
 
