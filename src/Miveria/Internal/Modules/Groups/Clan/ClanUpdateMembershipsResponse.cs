@@ -41,10 +41,12 @@ namespace Miveria.Internal.Modules.Groups.Clan {
 						foreach (object od in failed) {
 							Dictionary<string,object> f_rec = (Dictionary<string,object>)od;
 							Guid req_id = new Guid ((string)f_rec ["request_id"]);
-							// Failed ids are looked up in the accepted list the caller passed in.
+							// Failed ids are looked up in the accepted list the caller passed in,
+							// then in the rejected list.
 							// The matching instance is flagged in place, so the caller's own
 							// objects change.
-							PBClanMembershipRequest accreq = accepted.Find (x => x.request_id == req_id);
+							PBClanMembershipRequest accreq = accepted.Find (x => x.request_id == req_id)
+								?? rejected.Find (x => x.request_id == req_id);
 							accreq.failed = true;
 
 							bool b;
