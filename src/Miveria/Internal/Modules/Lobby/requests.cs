@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 
 using Miveria;
 using Miveria.Events;
@@ -46,8 +47,8 @@ namespace Miveria.Internal.Modules.Lobby
             // The enum name is lowercased for the server, so LEVEL becomes "level".
             string filter = this.filter.ToString().ToLower();
             AddField("compare", filter);
-            // float.ToString uses the current culture, so in some locales 3.5 is sent as "3,5".
-            AddField("delta", this.delta.ToString());
+            // float.ToString uses the invariant culture here, so 3.5 is always sent as "3.5".
+            AddField("delta", this.delta.ToString(CultureInfo.InvariantCulture));
             AddField("start", this.start.ToString());
             AddField("limit", this.limit.ToString());
         }
@@ -104,8 +105,8 @@ namespace Miveria.Internal.Modules.Lobby
             int excludef_int = exclude_friends ? 1 : 0;
 
             AddField("compare", filter);
-            AddField("delta", this.delta.ToString());
-            AddField("epsilon", this.epsilon.ToString());
+            AddField("delta", this.delta.ToString(CultureInfo.InvariantCulture));
+            AddField("epsilon", this.epsilon.ToString(CultureInfo.InvariantCulture));
             AddField("limit", this.limit.ToString());
             AddField("exclude_friends", excludef_int.ToString());
 
