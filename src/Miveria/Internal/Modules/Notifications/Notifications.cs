@@ -87,6 +87,7 @@ namespace Miveria.Internal.Modules.Notifications
 	{
 		static PBUser _user = null;
 		static bool _isDone = false;
+		static UnityEngine.Coroutine _loop = null;
 		
 		/**
 		 *  Registers a user's device to receive push notifications. 
@@ -112,14 +113,16 @@ namespace Miveria.Internal.Modules.Notifications
 		static public void StartNotificationLoop(PBUser user, bool onetime = false, string TAG = null)
 		{
 			// Stored statically, so only one loop's settings are tracked; starting a second loop
-			// resets the shared stop flag for both.
+			// stops the first, while a one-time poll leaves a running loop alone.
 			_user = user;
+			if (_loop != null && (!onetime || _isDone)) PBManager.instance.StopCoroutine(_loop);
 			_isDone = false;
 			
 			var mgr = PBManager.instance;
 			// Polling runs as a coroutine on the PBManager instance, so it stops if that object is
 			// destroyed.
-			mgr.StartCoroutine(MainLoop(onetime, TAG));
+			var loop = mgr.StartCoroutine(MainLoop(onetime, TAG));
+			if (!onetime) _loop = loop;
 		}
 		
 		/**
