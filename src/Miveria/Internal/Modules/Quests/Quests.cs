@@ -218,9 +218,9 @@ namespace Miveria.Internal.Modules.Quests
 				throw new Exception("new progress map is empty");
 			foreach(KeyValuePair<string, double> entry in this.new_progress)
 			{
-				// Each progress key becomes a form field by name; values use the current culture's
+				// Each progress key becomes a form field by name; values use the invariant culture's
 				// number format.
-				AddField(entry.Key, entry.Value.ToString());
+				AddField(entry.Key, entry.Value.ToString(System.Globalization.CultureInfo.InvariantCulture));
 			}
 		}
 	};
