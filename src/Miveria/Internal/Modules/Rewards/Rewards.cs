@@ -251,9 +251,8 @@ namespace Miveria.Internal.Modules.Rewards
 			foreach(var item in reward_items)
 			{
 				var state = new PBRewardState();
-				// Quantities must arrive as doubles; a JSON integer value would make this cast
-				// throw.
-				state.quantity = (double)item.Value;
+				// Quantities may arrive as JSON integers (long) or doubles; both convert to double.
+				state.quantity = Convert.ToDouble(item.Value);
 				// Items missing from "processed" keep the default processed_on_server value.
 				if (processed != null && processed.ContainsKey(item.Key))
 					state.processed_on_server = (bool)processed[item.Key];
