@@ -337,6 +337,7 @@ public class MoveCollectable : MonoBehaviour
                 }
                 // Destroyed only on arrival. A piece that never comes within 0.75 units stays
                 // alive and credits nothing.
+                enableFixedUpdate = false;
                 Destroy(gameObject);
             }
             #endregion
