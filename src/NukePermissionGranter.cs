@@ -179,7 +179,7 @@ public class NukePermissionGranter : MonoBehaviour {
 	/// answer arrives later through permissionRequestCallbackInternal.
 	/// </summary>
 	public static void GrantPermission (NukeAndroidPermission permission){
-		if (!initialized) {
+		if (!initialized || instance == null) {
 			initialize ();
 		}
 		Debug.LogError("ASK FOR PERMISSION--");
@@ -192,7 +192,7 @@ public class NukePermissionGranter : MonoBehaviour {
 	/// side for its current state without prompting the user.
 	/// </summary>
 	public static void GrantPermissionStatus (NukeAndroidPermission permission){
-		if (!initialized) {
+		if (!initialized || instance == null) {
 			initialize ();
 		}
 		try{
