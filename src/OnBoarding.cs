@@ -144,24 +144,24 @@ public partial class OnBoarding : MonoBehaviour {
             }
 
             handTapObject.SetActive(true);
-            if (tempHandTap.GetComponent<Canvas>())
+            if (handTapObject.GetComponent<Canvas>())
             {
                 // Any Canvas left from an earlier pass is removed first, so a step shown again
                 // never ends up with two Canvas components.
-                DestroyImmediate(tempHandTap.GetComponent<Canvas>());
+                DestroyImmediate(handTapObject.GetComponent<Canvas>());
             }
 
             // Mission, achievement and daily quest steps appear over other screens, so their
-            // placeholder gets its own sorting to draw above them; daily quest steps are matched
+            // hand gets its own sorting to draw above them; daily quest steps are matched
             // by enum name, so new IDs must keep "dailyQuest" in the name.
             if (id == InGameBoardingIDs.achievementClaimBtn || id == InGameBoardingIDs.achievementTapOnMissionBtn
                 || id == InGameBoardingIDs.missionTapHereMsg1 || id == InGameBoardingIDs.missionTapHereMsg2
                 || id.ToString().Contains("dailyQuest"))
             {
-                Canvas tempCanvas = tempHandTap.gameObject.AddComponent<Canvas>();
+                Canvas tempCanvas = handTapObject.AddComponent<Canvas>();
                 tempCanvas.overrideSorting = true;
                 tempCanvas.sortingLayerName = "CanvasLayer";
-                // The hand's placeholder is sorted at 54 in CanvasLayer, below the girl at 103.
+                // The hand is sorted at 54 in CanvasLayer, below the girl at 103.
                 tempCanvas.sortingOrder = 54;
             }
         }
