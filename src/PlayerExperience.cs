@@ -538,7 +538,7 @@ public static class PlayerExperience
 	/// </summary>
 	public static IEnumerator PlayerXPProgressBar()
 	{
-		float progress = (float)PX / (float)Target;
+		float progress = Mathf.Clamp01((float)PX / (float)Target);
 		//wait for 0.5s
 		yield return new WaitForSeconds(0.5f);
 		// Only the main-menu bar is tested, and the in-game bar follows with the same steps. If
