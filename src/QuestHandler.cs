@@ -75,21 +75,24 @@ public class QuestHandler : MonoBehaviour
         {
             if (MenuSystem.CheckInternetConnection())
             {
-                if (ServerDataHandler.instance.IsFileExists("QuestData"))
-                {
-                    // The cached file is removed before the request is sent. If the download then
-                    // yields nothing useful, the old data is not kept.
-                    File.Delete(Application.persistentDataPath + "/QuestData.txt");
-                }
                 var www =
                     new WWW("https://cdn.example/Food_Truck/QuestData1.txt");
                 yield return new WaitUntil(() => www.isDone);
-                // This writes to the same path that ReadGameData reads. StreamWriter creates the
-                // file or overwrites it.
-                var objWritter = new StreamWriter(Application.persistentDataPath + "/QuestData.txt");
-                // WriteLine adds a trailing newline. The Trim in ReadGameData removes it again.
-                objWritter.WriteLine(www.text);
-                objWritter.Close();
+                if (string.IsNullOrEmpty(www.error) && !string.IsNullOrEmpty(www.text))
+                {
+                    if (ServerDataHandler.instance.IsFileExists("QuestData"))
+                    {
+                        // The cached file is removed only after the download has returned data,
+                        // so a failed request keeps the old data.
+                        File.Delete(Application.persistentDataPath + "/QuestData.txt");
+                    }
+                    // This writes to the same path that ReadGameData reads. StreamWriter creates the
+                    // file or overwrites it.
+                    var objWritter = new StreamWriter(Application.persistentDataPath + "/QuestData.txt");
+                    // WriteLine adds a trailing newline. The Trim in ReadGameData removes it again.
+                    objWritter.WriteLine(www.text);
+                    objWritter.Close();
+                }
             }
         }
         // The fileName argument is passed, but ReadGameData always opens QuestData.txt.
@@ -103,20 +106,23 @@ public class QuestHandler : MonoBehaviour
     /// </summary>
     public void ReadGameData(string fileName)
     {
-        // Only a null or empty cached string causes a disk read. The StreamReader throws if the
-        // file does not exist.
+        // Only a null or empty cached string causes a disk read. A missing file leaves the
+        // string empty.
         if (string.IsNullOrEmpty(Global.questData))
         {
             MenuSystem.instance.GetComponent<AchievementsState>().errorPopup.SetActive(false);
-            var objReader =
-                new StreamReader(
-                    Application.persistentDataPath + "/QuestData.txt");
+            if (File.Exists(Application.persistentDataPath + "/QuestData.txt"))
+            {
+                var objReader =
+                    new StreamReader(
+                        Application.persistentDataPath + "/QuestData.txt");
 
-            string data = objReader.ReadToEnd();
-            objReader.Close();
-            // Trimming leaves an empty string for a whitespace-only file, and that sends the code
-            // to the error branch below.
-            Global.questData = data.Trim();
+                string data = objReader.ReadToEnd();
+                objReader.Close();
+                // Trimming leaves an empty string for a whitespace-only file, and that sends the code
+                // to the error branch below.
+                Global.questData = data.Trim();
+            }
         }
 
         if (!string.IsNullOrEmpty(Global.questData))
