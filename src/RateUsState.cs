@@ -82,6 +82,6 @@ public class RateUsState : MonoBehaviour {
 		double totalSecondsNew = NewOffset.TotalSeconds;
 		body = body.Replace ("ReplaceOptimalTime", "" + System.Convert.ToString (System.DateTime.Now.AddSeconds (totalSecondsNew)));
 		mailSubject = "Feedback mail";
-		Application.OpenURL ("mailto:" + email + "?subject=" + mailSubject + "&body=" + body);
+		Application.OpenURL ("mailto:" + email + "?subject=" + WWW.EscapeURL (mailSubject).Replace ("+", "%20") + "&body=" + WWW.EscapeURL (body).Replace ("+", "%20"));
 	}
 }
