@@ -347,8 +347,15 @@ public class ServerIAPHandler : MonoBehaviour
                 }
                 catch
                 {
+                    _bundle = null;
+                }
+
+                if (_bundle == null)
+                {
+                    File.Delete(serverControlAssetBundleLocalPath);
                     setDownloadPath();
-                    DownloadData(serverControlDataLivePath);
+                    StartCoroutine(DownloadData(serverControlDataLivePath));
+                    yield break;
                 }
 
 
@@ -399,6 +406,8 @@ public class ServerIAPHandler : MonoBehaviour
             }
             downloadProgress1 = 100;
             yield return www;
+            if (FallBackToLocalIfFailed(www))
+                yield break;
 
             serverControlJSONData = www.downloadHandler.text;
 
@@ -414,6 +423,8 @@ public class ServerIAPHandler : MonoBehaviour
 
             downloadProgress2 = 100;
             yield return wwwFont;
+            if (FallBackToLocalIfFailed(wwwFont))
+                yield break;
             serverControlLocalizationData = System.Text.Encoding.Unicode.GetString(wwwFont.downloadHandler.data);
             LoadLocalizaton(serverControlLocalizationData);
 
@@ -429,6 +440,8 @@ public class ServerIAPHandler : MonoBehaviour
 
             downloadProgress3 = 100;
             yield return wwwBundle;
+            if (FallBackToLocalIfFailed(wwwBundle))
+                yield break;
 
             //To get Raw Data From WWW
             byte[] byteData = wwwBundle.downloadHandler.data;
@@ -459,6 +472,18 @@ public class ServerIAPHandler : MonoBehaviour
                 ServerDataHandler.instance.SetFBUI();
             }
         }
+    }
+
+    private bool FallBackToLocalIfFailed(UnityWebRequest request)
+    {
+        if (string.IsNullOrEmpty(request.error))
+            return false;
+        Debug.LogError("Download failed: " + request.error);
+        request.Dispose();
+        coroutine = DownloadData(serverControlDataLocalPath);
+        localPath = serverControlDataLocalPath;
+        StartCoroutine(coroutine);
+        return true;
     }
 
     private void ChangeProgressText(int progress1, int progress2, int progress3)
