@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using static PlayerExperience;
 using Miveria;
@@ -189,38 +190,21 @@ public class SessionHandler : MonoBehaviour
 
         DateTime weekendSessionTime;
         DateTime weekdaySessionTime;
-        int pivot = -1;
 
         weekdaySessionTime = Convert.ToDateTime(previousWeekDaySessionData.sessionStartTime);
         weekendSessionTime = Convert.ToDateTime(previousWeekEndSessionData.sessionStartTime);
 
-        // Finds the first format of this culture's GetDateTimeFormats output that carries an AM/PM
-        // designator. The same index is then used for both dates so their pieces line up. If no
-        // format contains AM or PM, pivot stays -1 and the indexing below throws.
-        for (int i = 0; i < weekendSessionTime.GetDateTimeFormats().Length; i++)
-        {
-            if (weekendSessionTime.GetDateTimeFormats()[i].Contains("AM") || weekendSessionTime.GetDateTimeFormats()[i].Contains("PM"))
-            {
-                pivot = i;
-                break;
-            }
-            else
-            {
-                continue;
-            }
-        }
-
-        // Splitting on spaces puts the designator at index 2, as in "3/14/2024 2:05 PM" giving
+        // Splitting on spaces puts the designator at index 2, as in "03/14/2024 02:05:00 PM" giving
         // [date, time, "PM"].
-        string[] weekEndSessionDate = weekendSessionTime.GetDateTimeFormats()[pivot].Split(' ');
-        string[] weekDaySessionDate = weekdaySessionTime.GetDateTimeFormats()[pivot].Split(' ');
+        string[] weekEndSessionDate = weekendSessionTime.ToString("MM/dd/yyyy hh:mm:ss tt", CultureInfo.InvariantCulture).Split(' ');
+        string[] weekDaySessionDate = weekdaySessionTime.ToString("MM/dd/yyyy hh:mm:ss tt", CultureInfo.InvariantCulture).Split(' ');
         // Joins the notify date, the stored time of day and the designator. For example,
-        // 03/16/2024 with 14:05:00 and "PM" gives "03/16/2024 14:05:00 PM", and this is parsed
-        // back with Convert.ToDateTime.
-        string weekendOptimalTime = dateToNotify.ToString("MM/dd/yyyy") + " " + weekendSessionTime.TimeOfDay + " " + weekEndSessionDate[2];
-        string weekdayOptimalTime = dateToNotify.ToString("MM/dd/yyyy") + " " + weekdaySessionTime.TimeOfDay + " " + weekDaySessionDate[2];
-        DateTime weekendOptimalTimeToBeSent = Convert.ToDateTime(weekendOptimalTime);
-        DateTime weekDayOptimalTimeToBeSent = Convert.ToDateTime(weekdayOptimalTime);
+        // 03/16/2024 with 02:05:00 and "PM" gives "03/16/2024 02:05:00 PM", and this is parsed
+        // back with the invariant culture.
+        string weekendOptimalTime = dateToNotify.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture) + " " + weekEndSessionDate[1] + " " + weekEndSessionDate[2];
+        string weekdayOptimalTime = dateToNotify.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture) + " " + weekDaySessionDate[1] + " " + weekDaySessionDate[2];
+        DateTime weekendOptimalTimeToBeSent = DateTime.ParseExact(weekendOptimalTime, "MM/dd/yyyy hh:mm:ss tt", CultureInfo.InvariantCulture);
+        DateTime weekDayOptimalTimeToBeSent = DateTime.ParseExact(weekdayOptimalTime, "MM/dd/yyyy hh:mm:ss tt", CultureInfo.InvariantCulture);
         // The weekend string is built only to read its day of week. Because it shares dateToNotify
         // with the weekday string, this picks the weekend reference for Saturday and Sunday and
         // the weekday reference on every other day.
@@ -292,7 +276,7 @@ public class SessionHandler : MonoBehaviour
                             // Formatting to "MM/dd/yyyy HH:mm:ss" and parsing again drops
                             // sub-second precision and the parsed Kind, leaving a plain wall-clock
                             // value for the UTC copy.
-                            serverDateUTC = Convert.ToDateTime(tempDate.ToString("MM/dd/yyyy HH:mm:ss"));
+                            serverDateUTC = DateTime.ParseExact(tempDate.ToString("MM/dd/yyyy HH:mm:ss"), "MM/dd/yyyy HH:mm:ss", CultureInfo.CurrentCulture);
                             currentTimeFromServerUTC = serverDateUTC;
                             var timezone = TimeZone.CurrentTimeZone;
                             // Shifts the server value by the device's UTC offset to get local wall
@@ -316,7 +300,7 @@ public class SessionHandler : MonoBehaviour
 
                             AchievementsState.currentServerDateTimeForQuest = tempDate;
 
-                            serverDate = Convert.ToDateTime(Global.ServerTime);
+                            serverDate = DateTime.ParseExact(Global.ServerTime, "MM/dd/yyyy HH:mm:ss", CultureInfo.CurrentCulture);
                             currentTimeFromServer = serverDate;
                             
                             // The ticking coroutine is started only on the first successful fetch.
@@ -896,9 +880,9 @@ public class SessionHandler : MonoBehaviour
             using (UnityWebRequest www = UnityWebRequest.Get(newUrl))
             {
                 yield return www.Send();
-                // On a network failure the encrypted cache is used first, then the bundled
-                // resources.
-                if (www.isNetworkError)
+                // On a network or HTTP failure the encrypted cache is used first, then the
+                // bundled resources.
+                if (www.isNetworkError || www.isHttpError)
                 {
                     if (File.Exists(path))
                     {
@@ -1003,7 +987,7 @@ public class SessionHandler : MonoBehaviour
             using (UnityWebRequest www = UnityWebRequest.Get(serverDataConfigHandler.offerConfigSheetUrl))
             {
                 yield return www.Send();
-                if (www.isNetworkError)
+                if (www.isNetworkError || www.isHttpError)
                 {
                     if (File.Exists(path))
                     {
