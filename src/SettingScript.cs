@@ -620,7 +620,7 @@ public class SettingScript : MonoBehaviour
         }
 
         mailSubject = "Request to delete game data.";
-        Application.OpenURL("mailto:" + email + "?subject=" + mailSubject + "&body=" + mailTexttext);
+        Application.OpenURL("mailto:" + email + "?subject=" + WWW.EscapeURL(mailSubject).Replace("+", "%20") + "&body=" + WWW.EscapeURL(mailTexttext).Replace("+", "%20"));
     }
 
     /// <summary>
@@ -1154,7 +1154,7 @@ public class SettingScript : MonoBehaviour
 
                 mailTexttext = mailTexttext.Replace("ReplaceOptimalTime", "" + System.Convert.ToString(DateTime.Now.AddSeconds(timeDifference)));
                 string email = WWW.EscapeURL(sendMailTo);
-                Application.OpenURL("mailto:" + email + "?subject=" + mailSubject + "&body=" + mailTexttext);
+                Application.OpenURL("mailto:" + email + "?subject=" + WWW.EscapeURL("" + mailSubject).Replace("+", "%20") + "&body=" + WWW.EscapeURL(mailTexttext).Replace("+", "%20"));
 
                 break;
             default:
@@ -1707,6 +1707,7 @@ public class SettingScript : MonoBehaviour
             }
         }
 
+        Localization.language = lang;
         Global.oldLanguageSelected = lang;
         ScriptLocalize.info.OnLocalize();
         ScriptLocalize.info.EnableCurrentLanguageTabPosition((int)languageSelected);
@@ -1941,6 +1942,7 @@ public class SettingScript : MonoBehaviour
         else if (languageSelectPopup.activeSelf)
         {
             OnCloseLanguageSelectionPopUp();
+            return;
         }
         if (resetConfirmScreen.activeInHierarchy)
         {
