@@ -17,8 +17,8 @@ public partial class SpaceStreetKitchenManager : MonoBehaviour
         if (customer.childCount > CustomerHandler.customerDefaultChildCount)
         {
             // The loop runs from the last child down so that destroying a matched icon does not
-            // shift the indices still to be visited. It does not stop after a match, so an item
-            // that matches several icons is billed once for each of them.
+            // shift the indices still to be visited. It does not stop after a match, but the
+            // matched item is cleared (its ID reset), so it fills only one icon.
             for (int customerIndex = customer.childCount - 1; 
                 customerIndex > CustomerHandler.customerDefaultChildCount - 1; customerIndex--)
             {
@@ -194,6 +194,7 @@ public partial class SpaceStreetKitchenManager : MonoBehaviour
                         if (size == 0)
                         {
                             Global.totalNoOfCustomersServed++;
+                            Global.NoOfCustomerServedInSpaceStreet++;
                             GPAchievementManager.instance.CheckGPAchievement(GPAchievementID.serveACustomers);
                             GPAchievementManager.instance.CheckGPAchievement(GPAchievementID.serve700Customers);
                             GPAchievementManager.instance.CheckGPAchievement(GPAchievementID.serve1500Customers);
@@ -429,9 +430,9 @@ public partial class SpaceStreetKitchenManager : MonoBehaviour
 					            if (size == 0)
 					            {
 						            Global.totalNoOfCustomersServed++;
-						            // Unlike the main-dish branch, the drink and kebab branches
+						            // Like the main-dish branch, the drink and kebab branches
 						            // also increase NoOfCustomerServedInSpaceStreet. The main-dish
-						            // branch instead increases NoOfMainDishesServedInSpaceStreet
+						            // branch also increases NoOfMainDishesServedInSpaceStreet
 						            // on every serve.
 						            Global.NoOfCustomerServedInSpaceStreet++;
 						            GPAchievementManager.instance.CheckGPAchievement(GPAchievementID.serveACustomers);
