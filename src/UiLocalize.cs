@@ -82,7 +82,7 @@ public class UiLocalize : MonoBehaviour
 			{
 				if (Global.oldLanguageSelected == "Arabic")
 				{
-					this.resultText.text = ArabicFixer.Fix(Localization.Get(this.key));
+					this.resultText.text = ArabicFixer.Fix(this.formatNLocalize ? Localization.LocalizeAndReplaceVal(this.key) : Localization.Get(this.key));
 					if (this.resultText.alignment == TextAnchor.MiddleLeft)
 					{
 						this.resultText.alignment = TextAnchor.MiddleRight;
@@ -90,7 +90,7 @@ public class UiLocalize : MonoBehaviour
 				}
 				else
 				{
-					this.resultText.text = Localization.Get(this.key);
+					this.resultText.text = this.formatNLocalize ? Localization.LocalizeAndReplaceVal(this.key) : Localization.Get(this.key);
 				}
 			}
 		}
