@@ -52,7 +52,7 @@ public partial class WaffleKitchenManager : MonoBehaviour
 			break;
 
 			case (int)Ingredients.BlueberrySyrup:
-			upgradeLevel = (int)IngredientsUpgrade.Maple_Syrup_Bottle;
+			upgradeLevel = (int)IngredientsUpgrade.Blueberry_Syrup_Bottle;
 			ingredientUpgrade = UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[upgradeLevel];
 			slab.GetChild(i).GetComponent<SpriteRenderer>().sprite = blueberrySyrupSpriteOnWaffle[ingredientUpgrade.upgradeLevel];
 			slab.GetChild(i).GetChild(0).GetComponent<SpriteRenderer>().sprite = blueberrySyrupSpriteOnIcecream[ingredientUpgrade.upgradeLevel];
