@@ -295,6 +295,22 @@ namespace Game.Tests
 			Assert.DoesNotContain(customer.Cast<Transform>(), c => c.name == "2");
 		}
 
+		/// City1 at level 3, every figure but the seated first customer's standing in the street (active, as guests still
+		/// walking out are): the second customer, due at 12 s, waits and the level runs on; once a figure is free, it comes.
+		[Fact]
+		public void Pasta_Level3_EveryFigureBusyWhenTheNextCustomerIsDue_ItComesOnceOneIsFree()
+		{
+			ToLevel(DataFolder, 0, 3);
+			CustomerHandler ch = CustomerHandler.instance;
+			Assert.True(Boot.RunUntil(() => ch.customerDetails[0].IsSpawned, 20f), "the first customer comes");
+			Transform[] idle = ch.Customers.Where(t => !t.gameObject.activeSelf).ToArray();
+			foreach (Transform t in idle) t.gameObject.SetActive(true);
+			Boot.RunUntil(() => false, 15f);
+			Assert.False(ch.customerDetails[1].IsSpawned);
+			idle[0].gameObject.SetActive(false);
+			Assert.True(Boot.RunUntil(() => ch.customerDetails[1].IsSpawned, 5f), "the second customer comes");
+		}
+
 		/// City1's level 9, first played (the garlic bread comes with it): the first customer ordering garlic bread (7)
 		/// shows the tutorial's first hint and holds the level clock; the raw bread tapped bakes, the bread dragged to the
 		/// customer is served, and the tutorial ends.
