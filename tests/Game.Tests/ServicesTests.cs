@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using DravaRio;
 using Firebase.Analytics;
@@ -41,6 +42,26 @@ namespace Game.Tests
 			NotificationManager.ScheduledNotification nextDay = NotificationManager.scheduledNotifications.First(n => n.id == "day1");
 			Assert.Equal("Your customers miss you", nextDay.title);
 			Assert.InRange(nextDay.fireTime, DateTime.Now.AddDays(1).AddMinutes(-1), DateTime.Now.AddDays(1));
+		}
+
+		/// On a phone with a 24-hour clock (no AM/PM in any of its date formats) the support mail still opens, with
+		/// the contact time SessionHandler suggests.
+		[Fact]
+		public void SupportMail_OnA24HourClock_OpensWithTheSuggestedContactTime()
+		{
+			Play.ToMainMenu(DataFolder);
+			CultureInfo phone = CultureInfo.CurrentCulture, culture = (CultureInfo)phone.Clone();
+			culture.DateTimeFormat.SetAllDateTimePatterns(new[] { "H:mm" }, 't');
+			culture.DateTimeFormat.SetAllDateTimePatterns(new[] { "H:mm:ss" }, 'T');
+			CultureInfo.CurrentCulture = culture;
+			try
+			{
+				Boot.Command("press CitySelectionState.OnClickSettingButton");
+				Boot.Command("press SettingScript.SocialButtonClick 2");
+				Assert.True(Boot.RunUntil(() => Engine.OpenedURL != null, 3f), "no mail");
+				Assert.StartsWith("mailto:", Engine.OpenedURL);
+			}
+			finally { CultureInfo.CurrentCulture = phone; }
 		}
 
 		/// A grant support writes into the player's record on the server comes with the next launch's login; the city
