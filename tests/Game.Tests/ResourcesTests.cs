@@ -7,6 +7,7 @@ using System.Text.RegularExpressions;
 using AdAssemblyCSharp;
 using ConfigCSharp;
 using DravaRio;
+using Host;
 using UnityEngine;
 using Xunit;
 
@@ -110,6 +111,19 @@ namespace Game.Tests
             Assert.Equal(1.99f, handler.originalPriceInUsd["combo_pack_cms_5"]);
             Assert.Contains("Kitchen Supplies", handler.serverControlLocalizedJSON); // ms_title from ServerControlLocalizedData
             Assert.NotEmpty(ServerIAPHandler.AssetBundleSprites);
+        }
+
+        /// A saved sprite bundle that no longer loads (an empty file) is fetched again; with no live catalogue to fetch,
+        /// the bundled one is read. The splash's sign-in waits for this catalogue.
+        [Fact]
+        public void ServerControlData_SavedSpriteBundleUnreadable_CatalogueStillLoads()
+        {
+            ServerIAPHandler.serverControlFileLiveVersion = "-1";
+            File.WriteAllBytes(Path.Combine(Application.persistentDataPath, "servercontrolassetbundle"), new byte[0]);
+            var handler = new GameObject("ServerIAPHandler").AddComponent<ServerIAPHandler>();
+
+            Assert.True(Boot.RunUntil(() => handler.Purchaser != null, 5f), "the catalogue never loaded"); // its web calls answered
+            Assert.True(handler.isDownloadDone);
         }
 
         /// The bundled sheets SessionHandler falls back to offline; CoinToGemConverter reads party-bus row 4.
