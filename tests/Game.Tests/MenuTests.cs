@@ -1,5 +1,6 @@
 using Host;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 namespace Game.Tests
@@ -36,6 +37,33 @@ namespace Game.Tests
 			Assert.False(pause.enabled);
 			RunUntil(() => false, 1f);
 			Assert.True(GameManager.instance.timeRemaining < left);
+		}
+
+		/// The splash's sync popup, as HostTests' returning guest meets it, but the cloud holds more coins: the device's
+		/// side picked, the confirmation asks first (the cloud's coins would be lost).
+		[Fact]
+		public void CloudConflict_TheCloudHoldsMoreCoins_PickingTheDeviceAsksFirst()
+		{
+			Play.ToMainMenu(DataFolder);
+			string user = "guest:" + Miveria.PBManager.User.id;
+			GameManager.TC = 40;
+			Global.listOfKeysToBePushedtoCloud.Add(-1);
+			GoogleCloudSave.instance.SavePBGameDataToCloud();
+			Miveria.PBManager.instance.PostAllKeyDictionaryToCloud();
+			Assert.True(Boot.RunUntil(() => (Boot.Server.Users.Get(user, "-1") ?? "").StartsWith("{\"coins\":40,"), 20f), "the cloud's coins");
+			GameManager.TC = 10;
+			PlayerPrefs.Save();
+			Miveria.PBManager.FetchAppData = false;
+			GameData.isAllGameDataInit = false;
+			Boot.Start(DataFolder);
+			Assert.True(Boot.RunUntil(() => SceneManager.GetActiveScene().name == "Splash" && ServerDataHandler.instance.facebookButtonParent.activeSelf, 60f), "sign-in");
+			Boot.Command("press ServerDataHandler.GuestLogin");
+			Assert.True(Boot.RunUntil(() => GoogleCloudSave.instance.resetSyncPopUp.activeSelf, 20f), "the conflict popup");
+
+			Boot.Command("press GoogleCloudSave.OnClickSelectSyncOption 2");
+			Boot.Command("press GoogleCloudSave.OnClickConfirm");
+			Assert.True(GoogleCloudSave.instance.cloudConfirmationPopUp.activeSelf);
+			Assert.False(Boot.RunUntil(() => SceneManager.GetActiveScene().name != "Splash", 3f), "the device's side applied unasked");
 		}
 
 		[Fact]
