@@ -57,6 +57,20 @@ namespace Game.Tests
 			Assert.StartsWith("mailto:", Engine.OpenedURL);
 		}
 
+		[Fact]
+		public void SupportMail_CarriesTheFilledTemplate_EscapedInItsLink()
+		{
+			Play.ToMainMenu(DataFolder);
+			Boot.Command("press CitySelectionState.OnClickSettingButton");
+			Boot.Command("press SettingScript.SocialButtonClick 2");
+			Assert.True(Boot.RunUntil(() => Engine.OpenedURL != null, 3f), "no mail");
+			string url = Engine.OpenedURL;
+			Assert.DoesNotMatch(@"\s", url);
+			string body = System.Uri.UnescapeDataString(url.Substring(url.IndexOf("&body=") + 6));
+			Assert.StartsWith("Please describe your problem here:\n", body);
+			Assert.Contains("Account mode: guest\n", body);
+		}
+
 		/// The settings' language list: the name of language i in the shown language.
 		static string Shown(int language)
 		{
