@@ -143,6 +143,7 @@ public partial class BubbleTeaKitchenManager : MonoBehaviour
                 // With the auto cooker on, the steamer is restarted right after the pearls are
                 // placed.
                 targetBobaSteamer = 1;
+                CancelInvoke("StartBobaSteamerAutocooker");
                 StartAutomaticallyBobaSteamer();
             }
         }
