@@ -355,6 +355,27 @@ namespace Game.Tests
 			Assert.DoesNotContain("Exception", log.ToString());
 		}
 
+		/// Fish and chips at level 8, where the crumpet (547) is first ordered: one baked in its pan and served to its
+		/// customer as soon as the customer waits, with more than half the waiting time left, gives the tip (4) with the
+		/// bill, and the bill's coin pays both.
+		[Fact]
+		public void FishAndChips_Level8_ACrumpetServedAtOnce_PaysItsTip()
+		{
+			FishAndChipsLevel(8);
+			Tap("Crumpetpan");
+			Transform customer = null;
+			Assert.True(Boot.RunUntil(() => (customer = Play.Ordering(547)) != null && GameObject.Find("Crumpet_0") != null, 60f), "a crumpet baked for its customer");
+			Play.Drag(GameObject.Find("Crumpet_0").transform.position, customer.position);
+			CustomerDetail order = CustomerHandler.instance.customerDetails[customer.GetComponent<CustomerID>().ID];
+			Assert.True(order.IsServed);
+			Assert.Equal(4, order.TipAmount);
+			GameObject coin = null;
+			Assert.True(Boot.RunUntil(() => (coin = CustomerSpawnHandler.instance.coinObj.FirstOrDefault(g => g.activeSelf)) != null, 10f), "the bill's coin");
+			int coins = GameManager.coinsCollected;
+			Play.Drag(coin.transform.position, coin.transform.position);
+			Assert.Equal(coins + order.BillAmount + 4, GameManager.coinsCollected);
+		}
+
 		/// Fish and chips' level, the levels before it won, started from the map (a daily quest's hint cleared); the game's log.
 		StringWriter FishAndChipsLevel(int level)
 		{
