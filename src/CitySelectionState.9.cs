@@ -131,7 +131,7 @@ public partial class CitySelectionState : MenuState
                             // city, level, upgrade or exterior upgrade screens.
                             if (completedLvl >= 15)
                             {
-                                Global.isChallangeCompleted[Global.cityID] = true;
+                                Global.isChallangeCompleted[cityID] = true;
                                 AnalyticsManager.instance.SendAnalyticsEvent(AnalyticsManager.AnalyticsEventName.challenge_completed);
                             }
                             else if (MenuSystem.instance.CurrentStateID == StateID.CitySelectionState)
