@@ -68,6 +68,10 @@ public partial class CitySelectionState : MenuState
     /// <summary>	Gift reward popup code. </summary>
     public void OnClickClaimForDataLossRewardPopup()
     {
+        if (Global.isRewardGivenForDataLoss)
+        {
+            return;
+        }
         SoundManager.instance.PlaySFX(SoundState.SFX_BUTTON_TAP);
 
         // The gems are added and the treasury display is refreshed before the popup closes, so the
