@@ -143,6 +143,26 @@ namespace Game.Tests
 			Assert.True(Global.seg_container[23]);
 		}
 
+		/// The party bus's trip tapped before the server's clock has come: no trip starts on the unset time, so none ends
+		/// at once when the clock comes; tapped again then, the trip runs its hours.
+		[Fact]
+		public void PartyBus_ATripTappedBeforeTheServersTime_DoesNotEndAtOnceWhenTheTimeComes()
+		{
+			Play.ToMainMenu(DataFolder);
+			Boot.Command("press CitySelectionState.OnClickCruiseRoyale");
+			SessionHandler.instance.currentTimeFromServer = default(DateTime);
+			Boot.Command("press CoinToGemConverter.ConvertCoinsToGems");
+			Boot.Command("press SessionHandler.GetServerTime");
+			Assert.True(Boot.RunUntil(() => SessionHandler.instance.currentTimeFromServer.Year > 1, 5f), "server time");
+			Boot.RunUntil(() => false, 2f);
+			Assert.False(CoinToGemConverter.CanClaimConvertedReward);
+
+			Boot.Command("press CoinToGemConverter.ConvertCoinsToGems");
+			Boot.RunUntil(() => false, 2f);
+			Assert.True(CoinToGemConverter.IsCoolDownPeriodOn);
+			Assert.False(CoinToGemConverter.CanClaimConvertedReward);
+		}
+
 		[Fact]
 		public void ShopCoinPack_UnpaidCreditsNothing_APaidOneCreditsThePack()
 		{
