@@ -252,6 +252,29 @@ namespace Game.Tests
 			Assert.Equal(1, Mission("Upgrader 1").currentProgress);
 		}
 
+		/// Level 1 played from the city's stat screen (its Play button) and won with three stars counts for the city's
+		/// three-star levels, which its Star Cook mission counts.
+		[Fact]
+		public void LevelPlayedFromThePlayButton_WonWithThreeStars_CountsForTheStarCookMission()
+		{
+			Play.ToMainMenu(DataFolder);
+			Boot.Command("press CitySelectionState.SetStatScreen 0");
+			Assert.True(Boot.RunUntil(() => CitySelectionState.instance.stats.statScreen.activeInHierarchy, 2f), "stat screen");
+			Boot.Command("tap StatPlayButton");
+			Assert.True(Boot.RunUntil(() => Play.Screen() == StateID.LevelSelectionState && !MenuSystem.isBackDisabled, 20f), "level map");
+			MenuSystem.instance.GetComponent<LevelSelection>().SelectLevel(0);
+			Assert.True(Boot.RunUntil(() => Play.Screen() == StateID.InGameState && GameManager.instance != null
+				&& GameManager.instance.isActiveAndEnabled && CustomerHandler.instance.customerDetails.Count > 0, 20f), "level");
+			CustomerHandler ch = CustomerHandler.instance;
+			foreach (int c in Enumerable.Range(0, ch.customerDetails.Count).Where(c => ch.customerDetails[c].ItemID[0] == 4))
+				Play.ServeCoffee(c);
+
+			Assert.True(RunUntil(() => Play.Screen() == StateID.LevelResultState, 120f, 0.1f));
+			Assert.Equal(3, Global.starsAchievedPerLevel[0]);
+			Assert.Equal(1, Global.allStarLevelsCountPerCity[0]);
+			Assert.Equal(1, Mission("Star Cook 1").currentProgress);
+		}
+
 		/// Nothing lies over the object where it is touched.
 		static bool Front(Transform t)
 		{
