@@ -257,7 +257,7 @@ public partial class BreakfastKitchenManager : MonoBehaviour {
         {
             slab[i].gameObject.SetActive(true);
             // Resets the tint to opaque white so unlocked slabs show at full color.
-            slab[i].gameObject.GetComponent<SpriteRenderer>().color = new Color32((byte)255, (byte)255, (byte)255, (byte)255);
+            slab[i].gameObject.GetComponent<SpriteRenderer>().color = new Color32(255, 255, 255, 255);
             slabLock[i].SetActive(false);
         }
         #endregion

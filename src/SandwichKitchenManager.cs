@@ -430,7 +430,7 @@ public partial class SandwichKitchenManager : MonoBehaviour
         {
             CheckForItemUnlocking(Global.levelNumber); 
         }
-        ((Component)fryingPanParentObj).gameObject.SetActive(true);
+        fryingPanParentObj.gameObject.SetActive(true);
         Global.isTapped = false;
     }
     #endregion
@@ -480,24 +480,24 @@ public partial class SandwichKitchenManager : MonoBehaviour
         // indexing past the end throws.
         for (int i = 0; i < slabLevel; i++)
         {
-            ((Component)slab[i]).gameObject.SetActive(true);
-            ((Component)slab[i]).gameObject.GetComponent<SpriteRenderer>().color = (Color)new Color32((byte)255, (byte)255, (byte)255, (byte)255);
+            slab[i].gameObject.SetActive(true);
+            slab[i].gameObject.GetComponent<SpriteRenderer>().color = new Color32(255, 255, 255, 255);
             slabLock[i].SetActive(false);
         }
         ApplianceUpgrade fryingPanApplianceUpgrade = UpgradeManager.applianceUpgradePerCity[Global.cityID].applianceUpgrade[1];
         int fryingPanLevel = fryingPanApplianceUpgrade.capacity[fryingPanApplianceUpgrade.upgradeLevel];
-        ((Component)fryingPanParentObj).GetComponent<SpriteRenderer>().sprite = grillSprites[fryingPanApplianceUpgrade.upgradeLevel];
+        fryingPanParentObj.GetComponent<SpriteRenderer>().sprite = grillSprites[fryingPanApplianceUpgrade.upgradeLevel];
         for (int i = 0; i < fryingPanLevel; i++)
         {
-            ((Component)fryingPan[i]).gameObject.SetActive(true);
-            ((Component)fryingPanLock[i]).gameObject.SetActive(false);
+            fryingPan[i].gameObject.SetActive(true);
+            fryingPanLock[i].gameObject.SetActive(false);
         }
 
         ApplianceUpgrade colaApplianceUpgrade = UpgradeManager.applianceUpgradePerCity[Global.cityID].applianceUpgrade[0];
         int colaDispenserLevel = colaApplianceUpgrade.capacity[colaApplianceUpgrade.upgradeLevel];
         for (int i = 0; i < colaDispenserLevel; i++)
         {
-            ((Component)((Component)BeverageManager.instance.colaDispencer[i]).transform.parent).gameObject.SetActive(true);
+            BeverageManager.instance.colaDispencer[i].transform.parent.gameObject.SetActive(true);
             BeverageManager.instance.SetMainBeverageDispenser(i);
         }
         // The chunk set is chosen by the bread upgrade level, so breadChunk needs an entry for
@@ -580,16 +580,16 @@ public partial class SandwichKitchenManager : MonoBehaviour
             float scaleForVeryLargeSizeItem = 2.5f;
             // An object named exactly "Item" or "Item(Clone)" gets a fixed 1.3 scale instead of a
             // multiple, so its enlarged size does not depend on the scale it had before the drag.
-            if (((Component)selectedObject.transform).name.Equals("Item") || ((Component)selectedObject.transform).name.Equals("Item(Clone)"))
+            if (selectedObject.transform.name.Equals("Item") || selectedObject.transform.name.Equals("Item(Clone)"))
             {
                 selectedObject.transform.localScale = new Vector3(1.3f, 1.3f, 1f);
             }
-            else if (!((Object)selectedObject).name.Contains("Quesadilla" + UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[0].upgradeLevel) && !((Object)selectedObject).name.Equals("Item") && !((Object)selectedObject).name.Equals("Item(Clone)"))
+            else if (!selectedObject.name.Contains("Quesadilla" + UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[0].upgradeLevel) && !selectedObject.name.Equals("Item") && !selectedObject.name.Equals("Item(Clone)"))
             {
 
                 // A "Main Beverage" gets a fixed 1.2 on x and y rather than a multiple, keeping
                 // its current z.
-                if (((Object)selectedObject).name.Contains("Main Beverage"))
+                if (selectedObject.name.Contains("Main Beverage"))
                 {
                     // Both branches below set the same 1.2 scale, so the product upgrade level
                     // does not change the result here.
@@ -603,11 +603,11 @@ public partial class SandwichKitchenManager : MonoBehaviour
                         selectedObject.transform.localScale = new Vector3(1.2f, 1.2f, selectedObject.transform.localScale.z);
                     }
                 }
-                else if (!((Object)selectedObject).name.Contains("Appetizer") && !((Object)selectedObject).name.Contains("SpecialItem2"))
+                else if (!selectedObject.name.Contains("Appetizer") && !selectedObject.name.Contains("SpecialItem2"))
                 {
                     selectedObject.transform.localScale = new Vector3(selectedObject.transform.localScale.x * scaleForSpecialItem, selectedObject.transform.localScale.y * scaleForSpecialItem, selectedObject.transform.localScale.z);
                 }
-                else if (!((Object)selectedObject).name.Contains("SourCream") && !((Object)selectedObject).name.Contains("Salad") && !((Object)selectedObject).name.Contains("Rice"))
+                else if (!selectedObject.name.Contains("SourCream") && !selectedObject.name.Contains("Salad") && !selectedObject.name.Contains("Rice"))
                 {
                     selectedObject.transform.localScale = new Vector3(selectedObject.transform.localScale.x * scaleForNormalItem, selectedObject.transform.localScale.y * scaleForNormalItem, selectedObject.transform.localScale.z);
                 }
