@@ -549,7 +549,7 @@ public partial class AlpineKitchenManager : MonoBehaviour
     {
         mousePositionPressed = new Vector3(Input.mousePosition.x, Input.mousePosition.y, scaleOffset);
         moved = false;
-        selectedObject = Instantiate(source, source.transform.position, Quaternion.identity) as GameObject;
+        selectedObject = Instantiate(source, source.transform.position, Quaternion.identity);
         scaleX = selectedObject.transform.localScale.x;
         scaleY = selectedObject.transform.localScale.y;
         selectedObject.transform.position = Camera.main.ScreenToWorldPoint(mousePositionPressed);
@@ -565,7 +565,7 @@ public partial class AlpineKitchenManager : MonoBehaviour
     {
         mousePositionPressed = new Vector3(Input.mousePosition.x, Input.mousePosition.y, scaleOffset);
         moved = false;
-        selectedObject = Instantiate(chunk.obj[1], chunk.obj[1].transform.position, Quaternion.identity) as GameObject;
+        selectedObject = Instantiate(chunk.obj[1], chunk.obj[1].transform.position, Quaternion.identity);
         selectedObject.transform.localEulerAngles = new Vector3(0, 0, -150);
         scaleX = selectedObject.transform.localScale.x;
         scaleY = selectedObject.transform.localScale.y;
@@ -584,7 +584,7 @@ public partial class AlpineKitchenManager : MonoBehaviour
         source.GetComponent<ProductDetails>().price = productUpgrade.price[productUpgrade.upgradeLevel];
         mousePositionPressed = new Vector3(Input.mousePosition.x, Input.mousePosition.y, scaleOffset);
         moved = false;
-        selectedObject = Instantiate(source, source.transform.position, Quaternion.identity) as GameObject;
+        selectedObject = Instantiate(source, source.transform.position, Quaternion.identity);
         scaleX = selectedObject.transform.localScale.x;
         scaleY = selectedObject.transform.localScale.y;
         selectedObject.transform.position = Camera.main.ScreenToWorldPoint(mousePositionPressed);
@@ -1049,7 +1049,7 @@ public partial class AlpineKitchenManager : MonoBehaviour
             // original's, so the copy gets the slab scale back when it is restored.
             mousePositionPressed = new Vector3(Input.mousePosition.x, Input.mousePosition.y, scaleOffset);
             moved = false;
-            selectedObject = Instantiate(itemSelected.gameObject) as GameObject;
+            selectedObject = Instantiate(itemSelected.gameObject);
             selectedObject.transform.position = itemSelected.position;
             scaleX = itemSelected.localScale.x;
             scaleY = itemSelected.localScale.y;

@@ -139,7 +139,7 @@ public partial class AsianKitchenManager : MonoBehaviour
                             // The side is picked up as a copy of the tapped scoop (element 1 of its
                             // chunk); the bowl under it (element 0) is hidden until the scoop is used
                             // or brought back.
-                            selectedObject = Instantiate(rhit.collider.gameObject, rhit.collider.transform.position, Quaternion.identity) as GameObject;
+                            selectedObject = Instantiate(rhit.collider.gameObject, rhit.collider.transform.position, Quaternion.identity);
                             rhit.collider.transform.parent.GetComponent<SpriteRenderer>().enabled = false;
                             scaleX = selectedObject.transform.localScale.x;
                             scaleY = selectedObject.transform.localScale.y;
@@ -184,7 +184,7 @@ public partial class AsianKitchenManager : MonoBehaviour
                             // The green tea is copied for dragging and the copy gets product ID 213.
                             // The original stays hidden as itemSelected until it is delivered or
                             // returned.
-                            selectedObject = Instantiate(t.gameObject, t.position, Quaternion.identity) as GameObject;
+                            selectedObject = Instantiate(t.gameObject, t.position, Quaternion.identity);
                             scaleX = selectedObject.transform.localScale.x;
                             scaleY = selectedObject.transform.localScale.y;
                             selectedObject.name = "Main Beverage";
@@ -215,7 +215,7 @@ public partial class AsianKitchenManager : MonoBehaviour
                             Transform t = rhit.collider.transform;
                             mousePositionPressed = new Vector3(Input.mousePosition.x, Input.mousePosition.y, scaleOffset);
                             moved = false;
-                            selectedObject = Instantiate(t.gameObject, t.position, Quaternion.identity) as GameObject;
+                            selectedObject = Instantiate(t.gameObject, t.position, Quaternion.identity);
                             scaleX = selectedObject.transform.localScale.x;
                             scaleY = selectedObject.transform.localScale.y;
                             selectedObject.name = "Appetizer";
@@ -252,7 +252,7 @@ public partial class AsianKitchenManager : MonoBehaviour
                                 t.GetComponent<ProductDetails>().price = puddingUpgrade.price[puddingUpgrade.upgradeLevel];
                                 mousePositionPressed = new Vector3(Input.mousePosition.x, Input.mousePosition.y, scaleOffset);
                                 moved = false;
-                                selectedObject = Instantiate(t.gameObject, t.position, Quaternion.identity) as GameObject;
+                                selectedObject = Instantiate(t.gameObject, t.position, Quaternion.identity);
                                 scaleX = selectedObject.transform.localScale.x;
                                 scaleY = selectedObject.transform.localScale.y;
                                 selectedObject.name = "SpecialItem2";
@@ -1100,7 +1100,7 @@ public partial class AsianKitchenManager : MonoBehaviour
         // scale is the original's, so the copy gets the slab scale back when it is restored.
         mousePositionPressed = new Vector3(Input.mousePosition.x, Input.mousePosition.y, scaleOffset);
         moved = false;
-        selectedObject = Instantiate(itemSelected.gameObject) as GameObject;
+        selectedObject = Instantiate(itemSelected.gameObject);
         selectedObject.transform.position = itemSelected.position;
         scaleX = itemSelected.localScale.x;
         scaleY = itemSelected.localScale.y;

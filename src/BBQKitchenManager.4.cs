@@ -299,7 +299,7 @@ public partial class BBQKitchenManager : MonoBehaviour
 							mousePositionPressed = new Vector3 (Input.mousePosition.x, Input.mousePosition.y, scaleOffset);
 							moved = false;
 							// A side is picked up as a copy of the bowl; the bowl stays on the counter.
-							selectedObject = Instantiate (rhit.collider.gameObject, rhit.collider.transform.position, Quaternion.identity) as GameObject;
+							selectedObject = Instantiate (rhit.collider.gameObject, rhit.collider.transform.position, Quaternion.identity);
 							scaleX = selectedObject.transform.localScale.x;
 							scaleY = selectedObject.transform.localScale.y;
 							selectedObject.transform.position = Camera.main.ScreenToWorldPoint (mousePositionPressed);
@@ -357,7 +357,7 @@ public partial class BBQKitchenManager : MonoBehaviour
 							// The glass is copied for dragging and gets product ID 220, the root
 							// beer. The original stays hidden as itemSelected until it is delivered
 							// or returned.
-							selectedObject = Instantiate (t.gameObject, t.position, Quaternion.identity) as GameObject;
+							selectedObject = Instantiate (t.gameObject, t.position, Quaternion.identity);
 							scaleX = selectedObject.transform.localScale.x;
 							scaleY = selectedObject.transform.localScale.y;
 							selectedObject.name = "Main Beverage";
@@ -399,7 +399,7 @@ public partial class BBQKitchenManager : MonoBehaviour
 							Transform t = rhit.collider.transform;
 							mousePositionPressed = new Vector3 (Input.mousePosition.x, Input.mousePosition.y, scaleOffset);
 							moved = false;
-							selectedObject = Instantiate (t.gameObject, t.position, Quaternion.identity) as GameObject;
+							selectedObject = Instantiate (t.gameObject, t.position, Quaternion.identity);
 							scaleX = selectedObject.transform.localScale.x;
 							scaleY = selectedObject.transform.localScale.y;
 							selectedObject.transform.position = Camera.main.ScreenToWorldPoint (mousePositionPressed);
@@ -488,7 +488,7 @@ public partial class BBQKitchenManager : MonoBehaviour
 							Transform t = rhit.collider.transform.GetChild (childIndex);
 							mousePositionPressed = new Vector3 (Input.mousePosition.x, Input.mousePosition.y, scaleOffset);
 							moved = false;
-							selectedObject = Instantiate (t.gameObject, t.position, Quaternion.identity) as GameObject;
+							selectedObject = Instantiate (t.gameObject, t.position, Quaternion.identity);
 							scaleX = selectedObject.transform.localScale.x;
 							scaleY = selectedObject.transform.localScale.y;
 							selectedObject.name = "SpecialItem2";
@@ -1023,7 +1023,7 @@ public partial class BBQKitchenManager : MonoBehaviour
 			// original's, so the copy gets the slab scale back when it is restored.
 			mousePositionPressed = new Vector3 (Input.mousePosition.x, Input.mousePosition.y, scaleOffset);
 			moved = false;
-			selectedObject = Instantiate (itemSelected.gameObject) as GameObject;
+			selectedObject = Instantiate (itemSelected.gameObject);
 			selectedObject.transform.position = itemSelected.position;
 			scaleX = itemSelected.localScale.x;
 			scaleY = itemSelected.localScale.y;

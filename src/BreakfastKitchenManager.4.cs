@@ -203,7 +203,7 @@ public partial class BreakfastKitchenManager : MonoBehaviour
                         {
                             mousePositionPressed = new Vector3(Input.mousePosition.x, Input.mousePosition.y, scaleOffset);
                             moved = false;
-                            selectedObject = Instantiate(rhit.collider.gameObject, rhit.collider.transform.position, Quaternion.identity) as GameObject;
+                            selectedObject = Instantiate(rhit.collider.gameObject, rhit.collider.transform.position, Quaternion.identity);
                             scaleX = selectedObject.transform.localScale.x;
                             scaleY = selectedObject.transform.localScale.y;
                             selectedObject.transform.position = Camera.main.ScreenToWorldPoint(mousePositionPressed);
@@ -257,7 +257,7 @@ public partial class BreakfastKitchenManager : MonoBehaviour
                             moved = false;
                             // The glass is copied for dragging. The original stays hidden as
                             // itemSelected until it is delivered or returned.
-                            selectedObject = Instantiate(t.gameObject, t.position, Quaternion.identity) as GameObject;
+                            selectedObject = Instantiate(t.gameObject, t.position, Quaternion.identity);
                             scaleX = selectedObject.transform.localScale.x;
                             scaleY = selectedObject.transform.localScale.y;
                             selectedObject.name = "Main Beverage";
@@ -292,7 +292,7 @@ public partial class BreakfastKitchenManager : MonoBehaviour
                             Transform t = rhit.collider.transform;
                             mousePositionPressed = new Vector3(Input.mousePosition.x, Input.mousePosition.y, scaleOffset);
                             moved = false;
-                            selectedObject = Instantiate(t.gameObject, t.position, Quaternion.identity) as GameObject;
+                            selectedObject = Instantiate(t.gameObject, t.position, Quaternion.identity);
                             scaleX = selectedObject.transform.localScale.x;
                             scaleY = selectedObject.transform.localScale.y;
                             selectedObject.name = "Appetizer";
@@ -352,7 +352,7 @@ public partial class BreakfastKitchenManager : MonoBehaviour
                             Transform t = rhit.collider.transform.GetChild(childIndex);
                             mousePositionPressed = new Vector3(Input.mousePosition.x, Input.mousePosition.y, scaleOffset);
                             moved = false;
-                            selectedObject = Instantiate(t.gameObject, t.position, Quaternion.identity) as GameObject;
+                            selectedObject = Instantiate(t.gameObject, t.position, Quaternion.identity);
                             scaleX = selectedObject.transform.localScale.x;
                             scaleY = selectedObject.transform.localScale.y;
                             selectedObject.name = "SpecialItem2";
@@ -908,7 +908,7 @@ public partial class BreakfastKitchenManager : MonoBehaviour
             // original's, so the copy gets the slab scale back when it is restored.
             mousePositionPressed = new Vector3(Input.mousePosition.x, Input.mousePosition.y, scaleOffset);
             moved = false;
-            selectedObject = Instantiate(itemSelected.gameObject) as GameObject;
+            selectedObject = Instantiate(itemSelected.gameObject);
             selectedObject.transform.position = itemSelected.position;
             scaleX = itemSelected.localScale.x;
             scaleY = itemSelected.localScale.y;

@@ -146,12 +146,12 @@ public class GenerateCollectableCoins : MonoBehaviour {
 				{
 					if(isInGameCoin)
 					{
-						obj = Instantiate(coinObjInGame, startPos, Quaternion.identity) as GameObject;
+						obj = Instantiate(coinObjInGame, startPos, Quaternion.identity);
 						obj.transform.SetParent(parentObj);
 					}
 					else
 					{
-						obj = Instantiate(coinObj, startPos, Quaternion.identity) as GameObject;
+						obj = Instantiate(coinObj, startPos, Quaternion.identity);
 						if(isAchievement)
 						{
 							if(id>-1)
@@ -196,7 +196,7 @@ public class GenerateCollectableCoins : MonoBehaviour {
 
 				else
 				{
-					obj = Instantiate(goldObj, startPos, Quaternion.identity) as GameObject;
+					obj = Instantiate(goldObj, startPos, Quaternion.identity);
 
 					if(isQuest)
 					{
@@ -217,7 +217,7 @@ public class GenerateCollectableCoins : MonoBehaviour {
 
 			else
 			{
-				obj = Instantiate(xpObj, startPos, Quaternion.identity) as GameObject;
+				obj = Instantiate(xpObj, startPos, Quaternion.identity);
 
 				if(isAchievement)
 				{

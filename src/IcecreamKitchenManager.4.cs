@@ -96,7 +96,7 @@ public partial class IcecreamKitchenManager : MonoBehaviour
 								Transform cone = hit.collider.transform.parent;
 								mousePositionPressed = new Vector3(Input.mousePosition.x, Input.mousePosition.y, scaleOffset);
 								moved = false;
-								selectedObject = (GameObject)Instantiate(cone.gameObject, cone.position, Quaternion.identity);
+								selectedObject = Instantiate(cone.gameObject, cone.position, Quaternion.identity);
 								selectedObject.GetComponent<SpriteRenderer>().enabled = true;
 								scaleX = selectedObject.transform.localScale.x;
 								scaleY = selectedObject.transform.localScale.y;
@@ -119,7 +119,7 @@ public partial class IcecreamKitchenManager : MonoBehaviour
 							{
 								mousePositionPressed = new Vector3(Input.mousePosition.x, Input.mousePosition.y, scaleOffset);
 								moved = false;
-								selectedObject = (GameObject)Instantiate(cupStack, cupStack.transform.position, Quaternion.identity);
+								selectedObject = Instantiate(cupStack, cupStack.transform.position, Quaternion.identity);
 								scaleX = selectedObject.transform.localScale.x;
 								scaleY = selectedObject.transform.localScale.y;
 								SoundManager.instance.PlaySFX(SoundState.SFX_PLATE_PICK_UP);
@@ -142,7 +142,7 @@ public partial class IcecreamKitchenManager : MonoBehaviour
 							{
 								mousePositionPressed = new Vector3(Input.mousePosition.x, Input.mousePosition.y, scaleOffset);
 								moved = false;
-								selectedObject = (GameObject)Instantiate(hit.collider.gameObject, hit.collider.transform.position, Quaternion.identity);
+								selectedObject = Instantiate(hit.collider.gameObject, hit.collider.transform.position, Quaternion.identity);
 								selectedObject.GetComponent<SpriteRenderer>().enabled = true;
 								scaleX = selectedObject.transform.localScale.x;
 								scaleY = selectedObject.transform.localScale.y;
@@ -186,7 +186,7 @@ public partial class IcecreamKitchenManager : MonoBehaviour
 								Transform result = hit.collider.transform;
 								mousePositionPressed = new Vector3(Input.mousePosition.x, Input.mousePosition.y, scaleOffset);
 								moved = false;
-								selectedObject = (GameObject)Instantiate(result.gameObject, result.position, Quaternion.identity);
+								selectedObject = Instantiate(result.gameObject, result.position, Quaternion.identity);
 								scaleX = selectedObject.transform.localScale.x;
 								scaleY = selectedObject.transform.localScale.y;
 								// Instantiate appends "(Clone)"; the delivery sprite below is chosen by this name.
@@ -214,7 +214,7 @@ public partial class IcecreamKitchenManager : MonoBehaviour
 								Transform t = hit.collider.transform.GetChild(index);
 								mousePositionPressed = new Vector3(Input.mousePosition.x, Input.mousePosition.y, scaleOffset);
 								moved = false;
-								selectedObject = (GameObject)Instantiate(t.gameObject, t.position, Quaternion.identity);
+								selectedObject = Instantiate(t.gameObject, t.position, Quaternion.identity);
 								scaleX = selectedObject.transform.localScale.x;
 								scaleY = selectedObject.transform.localScale.y;
 								selectedObject.name = "SpecialItem2";

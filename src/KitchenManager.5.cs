@@ -865,7 +865,7 @@ public partial class KitchenManager : MonoBehaviour
                                     mousePositionPressed = new Vector3(Input.mousePosition.x, Input.mousePosition.y, scaleOffset);
                                     moved = false;
 
-                                    selectedObject = (GameObject)Instantiate(Thit.gameObject, Thit.position, Quaternion.identity);
+                                    selectedObject = Instantiate(Thit.gameObject, Thit.position, Quaternion.identity);
                                     scaleX = selectedObject.transform.localScale.x;
                                     scaleY = selectedObject.transform.localScale.y;
                                     selectedObject.name = "SpecialItem2";
@@ -907,7 +907,7 @@ public partial class KitchenManager : MonoBehaviour
                                     mousePositionPressed = new Vector3(Input.mousePosition.x, Input.mousePosition.y, scaleOffset);
                                     moved = false;
 
-                                    selectedObject = (GameObject)Instantiate(Thit.gameObject, Thit.position, Quaternion.identity);
+                                    selectedObject = Instantiate(Thit.gameObject, Thit.position, Quaternion.identity);
                                     scaleX = selectedObject.transform.localScale.x;
                                     scaleY = selectedObject.transform.localScale.y;
                                     selectedObject.name = "SpecialItem1";

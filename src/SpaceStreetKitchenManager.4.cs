@@ -138,7 +138,7 @@ public partial class SpaceStreetKitchenManager : MonoBehaviour {
                             // The side is picked up as a copy of the tapped scoop (element 1 of its
                             // chunk); the bowl under it (element 0) is hidden until the scoop is used
                             // or brought back.
-                            selectedObject = Instantiate(rhit.collider.gameObject, rhit.collider.transform.position, Quaternion.identity) as GameObject;
+                            selectedObject = Instantiate(rhit.collider.gameObject, rhit.collider.transform.position, Quaternion.identity);
                             rhit.collider.transform.parent.GetComponent<SpriteRenderer>().enabled = false;
                             scaleX = selectedObject.transform.localScale.x;
                             scaleY = selectedObject.transform.localScale.y;
@@ -180,7 +180,7 @@ public partial class SpaceStreetKitchenManager : MonoBehaviour {
                             // The neutron zing is copied for dragging and the copy gets product ID
                             // 649. The original stays hidden as itemSelected until it is delivered
                             // or returned.
-                            selectedObject = Instantiate(t.gameObject, t.position, Quaternion.identity) as GameObject;
+                            selectedObject = Instantiate(t.gameObject, t.position, Quaternion.identity);
                             scaleX = selectedObject.transform.localScale.x;
                             scaleY = selectedObject.transform.localScale.y;
                             selectedObject.name = "Main Beverage";
@@ -209,7 +209,7 @@ public partial class SpaceStreetKitchenManager : MonoBehaviour {
                             Transform t = rhit.collider.transform;
                             mousePositionPressed = new Vector3(Input.mousePosition.x, Input.mousePosition.y, scaleOffset);
                             moved = false;
-                            selectedObject = Instantiate(t.gameObject, t.position, Quaternion.identity) as GameObject;
+                            selectedObject = Instantiate(t.gameObject, t.position, Quaternion.identity);
                             scaleX = selectedObject.transform.localScale.x;
                             scaleY = selectedObject.transform.localScale.y;
                             selectedObject.name = "Appetizer";
@@ -243,7 +243,7 @@ public partial class SpaceStreetKitchenManager : MonoBehaviour {
                             t.GetComponent<ProductDetails>().price = churrosUpgrade.price[churrosUpgrade.upgradeLevel];
                             mousePositionPressed = new Vector3(Input.mousePosition.x, Input.mousePosition.y, scaleOffset);
                             moved = false;
-                            selectedObject = Instantiate(t.gameObject, t.position, Quaternion.identity) as GameObject;
+                            selectedObject = Instantiate(t.gameObject, t.position, Quaternion.identity);
                             scaleX = selectedObject.transform.localScale.x;
                             scaleY = selectedObject.transform.localScale.y;
                             selectedObject.name = "SpecialItem2";
@@ -943,7 +943,7 @@ public partial class SpaceStreetKitchenManager : MonoBehaviour {
         // is the original's, so the copy gets the slab scale back when it is restored.
         mousePositionPressed = new Vector3(Input.mousePosition.x, Input.mousePosition.y, scaleOffset);
         moved = false;
-        selectedObject = Instantiate(itemSelected.gameObject) as GameObject;
+        selectedObject = Instantiate(itemSelected.gameObject);
         selectedObject.transform.position = itemSelected.position;
         scaleX = itemSelected.localScale.x;
         scaleY = itemSelected.localScale.y;

@@ -227,7 +227,7 @@ public partial class TapasKitchenManager : MonoBehaviour
 					{
 						mousePositionPressed = new Vector3 (Input.mousePosition.x, Input.mousePosition.y, scaleOffset);
 						moved = false;
-						selectedObject = Instantiate (rhit.collider.gameObject, rhit.collider.transform.position, Quaternion.identity) as GameObject;
+						selectedObject = Instantiate (rhit.collider.gameObject, rhit.collider.transform.position, Quaternion.identity);
 						scaleX = selectedObject.transform.localScale.x;
 						scaleY = selectedObject.transform.localScale.y;
 						selectedObject.transform.position = Camera.main.ScreenToWorldPoint (mousePositionPressed);
@@ -273,7 +273,7 @@ public partial class TapasKitchenManager : MonoBehaviour
 						moved = false;
 						// The glass is copied for dragging. The original stays hidden as
 						// itemSelected until it is delivered or returned.
-						selectedObject = Instantiate (t.gameObject, t.position, Quaternion.identity) as GameObject;
+						selectedObject = Instantiate (t.gameObject, t.position, Quaternion.identity);
 						scaleX = selectedObject.transform.localScale.x;
 						scaleY = selectedObject.transform.localScale.y;
 						selectedObject.name = "Main Beverage";
@@ -351,7 +351,7 @@ public partial class TapasKitchenManager : MonoBehaviour
 							Transform t = rhit.collider.transform.GetChild (childIndex);
 							mousePositionPressed = new Vector3 (Input.mousePosition.x, Input.mousePosition.y, scaleOffset);
 							moved = false;
-							selectedObject = Instantiate (t.gameObject, t.position, Quaternion.identity) as GameObject;
+							selectedObject = Instantiate (t.gameObject, t.position, Quaternion.identity);
 							scaleX = selectedObject.transform.localScale.x;
 							scaleY = selectedObject.transform.localScale.y;
 							selectedObject.name = "SpecialItem2";
@@ -922,7 +922,7 @@ public partial class TapasKitchenManager : MonoBehaviour
 			// restored.
 			mousePositionPressed = new Vector3 (Input.mousePosition.x, Input.mousePosition.y, scaleOffset);
 			moved = false;
-			selectedObject = Instantiate (itemSelected.gameObject) as GameObject;
+			selectedObject = Instantiate (itemSelected.gameObject);
 			selectedObject.transform.position = itemSelected.position;
 			scaleX = itemSelected.localScale.x;
 			scaleY = itemSelected.localScale.y;
