@@ -143,7 +143,7 @@ public class UIForDailyQuest : MonoBehaviour
         {
             // Float division, e.g. 3 of 10 gives 0.3 and the text "3/10". Progress past the target
             // shows as "12/10" while the bar stays full, because fillAmount is clamped to 0..1.
-            calculatedProgression =((float)_quest.m_iProgression*1f) / ((float)_quest.m_iTarget*1f);
+            calculatedProgression =(_quest.m_iProgression*1f) / (_quest.m_iTarget*1f);
             questProgressValue.text = string.Empty + _quest.m_iProgression + "/" + _quest.m_iTarget;
         }
         else
@@ -158,37 +158,37 @@ public class UIForDailyQuest : MonoBehaviour
                     questProgressValue.text = string.Empty + (int)calculatedProgression + "/1";
                     break;
                 case e_Quest_Activity_Type.Serve:
-                    calculatedProgression = ((float)_quest.m_iProgression * 1f) / ((float)_quest.m_iTarget * 1f);
+                    calculatedProgression = (_quest.m_iProgression * 1f) / (_quest.m_iTarget * 1f);
                     questProgressValue.text = string.Empty + _quest.m_iProgression + "/" + _quest.m_iTarget;
                     break;
                 case e_Quest_Activity_Type.CoinsCollect:
-                    calculatedProgression = ((float)_quest.m_iProgression * 1f) / ((float)_quest.m_iTarget * 1f);
+                    calculatedProgression = (_quest.m_iProgression * 1f) / (_quest.m_iTarget * 1f);
                     questProgressValue.text = string.Empty + _quest.m_iProgression + "/" + _quest.m_iTarget;
                     break;
                 case e_Quest_Activity_Type.BurnItems:
-                    calculatedProgression = ((float)_quest.m_iProgression * 1f) / ((float)_quest.m_iTarget * 1f);
+                    calculatedProgression = (_quest.m_iProgression * 1f) / (_quest.m_iTarget * 1f);
                     questProgressValue.text = string.Empty + _quest.m_iProgression + "/" + _quest.m_iTarget;
                     break;
                 case e_Quest_Activity_Type.CompleteLevelGlobal:
-                    calculatedProgression =((float)_quest.m_iProgression*1f) / ((float)_quest.m_iTarget * 1f);
+                    calculatedProgression =(_quest.m_iProgression*1f) / (_quest.m_iTarget * 1f);
                     questProgressValue.text = string.Empty + _quest.m_iProgression + "/" + _quest.m_iTarget;
                     break;
                 case e_Quest_Activity_Type.TipsCollect:
-                    calculatedProgression =((float)_quest.m_iProgression*1f) / ((float)_quest.m_iTarget * 1f);
+                    calculatedProgression =(_quest.m_iProgression*1f) / (_quest.m_iTarget * 1f);
                     questProgressValue.text = string.Empty + _quest.m_iProgression + "/" + _quest.m_iTarget;
                     break;
                 case e_Quest_Activity_Type.ContinuousLevelComplete:
                     // Streak-style quests count the stored level-number list instead of
                     // m_iProgression.
-                    calculatedProgression = ((float)_quest.m_iLevelNumberForContinuousLevelCount.Count * 1f) / ((float)_quest.m_iTarget * 1f);
+                    calculatedProgression = (_quest.m_iLevelNumberForContinuousLevelCount.Count * 1f) / (_quest.m_iTarget * 1f);
                     questProgressValue.text = string.Empty + _quest.m_iLevelNumberForContinuousLevelCount.Count + "/" + _quest.m_iTarget;
                     break;
                 case e_Quest_Activity_Type.TipsFromCustomers:
-                    calculatedProgression = ((float)_quest.m_iProgression * 1f) / ((float)_quest.m_iTarget * 1f);
+                    calculatedProgression = (_quest.m_iProgression * 1f) / (_quest.m_iTarget * 1f);
                     questProgressValue.text = string.Empty + _quest.m_iProgression + "/" + _quest.m_iTarget;
                     break;
                 case e_Quest_Activity_Type.LevelCompleteWithoutLosingCustomers:
-                    calculatedProgression = ((float)_quest.m_iLevelNumberForContinuousLevelCount.Count * 1f )/ ((float)_quest.m_iTarget * 1f);
+                    calculatedProgression = (_quest.m_iLevelNumberForContinuousLevelCount.Count * 1f )/ (_quest.m_iTarget * 1f);
                     questProgressValue.text = string.Empty + _quest.m_iLevelNumberForContinuousLevelCount.Count + "/" + _quest.m_iTarget;
                     break;
             }
@@ -270,7 +270,7 @@ public class UIForDailyQuest : MonoBehaviour
 			else
 			{
 				string itemNameForStringReplace = ArabicSupport.ArabicFixer.Fix(GetLocalisedItemName(itemName), false, false) + "(" + ArabicSupport.ArabicFixer.Fix(GetLocalisedItemName("gratedPotato"), false, false) + " and " + ArabicSupport.ArabicFixer.Fix(GetLocalisedItemName("cheese"), false, false) + ")";
-				descriptionTemp = descriptionTemp.Replace("[MD5]", (string)itemNameForStringReplace);
+				descriptionTemp = descriptionTemp.Replace("[MD5]", itemNameForStringReplace);
 			}
 			descriptionTemp = descriptionTemp.Replace("[A2]",ArabicSupport.ArabicFixer.Fix(GetLocalisedItemName(itemName), false, false));
 			descriptionTemp = descriptionTemp.Replace("[B6]",ArabicSupport.ArabicFixer.Fix(GetLocalisedItemName(itemName), false, false));
@@ -286,7 +286,7 @@ public class UIForDailyQuest : MonoBehaviour
 			else
 			{
 				string itemNameForStringReplace = GetLocalisedItemName(itemName) + "(" + GetLocalisedItemName("gratedPotato") + " and " + GetLocalisedItemName("cheese") + ")";
-				descriptionTemp = descriptionTemp.Replace("[MD5]",(string)itemNameForStringReplace);
+				descriptionTemp = descriptionTemp.Replace("[MD5]",itemNameForStringReplace);
 			}
 			descriptionTemp = descriptionTemp.Replace("[A2]",GetLocalisedItemName(itemName));
 			descriptionTemp = descriptionTemp.Replace("[B6]",GetLocalisedItemName(itemName));
