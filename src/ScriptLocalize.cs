@@ -172,7 +172,7 @@ public class ScriptLocalize : MonoBehaviour
 			}
 			int num2 = text.Length - 6;
 			Vector2 vector3 = this.initFbImagePos;
-			vector3.x -= (float)num2 * num;
+			vector3.x -= num2 * num;
 			vector3.x = ((vector3.x < -76.4f) ? -76.4f : vector3.x);
 			this.fbImage.localPosition = vector3 - vector2;
 			this.fbImageDisable.localPosition = vector3 - vector2;
@@ -195,7 +195,7 @@ public class ScriptLocalize : MonoBehaviour
 			}
 			num2 = text.Length - 6;
 			vector3 = this.initGpsImagePos;
-			vector3.x -= (float)num2 * num;
+			vector3.x -= num2 * num;
 			// The GPS icon has its own floor of -77.
 			vector3.x = ((vector3.x < -77f) ? -77f : vector3.x);
 			this.gpsImage.localPosition = vector3 - vector2;
@@ -402,10 +402,9 @@ public class ScriptLocalize : MonoBehaviour
 			string text2;
 			if (Global.oldLanguageSelected == "Arabic")
 			{
-				Text text = this.fblogin;
 				text2 = ArabicFixer.Fix(Localization.Get("login"), false, false);
 				this.gpslogin.text = text2;
-				text.text = text2;
+				this.fblogin.text = text2;
 				if (this.fblogin.alignment == TextAnchor.MiddleLeft)
 				{
 					this.fblogin.alignment = TextAnchor.MiddleRight;
@@ -414,10 +413,9 @@ public class ScriptLocalize : MonoBehaviour
 				{
 					this.gpslogin.alignment = TextAnchor.MiddleRight;
 				}
-				Text text4 = this.fblogout;
 				text2 = ArabicFixer.Fix(Localization.Get("logout"), false, false);
 				this.gpslogout.text = text2;
-				text4.text = text2;
+				this.fblogout.text = text2;
 				if (this.fblogout.alignment == TextAnchor.MiddleLeft)
 				{
 					this.fblogout.alignment = TextAnchor.MiddleRight;
@@ -439,14 +437,12 @@ public class ScriptLocalize : MonoBehaviour
 			}
 			else
 			{
-				Text text6 = this.fblogin;
 				text2 = Localization.Get("login");
 				this.gpslogin.text = text2;
-				text6.text = text2;
-				Text text8 = this.fblogout;
+				this.fblogin.text = text2;
 				text2 = Localization.Get("logout");
 				this.gpslogout.text = text2;
-				text8.text = text2;
+				this.fblogout.text = text2;
 				this.fbLogoutDisable.text = Localization.Get("logout");
 				this.title.text = Localization.Get("settings");
 			}
