@@ -140,65 +140,65 @@ public class ScriptLocalize : MonoBehaviour
 		{
 			// CJK glyphs are wider per character, so Chinese and Korean use a step of 2 and
 			// Japanese 0.5. All other languages use 6.
-			float num = 6f;
+			float step = 6f;
 			if (Localization.language == "Chinese" || Localization.language == "Korean")
 			{
-				num = 2f;
+				step = 2f;
 			}
 			else if (Localization.language == "Japanese")
 			{
-				num = 0.5f;
+				step = 0.5f;
 			}
-			string text;
-			Vector2 vector2;
+			string label;
+			Vector2 nudge;
 			// Whichever label is active decides the width. When the logout label shows in
 			// Portuguese, the icon moves a further 1 unit right.
 			if (this.fblogin.gameObject.activeSelf)
 			{
-				text = this.fblogin.text;
-				vector2 = Vector2.zero;
+				label = this.fblogin.text;
+				nudge = Vector2.zero;
 			}
 			else
 			{
 				if (SettingScript.languageSelected == Languages.PORTUGUESE)
 				{
-					vector2 = new Vector2(1f, 0f);
+					nudge = new Vector2(1f, 0f);
 				}
 				else
 				{
-					vector2 = Vector3.zero;
+					nudge = Vector3.zero;
 				}
-				text = this.fblogout.text;
+				label = this.fblogout.text;
 			}
-			int num2 = text.Length - 6;
-			Vector2 vector3 = this.initFbImagePos;
-			vector3.x -= num2 * num;
-			vector3.x = ((vector3.x < -76.4f) ? -76.4f : vector3.x);
-			this.fbImage.localPosition = vector3 - vector2;
-			this.fbImageDisable.localPosition = vector3 - vector2;
+			int extraChars = label.Length - 6;
+			Vector2 iconPos = this.initFbImagePos;
+			iconPos.x -= extraChars * step;
+			iconPos.x = ((iconPos.x < -76.4f) ? -76.4f : iconPos.x);
+			this.fbImage.localPosition = iconPos - nudge;
+			this.fbImageDisable.localPosition = iconPos - nudge;
 			if (this.gpslogin.gameObject.activeSelf)
 			{
-				text = this.gpslogin.text;
-				vector2 = Vector3.zero;
+				label = this.gpslogin.text;
+				nudge = Vector3.zero;
 			}
 			else
 			{
 				if (SettingScript.languageSelected == Languages.PORTUGUESE)
 				{
-					vector2 = new Vector2(1f, 0f);
+					nudge = new Vector2(1f, 0f);
 				}
 				else
 				{
-					vector2 = Vector3.zero;
+					nudge = Vector3.zero;
 				}
-				text = this.gpslogout.text;
+				label = this.gpslogout.text;
 			}
-			num2 = text.Length - 6;
-			vector3 = this.initGpsImagePos;
-			vector3.x -= num2 * num;
+			extraChars = label.Length - 6;
+			iconPos = this.initGpsImagePos;
+			iconPos.x -= extraChars * step;
 			// The GPS icon has its own floor of -77.
-			vector3.x = ((vector3.x < -77f) ? -77f : vector3.x);
-			this.gpsImage.localPosition = vector3 - vector2;
+			iconPos.x = ((iconPos.x < -77f) ? -77f : iconPos.x);
+			this.gpsImage.localPosition = iconPos - nudge;
 		}
 
 		/// <summary>
@@ -399,12 +399,12 @@ public class ScriptLocalize : MonoBehaviour
 				this.flag.sprite = this.languageFlags[11];
 				break;
 			}
-			string text2;
+			string buttonLabel;
 			if (Global.oldLanguageSelected == "Arabic")
 			{
-				text2 = ArabicFixer.Fix(Localization.Get("login"), false, false);
-				this.gpslogin.text = text2;
-				this.fblogin.text = text2;
+				buttonLabel = ArabicFixer.Fix(Localization.Get("login"), false, false);
+				this.gpslogin.text = buttonLabel;
+				this.fblogin.text = buttonLabel;
 				if (this.fblogin.alignment == TextAnchor.MiddleLeft)
 				{
 					this.fblogin.alignment = TextAnchor.MiddleRight;
@@ -413,9 +413,9 @@ public class ScriptLocalize : MonoBehaviour
 				{
 					this.gpslogin.alignment = TextAnchor.MiddleRight;
 				}
-				text2 = ArabicFixer.Fix(Localization.Get("logout"), false, false);
-				this.gpslogout.text = text2;
-				this.fblogout.text = text2;
+				buttonLabel = ArabicFixer.Fix(Localization.Get("logout"), false, false);
+				this.gpslogout.text = buttonLabel;
+				this.fblogout.text = buttonLabel;
 				if (this.fblogout.alignment == TextAnchor.MiddleLeft)
 				{
 					this.fblogout.alignment = TextAnchor.MiddleRight;
@@ -437,12 +437,12 @@ public class ScriptLocalize : MonoBehaviour
 			}
 			else
 			{
-				text2 = Localization.Get("login");
-				this.gpslogin.text = text2;
-				this.fblogin.text = text2;
-				text2 = Localization.Get("logout");
-				this.gpslogout.text = text2;
-				this.fblogout.text = text2;
+				buttonLabel = Localization.Get("login");
+				this.gpslogin.text = buttonLabel;
+				this.fblogin.text = buttonLabel;
+				buttonLabel = Localization.Get("logout");
+				this.gpslogout.text = buttonLabel;
+				this.fblogout.text = buttonLabel;
 				this.fbLogoutDisable.text = Localization.Get("logout");
 				this.title.text = Localization.Get("settings");
 			}
