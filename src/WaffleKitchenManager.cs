@@ -296,9 +296,9 @@ public partial class WaffleKitchenManager : MonoBehaviour
 		// Appliance index 3 sets how many slabs are unlocked. capacity is indexed by the current
 		// upgrade level, so it must have an entry for every level, and slab and slabLock must each
 		// be at least that long.
-		ApplianceUpgrade applianceUpgrade = UpgradeManager.applianceUpgradePerCity[Global.cityID].applianceUpgrade[3];
-		int num = applianceUpgrade.capacity[applianceUpgrade.upgradeLevel];
-		for (int i = 0; i < num; i++)
+		ApplianceUpgrade slabUpgrade = UpgradeManager.applianceUpgradePerCity[Global.cityID].applianceUpgrade[3];
+		int slabCount = slabUpgrade.capacity[slabUpgrade.upgradeLevel];
+		for (int i = 0; i < slabCount; i++)
 		{
 			slab[i].gameObject.SetActive(value: true);
 			slab[i].gameObject.GetComponent<SpriteRenderer>().color = new Color32(byte.MaxValue, byte.MaxValue, byte.MaxValue, byte.MaxValue);
@@ -306,9 +306,9 @@ public partial class WaffleKitchenManager : MonoBehaviour
 		}
 		// Appliance index 0 sets how many drink dispensers are shown. BeverageManager.instance
 		// must already exist when StartGameplay runs from Start.
-		ApplianceUpgrade applianceUpgrade2 = UpgradeManager.applianceUpgradePerCity[Global.cityID].applianceUpgrade[0];
-		int num2 = applianceUpgrade2.capacity[applianceUpgrade2.upgradeLevel];
-		for (int j = 0; j < num2; j++)
+		ApplianceUpgrade dispenserUpgrade = UpgradeManager.applianceUpgradePerCity[Global.cityID].applianceUpgrade[0];
+		int dispenserCount = dispenserUpgrade.capacity[dispenserUpgrade.upgradeLevel];
+		for (int j = 0; j < dispenserCount; j++)
 		{
 			BeverageManager.instance.colaDispencer[j].transform.parent.gameObject.SetActive(value: true);
 			BeverageManager.instance.SetMainBeverageDispenser(j);
@@ -342,39 +342,39 @@ public partial class WaffleKitchenManager : MonoBehaviour
 		}
 		if (Global.IceCreanUnlock != 0)
 		{
-			for (int num3 = 0; num3 < icecreamChunk[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[7].upgradeLevel].obj.Length; num3++)
+			for (int i = 0; i < icecreamChunk[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[7].upgradeLevel].obj.Length; i++)
 			{
-				icecreamChunk[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[7].upgradeLevel].obj[num3].SetActive(value: true);
+				icecreamChunk[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[7].upgradeLevel].obj[i].SetActive(value: true);
 			}
 		}
-		for (int num4 = 0; num4 < chocolateSyrupChunk[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[1].upgradeLevel].obj.Length; num4++)
+		for (int i = 0; i < chocolateSyrupChunk[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[1].upgradeLevel].obj.Length; i++)
 		{
-			chocolateSyrupChunk[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[1].upgradeLevel].obj[num4].SetActive(value: true);
+			chocolateSyrupChunk[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[1].upgradeLevel].obj[i].SetActive(value: true);
 		}
 		// Each syrup's picker object for the current level is enabled together with its chunk.
 		// Every picker array needs an entry for every upgrade level.
 		chocolateSyrupPickerOn_Syrup[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[1].upgradeLevel].SetActive(value: true);
 		if (Global.WaffleMapleSyrupUnlock != 0)
 		{
-			for (int num5 = 0; num5 < mappleSyrupChunk[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[6].upgradeLevel].obj.Length; num5++)
+			for (int i = 0; i < mappleSyrupChunk[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[6].upgradeLevel].obj.Length; i++)
 			{
-				mappleSyrupChunk[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[6].upgradeLevel].obj[num5].SetActive(value: true);
+				mappleSyrupChunk[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[6].upgradeLevel].obj[i].SetActive(value: true);
 			}
 			mappleSyrupPickerOn_Syrup[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[6].upgradeLevel].SetActive(value: true);
 		}
 		if (Global.WaffleStrawberrySyrupUnlock != 0)
 		{
-			for (int num6 = 0; num6 < strawberrySyrupChunk[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[5].upgradeLevel].obj.Length; num6++)
+			for (int i = 0; i < strawberrySyrupChunk[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[5].upgradeLevel].obj.Length; i++)
 			{
-				strawberrySyrupChunk[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[5].upgradeLevel].obj[num6].SetActive(value: true);
+				strawberrySyrupChunk[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[5].upgradeLevel].obj[i].SetActive(value: true);
 			}
 			strawberrySyrupPickerOn_Syrup[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[5].upgradeLevel].SetActive(value: true);
 		}
 		if (Global.WaffleBlueBerrySyrupUnlock != 0)
 		{
-			for (int num7 = 0; num7 < blueberrySyrupChunk[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[8].upgradeLevel].obj.Length; num7++)
+			for (int i = 0; i < blueberrySyrupChunk[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[8].upgradeLevel].obj.Length; i++)
 			{
-				blueberrySyrupChunk[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[8].upgradeLevel].obj[num7].SetActive(value: true);
+				blueberrySyrupChunk[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[8].upgradeLevel].obj[i].SetActive(value: true);
 			}
 			blueberrySyrupPickerOn_Syrup[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[8].upgradeLevel].SetActive(value: true);
 		}
@@ -382,9 +382,9 @@ public partial class WaffleKitchenManager : MonoBehaviour
 		// objects that are already active has no further effect.
 		if (Global.IceCreanUnlock != 0)
 		{
-			for (int num8 = 0; num8 < icecreamChunk[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[7].upgradeLevel].obj.Length; num8++)
+			for (int i = 0; i < icecreamChunk[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[7].upgradeLevel].obj.Length; i++)
 			{
-				icecreamChunk[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[7].upgradeLevel].obj[num8].SetActive(value: true);
+				icecreamChunk[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[7].upgradeLevel].obj[i].SetActive(value: true);
 			}
 			icecreamPickerOn_icecream[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[7].upgradeLevel].SetActive(value: true);
 		}
@@ -461,18 +461,18 @@ public partial class WaffleKitchenManager : MonoBehaviour
 		}
 		if (selectedObject == null)
 		{
-			for (int num = 0; num < storageContainerTop.Length; num++)
+			for (int i = 0; i < storageContainerTop.Length; i++)
 			{
 				// A lid is lowered only while it is above the rest height and active, so a closed
 				// lid does not start a new tween each update. Between the 0.2-second tween's start
 				// and its end this condition can still hold, so the move may restart on several
 				// updates.
-				if (storageContainerTop[num].transform.position.y > storageContainerTopYPos && storageContainerTop[num].activeSelf)
+				if (storageContainerTop[i].transform.position.y > storageContainerTopYPos && storageContainerTop[i].activeSelf)
 				{
-					storageContainerTop[num].transform.DOLocalMoveY(storageContainerTopYPos, 0.2f);
+					storageContainerTop[i].transform.DOLocalMoveY(storageContainerTopYPos, 0.2f);
 					// The sorting order is reset to 13 as the lid closes, placing it back at its
 					// resting draw layer.
-					storageContainerTop[num].GetComponent<SpriteRenderer>().sortingOrder = 13;
+					storageContainerTop[i].GetComponent<SpriteRenderer>().sortingOrder = 13;
 				}
 			}
 		}
