@@ -3,9 +3,9 @@ using UnityEngine;
 
 /// <summary>
 /// The piece of Global the other pieces and the rest of the game lean on: the current city, the
-/// per-city progress arrays that Global.2 loads and saves, the screen load flags, the analytics
+/// per-city progress arrays that Global.SaveLoad loads and saves, the screen load flags, the analytics
 /// values and the per-level counters. These are plain statics; what lasts is written to PlayerPrefs
-/// by the Load/Save methods in Global.2. City arrays have one slot per city (24); the level arrays
+/// by the Load/Save methods in Global.SaveLoad. City arrays have one slot per city (24); the level arrays
 /// hold every city's levels back to back (40 per city, 10 challenge levels per city).
 /// </summary>
 public partial class Global
