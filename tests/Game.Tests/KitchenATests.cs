@@ -8,7 +8,8 @@ namespace Game.Tests
 {
 	/// <summary>
 	/// Level 1 of the cities 2-5 (Global.cityID 1-4) from a fresh data folder, on the kitchens the host lays out
-	/// (Host.CityKitchens.A): the pizza, bakery, Maxicon and sandwich cities played with their touch code.
+	/// (host/CityKitchens.PizzaToSandwich.cs): the pizza, bakery, Maxicon and sandwich cities played with their touch
+	/// code.
 	/// </summary>
 	public class KitchenATests : EngineTest
 	{

@@ -8,7 +8,8 @@ namespace Game.Tests
 {
 	/// <summary>
 	/// Level 1 of the cities 6-8 (Global.cityID 5-7: Asian, BBQ and breakfast street) from a fresh data folder, on the
-	/// kitchens the host lays out (Host.CityKitchens.B), each played with its touch code to the result screen.
+	/// kitchens the host lays out (host/CityKitchens.AsianBBQBreakfast.cs), each played with its touch code to the result
+	/// screen.
 	/// </summary>
 	public class KitchenBTests : EngineTest
 	{

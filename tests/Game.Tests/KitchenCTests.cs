@@ -8,7 +8,7 @@ namespace Game.Tests
 {
 	/// <summary>
 	/// Level 1 of the cities 9-11 (Global.cityID 8-10) from a fresh data folder, played with the game's own touch code
-	/// on the kitchens the host lays out (Host.CityKitchens.C).
+	/// on the kitchens the host lays out (host/CityKitchens.WaffleIcecreamBubbleTea.cs).
 	/// </summary>
 	public class KitchenCTests : EngineTest
 	{

@@ -9,7 +9,7 @@ namespace Game.Tests
 {
 	/// <summary>
 	/// Level 1 of the cities 12-15 (Global.cityID 11-14) from a fresh data folder, played with the game's own touch
-	/// code on the kitchens the host lays out (Host.CityKitchens.D).
+	/// code on the kitchens the host lays out (host/CityKitchens.FishAlpineTapasSpace.cs).
 	/// </summary>
 	public class KitchenDTests : EngineTest
 	{

@@ -528,8 +528,8 @@ namespace Host
 		/// tapped on its chunk), plates from the plate chunk, the dish and the sides (rance sauce, space salad, white
 		/// rice scooped from their bowls) dragged onto a plate, the food warmer; the neutron zing from the drink
 		/// machines, the space kebab from the fryer (PotatoWedgesManager), the churros from the tray (SpecialItem2), the
-		/// bin. Laid out as Asian street's (CityKitchens.B): nothing overlaps the customers (y 570 up) or their bill
-		/// coins (y 420-540 at x 360, 760, 1160, 1560).
+		/// bin. Laid out as Asian street's (CityKitchens.AsianBBQBreakfast.cs): nothing overlaps the customers (y 570 up)
+		/// or their bill coins (y 420-540 at x 360, 760, 1160, 1560).
 		static partial void SpaceStreet(GameObject k, GameObject level, CustomerHandler ch)
 		{
 			SpaceStreetKitchenManager km = k.GetComponent<SpaceStreetKitchenManager>();
