@@ -317,8 +317,9 @@ public class BeverageManager : MonoBehaviour
                 }
 
                 break;
-            // i picks one of four fresca managers. Each of those drives a single cup, so all their
-            // arrays are used at slot 0.
+            // i picks one of four fresca managers. Each of those drives a single cup, so their
+            // arrays are used at slot 0; only the cup's collider is taken at i, as FillFresca(i)
+            // turns it on again.
             case 13:
                 switch (i)
                 {

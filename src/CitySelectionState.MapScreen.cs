@@ -712,7 +712,7 @@ public partial class CitySelectionState : MenuState
 
 		if (!Global.IsSpaceStreetTripOnBoardingDone && !OnboardingSpaceCallOnce && Global.unlockCityExperienceLevel[14] == 1 && ischeckforSpaceStreetOnBoarding && !Global.citiesUnlocked[14] && !OnBoarding.instance.onBoardingPlaying)
         {
-			if (IsAnyPopUpActive())
+			if (IsNoPopUpActive())
 			{
 				SpaceStreetOnBoarding(true);
 				OnboardingSpaceCallOnce = true;
@@ -721,7 +721,7 @@ public partial class CitySelectionState : MenuState
 		
 	}
 
-	public bool IsAnyPopUpActive()
+	public bool IsNoPopUpActive()
     {
 		if (DailyRewardSystem.instance.dailyRewardPopUp.activeSelf ||
 		   carnivalAnouncementTimerPopup.activeSelf

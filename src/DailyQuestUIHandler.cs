@@ -262,13 +262,13 @@ public class DailyQuestUIHandler : MenuState
 
         // In the main menu the tutorial check waits 5 unscaled seconds, so it also counts down
         // while the game is paused. It keeps checking until ShowOnBoardingForDailyQuest sets
-        // OnBoardingShown. IsAnyPopUpActive is true while none of the map's popups is open.
+        // OnBoardingShown.
         if (isMainMenuScene && !OnBoardingShown)
         {
             _timer -= Time.unscaledDeltaTime;
             if (_timer <= 0)
             {
-                if (CitySelectionState.instance.IsAnyPopUpActive())
+                if (CitySelectionState.instance.IsNoPopUpActive())
                 {
                     ShowOnBoardingForDailyQuest();
                 }
