@@ -484,7 +484,7 @@ public partial class WaffleKitchenManager : MonoBehaviour {
 			// Each slab's ingredients sit under its child 0. Children without IngredientDetails
 			// are skipped.
 			Transform child = this.slab[l].GetChild(0);
-			int num = 0;
+			int upgradeSlot = 0;
 			IngredientUpgrade ingredientUpgrade;
 			// In both ingredient switches the upgrade index is the ingredient ID minus 57. For
 			// example, ID 64 reads ingredientUpgrade[7] and ID 62 reads ingredientUpgrade[5]. Keep
@@ -498,53 +498,53 @@ public partial class WaffleKitchenManager : MonoBehaviour {
 				switch (child.GetChild(m).GetComponent<IngredientDetails>().ID)
 				{
 				case 57:
-					num = 0;
-					ingredientUpgrade = UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[num];
+					upgradeSlot = 0;
+					ingredientUpgrade = UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[upgradeSlot];
 					child.GetChild(m).GetComponent<SpriteRenderer>().sprite = WaffleMaker.instance.wafflesOverM_PlateSprite[ingredientUpgrade.upgradeLevel];
 					break;
 				case 64:
-					num = 7;
-					ingredientUpgrade = UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[num];
+					upgradeSlot = 7;
+					ingredientUpgrade = UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[upgradeSlot];
 					child.GetChild(m).GetComponent<SpriteRenderer>().sprite = this.icecreamSprite[ingredientUpgrade.upgradeLevel];
 					break;
 				case 60:
-					num = 3;
-					ingredientUpgrade = UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[num];
+					upgradeSlot = 3;
+					ingredientUpgrade = UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[upgradeSlot];
 					child.GetChild(m).GetComponent<SpriteRenderer>().sprite = this.strawberryOverPlateSprite[ingredientUpgrade.upgradeLevel];
 					break;
 				case 61:
-					num = 4;
-					ingredientUpgrade = UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[num];
+					upgradeSlot = 4;
+					ingredientUpgrade = UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[upgradeSlot];
 					child.GetChild(m).GetComponent<SpriteRenderer>().sprite = this.blackberryOverPlateSprite[ingredientUpgrade.upgradeLevel];
 					break;
 				case 59:
-					num = 2;
-					ingredientUpgrade = UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[num];
+					upgradeSlot = 2;
+					ingredientUpgrade = UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[upgradeSlot];
 					child.GetChild(m).GetComponent<SpriteRenderer>().sprite = this.bananaOverPlateSprite[ingredientUpgrade.upgradeLevel];
 					break;
 				case 62:
-					num = 5;
-					ingredientUpgrade = UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[num];
+					upgradeSlot = 5;
+					ingredientUpgrade = UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[upgradeSlot];
 					// Syrup IDs also set the sprite of their child 0, so those ingredients need
 					// that child.
 					child.GetChild(m).GetComponent<SpriteRenderer>().sprite = this.strawberrySyrupSpriteOnWaffle[ingredientUpgrade.upgradeLevel];
 					child.GetChild(m).GetChild(0).GetComponent<SpriteRenderer>().sprite = this.strawberrySyrupSpriteOnIcecream[ingredientUpgrade.upgradeLevel];
 					break;
 				case 63:
-					num = 6;
-					ingredientUpgrade = UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[num];
+					upgradeSlot = 6;
+					ingredientUpgrade = UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[upgradeSlot];
 					child.GetChild(m).GetComponent<SpriteRenderer>().sprite = this.mappleSyrupSpriteOnWaffle[ingredientUpgrade.upgradeLevel];
 					child.GetChild(m).GetChild(0).GetComponent<SpriteRenderer>().sprite = this.mappleSyrupSpriteOnIcecream[ingredientUpgrade.upgradeLevel];
 					break;
 				case 58:
-					num = 1;
-					ingredientUpgrade = UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[num];
+					upgradeSlot = 1;
+					ingredientUpgrade = UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[upgradeSlot];
 					child.GetChild(m).GetComponent<SpriteRenderer>().sprite = this.chocolateSyrupSpriteOnWaffle[ingredientUpgrade.upgradeLevel];
 					child.GetChild(m).GetChild(0).GetComponent<SpriteRenderer>().sprite = this.chocolateSyrupSpriteOniceceam[ingredientUpgrade.upgradeLevel];
 					break;
 				case 65:
-					num = 8;
-					ingredientUpgrade = UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[num];
+					upgradeSlot = 8;
+					ingredientUpgrade = UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[upgradeSlot];
 					child.GetChild(m).GetComponent<SpriteRenderer>().sprite = this.blueberrySyrupSpriteOnWaffle[ingredientUpgrade.upgradeLevel];
 					child.GetChild(m).GetChild(0).GetComponent<SpriteRenderer>().sprite = this.blueberrySyrupSpriteOnIcecream[ingredientUpgrade.upgradeLevel];
 					break;
@@ -619,7 +619,7 @@ public partial class WaffleKitchenManager : MonoBehaviour {
 	/// </summary>
 	private void UpdateStorageItemAccordingtoUpgrade()
 	{
-		int num = 0;
+		int upgradeSlot = 0;
 		IngredientUpgrade ingredientUpgrade;
 		for (int i = 0; i < this.StorageCookedingridients.Length; i++)
 		{
@@ -633,36 +633,36 @@ public partial class WaffleKitchenManager : MonoBehaviour {
 				switch (transform.GetChild(j).GetComponent<IngredientDetails>().ID)
 				{
 				case 57:
-					num = 0;
-					ingredientUpgrade = UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[num];
+					upgradeSlot = 0;
+					ingredientUpgrade = UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[upgradeSlot];
 					transform.GetChild(j).GetComponent<SpriteRenderer>().sprite = WaffleMaker.instance.wafflesOverM_PlateSprite[ingredientUpgrade.upgradeLevel];
 					break;
 				case 64:
-					num = 7;
-					ingredientUpgrade = UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[num];
+					upgradeSlot = 7;
+					ingredientUpgrade = UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[upgradeSlot];
 					transform.GetChild(j).GetComponent<SpriteRenderer>().sprite = this.icecreamSprite[ingredientUpgrade.upgradeLevel];
 					break;
 				case 62:
-					num = 5;
-					ingredientUpgrade = UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[num];
+					upgradeSlot = 5;
+					ingredientUpgrade = UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[upgradeSlot];
 					transform.GetChild(j).GetComponent<SpriteRenderer>().sprite = this.strawberrySyrupSpriteOnWaffle[ingredientUpgrade.upgradeLevel];
 					transform.GetChild(j).GetChild(0).GetComponent<SpriteRenderer>().sprite = this.strawberrySyrupSpriteOnIcecream[ingredientUpgrade.upgradeLevel];
 					break;
 				case 63:
-					num = 6;
-					ingredientUpgrade = UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[num];
+					upgradeSlot = 6;
+					ingredientUpgrade = UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[upgradeSlot];
 					transform.GetChild(j).GetComponent<SpriteRenderer>().sprite = this.mappleSyrupSpriteOnWaffle[ingredientUpgrade.upgradeLevel];
 					transform.GetChild(j).GetChild(0).GetComponent<SpriteRenderer>().sprite = this.mappleSyrupSpriteOnIcecream[ingredientUpgrade.upgradeLevel];
 					break;
 				case 58:
-					num = 1;
-					ingredientUpgrade = UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[num];
+					upgradeSlot = 1;
+					ingredientUpgrade = UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[upgradeSlot];
 					transform.GetChild(j).GetComponent<SpriteRenderer>().sprite = this.chocolateSyrupSpriteOnWaffle[ingredientUpgrade.upgradeLevel];
 					transform.GetChild(j).GetChild(0).GetComponent<SpriteRenderer>().sprite = this.chocolateSyrupSpriteOniceceam[ingredientUpgrade.upgradeLevel];
 					break;
 				case 65:
-					num = 8;
-					ingredientUpgrade = UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[num];
+					upgradeSlot = 8;
+					ingredientUpgrade = UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[upgradeSlot];
 					transform.GetChild(j).GetComponent<SpriteRenderer>().sprite = this.blueberrySyrupSpriteOnWaffle[ingredientUpgrade.upgradeLevel];
 					transform.GetChild(j).GetChild(0).GetComponent<SpriteRenderer>().sprite = this.blueberrySyrupSpriteOnIcecream[ingredientUpgrade.upgradeLevel];
 					break;
