@@ -498,32 +498,32 @@ public partial class WaffleKitchenManager : MonoBehaviour {
 				switch (child.GetChild(m).GetComponent<IngredientDetails>().ID)
 				{
 				case 57:
-					upgradeSlot = 0;
+					upgradeSlot = (int)IngredientsUpgrade.Waffle;
 					ingredientUpgrade = UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[upgradeSlot];
 					child.GetChild(m).GetComponent<SpriteRenderer>().sprite = WaffleMaker.instance.wafflesOverM_PlateSprite[ingredientUpgrade.upgradeLevel];
 					break;
 				case 64:
-					upgradeSlot = 7;
+					upgradeSlot = (int)IngredientsUpgrade.Icecream;
 					ingredientUpgrade = UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[upgradeSlot];
 					child.GetChild(m).GetComponent<SpriteRenderer>().sprite = this.icecreamSprite[ingredientUpgrade.upgradeLevel];
 					break;
 				case 60:
-					upgradeSlot = 3;
+					upgradeSlot = (int)IngredientsUpgrade.Strawberry_Ice_Cream;
 					ingredientUpgrade = UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[upgradeSlot];
 					child.GetChild(m).GetComponent<SpriteRenderer>().sprite = this.strawberryOverPlateSprite[ingredientUpgrade.upgradeLevel];
 					break;
 				case 61:
-					upgradeSlot = 4;
+					upgradeSlot = (int)IngredientsUpgrade.BlackBerry_IceCream;
 					ingredientUpgrade = UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[upgradeSlot];
 					child.GetChild(m).GetComponent<SpriteRenderer>().sprite = this.blackberryOverPlateSprite[ingredientUpgrade.upgradeLevel];
 					break;
 				case 59:
-					upgradeSlot = 2;
+					upgradeSlot = (int)IngredientsUpgrade.Banana_Icecream;
 					ingredientUpgrade = UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[upgradeSlot];
 					child.GetChild(m).GetComponent<SpriteRenderer>().sprite = this.bananaOverPlateSprite[ingredientUpgrade.upgradeLevel];
 					break;
 				case 62:
-					upgradeSlot = 5;
+					upgradeSlot = (int)IngredientsUpgrade.Strawberry_Syrup_Bottle;
 					ingredientUpgrade = UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[upgradeSlot];
 					// Syrup IDs also set the sprite of their child 0, so those ingredients need
 					// that child.
@@ -531,19 +531,19 @@ public partial class WaffleKitchenManager : MonoBehaviour {
 					child.GetChild(m).GetChild(0).GetComponent<SpriteRenderer>().sprite = this.strawberrySyrupSpriteOnIcecream[ingredientUpgrade.upgradeLevel];
 					break;
 				case 63:
-					upgradeSlot = 6;
+					upgradeSlot = (int)IngredientsUpgrade.Maple_Syrup_Bottle;
 					ingredientUpgrade = UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[upgradeSlot];
 					child.GetChild(m).GetComponent<SpriteRenderer>().sprite = this.mappleSyrupSpriteOnWaffle[ingredientUpgrade.upgradeLevel];
 					child.GetChild(m).GetChild(0).GetComponent<SpriteRenderer>().sprite = this.mappleSyrupSpriteOnIcecream[ingredientUpgrade.upgradeLevel];
 					break;
 				case 58:
-					upgradeSlot = 1;
+					upgradeSlot = (int)IngredientsUpgrade.Chocolate_Syrup_Bottle;
 					ingredientUpgrade = UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[upgradeSlot];
 					child.GetChild(m).GetComponent<SpriteRenderer>().sprite = this.chocolateSyrupSpriteOnWaffle[ingredientUpgrade.upgradeLevel];
 					child.GetChild(m).GetChild(0).GetComponent<SpriteRenderer>().sprite = this.chocolateSyrupSpriteOniceceam[ingredientUpgrade.upgradeLevel];
 					break;
 				case 65:
-					upgradeSlot = 8;
+					upgradeSlot = (int)IngredientsUpgrade.Blueberry_Syrup_Bottle;
 					ingredientUpgrade = UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[upgradeSlot];
 					child.GetChild(m).GetComponent<SpriteRenderer>().sprite = this.blueberrySyrupSpriteOnWaffle[ingredientUpgrade.upgradeLevel];
 					child.GetChild(m).GetChild(0).GetComponent<SpriteRenderer>().sprite = this.blueberrySyrupSpriteOnIcecream[ingredientUpgrade.upgradeLevel];
@@ -633,35 +633,35 @@ public partial class WaffleKitchenManager : MonoBehaviour {
 				switch (transform.GetChild(j).GetComponent<IngredientDetails>().ID)
 				{
 				case 57:
-					upgradeSlot = 0;
+					upgradeSlot = (int)IngredientsUpgrade.Waffle;
 					ingredientUpgrade = UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[upgradeSlot];
 					transform.GetChild(j).GetComponent<SpriteRenderer>().sprite = WaffleMaker.instance.wafflesOverM_PlateSprite[ingredientUpgrade.upgradeLevel];
 					break;
 				case 64:
-					upgradeSlot = 7;
+					upgradeSlot = (int)IngredientsUpgrade.Icecream;
 					ingredientUpgrade = UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[upgradeSlot];
 					transform.GetChild(j).GetComponent<SpriteRenderer>().sprite = this.icecreamSprite[ingredientUpgrade.upgradeLevel];
 					break;
 				case 62:
-					upgradeSlot = 5;
+					upgradeSlot = (int)IngredientsUpgrade.Strawberry_Syrup_Bottle;
 					ingredientUpgrade = UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[upgradeSlot];
 					transform.GetChild(j).GetComponent<SpriteRenderer>().sprite = this.strawberrySyrupSpriteOnWaffle[ingredientUpgrade.upgradeLevel];
 					transform.GetChild(j).GetChild(0).GetComponent<SpriteRenderer>().sprite = this.strawberrySyrupSpriteOnIcecream[ingredientUpgrade.upgradeLevel];
 					break;
 				case 63:
-					upgradeSlot = 6;
+					upgradeSlot = (int)IngredientsUpgrade.Maple_Syrup_Bottle;
 					ingredientUpgrade = UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[upgradeSlot];
 					transform.GetChild(j).GetComponent<SpriteRenderer>().sprite = this.mappleSyrupSpriteOnWaffle[ingredientUpgrade.upgradeLevel];
 					transform.GetChild(j).GetChild(0).GetComponent<SpriteRenderer>().sprite = this.mappleSyrupSpriteOnIcecream[ingredientUpgrade.upgradeLevel];
 					break;
 				case 58:
-					upgradeSlot = 1;
+					upgradeSlot = (int)IngredientsUpgrade.Chocolate_Syrup_Bottle;
 					ingredientUpgrade = UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[upgradeSlot];
 					transform.GetChild(j).GetComponent<SpriteRenderer>().sprite = this.chocolateSyrupSpriteOnWaffle[ingredientUpgrade.upgradeLevel];
 					transform.GetChild(j).GetChild(0).GetComponent<SpriteRenderer>().sprite = this.chocolateSyrupSpriteOniceceam[ingredientUpgrade.upgradeLevel];
 					break;
 				case 65:
-					upgradeSlot = 8;
+					upgradeSlot = (int)IngredientsUpgrade.Blueberry_Syrup_Bottle;
 					ingredientUpgrade = UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[upgradeSlot];
 					transform.GetChild(j).GetComponent<SpriteRenderer>().sprite = this.blueberrySyrupSpriteOnWaffle[ingredientUpgrade.upgradeLevel];
 					transform.GetChild(j).GetChild(0).GetComponent<SpriteRenderer>().sprite = this.blueberrySyrupSpriteOnIcecream[ingredientUpgrade.upgradeLevel];
