@@ -324,69 +324,69 @@ public partial class WaffleKitchenManager : MonoBehaviour
 		}
 		if (Global.StrawberryUnlock != 0)
 		{
-			for (int l = 0; l < strawberryChunk[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[3].upgradeLevel].obj.Length; l++)
+			for (int l = 0; l < strawberryChunk[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[(int)IngredientsUpgrade.Strawberry_Ice_Cream].upgradeLevel].obj.Length; l++)
 			{
-				strawberryChunk[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[3].upgradeLevel].obj[l].SetActive(value: true);
+				strawberryChunk[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[(int)IngredientsUpgrade.Strawberry_Ice_Cream].upgradeLevel].obj[l].SetActive(value: true);
 			}
 		}
 		if (Global.BlackberryUnlock != 0)
 		{
-			for (int m = 0; m < blackberryChunk[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[4].upgradeLevel].obj.Length; m++)
+			for (int m = 0; m < blackberryChunk[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[(int)IngredientsUpgrade.BlackBerry_IceCream].upgradeLevel].obj.Length; m++)
 			{
-				blackberryChunk[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[4].upgradeLevel].obj[m].SetActive(value: true);
+				blackberryChunk[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[(int)IngredientsUpgrade.BlackBerry_IceCream].upgradeLevel].obj[m].SetActive(value: true);
 			}
 		}
-		for (int n = 0; n < bananaChunk[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[2].upgradeLevel].obj.Length; n++)
+		for (int n = 0; n < bananaChunk[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[(int)IngredientsUpgrade.Banana_Icecream].upgradeLevel].obj.Length; n++)
 		{
-			bananaChunk[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[2].upgradeLevel].obj[n].SetActive(value: true);
+			bananaChunk[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[(int)IngredientsUpgrade.Banana_Icecream].upgradeLevel].obj[n].SetActive(value: true);
 		}
 		if (Global.IceCreanUnlock != 0)
 		{
-			for (int i = 0; i < icecreamChunk[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[7].upgradeLevel].obj.Length; i++)
+			for (int i = 0; i < icecreamChunk[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[(int)IngredientsUpgrade.Icecream].upgradeLevel].obj.Length; i++)
 			{
-				icecreamChunk[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[7].upgradeLevel].obj[i].SetActive(value: true);
+				icecreamChunk[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[(int)IngredientsUpgrade.Icecream].upgradeLevel].obj[i].SetActive(value: true);
 			}
 		}
-		for (int i = 0; i < chocolateSyrupChunk[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[1].upgradeLevel].obj.Length; i++)
+		for (int i = 0; i < chocolateSyrupChunk[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[(int)IngredientsUpgrade.Chocolate_Syrup_Bottle].upgradeLevel].obj.Length; i++)
 		{
-			chocolateSyrupChunk[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[1].upgradeLevel].obj[i].SetActive(value: true);
+			chocolateSyrupChunk[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[(int)IngredientsUpgrade.Chocolate_Syrup_Bottle].upgradeLevel].obj[i].SetActive(value: true);
 		}
 		// Each syrup's picker object for the current level is enabled together with its chunk.
 		// Every picker array needs an entry for every upgrade level.
-		chocolateSyrupPickerOn_Syrup[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[1].upgradeLevel].SetActive(value: true);
+		chocolateSyrupPickerOn_Syrup[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[(int)IngredientsUpgrade.Chocolate_Syrup_Bottle].upgradeLevel].SetActive(value: true);
 		if (Global.WaffleMapleSyrupUnlock != 0)
 		{
-			for (int i = 0; i < mappleSyrupChunk[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[6].upgradeLevel].obj.Length; i++)
+			for (int i = 0; i < mappleSyrupChunk[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[(int)IngredientsUpgrade.Maple_Syrup_Bottle].upgradeLevel].obj.Length; i++)
 			{
-				mappleSyrupChunk[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[6].upgradeLevel].obj[i].SetActive(value: true);
+				mappleSyrupChunk[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[(int)IngredientsUpgrade.Maple_Syrup_Bottle].upgradeLevel].obj[i].SetActive(value: true);
 			}
-			mappleSyrupPickerOn_Syrup[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[6].upgradeLevel].SetActive(value: true);
+			mappleSyrupPickerOn_Syrup[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[(int)IngredientsUpgrade.Maple_Syrup_Bottle].upgradeLevel].SetActive(value: true);
 		}
 		if (Global.WaffleStrawberrySyrupUnlock != 0)
 		{
-			for (int i = 0; i < strawberrySyrupChunk[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[5].upgradeLevel].obj.Length; i++)
+			for (int i = 0; i < strawberrySyrupChunk[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[(int)IngredientsUpgrade.Strawberry_Syrup_Bottle].upgradeLevel].obj.Length; i++)
 			{
-				strawberrySyrupChunk[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[5].upgradeLevel].obj[i].SetActive(value: true);
+				strawberrySyrupChunk[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[(int)IngredientsUpgrade.Strawberry_Syrup_Bottle].upgradeLevel].obj[i].SetActive(value: true);
 			}
-			strawberrySyrupPickerOn_Syrup[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[5].upgradeLevel].SetActive(value: true);
+			strawberrySyrupPickerOn_Syrup[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[(int)IngredientsUpgrade.Strawberry_Syrup_Bottle].upgradeLevel].SetActive(value: true);
 		}
 		if (Global.WaffleBlueBerrySyrupUnlock != 0)
 		{
-			for (int i = 0; i < blueberrySyrupChunk[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[8].upgradeLevel].obj.Length; i++)
+			for (int i = 0; i < blueberrySyrupChunk[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[(int)IngredientsUpgrade.Blueberry_Syrup_Bottle].upgradeLevel].obj.Length; i++)
 			{
-				blueberrySyrupChunk[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[8].upgradeLevel].obj[i].SetActive(value: true);
+				blueberrySyrupChunk[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[(int)IngredientsUpgrade.Blueberry_Syrup_Bottle].upgradeLevel].obj[i].SetActive(value: true);
 			}
-			blueberrySyrupPickerOn_Syrup[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[8].upgradeLevel].SetActive(value: true);
+			blueberrySyrupPickerOn_Syrup[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[(int)IngredientsUpgrade.Blueberry_Syrup_Bottle].upgradeLevel].SetActive(value: true);
 		}
 		// Ice cream is enabled a second time, this time together with its picker. Activating
 		// objects that are already active has no further effect.
 		if (Global.IceCreanUnlock != 0)
 		{
-			for (int i = 0; i < icecreamChunk[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[7].upgradeLevel].obj.Length; i++)
+			for (int i = 0; i < icecreamChunk[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[(int)IngredientsUpgrade.Icecream].upgradeLevel].obj.Length; i++)
 			{
-				icecreamChunk[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[7].upgradeLevel].obj[i].SetActive(value: true);
+				icecreamChunk[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[(int)IngredientsUpgrade.Icecream].upgradeLevel].obj[i].SetActive(value: true);
 			}
-			icecreamPickerOn_icecream[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[7].upgradeLevel].SetActive(value: true);
+			icecreamPickerOn_icecream[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[(int)IngredientsUpgrade.Icecream].upgradeLevel].SetActive(value: true);
 		}
 		if (Global.isTablet)
 		{
