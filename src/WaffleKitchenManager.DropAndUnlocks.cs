@@ -47,22 +47,22 @@ public partial class WaffleKitchenManager : MonoBehaviour {
 			// The selected object is classed by the first component found. A ProductManager wins
 			// over IngredientDetails, and IngredientDetails wins over ProductDetails. Only that
 			// one local is set.
-			GameObject gameObject = null;
-			GameObject gameObject2 = null;
-			GameObject gameObject3 = null;
+			GameObject droppedDish = null;
+			GameObject droppedProduct = null;
+			GameObject droppedIngredient = null;
 			if (this.selectedObject != null)
 			{
 				if (this.selectedObject.GetComponent<ProductManager>())
 				{
-					gameObject = this.selectedObject;
+					droppedDish = this.selectedObject;
 				}
 				else if (this.selectedObject.GetComponent<IngredientDetails>())
 				{
-					gameObject3 = this.selectedObject;
+					droppedIngredient = this.selectedObject;
 				}
 				else if (this.selectedObject.GetComponent<ProductDetails>())
 				{
-					gameObject2 = this.selectedObject;
+					droppedProduct = this.selectedObject;
 				}
 			}
 			// This return also leaves the end-of-method flags as they were. The scale restores
@@ -335,9 +335,9 @@ public partial class WaffleKitchenManager : MonoBehaviour {
 				InGameState.instance.ComputeSize();
 				SpecialItem2.instance.shadowObj[0].SetActive(value: false);
 			}
-			if (gameObject != null && this.wrongDelivery && this.playPlatePutDownSound)
+			if (droppedDish != null && this.wrongDelivery && this.playPlatePutDownSound)
 			{
-				if (gameObject.name.Contains("Slab"))
+				if (droppedDish.name.Contains("Slab"))
 				{
 					SoundManager.instance.PlaySFX(SoundState.SFX_DROP_WAFFLE_ICECREAM_ON_PLATE);
 				}
@@ -346,9 +346,9 @@ public partial class WaffleKitchenManager : MonoBehaviour {
 					SoundManager.instance.PlaySFX(SoundState.SFX_PLATE_PUT_DOWN);
 				}
 			}
-			if (gameObject2 != null && this.wrongDelivery)
+			if (droppedProduct != null && this.wrongDelivery)
 			{
-				switch (gameObject2.GetComponent<ProductDetails>().ID)
+				switch (droppedProduct.GetComponent<ProductDetails>().ID)
 				{
 				case 369:
 				case 370:
@@ -366,9 +366,9 @@ public partial class WaffleKitchenManager : MonoBehaviour {
 			}
 			// Ingredient sounds also need shouldPlaySFX, which is cleared just below. They play at
 			// most once per time the flag is set.
-			if (gameObject3 != null && this.wrongDelivery && this.shouldPlaySFX)
+			if (droppedIngredient != null && this.wrongDelivery && this.shouldPlaySFX)
 			{
-				switch (gameObject3.GetComponent<IngredientDetails>().ID)
+				switch (droppedIngredient.GetComponent<IngredientDetails>().ID)
 				{
 				case 59:
 				case 60:
