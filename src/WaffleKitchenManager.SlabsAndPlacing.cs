@@ -178,7 +178,7 @@ public partial class WaffleKitchenManager : MonoBehaviour
 			mousePositionPressed = new Vector3(Input.mousePosition.x,Input.mousePosition.y,scaleOffset);
 			moved = false;
 			
-			selectedObject = (GameObject)Instantiate(itemSelected.gameObject);
+			selectedObject = Instantiate(itemSelected.gameObject);
 			scaleX = selectedObject.transform.localScale.x;
 			scaleY = selectedObject.transform.localScale.y;
 			
@@ -275,7 +275,7 @@ public partial class WaffleKitchenManager : MonoBehaviour
 			mousePositionPressed =new Vector3(Input.mousePosition.x,Input.mousePosition.y,scaleOffset);
 			moved = false;
 
-			selectedObject =(GameObject)Instantiate(itemSelected.gameObject,itemSelected.position,Quaternion.identity);
+			selectedObject =Instantiate(itemSelected.gameObject,itemSelected.position,Quaternion.identity);
 			if (selectedObject.name.Contains("Ingredients"))
 			{
 				selectedObject.transform.Find("I").localScale = new Vector3(1.27877f, 1.27877f, 1.27877f);
