@@ -152,8 +152,8 @@ public partial class WaffleKitchenManager : MonoBehaviour {
 						else if (this.hit1.collider.gameObject.name.Contains("Customer"))
 						{
 							Transform customer = this.hit1.collider.transform;
-							MoveCustomer component = customer.GetComponent<MoveCustomer>();
-							if (!component.isComing && !component.isGoing && this.canMatchWithCustomers)
+							MoveCustomer customerMovement = customer.GetComponent<MoveCustomer>();
+							if (!customerMovement.isComing && !customerMovement.isGoing && this.canMatchWithCustomers)
 							{
 								this.CheckProduct(customer, this.itemSelected.transform);
 							}
@@ -188,11 +188,11 @@ public partial class WaffleKitchenManager : MonoBehaviour {
 						}
 						else if (this.hit1.collider.gameObject.name.Contains("Storage"))
 						{
-							Transform transform = this.hit1.collider.transform;
-							int iD = this.hit1.collider.gameObject.GetComponent<StorageDetails>().ID;
+							Transform storageContainer = this.hit1.collider.transform;
+							int storageID = this.hit1.collider.gameObject.GetComponent<StorageDetails>().ID;
 							// Lid sorting order is set to 13 here and in both lid loops below.
 							// These values must stay the same.
-							this.storageContainerTop[iD].GetComponent<SpriteRenderer>().sortingOrder = 13;
+							this.storageContainerTop[storageID].GetComponent<SpriteRenderer>().sortingOrder = 13;
 							// Selected objects named "Item" and anything that is not a slab are
 							// never stored. Those cases and a full container all end with
 							// shouldMove set.
@@ -209,10 +209,10 @@ public partial class WaffleKitchenManager : MonoBehaviour {
 										// The slab is stored only when the container's first child
 										// holds no ingredients. A full container makes the lids
 										// drop back instead.
-										if (transform.GetChild(0).GetComponent<ProductManager>().ingredientIDs.Count <= 0)
+										if (storageContainer.GetChild(0).GetComponent<ProductManager>().ingredientIDs.Count <= 0)
 										{
-											transform.GetChild(0).gameObject.SetActive(value: true);
-											this.PutSelectedToTarget(transform);
+											storageContainer.GetChild(0).gameObject.SetActive(value: true);
+											this.PutSelectedToTarget(storageContainer);
 											// Clear runs after PutSelectedToTarget, so that call
 											// still sees the slab's ingredient list.
 											ingredientIDs.Clear();
@@ -294,12 +294,12 @@ public partial class WaffleKitchenManager : MonoBehaviour {
 							// The shadow index is the number of slices already taken, with a floor
 							// of 0. For example, 6 slices with 4 cupcakes left shows shadowObj[2].
 							// More cupcakes than slices gives index 0.
-							int value = Global.totalCakeSlices - Global.CupCakeCount;
-							if (value < 0)
+							int shadowIndex = Global.totalCakeSlices - Global.CupCakeCount;
+							if (shadowIndex < 0)
 							{
-								value = 0;
+								shadowIndex = 0;
 							}
-							SpecialItem2.instance.shadowObj[value].gameObject.SetActive(value: true);
+							SpecialItem2.instance.shadowObj[shadowIndex].gameObject.SetActive(value: true);
 							SoundManager.instance.PlaySFX(SoundState.SFX_PICK1);
 						}
 						if (this.itemSelected.GetComponent<SpriteRenderer>() != null)
@@ -415,12 +415,12 @@ public partial class WaffleKitchenManager : MonoBehaviour {
 			}
 			if (this.itemSelected.name.Contains("SpecialItem2"))
 			{
-				int value = Global.totalCakeSlices - Global.CupCakeCount;
-				if (value < 0)
+				int shadowIndex = Global.totalCakeSlices - Global.CupCakeCount;
+				if (shadowIndex < 0)
 				{
-					value = 0;
+					shadowIndex = 0;
 				}
-				SpecialItem2.instance.shadowObj[value].gameObject.SetActive(value: true);
+				SpecialItem2.instance.shadowObj[shadowIndex].gameObject.SetActive(value: true);
 				SoundManager.instance.PlaySFX(SoundState.SFX_PICK1);
 			}
 			this.itemSelected.SetActive(value: true);
@@ -623,48 +623,48 @@ public partial class WaffleKitchenManager : MonoBehaviour {
 		IngredientUpgrade ingredientUpgrade;
 		for (int i = 0; i < this.StorageCookedingridients.Length; i++)
 		{
-			Transform transform = this.StorageCookedingridients[i].transform;
-			for (int j = 0; j < transform.childCount; j++)
+			Transform cookedStorage = this.StorageCookedingridients[i].transform;
+			for (int j = 0; j < cookedStorage.childCount; j++)
 			{
-				if (!transform.GetChild(j).GetComponent<IngredientDetails>())
+				if (!cookedStorage.GetChild(j).GetComponent<IngredientDetails>())
 				{
 					continue;
 				}
-				switch (transform.GetChild(j).GetComponent<IngredientDetails>().ID)
+				switch (cookedStorage.GetChild(j).GetComponent<IngredientDetails>().ID)
 				{
 				case 57:
 					upgradeSlot = (int)IngredientsUpgrade.Waffle;
 					ingredientUpgrade = UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[upgradeSlot];
-					transform.GetChild(j).GetComponent<SpriteRenderer>().sprite = WaffleMaker.instance.wafflesOverM_PlateSprite[ingredientUpgrade.upgradeLevel];
+					cookedStorage.GetChild(j).GetComponent<SpriteRenderer>().sprite = WaffleMaker.instance.wafflesOverM_PlateSprite[ingredientUpgrade.upgradeLevel];
 					break;
 				case 64:
 					upgradeSlot = (int)IngredientsUpgrade.Icecream;
 					ingredientUpgrade = UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[upgradeSlot];
-					transform.GetChild(j).GetComponent<SpriteRenderer>().sprite = this.icecreamSprite[ingredientUpgrade.upgradeLevel];
+					cookedStorage.GetChild(j).GetComponent<SpriteRenderer>().sprite = this.icecreamSprite[ingredientUpgrade.upgradeLevel];
 					break;
 				case 62:
 					upgradeSlot = (int)IngredientsUpgrade.Strawberry_Syrup_Bottle;
 					ingredientUpgrade = UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[upgradeSlot];
-					transform.GetChild(j).GetComponent<SpriteRenderer>().sprite = this.strawberrySyrupSpriteOnWaffle[ingredientUpgrade.upgradeLevel];
-					transform.GetChild(j).GetChild(0).GetComponent<SpriteRenderer>().sprite = this.strawberrySyrupSpriteOnIcecream[ingredientUpgrade.upgradeLevel];
+					cookedStorage.GetChild(j).GetComponent<SpriteRenderer>().sprite = this.strawberrySyrupSpriteOnWaffle[ingredientUpgrade.upgradeLevel];
+					cookedStorage.GetChild(j).GetChild(0).GetComponent<SpriteRenderer>().sprite = this.strawberrySyrupSpriteOnIcecream[ingredientUpgrade.upgradeLevel];
 					break;
 				case 63:
 					upgradeSlot = (int)IngredientsUpgrade.Maple_Syrup_Bottle;
 					ingredientUpgrade = UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[upgradeSlot];
-					transform.GetChild(j).GetComponent<SpriteRenderer>().sprite = this.mappleSyrupSpriteOnWaffle[ingredientUpgrade.upgradeLevel];
-					transform.GetChild(j).GetChild(0).GetComponent<SpriteRenderer>().sprite = this.mappleSyrupSpriteOnIcecream[ingredientUpgrade.upgradeLevel];
+					cookedStorage.GetChild(j).GetComponent<SpriteRenderer>().sprite = this.mappleSyrupSpriteOnWaffle[ingredientUpgrade.upgradeLevel];
+					cookedStorage.GetChild(j).GetChild(0).GetComponent<SpriteRenderer>().sprite = this.mappleSyrupSpriteOnIcecream[ingredientUpgrade.upgradeLevel];
 					break;
 				case 58:
 					upgradeSlot = (int)IngredientsUpgrade.Chocolate_Syrup_Bottle;
 					ingredientUpgrade = UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[upgradeSlot];
-					transform.GetChild(j).GetComponent<SpriteRenderer>().sprite = this.chocolateSyrupSpriteOnWaffle[ingredientUpgrade.upgradeLevel];
-					transform.GetChild(j).GetChild(0).GetComponent<SpriteRenderer>().sprite = this.chocolateSyrupSpriteOniceceam[ingredientUpgrade.upgradeLevel];
+					cookedStorage.GetChild(j).GetComponent<SpriteRenderer>().sprite = this.chocolateSyrupSpriteOnWaffle[ingredientUpgrade.upgradeLevel];
+					cookedStorage.GetChild(j).GetChild(0).GetComponent<SpriteRenderer>().sprite = this.chocolateSyrupSpriteOniceceam[ingredientUpgrade.upgradeLevel];
 					break;
 				case 65:
 					upgradeSlot = (int)IngredientsUpgrade.Blueberry_Syrup_Bottle;
 					ingredientUpgrade = UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[upgradeSlot];
-					transform.GetChild(j).GetComponent<SpriteRenderer>().sprite = this.blueberrySyrupSpriteOnWaffle[ingredientUpgrade.upgradeLevel];
-					transform.GetChild(j).GetChild(0).GetComponent<SpriteRenderer>().sprite = this.blueberrySyrupSpriteOnIcecream[ingredientUpgrade.upgradeLevel];
+					cookedStorage.GetChild(j).GetComponent<SpriteRenderer>().sprite = this.blueberrySyrupSpriteOnWaffle[ingredientUpgrade.upgradeLevel];
+					cookedStorage.GetChild(j).GetChild(0).GetComponent<SpriteRenderer>().sprite = this.blueberrySyrupSpriteOnIcecream[ingredientUpgrade.upgradeLevel];
 					break;
 				}
 			}
