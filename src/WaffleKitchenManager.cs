@@ -400,9 +400,9 @@ public partial class WaffleKitchenManager : MonoBehaviour
 			offsetY = Screen.height * 7 / 100;
 		}
 		ChangeItemSpriteAccordingToUpgradeLevel();
-		ApplianceUpgrade applianceUpgrade3 = UpgradeManager.applianceUpgradePerCity[Global.cityID].applianceUpgrade[2];
-		int upgradeLevel = applianceUpgrade3.upgradeLevel;
-		_ = applianceUpgrade3.capacity[upgradeLevel];
+		ApplianceUpgrade plateUpgrade = UpgradeManager.applianceUpgradePerCity[Global.cityID].applianceUpgrade[2];
+		int upgradeLevel = plateUpgrade.upgradeLevel;
+		_ = plateUpgrade.capacity[upgradeLevel];
 		// With no cupcakes left, the refill item is shown and SpecialItem2's shadow and collider
 		// are turned off, so the special item cannot be picked up until it is refilled.
 		if (Global.CupCakeCount <= 0)
