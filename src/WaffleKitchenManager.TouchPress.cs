@@ -319,12 +319,12 @@ public partial class WaffleKitchenManager : MonoBehaviour
                                 }
                             }
                         }
-                        else if (hit.collider.gameObject.name.Equals("ChocolateSyrup_" + UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[1].upgradeLevel) ||
-                            hit.collider.gameObject.name.Equals("StrawberrySyrup_" + UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[5].upgradeLevel) ||
-                            hit.collider.gameObject.name.Equals("MapleSyrup_" + UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[6].upgradeLevel) ||
-                            hit.collider.gameObject.name.Equals("BlueberrySyrup_" + UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[8].upgradeLevel))
+                        else if (hit.collider.gameObject.name.Equals("ChocolateSyrup_" + UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[(int)IngredientsUpgrade.Chocolate_Syrup_Bottle].upgradeLevel) ||
+                            hit.collider.gameObject.name.Equals("StrawberrySyrup_" + UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[(int)IngredientsUpgrade.Strawberry_Syrup_Bottle].upgradeLevel) ||
+                            hit.collider.gameObject.name.Equals("MapleSyrup_" + UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[(int)IngredientsUpgrade.Maple_Syrup_Bottle].upgradeLevel) ||
+                            hit.collider.gameObject.name.Equals("BlueberrySyrup_" + UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[(int)IngredientsUpgrade.Blueberry_Syrup_Bottle].upgradeLevel))
                         {
-                            if (hit.collider.gameObject.name.Equals("ChocolateSyrup_" + UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[1].upgradeLevel))
+                            if (hit.collider.gameObject.name.Equals("ChocolateSyrup_" + UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[(int)IngredientsUpgrade.Chocolate_Syrup_Bottle].upgradeLevel))
                             {
                                 if (OnBoarding.instance.currentBoardingID == InGameBoardingIDs.DragChocolateSyrup ||
                                     OnBoarding.instance.currentBoardingID == InGameBoardingIDs.DragChocolateSyrupOnWaffle ||
@@ -340,9 +340,9 @@ public partial class WaffleKitchenManager : MonoBehaviour
                                         // the clone's scale for restoring on drop.
                                         mousePositionPressed = new Vector3(Input.mousePosition.x, Input.mousePosition.y, scaleOffset);
                                         moved = false;
-                                        selectedObject = Instantiate(chocolateSyrup[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[1].upgradeLevel], chocolateSyrup[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[1].upgradeLevel].transform.position, Quaternion.identity);
+                                        selectedObject = Instantiate(chocolateSyrup[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[(int)IngredientsUpgrade.Chocolate_Syrup_Bottle].upgradeLevel], chocolateSyrup[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[(int)IngredientsUpgrade.Chocolate_Syrup_Bottle].upgradeLevel].transform.position, Quaternion.identity);
                                         selectedObject.GetComponent<SpriteRenderer>().enabled = true;
-                                        chocolateSyrupPickerOn_Syrup[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[1].upgradeLevel].SetActive(false);
+                                        chocolateSyrupPickerOn_Syrup[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[(int)IngredientsUpgrade.Chocolate_Syrup_Bottle].upgradeLevel].SetActive(false);
                                         scaleX = selectedObject.transform.localScale.x;
                                         scaleY = selectedObject.transform.localScale.y;
                                         SoundManager.instance.PlaySFX(SoundState.SFX_SYRUP_PICK);
@@ -357,7 +357,7 @@ public partial class WaffleKitchenManager : MonoBehaviour
 #endregion
                                 }
                             }
-                            else if (hit.collider.gameObject.name.Equals("StrawberrySyrup_" + UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[5].upgradeLevel))
+                            else if (hit.collider.gameObject.name.Equals("StrawberrySyrup_" + UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[(int)IngredientsUpgrade.Strawberry_Syrup_Bottle].upgradeLevel))
                             {
                                 if (OnBoarding.instance.currentBoardingID == InGameBoardingIDs.DragStrawberySyrupOnTable_Level15 ||
                                     OnBoarding.instance.currentBoardingID == InGameBoardingIDs.PlaceStrawberySyrupOnTable_Level15 ||
@@ -368,9 +368,9 @@ public partial class WaffleKitchenManager : MonoBehaviour
                                     {
                                         mousePositionPressed = new Vector3(Input.mousePosition.x, Input.mousePosition.y, scaleOffset);
                                         moved = false;
-                                        selectedObject = Instantiate(strawberrySyrup[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[5].upgradeLevel], strawberrySyrup[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[5].upgradeLevel].transform.position, Quaternion.identity);
+                                        selectedObject = Instantiate(strawberrySyrup[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[(int)IngredientsUpgrade.Strawberry_Syrup_Bottle].upgradeLevel], strawberrySyrup[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[(int)IngredientsUpgrade.Strawberry_Syrup_Bottle].upgradeLevel].transform.position, Quaternion.identity);
                                         selectedObject.GetComponent<SpriteRenderer>().enabled = true;
-                                        strawberrySyrupPickerOn_Syrup[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[5].upgradeLevel].SetActive(false);
+                                        strawberrySyrupPickerOn_Syrup[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[(int)IngredientsUpgrade.Strawberry_Syrup_Bottle].upgradeLevel].SetActive(false);
                                         scaleX = selectedObject.transform.localScale.x;
                                         scaleY = selectedObject.transform.localScale.y;
                                         SoundManager.instance.PlaySFX(SoundState.SFX_SYRUP_PICK);
@@ -384,7 +384,7 @@ public partial class WaffleKitchenManager : MonoBehaviour
 #endregion
                                 }
                             }
-                            else if (hit.collider.gameObject.name.Equals("MapleSyrup_" + UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[6].upgradeLevel))
+                            else if (hit.collider.gameObject.name.Equals("MapleSyrup_" + UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[(int)IngredientsUpgrade.Maple_Syrup_Bottle].upgradeLevel))
                             {
                                 // Maple syrup has no tutorial step, so it can only be picked
                                 // outside onboarding.
@@ -395,17 +395,17 @@ public partial class WaffleKitchenManager : MonoBehaviour
                                     {
                                         mousePositionPressed = new Vector3(Input.mousePosition.x, Input.mousePosition.y, scaleOffset);
                                         moved = false;
-                                        selectedObject = Instantiate(mappleSyrup[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[6].upgradeLevel], mappleSyrup[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[6].upgradeLevel].transform.position, Quaternion.identity);
+                                        selectedObject = Instantiate(mappleSyrup[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[(int)IngredientsUpgrade.Maple_Syrup_Bottle].upgradeLevel], mappleSyrup[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[(int)IngredientsUpgrade.Maple_Syrup_Bottle].upgradeLevel].transform.position, Quaternion.identity);
                                         scaleX = selectedObject.transform.localScale.x;
                                         scaleY = selectedObject.transform.localScale.y;
-                                        mappleSyrupPickerOn_Syrup[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[6].upgradeLevel].SetActive(false);
+                                        mappleSyrupPickerOn_Syrup[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[(int)IngredientsUpgrade.Maple_Syrup_Bottle].upgradeLevel].SetActive(false);
                                         selectedObject.GetComponent<SpriteRenderer>().enabled = true;
                                         SoundManager.instance.PlaySFX(SoundState.SFX_SYRUP_PICK);
                                     }
 #endregion
                                 }
                             }
-                            else if (hit.collider.gameObject.name.Equals("BlueberrySyrup_" + UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[8].upgradeLevel))
+                            else if (hit.collider.gameObject.name.Equals("BlueberrySyrup_" + UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[(int)IngredientsUpgrade.Blueberry_Syrup_Bottle].upgradeLevel))
                             {
                                 if (OnBoarding.instance.currentBoardingID == InGameBoardingIDs.DragBlueberrySyrup ||
                                     OnBoarding.instance.currentBoardingID == InGameBoardingIDs.DragBlueberrySyrupOnTable ||
@@ -416,11 +416,11 @@ public partial class WaffleKitchenManager : MonoBehaviour
                                     {
                                         mousePositionPressed = new Vector3(Input.mousePosition.x, Input.mousePosition.y, scaleOffset);
                                         moved = false;
-                                        selectedObject = Instantiate(blueberrySyrup[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[8].upgradeLevel], blueberrySyrup[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[8].upgradeLevel].transform.position, Quaternion.identity);
+                                        selectedObject = Instantiate(blueberrySyrup[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[(int)IngredientsUpgrade.Blueberry_Syrup_Bottle].upgradeLevel], blueberrySyrup[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[(int)IngredientsUpgrade.Blueberry_Syrup_Bottle].upgradeLevel].transform.position, Quaternion.identity);
                                         scaleX = selectedObject.transform.localScale.x;
                                         scaleY = selectedObject.transform.localScale.y;
                                         selectedObject.GetComponent<SpriteRenderer>().enabled = true;
-                                        blueberrySyrupPickerOn_Syrup[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[8].upgradeLevel].SetActive(false);
+                                        blueberrySyrupPickerOn_Syrup[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[(int)IngredientsUpgrade.Blueberry_Syrup_Bottle].upgradeLevel].SetActive(false);
                                         SoundManager.instance.PlaySFX(SoundState.SFX_SYRUP_PICK);
 
                                     }
@@ -435,11 +435,11 @@ public partial class WaffleKitchenManager : MonoBehaviour
                                 }
                             }
                         }
-                        else if (hit.collider.gameObject.name.Equals("StrawBerry_" + UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[3].upgradeLevel) ||
-                                 hit.collider.gameObject.name.Equals("Banana_" + UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[2].upgradeLevel) ||
-                                 hit.collider.gameObject.name.Equals("Blackberry_" + UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[4].upgradeLevel))
+                        else if (hit.collider.gameObject.name.Equals("StrawBerry_" + UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[(int)IngredientsUpgrade.Strawberry_Ice_Cream].upgradeLevel) ||
+                                 hit.collider.gameObject.name.Equals("Banana_" + UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[(int)IngredientsUpgrade.Banana_Icecream].upgradeLevel) ||
+                                 hit.collider.gameObject.name.Equals("Blackberry_" + UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[(int)IngredientsUpgrade.BlackBerry_IceCream].upgradeLevel))
                         {
-                                if (hit.collider.gameObject.name.Equals("StrawBerry_" + UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[3].upgradeLevel))
+                                if (hit.collider.gameObject.name.Equals("StrawBerry_" + UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[(int)IngredientsUpgrade.Strawberry_Ice_Cream].upgradeLevel))
                             {
                                 if (!OnBoarding.instance.onBoardingPlaying)
                                 {
@@ -448,7 +448,7 @@ public partial class WaffleKitchenManager : MonoBehaviour
                                     {
                                         mousePositionPressed = new Vector3(Input.mousePosition.x, Input.mousePosition.y, scaleOffset);
                                         moved = false;
-                                        selectedObject = Instantiate(strawberry[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[3].upgradeLevel], strawberry[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[3].upgradeLevel].transform.position, Quaternion.identity);
+                                        selectedObject = Instantiate(strawberry[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[(int)IngredientsUpgrade.Strawberry_Ice_Cream].upgradeLevel], strawberry[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[(int)IngredientsUpgrade.Strawberry_Ice_Cream].upgradeLevel].transform.position, Quaternion.identity);
                                         scaleX = selectedObject.transform.localScale.x;
                                         scaleY = selectedObject.transform.localScale.y;
                                         SoundManager.instance.PlaySFX(SoundState.SFX_TOPPING_PICK);
@@ -456,7 +456,7 @@ public partial class WaffleKitchenManager : MonoBehaviour
 #endregion
                                 }
                             }
-                            else if (hit.collider.gameObject.name.Equals("Banana_" + UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[2].upgradeLevel))
+                            else if (hit.collider.gameObject.name.Equals("Banana_" + UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[(int)IngredientsUpgrade.Banana_Icecream].upgradeLevel))
                             {
                                 if (!OnBoarding.instance.onBoardingPlaying)
                                 {
@@ -465,7 +465,7 @@ public partial class WaffleKitchenManager : MonoBehaviour
                                     {
                                         mousePositionPressed = new Vector3(Input.mousePosition.x, Input.mousePosition.y, scaleOffset);
                                         moved = false;
-                                        selectedObject = Instantiate(banana[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[2].upgradeLevel], banana[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[2].upgradeLevel].transform.position, Quaternion.identity);
+                                        selectedObject = Instantiate(banana[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[(int)IngredientsUpgrade.Banana_Icecream].upgradeLevel], banana[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[(int)IngredientsUpgrade.Banana_Icecream].upgradeLevel].transform.position, Quaternion.identity);
                                         scaleX = selectedObject.transform.localScale.x;
                                         scaleY = selectedObject.transform.localScale.y;
                                         SoundManager.instance.PlaySFX(SoundState.SFX_TOPPING_PICK);
@@ -473,7 +473,7 @@ public partial class WaffleKitchenManager : MonoBehaviour
 #endregion
                                 }
                             }
-                            else if (hit.collider.gameObject.name.Equals("Blackberry_" + UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[4].upgradeLevel))
+                            else if (hit.collider.gameObject.name.Equals("Blackberry_" + UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[(int)IngredientsUpgrade.BlackBerry_IceCream].upgradeLevel))
                             {
                                 if (!OnBoarding.instance.onBoardingPlaying)
                                 {
@@ -482,7 +482,7 @@ public partial class WaffleKitchenManager : MonoBehaviour
                                     {
                                         mousePositionPressed = new Vector3(Input.mousePosition.x, Input.mousePosition.y, scaleOffset);
                                         moved = false;
-                                        selectedObject = Instantiate(blackberry[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[4].upgradeLevel], blackberry[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[4].upgradeLevel].transform.position, Quaternion.identity);
+                                        selectedObject = Instantiate(blackberry[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[(int)IngredientsUpgrade.BlackBerry_IceCream].upgradeLevel], blackberry[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[(int)IngredientsUpgrade.BlackBerry_IceCream].upgradeLevel].transform.position, Quaternion.identity);
                                         scaleX = selectedObject.transform.localScale.x;
                                         scaleY = selectedObject.transform.localScale.y;
                                         SoundManager.instance.PlaySFX(SoundState.SFX_TOPPING_PICK);
@@ -521,40 +521,40 @@ public partial class WaffleKitchenManager : MonoBehaviour
                                 SoundManager.instance.PlaySFX(SoundState.SFX_MILKSHAKE_PICK);
                             }
                         }
-                        else if (hit.collider.gameObject.name.Equals("StrawBerry_" + UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[3].upgradeLevel))
+                        else if (hit.collider.gameObject.name.Equals("StrawBerry_" + UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[(int)IngredientsUpgrade.Strawberry_Ice_Cream].upgradeLevel))
                         {
                             if (!OnBoarding.instance.onBoardingPlaying && (selectedObject == null))
                             {
                                 mousePositionPressed = new Vector3(Input.mousePosition.x, Input.mousePosition.y, scaleOffset);
                                 moved = false;
-                                selectedObject = Instantiate(strawberry[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[3].upgradeLevel], strawberry[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[3].upgradeLevel].transform.position, Quaternion.identity);
+                                selectedObject = Instantiate(strawberry[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[(int)IngredientsUpgrade.Strawberry_Ice_Cream].upgradeLevel], strawberry[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[(int)IngredientsUpgrade.Strawberry_Ice_Cream].upgradeLevel].transform.position, Quaternion.identity);
                                 scaleX = selectedObject.transform.localScale.x;
                                 scaleY = selectedObject.transform.localScale.y;
                             }
                         }
-                        else if (hit.collider.gameObject.name.Equals("Banana_" + UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[2].upgradeLevel))
+                        else if (hit.collider.gameObject.name.Equals("Banana_" + UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[(int)IngredientsUpgrade.Banana_Icecream].upgradeLevel))
                         {
                             if (!OnBoarding.instance.onBoardingPlaying && (selectedObject == null))
                             {
                                 mousePositionPressed = new Vector3(Input.mousePosition.x, Input.mousePosition.y, scaleOffset);
                                 moved = false;
-                                selectedObject = Instantiate(banana[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[2].upgradeLevel], banana[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[2].upgradeLevel].transform.position, Quaternion.identity);
+                                selectedObject = Instantiate(banana[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[(int)IngredientsUpgrade.Banana_Icecream].upgradeLevel], banana[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[(int)IngredientsUpgrade.Banana_Icecream].upgradeLevel].transform.position, Quaternion.identity);
                                 scaleX = selectedObject.transform.localScale.x;
                                 scaleY = selectedObject.transform.localScale.y;
                             }
                         }
-                        else if (hit.collider.gameObject.name.Equals("Blackberry_" + UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[4].upgradeLevel))
+                        else if (hit.collider.gameObject.name.Equals("Blackberry_" + UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[(int)IngredientsUpgrade.BlackBerry_IceCream].upgradeLevel))
                         {
                             if (!OnBoarding.instance.onBoardingPlaying && (selectedObject == null))
                             {
                                 mousePositionPressed = new Vector3(Input.mousePosition.x, Input.mousePosition.y, scaleOffset);
                                 moved = false;
-                                selectedObject = Instantiate(blackberry[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[4].upgradeLevel], blackberry[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[4].upgradeLevel].transform.position, Quaternion.identity);
+                                selectedObject = Instantiate(blackberry[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[(int)IngredientsUpgrade.BlackBerry_IceCream].upgradeLevel], blackberry[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[(int)IngredientsUpgrade.BlackBerry_IceCream].upgradeLevel].transform.position, Quaternion.identity);
                                 scaleX = selectedObject.transform.localScale.x;
                                 scaleY = selectedObject.transform.localScale.y;
                             }
                         }
-                        else if (hit.collider.gameObject.name.Equals("ChocolateSyrup_" + UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[1].upgradeLevel))
+                        else if (hit.collider.gameObject.name.Equals("ChocolateSyrup_" + UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[(int)IngredientsUpgrade.Chocolate_Syrup_Bottle].upgradeLevel))
                         {
                             if (OnBoarding.instance.currentBoardingID == InGameBoardingIDs.DragChocolateSyrup ||
                                 OnBoarding.instance.currentBoardingID == InGameBoardingIDs.DragChocolateSyrupOnWaffle ||
@@ -564,7 +564,7 @@ public partial class WaffleKitchenManager : MonoBehaviour
                                 {
                                     mousePositionPressed = new Vector3(Input.mousePosition.x, Input.mousePosition.y, scaleOffset);
                                     moved = false;
-                                    selectedObject = Instantiate(chocolateSyrup[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[1].upgradeLevel], chocolateSyrup[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[1].upgradeLevel].transform.position, Quaternion.identity);
+                                    selectedObject = Instantiate(chocolateSyrup[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[(int)IngredientsUpgrade.Chocolate_Syrup_Bottle].upgradeLevel], chocolateSyrup[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[(int)IngredientsUpgrade.Chocolate_Syrup_Bottle].upgradeLevel].transform.position, Quaternion.identity);
                                     scaleX = selectedObject.transform.localScale.x;
                                     scaleY = selectedObject.transform.localScale.y;
                                     selectedObject.GetComponent<SpriteRenderer>().enabled = true;
@@ -577,7 +577,7 @@ public partial class WaffleKitchenManager : MonoBehaviour
                                 }
                             }
                         }
-                        else if (hit.collider.gameObject.name.Equals("StrawberrySyrup_" + UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[5].upgradeLevel))
+                        else if (hit.collider.gameObject.name.Equals("StrawberrySyrup_" + UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[(int)IngredientsUpgrade.Strawberry_Syrup_Bottle].upgradeLevel))
                         {
                             if (OnBoarding.instance.currentBoardingID == InGameBoardingIDs.DragStrawberySyrupOnTable_Level15 ||
                                 OnBoarding.instance.currentBoardingID == InGameBoardingIDs.PlaceStrawberySyrupOnTable_Level15 ||
@@ -587,10 +587,10 @@ public partial class WaffleKitchenManager : MonoBehaviour
                                 {
                                     mousePositionPressed = new Vector3(Input.mousePosition.x, Input.mousePosition.y, scaleOffset);
                                     moved = false;
-                                    selectedObject = Instantiate(strawberrySyrup[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[5].upgradeLevel], strawberrySyrup[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[5].upgradeLevel].transform.position, Quaternion.identity);
+                                    selectedObject = Instantiate(strawberrySyrup[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[(int)IngredientsUpgrade.Strawberry_Syrup_Bottle].upgradeLevel], strawberrySyrup[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[(int)IngredientsUpgrade.Strawberry_Syrup_Bottle].upgradeLevel].transform.position, Quaternion.identity);
                                     scaleX = selectedObject.transform.localScale.x;
                                     scaleY = selectedObject.transform.localScale.y;
-                                    strawberrySyrupPickerOn_Syrup[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[5].upgradeLevel].SetActive(false);
+                                    strawberrySyrupPickerOn_Syrup[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[(int)IngredientsUpgrade.Strawberry_Syrup_Bottle].upgradeLevel].SetActive(false);
                                     selectedObject.GetComponent<SpriteRenderer>().enabled = true;
                                 }
                                 if (OnBoarding.instance.currentBoardingID == InGameBoardingIDs.DragStrawberySyrupOnTable_Level15 &&
@@ -601,20 +601,20 @@ public partial class WaffleKitchenManager : MonoBehaviour
                                 }
                             }
                         }
-                        else if (hit.collider.gameObject.name.Equals("MapleSyrup_" + UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[6].upgradeLevel))
+                        else if (hit.collider.gameObject.name.Equals("MapleSyrup_" + UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[(int)IngredientsUpgrade.Maple_Syrup_Bottle].upgradeLevel))
                         {
                             if (!OnBoarding.instance.onBoardingPlaying && (selectedObject == null))
                             {
                                 mousePositionPressed = new Vector3(Input.mousePosition.x, Input.mousePosition.y, scaleOffset);
                                 moved = false;
-                                selectedObject = Instantiate(mappleSyrup[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[6].upgradeLevel], mappleSyrup[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[6].upgradeLevel].transform.position, Quaternion.identity);
+                                selectedObject = Instantiate(mappleSyrup[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[(int)IngredientsUpgrade.Maple_Syrup_Bottle].upgradeLevel], mappleSyrup[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[(int)IngredientsUpgrade.Maple_Syrup_Bottle].upgradeLevel].transform.position, Quaternion.identity);
                                 scaleX = selectedObject.transform.localScale.x;
                                 scaleY = selectedObject.transform.localScale.y;
-                                mappleSyrupPickerOn_Syrup[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[6].upgradeLevel].SetActive(false);
+                                mappleSyrupPickerOn_Syrup[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[(int)IngredientsUpgrade.Maple_Syrup_Bottle].upgradeLevel].SetActive(false);
                                 selectedObject.GetComponent<SpriteRenderer>().enabled = true;
                             }
                         }
-                        else if (hit.collider.gameObject.name.Equals("BlueberrySyrup_" + UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[8].upgradeLevel))
+                        else if (hit.collider.gameObject.name.Equals("BlueberrySyrup_" + UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[(int)IngredientsUpgrade.Blueberry_Syrup_Bottle].upgradeLevel))
                         {
                             if (OnBoarding.instance.currentBoardingID == InGameBoardingIDs.DragBlueberrySyrup ||
                                 OnBoarding.instance.currentBoardingID == InGameBoardingIDs.DragBlueberrySyrupOnTable ||
@@ -624,15 +624,15 @@ public partial class WaffleKitchenManager : MonoBehaviour
                                 {
                                     mousePositionPressed = new Vector3(Input.mousePosition.x, Input.mousePosition.y, scaleOffset);
                                     moved = false;
-                                    selectedObject = Instantiate(blueberrySyrup[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[8].upgradeLevel], blueberrySyrup[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[8].upgradeLevel].transform.position, Quaternion.identity);
+                                    selectedObject = Instantiate(blueberrySyrup[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[(int)IngredientsUpgrade.Blueberry_Syrup_Bottle].upgradeLevel], blueberrySyrup[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[(int)IngredientsUpgrade.Blueberry_Syrup_Bottle].upgradeLevel].transform.position, Quaternion.identity);
                                     scaleX = selectedObject.transform.localScale.x;
                                     scaleY = selectedObject.transform.localScale.y;
                                     selectedObject.GetComponent<SpriteRenderer>().enabled = true;
-                                    blueberrySyrupPickerOn_Syrup[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[8].upgradeLevel].SetActive(false);
+                                    blueberrySyrupPickerOn_Syrup[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[(int)IngredientsUpgrade.Blueberry_Syrup_Bottle].upgradeLevel].SetActive(false);
                                 }
                             }
                         }
-                        else if (hit.collider.gameObject.name.Equals("IceCream_" + UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[7].upgradeLevel))
+                        else if (hit.collider.gameObject.name.Equals("IceCream_" + UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[(int)IngredientsUpgrade.Icecream].upgradeLevel))
                         {
                             if (OnBoarding.instance.currentBoardingID == InGameBoardingIDs.TapOnIceCream_Level15 ||
                                 OnBoarding.instance.currentBoardingID == InGameBoardingIDs.TapOnIceCreamAgain ||
