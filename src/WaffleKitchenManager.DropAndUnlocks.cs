@@ -29,7 +29,7 @@ public partial class WaffleKitchenManager : MonoBehaviour {
 			if (!this.StorageItems[i].GetComponent<BoxCollider>().enabled)
 			{
 				this.StorageItems[i].transform.GetChild(2).gameObject.SetActive(value: true);
-				this.StorageItems[i].transform.GetChild(2).GetComponent<SpriteRenderer>().sprite = WaffleMaker.instance.wafflesOverM_PlateSprite[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[0].upgradeLevel];
+				this.StorageItems[i].transform.GetChild(2).GetComponent<SpriteRenderer>().sprite = WaffleMaker.instance.wafflesOverM_PlateSprite[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[(int)IngredientsUpgrade.Waffle].upgradeLevel];
 			}
 		}
 		if (this.selectedObject != null)
