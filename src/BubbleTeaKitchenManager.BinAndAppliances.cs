@@ -12,17 +12,17 @@ public partial class BubbleTeaKitchenManager : MonoBehaviour
 	{
 		if (!Global.isCollectAllCoinsOnBoardingDone)
 		{
-			int num = 0;
+			int placedCoinCount = 0;
 			for (int i = 0; i < CustomerSpawnHandler.instance.coinObj.Length; i++)
 			{
 				if (CustomerSpawnHandler.instance.coinObj[i].GetComponent<CoinValue>().placeID != -1 && CustomerSpawnHandler.instance.coinObj[i].gameObject.activeSelf)
 				{
-					num++;
+					placedCoinCount++;
 				}
 			}
 			// Fires only when exactly three coins are both placed (placeID not -1) and active.
 			// Four or more placed coins do not trigger it.
-			if (num == 3 && !Global.isCollectAllCoinsOnBoardingDone)
+			if (placedCoinCount == 3 && !Global.isCollectAllCoinsOnBoardingDone)
 			{
 				base.StartCoroutine(this.DelayCoinCollect());
 				OnBoarding.instance.onBoardingPlaying = true;
@@ -53,37 +53,37 @@ public partial class BubbleTeaKitchenManager : MonoBehaviour
 			{
 				this.selectedObject.GetComponent<SpriteRenderer>().sprite = null;
 				int id = this.selectedObject.GetComponent<IngredientDetails>().ID;
-				int num = 0;
+				int juiceMakerIndex = 0;
 				// The component ID is replaced by the upgrade index that belongs to the named
 				// juice. A juice name not listed here keeps the ID from IngredientDetails.
 				if (this.selectedObject.name.Contains("Blueberry_blackberry_Juice"))
 				{
-					num = 0;
+					juiceMakerIndex = 0;
 					id = 6;
 				}
 				else if (this.selectedObject.name.Contains("Coconut_Vanila_Juice"))
 				{
-					num = 1;
+					juiceMakerIndex = 1;
 					id = 3;
 				}
 				else if (this.selectedObject.name.Contains("Strawberry_Raspberry_Juice"))
 				{
-					num = 2;
+					juiceMakerIndex = 2;
 					id = 7;
 				}
 				else if (this.selectedObject.name.Contains("Taro_Lavender_Juice"))
 				{
-					num = 3;
+					juiceMakerIndex = 3;
 					id = 2;
 				}
 				else if (this.selectedObject.name.Contains("Lime_Matcha_Juice"))
 				{
-					num = 4;
+					juiceMakerIndex = 4;
 					id = 1;
 				}
 				else if (this.selectedObject.name.Contains("Mango_PassionFruit_Juice"))
 				{
-					num = 5;
+					juiceMakerIndex = 5;
 					id = 4;
 				}
 				// The juice maker is found through ingredientobject's parent. ingredientobject
@@ -122,29 +122,29 @@ public partial class BubbleTeaKitchenManager : MonoBehaviour
 			else if (this.selectedObject.name.Contains("Fruit_Garnish_" + UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[5].upgradeLevel) || this.selectedObject.name.Contains("WhippedCream_" + UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[0].upgradeLevel))
 			{
 				this.selectedObject.GetComponent<SpriteRenderer>().sprite = null;
-				int id2 = this.selectedObject.GetComponent<IngredientDetails>().ID;
+				int id = this.selectedObject.GetComponent<IngredientDetails>().ID;
 				if (this.selectedObject.name.Contains("Fruit_Garnish_"))
 				{
-					id2 = 5;
+					id = 5;
 				}
 				else if (this.selectedObject.name.Contains("WhippedCream_"))
 				{
-					id2 = 0;
+					id = 0;
 				}
 				if (this.selectedObject.name.Contains("WhippedCream_"))
 				{
 					this.whipperedcreamSpoonOnIcecream.SetActive(true);
 				}
-				IngredientUpgrade ingredientUpgrade2 = UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[id2];
+				IngredientUpgrade ingredientUpgrade = UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[id];
 				if (GameManager.coinsCollected <= 0)
 				{
 					Global.isDishDumpInDustbinWhileEarningZero = true;
 					GPAchievementManager.instance.CheckGPAchievement(GPAchievementID.discardAnyDishWhileYouHave0CoinsInALevel);
 				}
 				Global.discardDishesIntoDustbinInALevel++;
-				this.scoreDeduction.text = "-" + ingredientUpgrade2.price[ingredientUpgrade2.upgradeLevel];
+				this.scoreDeduction.text = "-" + ingredientUpgrade.price[ingredientUpgrade.upgradeLevel];
 				this.scoreDeductionAnimator.SetTrigger("DeductTrigger");
-				GameManager.coinsLost = ingredientUpgrade2.price[ingredientUpgrade2.upgradeLevel];
+				GameManager.coinsLost = ingredientUpgrade.price[ingredientUpgrade.upgradeLevel];
 				this.selectedObject.transform.localScale = new Vector3(this.scaleX, this.scaleY, this.selectedObject.transform.localScale.z);
 				UnityEngine.Object.Destroy(this.selectedObject);
 				this.scaleX = 0f;
@@ -682,7 +682,7 @@ public partial class BubbleTeaKitchenManager : MonoBehaviour
 		}
 		if (BubbleTeaKitchenManager.bobaSteamerTimer >= BubbleTeaKitchenManager.targetBobaSteamer)
 		{
-			bool flag = true;
+			bool allBobaSlotsFilled = true;
 			for (int i = 0; i < 3; i++)
 			{
 				if (!BobaSteamer.instance.boba[i].activeSelf)
@@ -695,13 +695,13 @@ public partial class BubbleTeaKitchenManager : MonoBehaviour
 			{
 				if (!BobaSteamer.instance.boba[j].activeSelf)
 				{
-					flag = false;
+					allBobaSlotsFilled = false;
 					break;
 				}
 			}
 			// Cooking stops only when all three slots are filled. Otherwise the repeating invoke
 			// keeps producing batches.
-			if (flag)
+			if (allBobaSlotsFilled)
 			{
 				this.StopAndresetSteamerAutocooker();
 			}
