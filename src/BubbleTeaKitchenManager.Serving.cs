@@ -379,10 +379,10 @@ public partial class BubbleTeaKitchenManager : MonoBehaviour
                             else
                             {
                                         
-                                // Random.Range with integers excludes the upper bound, so num is 0
+                                // Random.Range with integers excludes the upper bound, so exitTargetIndex is 0
                                 // or 1. This picks one of the first two exit targets, so
                                 // customerGoingTarget needs at least 2 entries.
-                                int num = Random.Range(0, 2);
+                                int exitTargetIndex = Random.Range(0, 2);
                                 mc.isGoing = true;
                                 // This counter is incremented only on this bubble tea exit path.
                                 Global.noOfBreakfastCustomerServeIn1Seconds++;
@@ -402,7 +402,7 @@ public partial class BubbleTeaKitchenManager : MonoBehaviour
                                 }
                                 // Setting the target after isGoing hands the walk out to
                                 // MoveCustomer.
-                                mc.target = mc.customerGoingTarget[num];
+                                mc.target = mc.customerGoingTarget[exitTargetIndex];
                             }
                             // The coin check runs after IsServed and TipAmount are set, so it sees
                             // this customer's final bill.
@@ -641,7 +641,7 @@ public partial class BubbleTeaKitchenManager : MonoBehaviour
                                     else
                                     {
                                         
-                                        int num = Random.Range(0, 2);
+                                        int exitTargetIndex = Random.Range(0, 2);
                                         mc.isGoing = true;
                                         if (customer.GetComponent<CustomerCharacterstics>().isWearingGlasses)
                                         {
@@ -654,7 +654,7 @@ public partial class BubbleTeaKitchenManager : MonoBehaviour
                                             GameManager.instance.customerSpriteHandler[mc.customerNumber].sprites[i]
                                                 .sortingLayerName = Global.defaultCharacterLayer[mc.customerNumber];
                                         }
-                                        mc.target = mc.customerGoingTarget[num];
+                                        mc.target = mc.customerGoingTarget[exitTargetIndex];
                                     }
                                     CheckAllCoinsCollected();
                                     Global.delayInDelivery =
@@ -891,7 +891,7 @@ public partial class BubbleTeaKitchenManager : MonoBehaviour
                                     else
                                     {
                                         
-                                        int num = Random.Range(0, 2);
+                                        int exitTargetIndex = Random.Range(0, 2);
                                         mc.isGoing = true;
                                         if (customer.GetComponent<CustomerCharacterstics>().isWearingGlasses)
                                         {
@@ -904,7 +904,7 @@ public partial class BubbleTeaKitchenManager : MonoBehaviour
                                             GameManager.instance.customerSpriteHandler[mc.customerNumber].sprites[i]
                                                 .sortingLayerName = Global.defaultCharacterLayer[mc.customerNumber];
                                         }
-                                        mc.target = mc.customerGoingTarget[num];
+                                        mc.target = mc.customerGoingTarget[exitTargetIndex];
                                     }
                                     CheckAllCoinsCollected();
                                     Global.delayInDelivery =
@@ -1120,7 +1120,7 @@ public partial class BubbleTeaKitchenManager : MonoBehaviour
                                     else
                                     {
                                         
-                                        int num = Random.Range(0, 2);
+                                        int exitTargetIndex = Random.Range(0, 2);
                                         mc.isGoing = true;
                                         if (customer.GetComponent<CustomerCharacterstics>().isWearingGlasses)
                                         {
@@ -1133,7 +1133,7 @@ public partial class BubbleTeaKitchenManager : MonoBehaviour
                                             GameManager.instance.customerSpriteHandler[mc.customerNumber].sprites[i]
                                                 .sortingLayerName = Global.defaultCharacterLayer[mc.customerNumber];
                                         }
-                                        mc.target = mc.customerGoingTarget[num];
+                                        mc.target = mc.customerGoingTarget[exitTargetIndex];
                                     }
                                     CheckAllCoinsCollected();
                                     Global.delayInDelivery =
@@ -1347,7 +1347,7 @@ public partial class BubbleTeaKitchenManager : MonoBehaviour
                                     else
                                     {
                                         
-                                        int num = Random.Range(0, 2);
+                                        int exitTargetIndex = Random.Range(0, 2);
                                         mc.isGoing = true;
                                         if (customer.GetComponent<CustomerCharacterstics>().isWearingGlasses)
                                         {
@@ -1360,7 +1360,7 @@ public partial class BubbleTeaKitchenManager : MonoBehaviour
                                             GameManager.instance.customerSpriteHandler[mc.customerNumber].sprites[i]
                                                 .sortingLayerName = Global.defaultCharacterLayer[mc.customerNumber];
                                         }
-                                        mc.target = mc.customerGoingTarget[num];
+                                        mc.target = mc.customerGoingTarget[exitTargetIndex];
                                     }
                                     CheckAllCoinsCollected();
                                     Global.delayInDelivery =
@@ -1574,7 +1574,7 @@ public partial class BubbleTeaKitchenManager : MonoBehaviour
                                     else
                                     {
                                         
-                                        int num = Random.Range(0, 2);
+                                        int exitTargetIndex = Random.Range(0, 2);
                                         mc.isGoing = true;
                                         if (customer.GetComponent<CustomerCharacterstics>().isWearingGlasses)
                                         {
@@ -1587,7 +1587,7 @@ public partial class BubbleTeaKitchenManager : MonoBehaviour
                                             GameManager.instance.customerSpriteHandler[mc.customerNumber].sprites[i]
                                                 .sortingLayerName = Global.defaultCharacterLayer[mc.customerNumber];
                                         }
-                                        mc.target = mc.customerGoingTarget[num];
+                                        mc.target = mc.customerGoingTarget[exitTargetIndex];
                                     }
                                     CheckAllCoinsCollected();
                                     Global.delayInDelivery =
