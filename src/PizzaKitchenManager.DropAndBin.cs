@@ -242,12 +242,12 @@ public partial class PizzaKitchenManager : MonoBehaviour
                         // The shadow shown is the slot of the truffles already used, e.g. total 5
                         // and count 3 show shadowObj[2]. A count above the total is clamped to
                         // slot 0.
-                        int num = Global.totalChocolateTruffle - Global.ChocolateTruffleCount;
-                        if (num < 0)
+                        int shadowSlot = Global.totalChocolateTruffle - Global.ChocolateTruffleCount;
+                        if (shadowSlot < 0)
                         {
-                            num = 0;
+                            shadowSlot = 0;
                         }
-                        SpecialItem2.instance.shadowObj[num].gameObject.SetActive(true);
+                        SpecialItem2.instance.shadowObj[shadowSlot].gameObject.SetActive(true);
                     }
 
 
