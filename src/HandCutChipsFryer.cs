@@ -80,7 +80,7 @@ public class HandCutChipsFryer : MonoBehaviour
 		// Appliance entry 5 decides the idle fryer sprite and the batch size; StartNow reads entry
 		// 5 for the lit sprite.
 		ApplianceUpgrade applianceUpgrade = UpgradeManager.applianceUpgradePerCity[Global.cityID].applianceUpgrade[5];
-		int num = applianceUpgrade.capacity[applianceUpgrade.upgradeLevel];
+		int capacity = applianceUpgrade.capacity[applianceUpgrade.upgradeLevel];
 		this.deepFryerParent.GetComponent<SpriteRenderer>().sprite = this.deepFryerOffSprite[applianceUpgrade.upgradeLevel];
 		for (int i = 0; i < this.handCutChips.Length; i++)
 		{
