@@ -394,7 +394,7 @@ public partial class BubbleTeaKitchenManager : MonoBehaviour
                                     // A copy of obj[1] for the current upgrade level is dragged
                                     // and the source stays in place. itemSelected points at that
                                     // source, which a failed delivery turns back on.
-                                    selectedObject = (GameObject)Instantiate(cupChunk[UpgradeManager.productUpgradePerCity[Global.cityID].productUpgrade[1].upgradeLevel].obj[1],
+                                    selectedObject = Instantiate(cupChunk[UpgradeManager.productUpgradePerCity[Global.cityID].productUpgrade[1].upgradeLevel].obj[1],
                                                                              cupChunk[UpgradeManager.productUpgradePerCity[Global.cityID].productUpgrade[1].upgradeLevel].obj[1].transform.position, Quaternion.identity);
 
                                     // The copy's scale is stored so it can be restored before the
@@ -422,7 +422,7 @@ public partial class BubbleTeaKitchenManager : MonoBehaviour
                                                                        Input.mousePosition.y, scaleOffset);
                                     moved = false;
 
-                                    selectedObject = (GameObject)Instantiate(lolipopChunk[UpgradeManager.productUpgradePerCity[Global.cityID].productUpgrade[2].upgradeLevel].obj[1],
+                                    selectedObject = Instantiate(lolipopChunk[UpgradeManager.productUpgradePerCity[Global.cityID].productUpgrade[2].upgradeLevel].obj[1],
                                                                              lolipopChunk[UpgradeManager.productUpgradePerCity[Global.cityID].productUpgrade[2].upgradeLevel].obj[1].transform.position, Quaternion.identity);
 
                                     scaleX = selectedObject.transform.localScale.x;
@@ -446,7 +446,7 @@ public partial class BubbleTeaKitchenManager : MonoBehaviour
                                                                        Input.mousePosition.y, scaleOffset);
                                     moved = false;
 
-                                    selectedObject = (GameObject)Instantiate(popcornChunk[UpgradeManager.productUpgradePerCity[Global.cityID].productUpgrade[4].upgradeLevel].obj[1],
+                                    selectedObject = Instantiate(popcornChunk[UpgradeManager.productUpgradePerCity[Global.cityID].productUpgrade[4].upgradeLevel].obj[1],
                                                                              popcornChunk[UpgradeManager.productUpgradePerCity[Global.cityID].productUpgrade[4].upgradeLevel].obj[1].transform.position, Quaternion.identity);
 
                                     scaleX = selectedObject.transform.localScale.x;
@@ -470,7 +470,7 @@ public partial class BubbleTeaKitchenManager : MonoBehaviour
                                                                        Input.mousePosition.y, scaleOffset);
                                     moved = false;
 
-                                    selectedObject = (GameObject)Instantiate(baloonChunk[UpgradeManager.productUpgradePerCity[Global.cityID].productUpgrade[0].upgradeLevel].obj[1],
+                                    selectedObject = Instantiate(baloonChunk[UpgradeManager.productUpgradePerCity[Global.cityID].productUpgrade[0].upgradeLevel].obj[1],
                                                                              baloonChunk[UpgradeManager.productUpgradePerCity[Global.cityID].productUpgrade[0].upgradeLevel].obj[1].transform.position, Quaternion.identity);
 
                                     scaleX = selectedObject.transform.localScale.x;
@@ -494,7 +494,7 @@ public partial class BubbleTeaKitchenManager : MonoBehaviour
                                 Transform t = hit.collider.transform;
                                 // The pretzel's parent is copied and the original's sprite hidden.
                                 // A failed delivery shows the original again through itemSelected.
-                                selectedObject = (GameObject)Instantiate(t.parent.gameObject, t.parent.position, Quaternion.identity);
+                                selectedObject = Instantiate(t.parent.gameObject, t.parent.position, Quaternion.identity);
 
                                 scaleX = selectedObject.transform.localScale.x;
                                 scaleY = selectedObject.transform.localScale.y;
@@ -524,7 +524,7 @@ public partial class BubbleTeaKitchenManager : MonoBehaviour
                                     // for the drag. The source's collider and sprite are turned
                                     // off so it cannot be picked twice while held.
                                     // ingredientobject keeps the source.
-                                    selectedObject = (GameObject)Instantiate(hit.collider.gameObject,
+                                    selectedObject = Instantiate(hit.collider.gameObject,
                                                                              hit.collider.gameObject.transform.position, Quaternion.identity);
 
                                     selectedObject.GetComponent<SpriteRenderer>().enabled = true;
@@ -550,7 +550,7 @@ public partial class BubbleTeaKitchenManager : MonoBehaviour
                                                                        Input.mousePosition.y, scaleOffset);
                                     moved = false;
 
-                                    selectedObject = (GameObject)Instantiate(hit.collider.gameObject,
+                                    selectedObject = Instantiate(hit.collider.gameObject,
                                                                              hit.collider.gameObject.transform.position, Quaternion.identity);
 
                                     selectedObject.GetComponent<SpriteRenderer>().enabled = true;
@@ -580,7 +580,7 @@ public partial class BubbleTeaKitchenManager : MonoBehaviour
                                                                        Input.mousePosition.y, scaleOffset);
                                     moved = false;
 
-                                    selectedObject = (GameObject)Instantiate(hit.collider.gameObject,
+                                    selectedObject = Instantiate(hit.collider.gameObject,
                                                                              hit.collider.gameObject.transform.position, Quaternion.identity);
                                     selectedObject.transform.localScale = new Vector3(1, 1, 1);
                                     selectedObject.GetComponent<SpriteRenderer>().enabled = true;
@@ -606,7 +606,7 @@ public partial class BubbleTeaKitchenManager : MonoBehaviour
                                                                        Input.mousePosition.y, scaleOffset);
                                     moved = false;
 
-                                    selectedObject = (GameObject)Instantiate(hit.collider.gameObject,
+                                    selectedObject = Instantiate(hit.collider.gameObject,
                                                                              hit.collider.gameObject.transform.position, Quaternion.identity);
 
                                     selectedObject.GetComponent<SpriteRenderer>().enabled = true;
@@ -635,7 +635,7 @@ public partial class BubbleTeaKitchenManager : MonoBehaviour
                                                                        Input.mousePosition.y, scaleOffset);
                                     moved = false;
 
-                                    selectedObject = (GameObject)Instantiate(hit.collider.gameObject,
+                                    selectedObject = Instantiate(hit.collider.gameObject,
                                                                              hit.collider.gameObject.transform.position, Quaternion.identity);
 
                                     selectedObject.GetComponent<SpriteRenderer>().enabled = true;
@@ -667,7 +667,7 @@ public partial class BubbleTeaKitchenManager : MonoBehaviour
                                                                        Input.mousePosition.y, scaleOffset);
                                     moved = false;
 
-                                    selectedObject = (GameObject)Instantiate(hit.collider.gameObject,
+                                    selectedObject = Instantiate(hit.collider.gameObject,
                                                                              hit.collider.gameObject.transform.position, Quaternion.identity);
 
                                     selectedObject.GetComponent<SpriteRenderer>().enabled = true;
@@ -698,7 +698,7 @@ public partial class BubbleTeaKitchenManager : MonoBehaviour
 
                                         // The garnish copy comes from the chunk for the garnish
                                         // upgrade level; the tapped object is left as it is.
-                                        selectedObject = (GameObject)Instantiate(fruit_GarnishChunk[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[5].upgradeLevel].obj[1],
+                                        selectedObject = Instantiate(fruit_GarnishChunk[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[5].upgradeLevel].obj[1],
                                             fruit_GarnishChunk[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[5].upgradeLevel].obj[1].transform.position, Quaternion.identity);
 
                                         selectedObject.GetComponent<SpriteRenderer>().enabled = true;
@@ -720,7 +720,7 @@ public partial class BubbleTeaKitchenManager : MonoBehaviour
                                                                            Input.mousePosition.y, scaleOffset);
                                         moved = false;
 
-                                        selectedObject = (GameObject)Instantiate(whippedCreameChunk[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[0].upgradeLevel].obj[1],
+                                        selectedObject = Instantiate(whippedCreameChunk[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[0].upgradeLevel].obj[1],
                                             whippedCreameChunk[UpgradeManager.ingredientUpgardePerCity[Global.cityID].ingredientUpgrade[0].upgradeLevel].obj[1].transform.position, Quaternion.identity);
 
                                         selectedObject.GetComponent<SpriteRenderer>().enabled = true;
@@ -753,7 +753,7 @@ public partial class BubbleTeaKitchenManager : MonoBehaviour
 
                                     GameObject t = hit.collider.gameObject;
 
-                                    selectedObject = (GameObject)Instantiate(t, t.transform.position, Quaternion.identity);
+                                    selectedObject = Instantiate(t, t.transform.position, Quaternion.identity);
                                     // The dragged copy shows the picker sprite. The tapped boba is
                                     // hidden and its collider turned off so it cannot be picked
                                     // again while held.
@@ -888,7 +888,7 @@ public partial class BubbleTeaKitchenManager : MonoBehaviour
                                 mousePositionPressed = new Vector3(Input.mousePosition.x,
                                                                    Input.mousePosition.y, scaleOffset);
                                 moved = false;
-                                selectedObject = (GameObject)Instantiate(t.gameObject, t.position, Quaternion.identity);
+                                selectedObject = Instantiate(t.gameObject, t.position, Quaternion.identity);
                                 selectedObject.GetComponent<SpriteRenderer>().sprite = fortuneCakeDeliverySprite[UpgradeManager.productUpgradePerCity[Global.cityID].productUpgrade[5].upgradeLevel];
                                 scaleX = selectedObject.transform.localScale.x;
                                 scaleY = selectedObject.transform.localScale.y;
