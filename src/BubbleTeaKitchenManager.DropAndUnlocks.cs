@@ -424,19 +424,19 @@ public partial class BubbleTeaKitchenManager : MonoBehaviour
             Global.BubbleTeaFortuneCookiesUnlock = 1;
             Global.totalNumberOfItemsUnlocked++;
         }
-        if (levelNo >= UpgradeManager.productUpgradePerCity[Global.cityID].productUpgrade[1].unlockLevel &&
+        if (levelNo >= UpgradeManager.productUpgradePerCity[Global.cityID].productUpgrade[(int)BubbleTeaDeliveryItems.Cups].unlockLevel &&
           Global.BubbleTeaCupsUnlock == 0)
         {
             Global.BubbleTeaCupsUnlock = 1;
             Global.totalNumberOfItemsUnlocked++;
         }
-        if (levelNo >= UpgradeManager.productUpgradePerCity[Global.cityID].productUpgrade[2].unlockLevel &&
+        if (levelNo >= UpgradeManager.productUpgradePerCity[Global.cityID].productUpgrade[(int)BubbleTeaDeliveryItems.Lollipop].unlockLevel &&
          Global.BubbleTeaLollipopUnlock == 0)
         {
             Global.BubbleTeaLollipopUnlock = 1;
             Global.totalNumberOfItemsUnlocked++;
         }
-        if (levelNo >= UpgradeManager.productUpgradePerCity[Global.cityID].productUpgrade[0].unlockLevel &&
+        if (levelNo >= UpgradeManager.productUpgradePerCity[Global.cityID].productUpgrade[(int)BubbleTeaDeliveryItems.Baloon].unlockLevel &&
          Global.BubbleTeaBalloonUnlock == 0)
         {
             Global.BubbleTeaBalloonUnlock = 1;
@@ -467,7 +467,7 @@ public partial class BubbleTeaKitchenManager : MonoBehaviour
         ProductUpgrade _productUpgrade = UpgradeManager.productUpgradePerCity[Global.cityID].productUpgrade[4];
         if (Global.BubbleTeaLollipopUnlock != 0)
         {
-            _productUpgrade = UpgradeManager.productUpgradePerCity[Global.cityID].productUpgrade[2];
+            _productUpgrade = UpgradeManager.productUpgradePerCity[Global.cityID].productUpgrade[(int)BubbleTeaDeliveryItems.Lollipop];
             lolipopChunk[_productUpgrade.upgradeLevel].obj[1].GetComponent<ProductDetails>().price = _productUpgrade.price[_productUpgrade.upgradeLevel];
             lolipopChunk[_productUpgrade.upgradeLevel].obj[1].GetComponent<ProductDetails>().XP = Products.LolipopXP;
         }
@@ -479,13 +479,13 @@ public partial class BubbleTeaKitchenManager : MonoBehaviour
         }
         if (Global.BubbleTeaCupsUnlock != 0)
         {
-            _productUpgrade = UpgradeManager.productUpgradePerCity[Global.cityID].productUpgrade[1];
+            _productUpgrade = UpgradeManager.productUpgradePerCity[Global.cityID].productUpgrade[(int)BubbleTeaDeliveryItems.Cups];
             cupChunk[_productUpgrade.upgradeLevel].obj[1].GetComponent<ProductDetails>().price = _productUpgrade.price[_productUpgrade.upgradeLevel];
             cupChunk[_productUpgrade.upgradeLevel].obj[1].GetComponent<ProductDetails>().XP = Products.CupsXP;
         }
         if (Global.BubbleTeaBalloonUnlock != 0)
         {
-            _productUpgrade = UpgradeManager.productUpgradePerCity[Global.cityID].productUpgrade[0];
+            _productUpgrade = UpgradeManager.productUpgradePerCity[Global.cityID].productUpgrade[(int)BubbleTeaDeliveryItems.Baloon];
             baloonChunk[_productUpgrade.upgradeLevel].obj[1].GetComponent<ProductDetails>().price = _productUpgrade.price[_productUpgrade.upgradeLevel];
             baloonChunk[_productUpgrade.upgradeLevel].obj[1].GetComponent<ProductDetails>().XP = Products.BaloonXP;
         }

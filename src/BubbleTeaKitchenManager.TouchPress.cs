@@ -379,7 +379,7 @@ public partial class BubbleTeaKitchenManager : MonoBehaviour
                             }
                         }
 
-                        else if (hit.collider.gameObject.name.Equals("Cup_" + UpgradeManager.productUpgradePerCity[Global.cityID].productUpgrade[1].upgradeLevel))
+                        else if (hit.collider.gameObject.name.Equals("Cup_" + UpgradeManager.productUpgradePerCity[Global.cityID].productUpgrade[(int)BubbleTeaDeliveryItems.Cups].upgradeLevel))
                         {
                             if (!OnBoarding.instance.onBoardingPlaying && selectedObject == null)
                             {
@@ -394,8 +394,8 @@ public partial class BubbleTeaKitchenManager : MonoBehaviour
                                     // A copy of obj[1] for the current upgrade level is dragged
                                     // and the source stays in place. itemSelected points at that
                                     // source, which a failed delivery turns back on.
-                                    selectedObject = Instantiate(cupChunk[UpgradeManager.productUpgradePerCity[Global.cityID].productUpgrade[1].upgradeLevel].obj[1],
-                                                                             cupChunk[UpgradeManager.productUpgradePerCity[Global.cityID].productUpgrade[1].upgradeLevel].obj[1].transform.position, Quaternion.identity);
+                                    selectedObject = Instantiate(cupChunk[UpgradeManager.productUpgradePerCity[Global.cityID].productUpgrade[(int)BubbleTeaDeliveryItems.Cups].upgradeLevel].obj[1],
+                                                                             cupChunk[UpgradeManager.productUpgradePerCity[Global.cityID].productUpgrade[(int)BubbleTeaDeliveryItems.Cups].upgradeLevel].obj[1].transform.position, Quaternion.identity);
 
                                     // The copy's scale is stored so it can be restored before the
                                     // copy is destroyed on a drop or a mismatch.
@@ -406,13 +406,13 @@ public partial class BubbleTeaKitchenManager : MonoBehaviour
                                     // customer branch clears it after the first check.
                                     canMatchWithCustomers = true;
                                     isItemSelected = true;
-                                    itemSelected = cupChunk[UpgradeManager.productUpgradePerCity[Global.cityID].productUpgrade[1].upgradeLevel].obj[1];
+                                    itemSelected = cupChunk[UpgradeManager.productUpgradePerCity[Global.cityID].productUpgrade[(int)BubbleTeaDeliveryItems.Cups].upgradeLevel].obj[1];
                                     SoundManager.instance.PlaySFX(SoundState.SFX_MILKSHAKE_PICK);
                                 }
                             }
                         }
 
-                        else if (hit.collider.gameObject.name.Equals("Lolipop_" + UpgradeManager.productUpgradePerCity[Global.cityID].productUpgrade[2].upgradeLevel))
+                        else if (hit.collider.gameObject.name.Equals("Lolipop_" + UpgradeManager.productUpgradePerCity[Global.cityID].productUpgrade[(int)BubbleTeaDeliveryItems.Lollipop].upgradeLevel))
                         {
                             if (!OnBoarding.instance.onBoardingPlaying && selectedObject == null)
                             {
@@ -422,15 +422,15 @@ public partial class BubbleTeaKitchenManager : MonoBehaviour
                                                                        Input.mousePosition.y, scaleOffset);
                                     moved = false;
 
-                                    selectedObject = Instantiate(lolipopChunk[UpgradeManager.productUpgradePerCity[Global.cityID].productUpgrade[2].upgradeLevel].obj[1],
-                                                                             lolipopChunk[UpgradeManager.productUpgradePerCity[Global.cityID].productUpgrade[2].upgradeLevel].obj[1].transform.position, Quaternion.identity);
+                                    selectedObject = Instantiate(lolipopChunk[UpgradeManager.productUpgradePerCity[Global.cityID].productUpgrade[(int)BubbleTeaDeliveryItems.Lollipop].upgradeLevel].obj[1],
+                                                                             lolipopChunk[UpgradeManager.productUpgradePerCity[Global.cityID].productUpgrade[(int)BubbleTeaDeliveryItems.Lollipop].upgradeLevel].obj[1].transform.position, Quaternion.identity);
 
                                     scaleX = selectedObject.transform.localScale.x;
                                     scaleY = selectedObject.transform.localScale.y;
 
                                     canMatchWithCustomers = true;
                                     isItemSelected = true;
-                                    itemSelected = lolipopChunk[UpgradeManager.productUpgradePerCity[Global.cityID].productUpgrade[2].upgradeLevel].obj[1];
+                                    itemSelected = lolipopChunk[UpgradeManager.productUpgradePerCity[Global.cityID].productUpgrade[(int)BubbleTeaDeliveryItems.Lollipop].upgradeLevel].obj[1];
                                     SoundManager.instance.PlaySFX(SoundState.SFX_MILKSHAKE_PICK);
                                 }
                             }
@@ -460,7 +460,7 @@ public partial class BubbleTeaKitchenManager : MonoBehaviour
                             }
                         }
 
-                        else if (hit.collider.gameObject.name.Equals("Baloon_" + UpgradeManager.productUpgradePerCity[Global.cityID].productUpgrade[0].upgradeLevel))
+                        else if (hit.collider.gameObject.name.Equals("Baloon_" + UpgradeManager.productUpgradePerCity[Global.cityID].productUpgrade[(int)BubbleTeaDeliveryItems.Baloon].upgradeLevel))
                         {
                             if (!OnBoarding.instance.onBoardingPlaying && selectedObject == null)
                             {
@@ -470,15 +470,15 @@ public partial class BubbleTeaKitchenManager : MonoBehaviour
                                                                        Input.mousePosition.y, scaleOffset);
                                     moved = false;
 
-                                    selectedObject = Instantiate(baloonChunk[UpgradeManager.productUpgradePerCity[Global.cityID].productUpgrade[0].upgradeLevel].obj[1],
-                                                                             baloonChunk[UpgradeManager.productUpgradePerCity[Global.cityID].productUpgrade[0].upgradeLevel].obj[1].transform.position, Quaternion.identity);
+                                    selectedObject = Instantiate(baloonChunk[UpgradeManager.productUpgradePerCity[Global.cityID].productUpgrade[(int)BubbleTeaDeliveryItems.Baloon].upgradeLevel].obj[1],
+                                                                             baloonChunk[UpgradeManager.productUpgradePerCity[Global.cityID].productUpgrade[(int)BubbleTeaDeliveryItems.Baloon].upgradeLevel].obj[1].transform.position, Quaternion.identity);
 
                                     scaleX = selectedObject.transform.localScale.x;
                                     scaleY = selectedObject.transform.localScale.y;
 
                                     canMatchWithCustomers = true;
                                     isItemSelected = true;
-                                    itemSelected = baloonChunk[UpgradeManager.productUpgradePerCity[Global.cityID].productUpgrade[0].upgradeLevel].obj[1];
+                                    itemSelected = baloonChunk[UpgradeManager.productUpgradePerCity[Global.cityID].productUpgrade[(int)BubbleTeaDeliveryItems.Baloon].upgradeLevel].obj[1];
                                     SoundManager.instance.PlaySFX(SoundState.SFX_MILKSHAKE_PICK);
                                 }
                             }
