@@ -457,15 +457,15 @@ public class ScriptLocalize : MonoBehaviour
 
 		public void LocalizeLanguages()
 		{
-			int num = 0;
-			while (num < this.languageSelectionTexts.Length)
+			int i = 0;
+			while (i < this.languageSelectionTexts.Length)
 			{
 				// Null entries in the array are skipped.
-				if (this.languageSelectionTexts[num] != null)
+				if (this.languageSelectionTexts[i] != null)
 				{
-					this.languageSelectionTexts[num].CheckLocalization();
+					this.languageSelectionTexts[i].CheckLocalization();
 				}
-				num += 1;
+				i += 1;
 			}
 		}
 
