@@ -731,7 +731,7 @@ public class AdManager : MonoBehaviour
 
                     // TimeSpan.Hours is only 0 to 23, so whole days are added back. For example, 1
                     // day and 2 hours shows as 26h.
-                    int hours = temp.Hours + (int) temp.Days * 24;
+                    int hours = temp.Hours + temp.Days * 24;
                     int minute = temp.Minutes;
                     int sec = temp.Seconds;
                     timeRemaining = $"{hours:00}h:{minute:00}m:{sec:00}s";
@@ -798,7 +798,7 @@ public class AdManager : MonoBehaviour
 
                         var temp = rewardTime - remainingTime;
 
-                        int hours = temp.Hours + (int) temp.Days * 24;
+                        int hours = temp.Hours + temp.Days * 24;
                         int minute = temp.Minutes;
                         int sec = temp.Seconds;
                         // The HUD label uses a compact hh:mm:ss format, while the popup uses the

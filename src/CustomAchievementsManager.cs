@@ -1462,7 +1462,7 @@ public class CustomAchievementsManager : MonoBehaviour
             customAchievements[30].isUnlocked = true;
             customAchievements[30].currentProgress = customAchievements[30].targetProgress;
             GPAchievementManager.instance.CheckGPAchievement(GPAchievementID.serve4CustomerIn3Secs);
-            ReportAchievementCleared(((int)(31)), (customAchievements[30]).title);
+            ReportAchievementCleared(31, (customAchievements[30]).title);
         }
         else
         {
