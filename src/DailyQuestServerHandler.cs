@@ -194,9 +194,6 @@ public class DailyQuestServerHandler : MonoBehaviour
 				if(isNewFile)
 				{
 					_strDailyQuestJSONData = _www.text;
-				}
-				if(isNewFile)
-				{
 					File.WriteAllText (_strDailyQuestLocalPathLink,_strDailyQuestJSONData);
 					isNewFile = false;
 				}
