@@ -17,13 +17,14 @@ namespace Miveria.Internal.Modules.Groups.Faction
         private IDictionary<string, object> msg;
 
         /// <summary>
-        /// The message dictionary is stored, but it is never added as a field here.
+        /// The message dictionary is sent as one JSON string.
         /// </summary>
         public FactionMessagePostRequest(PBUser sender, PBFaction faction, IDictionary<string, object> msg, string TAG = null) : base(REQ_TYPE.HTTP_POST, "groups/faction/{0}/msg/post", TAG)
         {
             this.sender = sender;
             this.faction = faction;
             this.msg = msg;
+            AddField("msg", Json.Serialize(msg));
         }
 
         public override string GetURL()
