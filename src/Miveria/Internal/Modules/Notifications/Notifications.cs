@@ -146,9 +146,9 @@ namespace Miveria.Internal.Modules.Notifications
 			{
 				var interval = PBManager.instance.notification_poll_interval;
 				var limit = PBManager.instance.notification_msg_limit;
-				// Polls for PBManager.User rather than the user given to StartNotificationLoop.
+				// Polls for the user given to StartNotificationLoop.
 				var req = new NotificationRequest(
-					PBManager.User, 
+					_user, 
 					limit, TAG);
 				req.Execute();
 				
