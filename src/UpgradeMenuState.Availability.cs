@@ -391,7 +391,7 @@ public partial class UpgradeMenuState : MenuState {
                         case 9:
                               if ( productID == 3 ) {
                                     Vector2 newVector = Vector2.zero;
-                                    if ( Global.CupCakeCount == 0 ) {
+                                    if ( Global.CakePopCount == 0 ) {
                                           productUpgradeDetails[0].upgradeDetailsForProduct[productID].gemForRefill.transform.parent.gameObject.SetActive( true );
                                           productUpgradeDetails[0].upgradeDetailsForProduct[productID].gemForRefill.text = UpgradeManager.refillCostCakePop[UpgradeManager.productUpgradePerCity[Global.cityID].productUpgrade[productID].upgradeLevel].ToString();
                                           newVector = new Vector2( -42f,-37f );

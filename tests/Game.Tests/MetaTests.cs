@@ -94,6 +94,22 @@ namespace Game.Tests
 			Assert.True(map.exteriorUpgradeButton.activeSelf);
 		}
 
+		/// The ice-cream city's upgrade screen, its cake pops run out while the waffle city's cupcakes remain: the cake
+		/// pops' row shows its gem refill price.
+		[Fact]
+		public void IceCreamUpgradeScreen_CakePopsRunOut_ShowsTheirRefillPrice()
+		{
+			Global.isUpgradeScreenOnBoardingDone = true;
+			Play.ToLevelMap(DataFolder, 9);
+			Global.CakePopUnlock = 1;
+			Global.CakePopCount = 0;
+			Global.CupCakeCount = UpgradeManager.maxCountCupcake;
+			MenuSystem.instance.changeState(StateID.UpgradeMenuState, true);
+			var price = MenuSystem.instance.GetComponent<UpgradeMenuState>().productUpgradeDetails[0].upgradeDetailsForProduct[3].gemForRefill;
+			Assert.True(price.transform.parent.gameObject.activeSelf, "the refill price shown");
+			Assert.Equal(UpgradeManager.refillCostCakePop[UpgradeManager.productUpgradePerCity[9].productUpgrade[3].upgradeLevel].ToString(), price.text);
+		}
+
 		[Fact]
 		public void Challenge_JoinedForItsPrice_City1OpensOnTheChallengeMap_AndItsFirstLevelStarts()
 		{
