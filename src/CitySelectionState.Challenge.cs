@@ -86,7 +86,7 @@ public partial class CitySelectionState : MenuState
                         // Example: 2 days, 5 hours, 30 minutes gives "2d:5h:30m". Seconds are left
                         // out of the label.
                         string s = days + "d:" + hours + "h:" + minutes + "m";
-                        float progress = hours * 3600 + minutes * 60 + seconds;
+                        float progress = days * 86400 + hours * 3600 + minutes * 60 + seconds;
                         float total = Global.challangeElapsedTime * 3600;
                         if (MenuSystem.instance.CurrentStateID == StateID.CitySelectionState)
                         {

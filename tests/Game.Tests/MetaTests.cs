@@ -146,6 +146,24 @@ namespace Game.Tests
 			finally { Global.isChallangeUnlocked[0] = Global.isChallengeEnabled[0] = false; }
 		}
 
+		/// The challenge's bar on the city map, begun an hour ago: 95 of its 96 hours are left, the whole days with them.
+		[Fact]
+		public void ChallengeBar_BegunAnHourAgo_ShowsTheDaysLeft()
+		{
+			Play.ToMainMenu(DataFolder);
+			try
+			{
+				Global.cityIDForEnableChallenge = 0;
+				Global.ChallengeTriggerTime = Convert.ToDateTime(Global.ServerTime).AddHours(-1).ToString();
+				Boot.Command("press SessionHandler.CheckChallengeOver");
+				Assert.True(Global.isChallangeUnlocked[0]);
+				Boot.Command("press CitySelectionState.settingChallengeUI");
+				Boot.RunUntil(() => false, 2f);
+				Assert.Equal(95f / 96f, CitySelectionState.instance.stats.challangeTimerProgressBar.fillAmount, 2);
+			}
+			finally { Global.isChallangeUnlocked[0] = Global.isChallengeEnabled[0] = false; }
+		}
+
 		/// The main menu's weekly challenge pick with the seventh city (BBQ) unlocked: its eligibility event is kept in
 		/// segment slot 23, as the code numbers it, and the pick runs through.
 		[Fact]
