@@ -75,7 +75,7 @@ public partial class CitySelectionState : MenuState
                         DateTime challengeStartedTime = Convert.ToDateTime(Global.ChallengeTriggerTime);
                         TimeSpan challengetotalTime = TimeSpan.FromHours(Global.challangeElapsedTime);
                         TimeSpan difference = SessionHandler.instance.currentTimeFromServer - challengeStartedTime;
-                        timeFromChallengeUnlockedForAnalytic = difference.Hours;
+                        timeFromChallengeUnlockedForAnalytic = difference.Days * 24 + difference.Hours;
                         TimeSpan remainingTime = challengetotalTime - difference;
 
                         int days = remainingTime.Days;

@@ -146,20 +146,22 @@ namespace Game.Tests
 			finally { Global.isChallangeUnlocked[0] = Global.isChallengeEnabled[0] = false; }
 		}
 
-		/// The challenge's bar on the city map, begun an hour ago: 95 of its 96 hours are left, the whole days with them.
+		/// The challenge's bar on the city map, begun 25 hours ago: 71 of its 96 hours are left, the whole days with them,
+		/// and the hours since it began (for analytics) count the day too.
 		[Fact]
-		public void ChallengeBar_BegunAnHourAgo_ShowsTheDaysLeft()
+		public void ChallengeBar_BegunADayAgo_ShowsTheDaysLeft()
 		{
 			Play.ToMainMenu(DataFolder);
 			try
 			{
 				Global.cityIDForEnableChallenge = 0;
-				Global.ChallengeTriggerTime = Convert.ToDateTime(Global.ServerTime).AddHours(-1).ToString();
+				Global.ChallengeTriggerTime = Convert.ToDateTime(Global.ServerTime).AddHours(-25).ToString();
 				Boot.Command("press SessionHandler.CheckChallengeOver");
 				Assert.True(Global.isChallangeUnlocked[0]);
 				Boot.Command("press CitySelectionState.settingChallengeUI");
 				Boot.RunUntil(() => false, 2f);
-				Assert.Equal(95f / 96f, CitySelectionState.instance.stats.challangeTimerProgressBar.fillAmount, 2);
+				Assert.Equal(71f / 96f, CitySelectionState.instance.stats.challangeTimerProgressBar.fillAmount, 2);
+				Assert.Equal(25, CitySelectionState.timeFromChallengeUnlockedForAnalytic);
 			}
 			finally { Global.isChallangeUnlocked[0] = Global.isChallengeEnabled[0] = false; }
 		}
